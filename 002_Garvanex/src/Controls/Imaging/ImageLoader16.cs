@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Garvanex.Controls.Imaging
+{
+    public class ImageLoader16
+    {
+        /// <summary>
+        /// Copies the set from ImageHelpers.LoadImages16 into the store; the result of Add is not
+        /// checked.
+        /// </summary>
+        public void LoadImages(ImageStore<ImageType> imageStore)
+        {
+            var images = new Dictionary<ImageType, Bitmap>();
+            ImageHelpers.LoadImages16(images);
+            foreach (var pair in images)
+            {
+                imageStore.Add(pair.Key, pair.Value);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garvanex.D2D
+{
+    /// <summary>
+    /// Returns the properties object that applies to the given context.
+    /// </summary>
+    public interface IUiPropertiesProvider
+    {
+        IUiProperties GetUiProperties(object context);
+    }
+}

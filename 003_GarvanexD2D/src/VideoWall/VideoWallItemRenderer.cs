@@ -1,0 +1,14 @@
+using SharpDX.Direct2D1;
+using Brush = SharpDX.Direct2D1.Brush;
+using Garvanex.Media.FreeImageAPI;
+
+namespace Garvanex.D2D.VideoWall
+{
+    /// <summary>
+    /// Base for renderers that draw video-wall items with VideoWallResources on VideoWallLayer
+    /// layers.
+    /// </summary>
+    public abstract class VideoWallItemRenderer : SceneItemRender<VideoWallResources, VideoWallLayer>
+    {
+    }
+}

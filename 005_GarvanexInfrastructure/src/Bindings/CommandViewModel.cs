@@ -1,0 +1,289 @@
+using Garvanex.Infrastructure.Bindings.Commands;
+using Garvanex.Infrastructure.Utililities;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+
+namespace Garvanex.Infrastructure.Bindings
+{
+    /// <summary>
+    /// View model owning registered commands; each UpdateState raises CanExecuteChanged on them,
+    /// refreshes properties and raises StateChanged.
+    /// </summary>
+    public abstract class CommandViewModel :
+        ViewModel,
+        ICommandViewModel
+    {
+        /// <summary>
+        /// At most this many UpdateState calls are taken per outermost pass; later ones in the same
+        /// pass are dropped.
+        /// </summary>
+        private const int MAX_REENTRY = 2;
+        private readonly IList<ICommand> _commands = new List<ICommand>();
+        /// <summary>
+        /// Nesting count; updates run only at zero, so SuspendUpdates and ResumeUpdates must be
+        /// paired.
+        /// </summary>
+        private int _suspendUpdates;
+        private int _updateCount;
+        private int _updateRequestCount;
+
+        protected CommandViewModel()
+        {
+            this.RaiseEmptyPropertyChanged = true;
+        }
+
+        public bool RaiseEmptyPropertyChanged { get; set; }
+
+        public event EventHandler StateChanged;
+
+        public void SuspendUpdates()
+        {
+            this._suspendUpdates++;
+        }
+
+        public void ResumeUpdates(bool force = true)
+        {
+            this._suspendUpdates--;
+
+            if (this._suspendUpdates == 0)
+            {
+                if (force)
+                {
+                    this.UpdateState();
+                }
+            }
+        }
+
+        public void Update()
+        {
+            this.UpdateState();
+        }
+
+        public void BeginInit()
+        {
+            this.SuspendUpdates();
+        }
+
+        /// <summary>
+        /// Resumes without updating state, unlike ResumeUpdates with its default.
+        /// </summary>
+        public void EndInit()
+        {
+            this.ResumeUpdates(false);
+        }
+
+        public void UpdateState()
+        {
+            if (this._suspendUpdates > 0)
+            {
+                return;
+            }
+
+            // Reset to zero only in the finally of the outermost call.
+            this._updateRequestCount++;
+
+            if (this._updateRequestCount > MAX_REENTRY)
+            {
+                return;
+            }
+
+            // A reentrant call only bumps _updateCount so the loop runs once more, then returns.
+            if ((this._updateCount += 1) > 1)
+            {
+                return;
+            }
+
+            try
+            {
+                while (this._updateCount > 0)
+                {
+                    try
+                    {
+                        this.OnUpdating();
+                        this.NotifyCommands();
+                        this.NotifyProperties(autoOnly: false);
+
+                        // The general PropertyChanged is raised only on the last queued pass.
+                        if (this._updateCount == 1 && this.RaiseEmptyPropertyChanged)
+                        {
+                            this.RaisePropertyChanged();
+                        }
+
+                        this.OnStateChanged();
+                    }
+                    finally
+                    {
+                        // Queued requests collapse to one extra pass: with MAX_REENTRY 2 one
+                        // reentrant call makes the count 2, which drops to 1 here and ends at 0
+                        // after the next pass.
+                        if ((this._updateCount -= 1) > 1)
+                        {
+                            this._updateCount = 1;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                this._updateRequestCount = 0;
+            }
+        }
+
+        public bool IsUpdating
+        {
+            get { return this._updateCount > 0; }
+        }
+
+        public event EventHandler Updating;
+
+        protected virtual void NotifyCommands()
+        {
+            foreach (var command in this._commands.OfType<IRaiseCanExecuteChanged>())
+            {
+                command.RaiseCanExecuteChanged();
+            }
+        }
+
+        protected virtual void OnStateChanged()
+        {
+            var handler = this.StateChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected virtual void OnUpdating()
+        {
+            var handler = this.Updating;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected void RegisterCommand(ICommand command)
+        {
+            this._commands.Add(command);
+        }
+
+        /// <summary>
+        /// Unregisters the old command and registers whatever the property holds after the set, so
+        /// NotifyCommands reaches it.
+        /// </summary>
+        protected static void SetCommand<TObject, TProperty>(TObject model, Expression<Func<TObject, TProperty>> selectorExpression, TProperty command)
+            where TObject : CommandViewModel
+            where TProperty : ICommand
+        {
+            var propertyWrapper = PropertyWrapperFactory.CreatePropertyWrapper(selectorExpression, true);
+            var existingCommand = propertyWrapper.Get(model);
+
+            if (object.Equals(existingCommand, command))
+            {
+                return;
+            }
+
+            if (existingCommand != null)
+            {
+                model.UnregisterCommand(existingCommand);
+            }
+
+            propertyWrapper.Set(model, command);
+
+            var newCommand = propertyWrapper.Get(model);
+
+            if (newCommand != null)
+            {
+                model.RegisterCommand(newCommand);
+            }
+        }
+
+        /// <summary>
+        /// Field version of SetCommand; when the value is equal it returns false and registration
+        /// stays unchanged.
+        /// </summary>
+        protected bool SetCommandField(ref ICommand field, ICommand value)
+        {
+            var oldCommand = field;
+
+            if (!SetField(ref field, value))
+            {
+                return false;
+            }
+
+            if (oldCommand != null)
+            {
+                this.UnregisterCommand(oldCommand);
+            }
+
+            if (field != null)
+            {
+                this.RegisterCommand(field);
+            }
+
+            return true;
+        }
+
+        protected bool SetCommandField2(ref ICommand field, ICommand value)
+        {
+            if (!this.SetCommandField(ref field, value))
+            {
+                return false;
+            }
+
+            this.UpdateState();
+
+            return true;
+        }
+
+        /// <summary>
+        /// The "2" setters also run UpdateState, but only when the value changed.
+        /// </summary>
+        protected bool SetField2<T>(ref T field, T value)
+        {
+            if (!SetField<T>(ref field, value))
+            {
+                return false;
+            }
+
+            this.UpdateState();
+
+            return true;
+        }
+
+        protected bool SetProperty2<T>(ref T field, T value, [CallerMemberName] string property = null)
+        {
+            if (!this.SetProperty(ref field, value, property))
+            {
+                return false;
+            }
+
+            this.UpdateState();
+
+            return true;
+        }
+
+        protected bool SetProperty2<T>(Func<T> getter, Action<T> setter, T value, [CallerMemberName] string property = null)
+        {
+            if (!this.SetProperty(getter, setter, value, property))
+            {
+                return false;
+            }
+
+            this.UpdateState();
+
+            return true;
+        }
+
+        protected void UnregisterCommand(ICommand command)
+        {
+            if (this._commands.Contains(command))
+            {
+                this._commands.Remove(command);
+            }
+        }
+    }
+}

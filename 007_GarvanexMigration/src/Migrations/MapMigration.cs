@@ -1,0 +1,16 @@
+using CentralServer;
+using Garvanex.Infrastructure.Extensions;
+
+namespace Garvanex.Migration.Migrations
+{
+    /// <summary>
+    /// Uses the default resource handling, with no merge target.
+    /// </summary>
+    public class MapMigration : ResourceMigration<Map>
+    {
+        public MapMigration(Map source)
+            : base(source)
+        {
+        }
+    }
+}

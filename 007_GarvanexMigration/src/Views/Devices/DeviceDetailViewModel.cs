@@ -1,0 +1,12 @@
+using Garvanex.Migration.Infrastructure;
+using Garvanex.Migration.Migrations;
+
+namespace Garvanex.Migration.Views.Devices
+{
+    /// <summary>
+    /// Adds no members; DeviceDetailView casts its ViewModel to this type.
+    /// </summary>
+    public class DeviceDetailViewModel : MigrationDetailViewModel<DeviceMigration>
+    {
+    }
+}

@@ -1,0 +1,215 @@
+namespace Garvanex {
+
+    /// <summary>ImageType</summary>
+    public enum ImageType {
+        /// <summary>
+        /// The numeric values may be stored or exchanged, so existing members must keep their
+        /// numbers and new members should take the next free one. Several members share an icon
+        /// name in their comments, for example the group kinds, both alert kinds, and the two
+        /// layout kinds.
+        /// </summary>
+        None = 0, // no image
+
+        Organization = 1, // organization
+
+        Server = 2, // server
+
+        CentralServer = 3, //service
+
+        FailoverServer = 4,
+
+        ServerGroup = 5, //group
+
+        ServerConnctions = 6,
+
+        User = 7, //user
+
+        UserGroup = 8, //group
+
+        Device = 9, // device
+
+        DeviceGroup = 10, //group
+
+        Channel = 11, //channel
+
+        ChannelGroup = 12, //group
+
+        RecordingConfig = 13, //media
+
+        RecordingProfile = 14,
+
+        RecordingSchedule = 15,
+
+        Map = 16, //map
+
+        MapGroup = 17, //group
+
+        EventActionRule = 18, //eventAction
+
+        GlobalEvent = 19, //global
+
+        EventCondition = 20, //eventCondition
+
+        EventSchedule = 21, //eventSchedule
+
+        Event = 22,
+
+        Action = 23,
+
+        Timer = 24, //clock
+
+        MailServer = 25, //mailserver
+
+        FailoverCluster = 26, //cluster
+
+        LayoutTemplate = 27, //layout
+
+        VisualGroup = 28, //visualElement
+
+        Configuration = 29, //configuration
+
+        Monitoring = 30, //monitoring
+
+        EventsActions = 31, //eventAction
+
+        Resources = 32, //resource
+
+        Permissions = 33, //permission
+
+        /// <summary>
+        /// The spelling of the member name is part of the type's surface, so renaming it breaks
+        /// every caller.
+        /// </summary>
+        Mememers = 34, //permission members
+
+        Membership = 35, //membership
+
+        Network = 36, //network
+
+        MotionDetector = 37, //detector
+
+        MapMarking = 38, //mapMarking
+
+        Audit = 39, //audit
+
+        Assign = 40, //permission assignment
+
+        Add = 41, //add
+
+        Delete = 42, //delete
+
+        Details = 43, //details
+
+        Discovery = 44, //discovery
+
+        Wizard = 45, //wizard
+
+        Info = 46, //info
+
+        Question = 47, //question
+
+        Watchdog = 48, //watchdog
+
+        Storage = 49, //data
+
+        YellowAlert = 50, //alert
+
+        Directory = 51, //server folder
+
+        Retention = 52,
+
+        Statistics = 53, //statistics
+
+        Calendar = 54, //calendar
+
+        Key = 55, //key
+
+        /// <summary>
+        /// YellowAlert (50) and Alert (56) are different values, although their comments name the
+        /// same icon.
+        /// </summary>
+        Alert = 56, //alert
+
+        Layout = 57, //layout
+
+        LayoutGroup = 58, //layout group
+
+        VideoWall = 59, //video wall
+
+        VideoWallGroup = 60, //video wall group
+
+        UserButton = 61, //client button
+
+        UserButtonGroup = 62, //client button group
+
+        UserGroupLdap = 63, //ldap user group
+
+        ExternalService = 64, //external Service
+
+        ExternalServiceGroup = 65, //external Service group
+
+        Fallback = 66, //Fallback
+
+        Track = 67, //AudioTrack
+
+        SecurityPolicy = 68, //SecurityPolicy
+
+        SharedChannel = 69, //SharedChannel
+
+        Bookmark = 70, //Bookmark
+
+        Snapshot = 71, //Snapshot
+
+        ClientNotification = 72, //ClientNotification
+
+        Audio = 73, //Audio
+
+        DataSource = 74, //DataSource
+
+        DataSourceProfile = 75, //DataSource profile
+
+        Dewarp = 76, //Dewarp
+
+        GeoMap = 77, // GeoMap
+
+        AdministrationProfile = 78, // AdministrationProfile
+
+        UserProfile = 79, // UserProfile
+
+        Stream = 80, // Stream
+
+        File = 81, // File
+
+        Counter = 82, // Counter
+
+        Report = 83, // Report
+
+        AccessControl = 84, // AccessControl
+
+        Door = 85, //Door
+
+        AccessControlConfig = 86, //AccessControlConfig
+
+        DoorClosed = 87, // DoorClosed
+
+        DoorOpen = 88, // DoorOpen
+
+        DoorUnknown = 89, // DoorUnknown
+
+        LockLocked = 90, // LockLocked
+
+        LockUnlocked = 91, // LockUnlocked
+
+        LockUnknown = 92, // LockUnknown
+
+        Opc = 93, // Opc
+
+        OpcClient = 94, // OpcClient
+
+        /// <summary>
+        /// The highest value is 95, and the values from 0 to 95 have no gaps.
+        /// </summary>
+        DigitalCertificate = 95, //DigitalCertificate
+    }
+
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Garvanex.Controls;
+using Garvanex.Controls.Selectors;
+using Garvanex.Infrastructure.Bindings;
+using Garvanex.Shell.Data;
+using CentralServer;
+
+namespace Garvanex.Shell.Views.Common
+{
+    public class AddToGroupSelectorViewModel : MultipleGridSelectorViewModel<IResource>
+    {
+		private readonly IList<IResource> _targets;
+
+        public override void ExecuteOkCommand()
+        {
+            var updateRequest = new UpdateRequest();
+
+            // One insert is made per pair of selected item and target, e.g. 2 items and 3 targets
+            // give 6 relations.
+            foreach (var item in GetSelectedItems())
+            {
+                foreach (var parent in _targets)
+                {
+                    var rel = new Relation { ChildId = parent.Id, ParentId = item.Id };
+                    var uro = new UpdateRequestObject(RequestOperationType.Insert, rel);
+
+                    updateRequest.UpdateRequestObjects.Add(uro);
+                }
+            }
+
+            var result = Utils.UpdateObjects(updateRequest);
+
+            // On a null result or a non-zero error code the selector stays open.
+            if (result == null || result.ErrorCode != 0)
+            {
+                return;
+            }
+
+            Close(true);
+        }
+    }
+}

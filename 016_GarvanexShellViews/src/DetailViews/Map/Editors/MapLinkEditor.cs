@@ -1,0 +1,72 @@
+using System;
+using CentralServer;
+using Garvanex.Controls.CustomRepositoryItem;
+using Garvanex.Data;
+using Garvanex.Shell.Helpers;
+using Garvanex.Shell.Properties;
+using Garvanex.Shell.Views.Common;
+
+
+namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
+	/// <summary>
+	/// Picker for the map or geo map that a map link points to.
+	/// </summary>
+	public class MapLinkEditor : Controls.UserControls.GarvanexIconTextEditButton, IEditValue {
+		private IResource _resource;
+		private static readonly Func<IResource, bool> RoomFilter =
+			x => x.Type == ResourceType.Map || x.Type == ResourceType.GeoMap;
+
+		public MapLinkEditor() {
+            this.InitializeComponent();
+			SimpleButton.Click += SimpleButton_Click;
+		}
+
+		public object EditValue {
+			get {
+				// Returns 0 when nothing is selected, which the map link treats as no linked
+				// resource.
+				return _resource == null ? 0 : _resource.Id;
+			}
+		}
+
+		public event EventHandler EditValueChanged;
+
+		protected virtual void OnEditValueChanged() {
+			var handler = EditValueChanged;
+			if (handler != null) handler(this, EventArgs.Empty);
+		}
+
+		private void InitializeComponent() {
+			((System.ComponentModel.ISupportInitialize)(this.IconTextEditProperties)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// MapLinkEditor
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoSize = true;
+			this.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.EditorHost;
+			this.MinimumSize = new System.Drawing.Size(0, 30);
+			this.Name = "MapLinkEditor";
+			this.Size = new System.Drawing.Size(0, 30);
+			((System.ComponentModel.ISupportInitialize)(this.IconTextEditProperties)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		private void SimpleButton_Click(object sender, EventArgs e) {
+			var resource = new DefaultResource(CSObjectTypes.Map, ResourceType.Map, Resources.MapLinkEditor_DefaultTitle);
+			// The control refreshes and the change is raised only when the selection dialog
+			// reports a choice.
+			if (Utils.SelectAddableResource(ref _resource, Resources.MapLinkEditor_SelectAddableResource_Caption, Resources.MapLinkEditor_SelectAddableResource_TableCaption, RoomFilter, resource)) {
+				UpdateControl();
+				OnEditValueChanged();
+			}
+		}
+
+		private void UpdateControl() {
+			IconTextEdit.Properties.Image = ImageHelper.GetImage16(_resource, ImageType.Normal);
+			IconTextEdit.Text = _resource.GetDisplayTitle();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel;
+using Garvanex.Shell.ViewModels;
+using Garvanex.Shell.Wizards.InitialSetup;
+
+namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
+{
+    /// <summary>
+    /// Fixes the item type. All behaviour comes from WizardTableViewModel.
+    /// </summary>
+    public class UserGroupTableViewModel : WizardTableViewModel<UserGroupTableItem>
+    {
+        public UserGroupTableViewModel(BindingList<UserGroupTableItem> itemsSource) : base(itemsSource){}
+    }
+}

@@ -1,0 +1,102 @@
+namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
+{
+	partial class UserRelationsPageView
+	{
+		/// <summary> 
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.Users.ListView();
+            this.garvanexSplitterControl1 = new Garvanex.Controls.Controls.GarvanexSplitterControl();
+            this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
+            this._resourcesView = new Garvanex.Shell.Views.Common.ResourceSelectorView();
+            this.SuspendLayout();
+            // 
+            // _listView
+            // 
+            this._listView.Caption = "Users";
+            this._listView.Dock = System.Windows.Forms.DockStyle.Left;
+            this._listView.Location = new System.Drawing.Point(0, 50);
+            this._listView.Name = "_listView";
+            this._listView.Size = new System.Drawing.Size(300, 257);
+            this._listView.TabIndex = 0;
+            // 
+            // garvanexSplitterControl1
+            // 
+            this.garvanexSplitterControl1.Location = new System.Drawing.Point(300, 50);
+            this.garvanexSplitterControl1.Name = "garvanexSplitterControl1";
+            this.garvanexSplitterControl1.Size = new System.Drawing.Size(1, 257);
+            this.garvanexSplitterControl1.TabIndex = 1;
+            this.garvanexSplitterControl1.TabStop = false;
+            // 
+            // _header
+            // 
+            this._header.AutoSize = true;
+            this._header.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this._header.ControlPanel.Location = new System.Drawing.Point(3, 3);
+            this._header.ControlPanel.Name = "Panel";
+            this._header.ControlPanel.Size = new System.Drawing.Size(200, 18);
+            this._header.ControlPanel.TabIndex = 17;
+            this._header.Dock = System.Windows.Forms.DockStyle.Top;
+            this._header.IsFormHeader = true;
+            this._header.Location = new System.Drawing.Point(0, 0);
+            this._header.Margin = new System.Windows.Forms.Padding(0);
+            this._header.Name = "_header";
+            this._header.Size = new System.Drawing.Size(658, 50);
+            this._header.TabIndex = 4;
+            this._header.Text = "Membership";
+            // 
+            // _resourcesView
+            // 
+            this._resourcesView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._resourcesView.LeftHeadingText = "Selected groups";
+            this._resourcesView.Location = new System.Drawing.Point(301, 50);
+            this._resourcesView.Margin = new System.Windows.Forms.Padding(0);
+            this._resourcesView.Name = "_resourcesView";
+            this._resourcesView.RightHeadingText = "Available groups";
+            this._resourcesView.Size = new System.Drawing.Size(357, 257);
+            this._resourcesView.TabIndex = 5;
+            // 
+            // UserRelationsPageView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this._resourcesView);
+            this.Controls.Add(this.garvanexSplitterControl1);
+            this.Controls.Add(this._listView);
+            this.Controls.Add(this._header);
+            this.Name = "UserRelationsPageView";
+            this.Size = new System.Drawing.Size(658, 307);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+		}
+
+		#endregion
+
+        private Garvanex.Controls.Controls.GarvanexSplitterControl garvanexSplitterControl1;
+        private Garvanex.Controls.UserControls.GarvanexViewHeaderControl _header;
+        private Garvanex.Shell.Views.Common.ResourceSelectorView _resourcesView;
+        private Garvanex.Shell.Views.Wizards.InitialSetup.Users.ListView _listView;
+    }
+}

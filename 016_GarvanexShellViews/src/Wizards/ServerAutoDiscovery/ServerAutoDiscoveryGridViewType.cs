@@ -1,0 +1,14 @@
+using Garvanex.Infrastructure.Annotations;
+
+namespace Garvanex.Shell.Views.Wizards.ServerAutoDiscovery
+{
+	/// <summary>
+	/// None is tagged UsedImplicitly as it is reached only as the default.
+	/// </summary>
+	public enum ServerAutoDiscoveryGridViewType
+	{
+		[UsedImplicitly]
+		None = 0,
+		FoundServers,
+	}
+}
