@@ -188,7 +188,7 @@ namespace Install.Tests
             {
                 i.Value.Reset();
                 i.Value.FileName = i.Value.TemplateName;
-                string p = string.Format("{0}\\Config\\{1}", path, i.Value.TemplateName);
+                string p = Path.Combine(path, "Config", i.Value.TemplateName);
                 i.Value.Path = p;
                 i.Value.FileExists = File.Exists(p);
             }
@@ -201,7 +201,7 @@ namespace Install.Tests
             _path = path;
             // An unknown platform gives the default view, and then GetConfigFromRegistry does not
             // try the other view.
-            _currentView = info.Platform == Platform.X86 ? RegistryView.Registry32 : (info.Platform == Platform.X64 ? RegistryView.Registry64 : RegistryView.Default);
+            _currentView = info.Platform == Platform.x86 ? RegistryView.Registry32 : (info.Platform == Platform.x64 ? RegistryView.Registry64 : RegistryView.Default);
 
             // The registry takes precedence. The folder is searched only when the registry has no
             // local configuration entry.

@@ -69,6 +69,15 @@ namespace Garvanex.Infrastructure.Bindings
             }
 
             bindings.Add(binding);
+
+            // Mono's WinForms binding does not follow INotifyPropertyChanged: the source's change is read here.
+            var source = binding.DataSource as INotifyPropertyChanged;
+            if (source != null)
+                source.PropertyChanged += (o, e) =>
+                {
+                    if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == binding.BindingMemberInfo.BindingField)
+                        binding.ReadValue();
+                };
         }
 
         public void Register(BindingBase binding)

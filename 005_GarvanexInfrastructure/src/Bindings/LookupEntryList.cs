@@ -11,7 +11,7 @@ namespace Garvanex.Infrastructure.Bindings
             // A list that is already a BindingList is kept as is, so its change notifications
             // reach the synchronization manager; any other list is wrapped.
             var originalList = list as BindingList<T> ?? new BindingList<T>(list);
-            var synchronizationManager = new BindingListSynchronizationManager<T, ILookupEntry>(originalList, this, x => new LookupEntry<T>(x, Conversion.FormatWith(x, formatter, format)));
+            var synchronizationManager = new BindingListSynchronizationManager<T, ILookupEntry>(originalList, this, x => new LookupEntry<T>(x, Conversion.FormatWith(x, formatter, format)), null);
             synchronizationManager.Start();
         }
     }

@@ -14,6 +14,8 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 	{
 		private readonly bool _isCanExecuteChangedSubscribed;
 
+		private new Control Target { get { return (Control)base.Target; } }
+
 		public ICommand Command { get; private set; }
 		public BindingOptions BindingOptions { get; private set; }
 		public object CommandParameter { get; private set; }

@@ -1,0 +1,76 @@
+using System;
+using System.Linq.Expressions;
+using System.Reflection;
+
+namespace Garvanex.Infrastructure.Utililities
+{
+    /// <summary>Reads and writes one property of an object, chosen by a selector expression.</summary>
+    public interface IPropertyWrapper<TObject, TProperty>
+    {
+        string Name { get; }
+
+        TProperty Get(TObject @object);
+
+        void Set(TObject @object, TProperty value);
+    }
+
+    public static class PropertyWrapperFactory
+    {
+        /// <summary>A wrapper of the selected property; nonPublic lets it use a private getter or setter.</summary>
+        public static IPropertyWrapper<TObject, TProperty> CreatePropertyWrapper<TObject, TProperty>(Expression<Func<TObject, TProperty>> selector, bool nonPublic)
+        {
+            return new PropertyWrapper<TObject, TProperty>(ReflectionHelpers.GetPropertyInfo(selector), nonPublic);
+        }
+
+        private sealed class PropertyWrapper<TObject, TProperty> : IPropertyWrapper<TObject, TProperty>
+        {
+            private readonly MethodInfo _getter;
+            private readonly MethodInfo _setter;
+
+            public PropertyWrapper(PropertyInfo property, bool nonPublic)
+            {
+                Name = property.Name;
+                _getter = property.GetGetMethod(nonPublic);
+                _setter = property.GetSetMethod(nonPublic);
+            }
+
+            public string Name { get; private set; }
+
+            public TProperty Get(TObject @object)
+            {
+                return (TProperty)_getter.Invoke(@object, null);
+            }
+
+            public void Set(TObject @object, TProperty value)
+            {
+                _setter.Invoke(@object, new object[] { value });
+            }
+        }
+    }
+
+    public static class ExpressionExtensions
+    {
+        /// <summary>The same selector with its result boxed to object.</summary>
+        public static Expression<Func<T, object>> CastToObject<T, TResult>(this Expression<Func<T, TResult>> selector)
+        {
+            return Expression.Lambda<Func<T, object>>(Expression.Convert(selector.Body, typeof(object)), selector.Parameters);
+        }
+    }
+
+    /// <summary>Orders types by their full names.</summary>
+    public class TypeComparer : System.Collections.Generic.IComparer<Type>
+    {
+        public static readonly TypeComparer Default = new TypeComparer();
+
+        public int Compare(Type x, Type y)
+        {
+            if (ReferenceEquals(x, y))
+                return 0;
+            if (x == null)
+                return -1;
+            if (y == null)
+                return 1;
+            return string.CompareOrdinal(x.FullName, y.FullName);
+        }
+    }
+}

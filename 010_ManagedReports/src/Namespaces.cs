@@ -1,0 +1,2 @@
+// Namespaces that files of this library import but take nothing from.
+namespace CentralServerMonitor.Common { }
