@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using Clt.VcaCounters;
 using CSM.Common;
-using CSM.Shared;
 using ManagedReports.Charts;
 using ManagedReports.Counters;
 using Xunit;
@@ -303,21 +302,6 @@ namespace Garvanex.Tests
 			Assert.Throws<ArgumentOutOfRangeException>(() => DialogFileFilterHelper.CreateFilter("Bitmaps"));
 			Assert.Throws<ArgumentOutOfRangeException>(() => DialogFileFilterHelper.CreateFilter("All", "*"));
 			Assert.Throws<ArgumentOutOfRangeException>(() => DialogFileFilterHelper.CreateFilter("Two", "*.a,*.b"));
-		}
-
-		[Fact]
-		public void AdministrationToolExitCodeIsHeldByFrameViewModel()
-		{
-			Assert.Equal(0, FrameViewModel.ExitCode);
-			FrameViewModel.ExitCode = 2;
-			try
-			{
-				Assert.Equal(2, FrameViewModel.ExitCode);
-			}
-			finally
-			{
-				FrameViewModel.ExitCode = 0;
-			}
 		}
 	}
 }

@@ -1,9 +1,8 @@
 namespace VMSManagedReports.Properties
 {
     /// <summary>
-    /// The report texts. They are held here rather than in an embedded resource set: this assembly
-    /// carries WPF's ThemeInfo attribute, and reading its resources looks at every assembly
-    /// attribute, which fails where WPF is not installed.
+    /// The report texts, held in code: this assembly carries WPF's ThemeInfo attribute, and a
+    /// resource lookup reads every assembly attribute, which fails on runtimes without WPF.
     /// </summary>
     public class Resources
     {
