@@ -12,7 +12,10 @@ namespace CentralServer.Audit
         ServerEvents = 2,
         ClientEvents = 3,
         ConsoleEvents = 4,
-        ApplicationEvents = 5
+        ApplicationEvents = 5,
+        Warning = 6,
+        Interaction = 7,
+        Info = 8
     }
 
     /// <summary>One entry of the audit journal.</summary>
@@ -42,6 +45,10 @@ namespace CentralServer.Audit
         public int ConnectionType { get; set; }
         public int Result { get; set; }
         public string RemoteAddress { get; set; }
+        /// <summary>The object the record is about.</summary>
+        public int ObjectId { get; set; }
+        /// <summary>The server that made the record.</summary>
+        public int ServerId { get; set; }
     }
 
     /// <summary>

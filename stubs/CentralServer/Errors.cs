@@ -21,8 +21,10 @@ namespace CentralServer
         public const int UnknownObjectType = -2130313163;
         public const int InvalidFile = -2130313162;
         public const int DuplicateName = -2130313161;
+        public const int InvalidPath = -2130313160;
         public const int ConfigurationFormatOutdated = -2127167461;
-        public const int FileNotFound = -2147467260;
+        public const int Aborted = -2147467260;
+        public const int FileNotFound = -2147024894;
 
         public static readonly Dictionary<int, string> Messages = new Dictionary<int, string>
         {
@@ -40,7 +42,9 @@ namespace CentralServer
             { UnknownObjectType, "The object type is not supported." },
             { InvalidFile, "The file is not a configuration file." },
             { DuplicateName, "An object with this name already exists." },
+            { InvalidPath, "The path is not valid." },
             { ConfigurationFormatOutdated, "The configuration file has an outdated format." },
+            { Aborted, "The operation was aborted." },
             { FileNotFound, "The file was not found." }
         };
     }
@@ -56,6 +60,12 @@ namespace CentralServer
         }
 
         public int ErrorCode { get; private set; }
+
+        /// <summary>Result codes of a session.</summary>
+        public static class eResult
+        {
+            public const int OK = 0;
+        }
 
         public static string GetErrorMessage(int errorCode)
         {

@@ -15,7 +15,7 @@ namespace CentralServer
     {
     }
 
-    public interface ICSObject
+    public interface ICSObject : ICloneable
     {
         int Id { get; set; }
         CSObjectTypes ObjectType { get; }
@@ -64,9 +64,10 @@ namespace CentralServer
             }
         }
 
+        /// <summary>A deep copy; a derived class that is not serializable gets a member-wise copy.</summary>
         public virtual object Clone()
         {
-            return ObjectCopier.DeepCopy(this);
+            return GetType().IsSerializable ? ObjectCopier.DeepCopy(this) : MemberwiseClone();
         }
 
         public override string ToString()

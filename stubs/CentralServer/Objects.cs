@@ -497,6 +497,7 @@ namespace CentralServer
             { CSObjectTypes.MapItem, typeof(MapItem) },
             { CSObjectTypes.BinaryData, typeof(BinaryData) },
             { CSObjectTypes.Policies, typeof(Policies) },
+            { CSObjectTypes.DirectoryKey, typeof(DirectoryKey) },
             { CSObjectTypes.Resource, typeof(Resource) }
         };
 

@@ -35,9 +35,18 @@ namespace CentralServer
             ObjectTypes = new List<CSObjectTypes>();
         }
 
-        public IList<IResource> Resources { get; private set; }
+        public List<IResource> Resources { get; private set; }
 
         public IList<CSObjectTypes> ObjectTypes { get; private set; }
+
+        public enum Type
+        {
+            ByTypes = 0,
+            ByResources = 1
+        }
+
+        /// <summary>What the request asks for; both lists are answered either way.</summary>
+        public Type RequestType { get; set; }
 
         public int OrganizationId { get; set; }
     }
@@ -82,19 +91,26 @@ namespace CentralServer
     [Serializable]
     public class UpdateRequestObject
     {
+        private static int _lastCookie;
+
         public UpdateRequestObject()
         {
+            Cookie = System.Threading.Interlocked.Increment(ref _lastCookie);
         }
 
         public UpdateRequestObject(RequestOperationType operationType, ICSObject csObject)
+            : this()
         {
             OperationType = operationType;
-            CsObject = csObject;
+            CSObject = csObject;
         }
+
+        /// <summary>Names this change; a failed update reports the cookie of the change that failed.</summary>
+        public int Cookie { get; set; }
 
         public RequestOperationType OperationType { get; set; }
 
-        public ICSObject CsObject { get; set; }
+        public ICSObject CSObject { get; set; }
     }
 
     [Serializable]
@@ -127,7 +143,7 @@ namespace CentralServer
         /// <summary>For each new object, its temporary (negative) id and the id the server gave it.</summary>
         public Dictionary<int, int> Map { get; private set; }
 
-        /// <summary>The server's version after the change.</summary>
+        /// <summary>On failure, the <see cref="UpdateRequestObject.Cookie"/> of the change that failed.</summary>
         public int Cookie { get; set; }
     }
 }
