@@ -1,6 +1,5 @@
 using Garvanex.Data.Properties;
 using CentralServer;
-using Garvanex.Utilities;
 
 using System;
 using System.Collections.Generic;
@@ -112,248 +111,248 @@ namespace Garvanex.Data
             // so two calls with the same kind return different instances.
             switch (csObjectTypes)
             {
-                case CSObjectTypes.CS_SERVER:
+                case CSObjectTypes.Server:
                     // Arguments are passed in the order: kind, .NET type, icon, display name,
                     // table name, isConfigDb, isGroup and member predicate. The plural resource
                     // string is what goes into the table name.
-                    return new CsObjectInfo(CSObjectTypes.CS_SERVER, typeof(Server), ImageType.ServerTree, Resources.CSObjectTypes_Server_Name,
+                    return new CsObjectInfo(CSObjectTypes.Server, typeof(Server), ImageType.Server, Resources.CSObjectTypes_Server_Name,
                         Resources.Plurals_Servers, true, false, null);
 
-                case CSObjectTypes.CS_SERVERGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_SERVERGROUP, typeof(ServerGroup), ImageType.ServerGroupTree,
+                case CSObjectTypes.ServerGroup:
+                    return new CsObjectInfo(CSObjectTypes.ServerGroup, typeof(ServerGroup), ImageType.ServerGroup,
                         Resources.CSObjectTypes_ServerGroup_Name, Resources.Plurals_Server_groups, true, true, null);
 
-                case CSObjectTypes.CS_USER:
-                    return new CsObjectInfo(CSObjectTypes.CS_USER, typeof(User), ImageType.UserTree,
+                case CSObjectTypes.User:
+                    return new CsObjectInfo(CSObjectTypes.User, typeof(User), ImageType.User,
                         Resources.CSObjectTypes_User_Name, Resources.Plurals_Users, true, false, null);
 
-                case CSObjectTypes.CS_USERGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_USERGROUP, typeof(UserGroup), ImageType.UserGroupTree,
+                case CSObjectTypes.UserGroup:
+                    return new CsObjectInfo(CSObjectTypes.UserGroup, typeof(UserGroup), ImageType.UserGroup,
                         Resources.CSObjectTypes_UserGroup_Name, Resources.Plurals_User_groups, true, true, x => x.Id != SystemId.BuiltInAdministratorAccount);
 
-                case CSObjectTypes.CS_USERGROUPLDAP:
-                    return new CsObjectInfo(CSObjectTypes.CS_USERGROUPLDAP, typeof(UserGroupLdap), ImageType.UserGroupLdapTree,
+                case CSObjectTypes.UserGroupLdap:
+                    return new CsObjectInfo(CSObjectTypes.UserGroupLdap, typeof(UserGroupLdap), ImageType.UserGroupLdap,
                         Resources.CSObjectTypes_UserGroupLdap_Name, Resources.Plurals_UserGroupLdaps, true, true, x => x.Id != SystemId.BuiltInAdministratorAccount);
 
-                case CSObjectTypes.CS_CHANNEL:
-                    return new CsObjectInfo(CSObjectTypes.CS_CHANNEL, typeof(DeviceChannel), ImageType.DeviceChannelTree,
+                case CSObjectTypes.DeviceChannel:
+                    return new CsObjectInfo(CSObjectTypes.DeviceChannel, typeof(DeviceChannel), ImageType.Channel,
                         Resources.CSObjectTypes_DeviceChannel_Name, Resources.Plurals_Channels, true, false, null);
 
-                case CSObjectTypes.CS_CHANNELGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_CHANNELGROUP, typeof(DeviceChannelGroup), ImageType.DeviceChannelGroupTree,
+                case CSObjectTypes.DeviceChannelGroup:
+                    return new CsObjectInfo(CSObjectTypes.DeviceChannelGroup, typeof(DeviceChannelGroup), ImageType.ChannelGroup,
                         Resources.CSObjectTypes_DeviceChannelGroup_Name, Resources.Plurals_Channel_groups, true, true, null);
 
-                case CSObjectTypes.CS_DEVICE:
-                    return new CsObjectInfo(CSObjectTypes.CS_DEVICE, typeof(Device), ImageType.DeviceTree,
+                case CSObjectTypes.Device:
+                    return new CsObjectInfo(CSObjectTypes.Device, typeof(Device), ImageType.Device,
                         Resources.CSObjectTypes_Device_Name, Resources.Plurals_Devices, true, false, null);
 
-                case CSObjectTypes.CS_DEVICEGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_DEVICEGROUP, typeof(DeviceGroup), ImageType.DeviceGroupTree,
+                case CSObjectTypes.DeviceGroup:
+                    return new CsObjectInfo(CSObjectTypes.DeviceGroup, typeof(DeviceGroup), ImageType.DeviceGroup,
                         Resources.CSObjectTypes_DeviceGroup_Name, Resources.Plurals_Device_groups, true, true, null);
 
-                case CSObjectTypes.CS_DEVICEMODEL:
+                case CSObjectTypes.DeviceModel:
                     // Device models are the only kind here marked as not stored in the
                     // CentralSite.config database. They reuse the device icon.
-                    return new CsObjectInfo(CSObjectTypes.CS_DEVICEMODEL, typeof(DeviceModelWrapper), ImageType.DeviceTree,
+                    return new CsObjectInfo(CSObjectTypes.DeviceModel, typeof(DeviceModelWrapper), ImageType.Device,
                         Resources.CSObjectTypes_DeviceModel_Name, Resources.Plurals_DeviceModels, false, false, null);
 
-                case CSObjectTypes.CS_RECORDINGPROFILE:
-                    return new CsObjectInfo(CSObjectTypes.CS_RECORDINGPROFILE, typeof(RecordingProfile), ImageType.RecordingProfileTree,
+                case CSObjectTypes.RecordingProfile:
+                    return new CsObjectInfo(CSObjectTypes.RecordingProfile, typeof(RecordingProfile), ImageType.RecordingProfile,
                         Resources.CSObjectTypes_RecordingProfile_Name, Resources.Plurals_Recording_profiles, true, false, null);
 
 
-                case CSObjectTypes.CS_RECORDINGCONFIG:
-                    return new CsObjectInfo(CSObjectTypes.CS_RECORDINGCONFIG, typeof(RecordingConfig), ImageType.RecordingConfigurationTree,
+                case CSObjectTypes.RecordingConfig:
+                    return new CsObjectInfo(CSObjectTypes.RecordingConfig, typeof(RecordingConfig), ImageType.RecordingConfig,
                         Resources.CSObjectTypes_RecordingConfig_Name, Resources.Plurals_Recording_configurations, true, false, null);
 
-                case CSObjectTypes.CS_RECORDINGSCHEDULE:
-                    return new CsObjectInfo(CSObjectTypes.CS_RECORDINGSCHEDULE, typeof(RecordingSchedule), ImageType.RecordingScheduleTree,
+                case CSObjectTypes.RecordingSchedule:
+                    return new CsObjectInfo(CSObjectTypes.RecordingSchedule, typeof(RecordingSchedule), ImageType.RecordingSchedule,
                         Resources.CSObjectTypes_RecordingSchedule_Name, Resources.Plurals_Recording_schedules, true, false, null);
 
-                case CSObjectTypes.CS_RECORDINGSCHEDULEITEM:
+                case CSObjectTypes.RecordingScheduleItem:
                     // Schedule items are given no icon.
-                    return new CsObjectInfo(CSObjectTypes.CS_RECORDINGSCHEDULEITEM, typeof(RecordingScheduleItem), ImageType.NoImage,
+                    return new CsObjectInfo(CSObjectTypes.RecordingScheduleItem, typeof(RecordingScheduleItem), ImageType.None,
                         Resources.CSObjectTypes_RecordingScheduleItem_Name, Resources.Plurals_Recording_schedule_items, true, false, null);
 
-                case CSObjectTypes.CS_LAYOUT:
-                    return new CsObjectInfo(CSObjectTypes.CS_LAYOUT, typeof(Layout), ImageType.LayoutTree,
+                case CSObjectTypes.Layout:
+                    return new CsObjectInfo(CSObjectTypes.Layout, typeof(Layout), ImageType.Layout,
                         Resources.CSObjectTypes_Layout_Name, Resources.Plurals_Layouts, true, false, null);
 
-                case CSObjectTypes.CS_LAYOUTGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_LAYOUTGROUP, typeof(LayoutGroup), ImageType.LayoutGroupTree,
+                case CSObjectTypes.LayoutGroup:
+                    return new CsObjectInfo(CSObjectTypes.LayoutGroup, typeof(LayoutGroup), ImageType.LayoutGroup,
                         Resources.CSObjectTypes_LayoutGroup_Name, Resources.Plurals_Layout_groups, true, true, null);
 
-                case CSObjectTypes.CS_ORGANIZATION:
-                    return new CsObjectInfo(CSObjectTypes.CS_ORGANIZATION, typeof(Organization), ImageType.OrganizationTree,
+                case CSObjectTypes.Organization:
+                    return new CsObjectInfo(CSObjectTypes.Organization, typeof(Organization), ImageType.Organization,
                         Resources.CSObjectTypes_Organization_Name, Resources.Plurals_Organizations, true, false, null);
 
-                case CSObjectTypes.CS_RESOURCE:
+                case CSObjectTypes.Resource:
                     // The base Resource kind is registered with no icon. Because of the check in
                     // the constructor's index builder, its maps get no Title index.
-                    return new CsObjectInfo(CSObjectTypes.CS_RESOURCE, typeof(Resource), ImageType.NoImage,
+                    return new CsObjectInfo(CSObjectTypes.Resource, typeof(Resource), ImageType.None,
                         Resources.CSObjectTypes_Resource_Name, Resources.Plurals_Resources, true, false, null);
 
-                case CSObjectTypes.CS_RELATION:
-                    return new CsObjectInfo(CSObjectTypes.CS_RELATION, typeof(Relation), ImageType.NoImage,
+                case CSObjectTypes.Relation:
+                    return new CsObjectInfo(CSObjectTypes.Relation, typeof(Relation), ImageType.None,
                         Resources.CSObjectTypes_Relation_Name, Resources.Plurals_Relations, true, false, null);
 
-                case CSObjectTypes.CS_PERMISSION:
-                    return new CsObjectInfo(CSObjectTypes.CS_PERMISSION, typeof(Permission), ImageType.NoImage,
+                case CSObjectTypes.Permission:
+                    return new CsObjectInfo(CSObjectTypes.Permission, typeof(Permission), ImageType.None,
                         Resources.CSObjectTypes_Permission_Name, Resources.Plurals_Permissions, true, false, null);
 
-                case CSObjectTypes.CS_CONNECTION:
-                    return new CsObjectInfo(CSObjectTypes.CS_CONNECTION, typeof(Connection), ImageType.NoImage,
+                case CSObjectTypes.Connection:
+                    return new CsObjectInfo(CSObjectTypes.Connection, typeof(Connection), ImageType.None,
                         Resources.CSObjectTypes_Connection_Name, Resources.Plurals_Connections, true, false, null);
 
-                case CSObjectTypes.CS_EVENT:
-                    return new CsObjectInfo(CSObjectTypes.CS_EVENT, typeof(Event), ImageType.EventTree,
+                case CSObjectTypes.Event:
+                    return new CsObjectInfo(CSObjectTypes.Event, typeof(Event), ImageType.Event,
                         Resources.CSObjectTypes_Event_Name, Resources.Plurals_Events, true, false, null);
 
-                case CSObjectTypes.CS_ACTION:
-                    return new CsObjectInfo(CSObjectTypes.CS_ACTION, typeof(Action), ImageType.ActionTree,
+                case CSObjectTypes.Action:
+                    return new CsObjectInfo(CSObjectTypes.Action, typeof(CentralServer.Action), ImageType.Action,
                         Resources.CSObjectTypes_Action_Name, Resources.Plurals_Actions, true, false, null);
 
-                case CSObjectTypes.CS_ACTIONRULE:
-                    return new CsObjectInfo(CSObjectTypes.CS_ACTIONRULE, typeof(EventActionRule), ImageType.EventActionRuleTree,
+                case CSObjectTypes.EventActionRule:
+                    return new CsObjectInfo(CSObjectTypes.EventActionRule, typeof(EventActionRule), ImageType.EventActionRule,
                         Resources.CSObjectTypes_EventActionRule_Name, Resources.Plurals_Rules, true, false, null);
 
-                case CSObjectTypes.CS_EVENTCONDITION:
-                    return new CsObjectInfo(CSObjectTypes.CS_EVENTCONDITION, typeof(EventCondition), ImageType.EventConditionTree,
+                case CSObjectTypes.EventCondition:
+                    return new CsObjectInfo(CSObjectTypes.EventCondition, typeof(EventCondition), ImageType.EventCondition,
                         Resources.CSObjectTypes_EventCondition_Name, Resources.Plurals_Event_conditions, true, false, null);
 
-                case CSObjectTypes.CS_EVENTSCHEDULE:
-                    return new CsObjectInfo(CSObjectTypes.CS_EVENTSCHEDULE, typeof(EventSchedule), ImageType.EventScheduleTree,
+                case CSObjectTypes.EventSchedule:
+                    return new CsObjectInfo(CSObjectTypes.EventSchedule, typeof(EventSchedule), ImageType.EventSchedule,
                         Resources.CSObjectTypes_EventSchedule_Name, Resources.Plurals_Event_scheduels, true, false, null);
 
-                case CSObjectTypes.CS_EVENTSCHEDULEITEM:
-                    return new CsObjectInfo(CSObjectTypes.CS_EVENTSCHEDULEITEM, typeof(EventScheduleItem), ImageType.NoImage,
+                case CSObjectTypes.EventScheduleItem:
+                    return new CsObjectInfo(CSObjectTypes.EventScheduleItem, typeof(EventScheduleItem), ImageType.None,
                         Resources.CSObjectTypes_EventScheduleItem_Name, Resources.Plurals_Event_schedule_items, true, false, null);
 
-                case CSObjectTypes.CS_GLOBALEVENT:
-                    return new CsObjectInfo(CSObjectTypes.CS_GLOBALEVENT, typeof(GlobalEvent), ImageType.GlobalEventTree,
+                case CSObjectTypes.GlobalEvent:
+                    return new CsObjectInfo(CSObjectTypes.GlobalEvent, typeof(GlobalEvent), ImageType.GlobalEvent,
                         Resources.CSObjectTypes_GlobalEvent_Name, Resources.Plurals_Global_events, true, false, null);
 
-                case CSObjectTypes.CS_MAP:
-                    return new CsObjectInfo(CSObjectTypes.CS_MAP, typeof(Map), ImageType.MapTree,
+                case CSObjectTypes.Map:
+                    return new CsObjectInfo(CSObjectTypes.Map, typeof(Map), ImageType.Map,
                         Resources.CSObjectTypes_Map_Name, Resources.Plurals_Maps, true, false, null);
 
-                case CSObjectTypes.CS_GEOMAP:
-                    return new CsObjectInfo(CSObjectTypes.CS_GEOMAP, typeof(GeoMap), ImageType.GeoMapTree,
+                case CSObjectTypes.GeoMap:
+                    return new CsObjectInfo(CSObjectTypes.GeoMap, typeof(GeoMap), ImageType.GeoMap,
                         Resources.CSObjectTypes_GeoMap_Name, Resources.Plurals_GeoMaps, true, false, null);
 
-                case CSObjectTypes.CS_MAPGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_MAPGROUP, typeof(MapGroup), ImageType.MapGroupTree,
+                case CSObjectTypes.MapGroup:
+                    return new CsObjectInfo(CSObjectTypes.MapGroup, typeof(MapGroup), ImageType.MapGroup,
                         Resources.CSObjectTypes_MapGroup_Name, Resources.Plurals_Map_groups, true, true, null);
 
-                case CSObjectTypes.CS_MAPITEM:
-                    return new CsObjectInfo(CSObjectTypes.CS_MAPITEM, typeof(MapItem), ImageType.NoImage,
+                case CSObjectTypes.MapItem:
+                    return new CsObjectInfo(CSObjectTypes.MapItem, typeof(MapItem), ImageType.None,
                         Resources.CSObjectTypes_MapItem_Name, Resources.Plurals_Map_items, true, false, null);
 
-                case CSObjectTypes.CS_MAILSERVER:
-                    return new CsObjectInfo(CSObjectTypes.CS_MAILSERVER, typeof(MailServer), ImageType.MailServerTree,
+                case CSObjectTypes.MailServer:
+                    return new CsObjectInfo(CSObjectTypes.MailServer, typeof(MailServer), ImageType.MailServer,
                         Resources.CSObjectTypes_MailServer_Name, Resources.Plurals_Mail_servers, true, false, null);
 
-                case CSObjectTypes.CS_LAYOUTTEMPLATE:
-                    return new CsObjectInfo(CSObjectTypes.CS_LAYOUTTEMPLATE, typeof(LayoutTemplate), ImageType.LayoutTemplateTree,
+                case CSObjectTypes.LayoutTemplate:
+                    return new CsObjectInfo(CSObjectTypes.LayoutTemplate, typeof(LayoutTemplate), ImageType.LayoutTemplate,
                         Resources.CSObjectTypes_LayoutTemplate_Name, Resources.Plurals_Layout_templates, true, false, null);
 
-                case CSObjectTypes.CS_FAILOVERCLUSTER:
-                    return new CsObjectInfo(CSObjectTypes.CS_FAILOVERCLUSTER, typeof(FailoverCluster), ImageType.FailoverClusterTree,
+                case CSObjectTypes.FailoverCluster:
+                    return new CsObjectInfo(CSObjectTypes.FailoverCluster, typeof(FailoverCluster), ImageType.FailoverCluster,
                         Resources.CSObjectTypes_FailoverCluster_Name, Resources.Plurals_FailoverClusters, true, false, null);
 
-                case CSObjectTypes.CS_BINARYDATA:
-                    return new CsObjectInfo(CSObjectTypes.CS_BINARYDATA, typeof(BinaryData), ImageType.NoImage,
+                case CSObjectTypes.BinaryData:
+                    return new CsObjectInfo(CSObjectTypes.BinaryData, typeof(BinaryData), ImageType.None,
                         Resources.CSObjectTypes_BinaryData_Name, Resources.Plurals_Binary_data_objects, true, false, null);
 
-                case CSObjectTypes.CS_NETWORK:
-                    return new CsObjectInfo(CSObjectTypes.CS_NETWORK, typeof(Network), ImageType.NetworkTree,
+                case CSObjectTypes.Network:
+                    return new CsObjectInfo(CSObjectTypes.Network, typeof(Network), ImageType.Network,
                         Resources.CSObjectTypes_Network_Name, Resources.Plurals_Networks, true, false, null);
 
-                case CSObjectTypes.CS_VISUALGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_VISUALGROUP, typeof(VisualGroup), ImageType.VisualGroupTree,
+                case CSObjectTypes.VisualGroup:
+                    return new CsObjectInfo(CSObjectTypes.VisualGroup, typeof(VisualGroup), ImageType.VisualGroup,
                         Resources.CSObjectTypes_VisualGroup_Name, Resources.Plurals_VisualGroups, true, true, null);
 
-                case CSObjectTypes.CS_VIDEOWALL:
-                    return new CsObjectInfo(CSObjectTypes.CS_VIDEOWALL, typeof(VideoWall), ImageType.VideoWallTree,
+                case CSObjectTypes.VideoWall:
+                    return new CsObjectInfo(CSObjectTypes.VideoWall, typeof(VideoWall), ImageType.VideoWall,
                         Resources.CSObjectTypes_VideoWall_Name, Resources.Plurals_Videowalls, true, false, null);
 
-                case CSObjectTypes.CS_VIDEOWALLGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_VIDEOWALLGROUP, typeof(VideoWallGroup), ImageType.VideoWallGroupTree,
+                case CSObjectTypes.VideoWallGroup:
+                    return new CsObjectInfo(CSObjectTypes.VideoWallGroup, typeof(VideoWallGroup), ImageType.VideoWallGroup,
                         Resources.CSObjectTypes_VideoWallGroup_Name, Resources.Plurals_Videowall_groups, true, true, null);
 
-                case CSObjectTypes.CS_USERBUTTON:
-                    return new CsObjectInfo(CSObjectTypes.CS_USERBUTTON, typeof(UserButton), ImageType.UserButtonTree,
+                case CSObjectTypes.UserButton:
+                    return new CsObjectInfo(CSObjectTypes.UserButton, typeof(UserButton), ImageType.UserButton,
                         Resources.CSObjectTypes_UserButton_Name, Resources.Plurals_User_buttons, true, false, null);
 
-                case CSObjectTypes.CS_USERBUTTONGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_USERBUTTONGROUP, typeof(UserButtonGroup), ImageType.UserButtonGroupTree,
+                case CSObjectTypes.UserButtonGroup:
+                    return new CsObjectInfo(CSObjectTypes.UserButtonGroup, typeof(UserButtonGroup), ImageType.UserButtonGroup,
                         Resources.CSObjectTypes_UserButtonGroup_Name, Resources.Plurals_User_button_groups, true, true, null);
 
-                case CSObjectTypes.CS_STORAGE:
-                    return new CsObjectInfo(CSObjectTypes.CS_STORAGE, typeof(ServerStorage), ImageType.StorageTree,
+                case CSObjectTypes.ServerStorage:
+                    return new CsObjectInfo(CSObjectTypes.ServerStorage, typeof(ServerStorage), ImageType.Storage,
                         Resources.CSObjectTypes_ServerStorage_Name, Resources.Plurals_ServerStorages, true, false, null);
 
-                case CSObjectTypes.CS_EXTERNALSERVICE:
-                    return new CsObjectInfo(CSObjectTypes.CS_EXTERNALSERVICE, typeof(ExternalService), ImageType.ExternalServiceTree,
+                case CSObjectTypes.ExternalService:
+                    return new CsObjectInfo(CSObjectTypes.ExternalService, typeof(ExternalService), ImageType.ExternalService,
                         Resources.CSObjectTypes_ExternalService_Name, Resources.Plurals_ExternalServices, true, false, null);
 
-                case CSObjectTypes.CS_EXTERNALSERVICEGROUP:
-                    return new CsObjectInfo(CSObjectTypes.CS_EXTERNALSERVICEGROUP, typeof(ExternalServiceGroup), ImageType.ExternalServiceGroupTree,
+                case CSObjectTypes.ExternalServiceGroup:
+                    return new CsObjectInfo(CSObjectTypes.ExternalServiceGroup, typeof(ExternalServiceGroup), ImageType.ExternalServiceGroup,
                         Resources.CSObjectTypes_ExternalServiceGroup_Name, Resources.Plurals_ExternalServiceGroups, true, false, null);
 
-                case CSObjectTypes.CS_POLICIES:
+                case CSObjectTypes.Policies:
                     // Policies has neither a display name nor a table name. Code that reads Name
                     // or TableName must allow null for this kind.
-                    return new CsObjectInfo(CSObjectTypes.CS_POLICIES, typeof(Policies), ImageType.NoImage,
+                    return new CsObjectInfo(CSObjectTypes.Policies, typeof(Policies), ImageType.None,
                         null, null, true, false, null);
 
-                case CSObjectTypes.CS_SHAREDCHANNEL:
-                    return new CsObjectInfo(CSObjectTypes.CS_SHAREDCHANNEL, typeof(SharedChannel), ImageType.SharedChannelTree,
+                case CSObjectTypes.SharedChannel:
+                    return new CsObjectInfo(CSObjectTypes.SharedChannel, typeof(SharedChannel), ImageType.SharedChannel,
                         Resources.CSObjectTypes_SharedChannel_Name, Resources.Plurals_SharedChannels, true, false, null);
 
-                case CSObjectTypes.CS_DATASOURCE:
-                    return new CsObjectInfo(CSObjectTypes.CS_DATASOURCE, typeof(DataSource), ImageType.DataSourceTree,
+                case CSObjectTypes.DataSource:
+                    return new CsObjectInfo(CSObjectTypes.DataSource, typeof(DataSource), ImageType.DataSource,
                         Resources.CSObjectTypes_DataSource_Name, Resources.Plurals_DataSources, true, false, null);
 
-                case CSObjectTypes.CS_DATASOURCEPROFILE:
-                    return new CsObjectInfo(CSObjectTypes.CS_DATASOURCEPROFILE, typeof(DataSourceProfile), ImageType.DataSourceProfileTree,
+                case CSObjectTypes.DataSourceProfile:
+                    return new CsObjectInfo(CSObjectTypes.DataSourceProfile, typeof(DataSourceProfile), ImageType.DataSourceProfile,
                         Resources.CSObjectTypes_DataSourceProfile_Name, Resources.Plurals_DataSourceProfiles, true, false, null);
 
-                case CSObjectTypes.CS_USERPROFILE:
-                    return new CsObjectInfo(CSObjectTypes.CS_USERPROFILE, typeof(UserProfile), ImageType.UserProfileTree,
+                case CSObjectTypes.UserProfile:
+                    return new CsObjectInfo(CSObjectTypes.UserProfile, typeof(UserProfile), ImageType.UserProfile,
                         Resources.CSObjectTypes_UserProfile_Name, Resources.Plurals_UserProfiles, true, false, null);
 
-                case CSObjectTypes.CS_COUNTER:
-                    return new CsObjectInfo(CSObjectTypes.CS_COUNTER, typeof(SoftwareCounter), ImageType.CounterTree,
+                case CSObjectTypes.SoftwareCounter:
+                    return new CsObjectInfo(CSObjectTypes.SoftwareCounter, typeof(SoftwareCounter), ImageType.Counter,
                         Resources.CSObjectTypes_Counter_Name, Resources.Plurals_Counters, true, false, null);
 
-                case CSObjectTypes.CS_REPORT:
-                    return new CsObjectInfo(CSObjectTypes.CS_REPORT, typeof(ReportConfig), ImageType.ReportTree,
+                case CSObjectTypes.ReportConfig:
+                    return new CsObjectInfo(CSObjectTypes.ReportConfig, typeof(ReportConfig), ImageType.Report,
                         Resources.CSObjectTypes_Report_Name, Resources.Plurals_Reports, true, false, null);
 
-                case CSObjectTypes.CS_DOORCONFIG:
-                    return new CsObjectInfo(CSObjectTypes.CS_DOORCONFIG, typeof(DoorConfig), ImageType.DoorTree,
+                case CSObjectTypes.DoorConfig:
+                    return new CsObjectInfo(CSObjectTypes.DoorConfig, typeof(DoorConfig), ImageType.Door,
                         Resources.CSObjectTypes_Door_Name, Resources.Plurals_Doors, true, false, null);
 
-                case CSObjectTypes.CS_ACCESSCONTROLCONFIG:
-                    return new CsObjectInfo(CSObjectTypes.CS_ACCESSCONTROLCONFIG, typeof(AccessControlConfig), ImageType.AccessControlConfigTree,
+                case CSObjectTypes.AccessControlConfig:
+                    return new CsObjectInfo(CSObjectTypes.AccessControlConfig, typeof(AccessControlConfig), ImageType.AccessControlConfig,
                         Resources.CSObjectTypes_AccessControlConfig_Name, Resources.Plurals_AccessControlConfigurations, true, false, null);
 
-                case CSObjectTypes.CS_BOLIDORIONCONFIG:
+                case CSObjectTypes.BolidOrionConfig:
                     // This kind reuses the access-control configuration icon.
-                    return new CsObjectInfo(CSObjectTypes.CS_BOLIDORIONCONFIG, typeof(BolidOrionConfig), ImageType.AccessControlConfigTree,
+                    return new CsObjectInfo(CSObjectTypes.BolidOrionConfig, typeof(BolidOrionConfig), ImageType.AccessControlConfig,
                         Resources.CSObjectTypes_BolidOrionConfig_Name, Resources.Plurals_BolidOrionConfigurations, true, false, null);
 
-                case CSObjectTypes.CS_OPCCLIENTCONFIG:
-                    return new CsObjectInfo(CSObjectTypes.CS_OPCCLIENTCONFIG, typeof(OpcClientConfig), ImageType.OpcClientConfigTree,
+                case CSObjectTypes.OpcClientConfig:
+                    return new CsObjectInfo(CSObjectTypes.OpcClientConfig, typeof(OpcClientConfig), ImageType.OpcClient,
                         Resources.CSObjectTypes_OpcClientConfig_Name, Resources.Plurals_OpcClientConfigurations, true, false, null);
 
-                case CSObjectTypes.CS_HTTPSCERTIFICATE:
-                    return new CsObjectInfo(CSObjectTypes.CS_HTTPSCERTIFICATE, typeof(HttpsCertificate), ImageType.HttpsCertificateTree,
+                case CSObjectTypes.HttpsCertificate:
+                    return new CsObjectInfo(CSObjectTypes.HttpsCertificate, typeof(HttpsCertificate), ImageType.DigitalCertificate,
                         Resources.CSObjectTypes_HttpsCertificate_Name, Resources.Plurals_HttpsCertificates, true, false, null);
 
-                case CSObjectTypes.CS_STORAGEDIRECTORY:
-                    return new CsObjectInfo(CSObjectTypes.CS_STORAGEDIRECTORY, typeof(StorageDirectory), ImageType.StorageDirectoryTree,
+                case CSObjectTypes.StorageDirectory:
+                    return new CsObjectInfo(CSObjectTypes.StorageDirectory, typeof(StorageDirectory), ImageType.Directory,
                         Resources.CSObjectTypes_StorageDirectory_Name, Resources.Plurals_StorageDirectories, true, false, null);
             }
 

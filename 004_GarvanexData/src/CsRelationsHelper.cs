@@ -186,7 +186,7 @@ namespace Garvanex.Data
 				if (resource != null)
 				{
 					// получаем реальный объект
-					var info = resource.Type.GetCsObjectInfo();
+					var info = ServerDataExtensions.GetCsObjectInfo(resource.Type.ToCSObjectTypes());
 					object realObjectFind;
 					if (set.TryGetItem(info.Type, resource.Id, out realObjectFind))
 					{

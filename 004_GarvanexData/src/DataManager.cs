@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using CentralServer;
 using CentralServer.Audit;
 using CentralServer.ServerConnection;
-using Garvanex.Data.Extensions;
 
 namespace Garvanex.Data
 {

@@ -5,6 +5,7 @@ using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Exceptions;
 using CentralServer;
 using CentralServer.ServerConnection;
+using Connection = CentralServer.ServerConnection.Connection;
 using Garvanex.Infrastructure.Bindings;
 
 namespace Garvanex.Data

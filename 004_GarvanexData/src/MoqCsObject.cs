@@ -1,5 +1,4 @@
 using CentralServer;
-using Garvanex.Infrastructure.Dependency;
 using System;
 
 namespace Garvanex.Data

@@ -258,12 +258,12 @@ namespace Garvanex.Data
         public static UpdateRequestObject ToUpdateRequestObject(this ICSObject @object)
         {
             // Unsaved objects are sent as ADD, everything else as UPDATE.
-            return new UpdateRequestObject(@object.IsNew() ? RequestOperationType.ADD : RequestOperationType.UPDATE, @object);
+            return new UpdateRequestObject(@object.IsNew() ? RequestOperationType.Create : RequestOperationType.Update, @object);
         }
 
         public static UpdateRequestObject ToDeleteRequestObject(this ICSObject @object)
         {
-            return new UpdateRequestObject(RequestOperationType.DELETE, @object);
+            return new UpdateRequestObject(RequestOperationType.Delete, @object);
         }
 
         public static EntitySet CreateEntitySet()
@@ -370,7 +370,7 @@ namespace Garvanex.Data
                 case ActionTypes.SENDALERT:
                     // For these actions the default parameter is the source device; any other
                     // source type gives 0.
-                    if (eventSource.Type == ResourceType.DEVICE)
+                    if (eventSource.Type == ResourceType.Device)
                     {
                         return eventSource.Id;
                     }

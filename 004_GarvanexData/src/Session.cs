@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using CentralServer;
+using License = CentralServer.License;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
@@ -536,28 +537,28 @@ namespace Garvanex.Data
         private IDictionary<ActionTypes, IList<ResourceType>> GetActions(ICollection<Feature> features)
         {
             var actions = new Dictionary<ActionTypes, IList<ResourceType>>();
-            actions.Add(ActionTypes.SELECT_LAYOUT, new List<ResourceType>() { ResourceType.USERBUTTON });
-            actions.Add(ActionTypes.PLAY_SOUND_LOOPED, new List<ResourceType>() { ResourceType.USER });
-            actions.Add(ActionTypes.PLAY_SOUND_ON_UBCLICK, new List<ResourceType>() { ResourceType.USER });
+            actions.Add(ActionTypes.SELECT_LAYOUT, new List<ResourceType>() { ResourceType.UserButton });
+            actions.Add(ActionTypes.PLAY_SOUND_LOOPED, new List<ResourceType>() { ResourceType.User });
+            actions.Add(ActionTypes.PLAY_SOUND_ON_UBCLICK, new List<ResourceType>() { ResourceType.User });
             actions.Add(ActionTypes.START_MOTION_RECORDING, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.STOP_MOTION_RECORDING, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.SHOW_RECORDING, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.SET_BOOLEAN_RESOURCE_STATE, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.SET_NUMERIC_RESOURCE_STATE, new List<ResourceType>() { ResourceType.CLUSTER });
-            actions.Add(ActionTypes.ADD_BOOKMARK, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.SEND_GLOBAL_EVENT, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.SET_CONDITION, new List<ResourceType>() { ResourceType.SERVER });
+            actions.Add(ActionTypes.ADD_BOOKMARK, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.SEND_GLOBAL_EVENT, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.SET_CONDITION, new List<ResourceType>() { ResourceType.Server });
             actions.Add(ActionTypes.SELECT_VIDEOWALL_SCREENSHOT, new List<ResourceType>() { ResourceType.VIDEOWALLITEM });
             actions.Add(ActionTypes.DISPLAY_VIDEOWALL_MESSAGE, new List<ResourceType>() { ResourceType.VIDEOWALLITEM });
-            actions.Add(ActionTypes.UNSET_CONDITION, new List<ResourceType>() { ResourceType.SERVER });
+            actions.Add(ActionTypes.UNSET_CONDITION, new List<ResourceType>() { ResourceType.Server });
             actions.Add(ActionTypes.SETPTZ, new List<ResourceType>() { ResourceType.CLUSTER });
-            actions.Add(ActionTypes.SET_ITEM_TAG, new List<ResourceType>() { ResourceType.CLUSTER, ResourceType.DEVICE, ResourceType.IOPORT, ResourceType.SOFTTRIGGER });
+            actions.Add(ActionTypes.SET_ITEM_TAG, new List<ResourceType>() { ResourceType.CLUSTER, ResourceType.Device, ResourceType.IOPORT, ResourceType.SOFTTRIGGER });
             actions.Add(ActionTypes.SELECT_MAP, new List<ResourceType>() { ResourceType.CLUSTER, ResourceType.CUSTOMFUNCTION });
-            actions.Add(ActionTypes.SET_SERVER_MODE, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.GENERATE_ALERT, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.SHOW_IN_EXTERNAL_SERVICE, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.POPUP_MESSAGE, new List<ResourceType>() { ResourceType.SERVER });
-            actions.Add(ActionTypes.EXECUTE_PROGRAM, new List<ResourceType>() { ResourceType.SERVER });
+            actions.Add(ActionTypes.SET_SERVER_MODE, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.GENERATE_ALERT, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.SHOW_IN_EXTERNAL_SERVICE, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.POPUP_MESSAGE, new List<ResourceType>() { ResourceType.Server });
+            actions.Add(ActionTypes.EXECUTE_PROGRAM, new List<ResourceType>() { ResourceType.Server });
             actions.Add(ActionTypes.RESET_NUMERIC_RESOURCE_STATE, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.CHANGE_RESOURCE_COLOR, new List<ResourceType>() { ResourceType.CLUSTER });
             actions.Add(ActionTypes.CONTROL_WIEGAND, new List<ResourceType> { ResourceType.GENERIC_DEVICE});
@@ -580,20 +581,20 @@ namespace Garvanex.Data
         private IDictionary<EventTypes, IList<ResourceType>> GetEvents(ICollection<Feature> features)
         {
             var events = new Dictionary<EventTypes, IList<ResourceType>>();
-            events.Add(EventTypes.SERVER_EVENT, new List<ResourceType>() { ResourceType.USERBUTTON });
+            events.Add(EventTypes.SERVER_EVENT, new List<ResourceType>() { ResourceType.UserButton });
             events.Add(EventTypes.CLUSTER_CONFIG_CHANGE, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.CLUSTER_ADD_DEVICE, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.CLUSTER_ADD_IOPORT, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.CLUSTER_REMOVE_DEVICE, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.CLUSTER_REMOVE_IOPORT, new List<ResourceType>() { ResourceType.CLUSTER });
-            events.Add(EventTypes.CLUSTER_CREATE, new List<ResourceType>() { ResourceType.SERVER });
-            events.Add(EventTypes.CLUSTER_DELETE, new List<ResourceType>() { ResourceType.SERVER });
+            events.Add(EventTypes.CLUSTER_CREATE, new List<ResourceType>() { ResourceType.Server });
+            events.Add(EventTypes.CLUSTER_DELETE, new List<ResourceType>() { ResourceType.Server });
             events.Add(EventTypes.CLUSTER_ADD_SOFTTRIGGER, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.CLUSTER_REMOVE_SOFTTRIGGER, new List<ResourceType>() { ResourceType.CLUSTER });
             events.Add(EventTypes.IOPORT_EVENT, new List<ResourceType>() { ResourceType.CUSTOMFUNCTION });
             events.Add(EventTypes.EVENTLOG_EVENT, new List<ResourceType>() { ResourceType.CLUSTER });
-            events.Add(EventTypes.SHOWMESSAGE_EVENT, new List<ResourceType>() { ResourceType.SERVER });
-            events.Add(EventTypes.SERVER_MODE_CHANGED, new List<ResourceType>() { ResourceType.SERVER });
+            events.Add(EventTypes.SHOWMESSAGE_EVENT, new List<ResourceType>() { ResourceType.Server });
+            events.Add(EventTypes.SERVER_MODE_CHANGED, new List<ResourceType>() { ResourceType.Server });
             events.Add(EventTypes.DEVICE_EVENT, new List<ResourceType>() { ResourceType.CLUSTER });
             // Both BolidOrion entries are added only when the BolidOrion feature is present.
             if (features.Contains(Feature.BolidOrion))

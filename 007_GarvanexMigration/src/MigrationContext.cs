@@ -8,7 +8,7 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Serialization;
 using Garvanex.Infrastructure.Tools.Formatters;
-using Garvanex.Infrastructure.Utililities.CollectionHelpers;
+using static Garvanex.Infrastructure.Utililities.CollectionHelpers;
 using Garvanex.Migration.Migrations;
 using Garvanex.Migration.Properties;
 using CentralServer;

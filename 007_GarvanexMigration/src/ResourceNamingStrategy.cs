@@ -1,4 +1,4 @@
-using Garvanex.Infrastructure.Utililities.CollectionHelpers;
+using static Garvanex.Infrastructure.Utililities.CollectionHelpers;
 using Garvanex.Migration.Properties;
 
 namespace Garvanex.Migration

@@ -30,7 +30,7 @@ namespace Garvanex.Migration
             {
                 DialogUtils.ShowMessageBox2(Resources.Tools_ImportConfgigurationFromXml_Error_Caption, 
                     Resources.Tools_ImportConfgigurationFromXml_Error_Text, ex.ToString(), MessageBoxButtons.OK, 
-                    MessageBoxIcon.Error, GarvanexMessageBoxViewModel.MessageBoxMode.WithDetails, null, true, false);
+                    MessageBoxIcon.Error, GarvanexMessageBoxViewModel.MessageBoxMode.None, null, true, false);
                 return;
             }
 

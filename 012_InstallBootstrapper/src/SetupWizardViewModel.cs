@@ -924,7 +924,7 @@ namespace Install.Bootstrapper
             if (_retryCount != 0)
                 {
                 _retryCount = 0;
-                e.Result = Result.Retry;
+                e.Result = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.Retry;
                 return;
                 }
 
@@ -948,17 +948,17 @@ namespace Install.Bootstrapper
             switch (det)
                 {
                 case DialogResult.Abort:
-                    e.Result = Result.Abort;
+                    e.Result = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.Abort;
                     break;
 
                 case DialogResult.Retry:
-                    e.Result = Result.Retry;
+                    e.Result = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.Retry;
                     _retryCount++;
                     break;
 
                 // Closing the dialog or any other answer ignores the locked files and continues.
                 default:
-                    e.Result = Result.Ignore;
+                    e.Result = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.Ignore;
                     break;
                 }
             }
@@ -1099,7 +1099,7 @@ namespace Install.Bootstrapper
                         // kept in ApplyRestart for the caller.
                         if (e.Restart == ApplyRestart.RestartRequired)
                             if (_ba.Command.Display != Display.None)
-                                DialogUtils.ShowWarning(Caption, Resources.SetupWizardViewModel_OnRestartRequired_MessageHeader, Resources.SetupWizardViewModel_RebootRequiredToProceed_MessageText);
+                                DialogUtils.ShowWarning(Resources.SetupWizardViewModel_OnRestartRequired_MessageHeader, Resources.SetupWizardViewModel_RebootRequiredToProceed_MessageText, Caption);
 
                         IsBusy = false;
 
@@ -1404,7 +1404,7 @@ namespace Install.Bootstrapper
                 {
                 // Detect and Plan carry no restart or result of their own, so None is passed. Only
                 // the Apply branch of OnPhaseComplete reads Restart.
-                Send(PhaseComplete, new PhaseCompletedEventArgs(Phase.Detect, e.Status, Result.None, ApplyRestart.None));
+                Send(PhaseComplete, new PhaseCompletedEventArgs(Phase.Detect, e.Status, Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.None, ApplyRestart.None));
                 }
 
             private void BaExecuteComplete(object sender, ExecuteCompleteEventArgs e)
@@ -1434,7 +1434,7 @@ namespace Install.Bootstrapper
 
             private void BaPlanComplete(object sender, PlanCompleteEventArgs e)
                 {
-                Send(PhaseComplete, new PhaseCompletedEventArgs(Phase.Plan, e.Status, Result.None, ApplyRestart.None));
+                Send(PhaseComplete, new PhaseCompletedEventArgs(Phase.Plan, e.Status, Microsoft.Tools.WindowsInstallerXml.Bootstrapper.Result.None, ApplyRestart.None));
                 }
 
             private void BaRestartRequired(object sender, RestartRequiredEventArgs e)

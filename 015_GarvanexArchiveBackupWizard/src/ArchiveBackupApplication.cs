@@ -111,7 +111,7 @@ namespace Garvanex.ArchiveBackupWizard
 					resources = connection.DataManager.Do(x => x.GetUserBackupResourses());
 					// Reads back the values the user actually confirmed, which may differ from
 					// those passed in.
-					connection.GetConnectionInfo(ref server, ref user, ref pass);
+					connection.GetConnectionInfo(out server, out user, out pass);
 				}
 
 				ArchiveBackupViewModel viewModel2;
@@ -150,7 +150,7 @@ namespace Garvanex.ArchiveBackupWizard
 			try
 			{
 				if (_viewDialog.IsHandleCreated)
-					_viewDialog.BeginInvoke(new Action(() => _viewDialog.Close()));
+					_viewDialog.BeginInvoke(new System.Action(() => _viewDialog.Close()));
 			}
 			catch
 			{

@@ -5,7 +5,6 @@ using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
 using Garvanex.Views;
 using Garvanex.Views.Wizards;
 using DevExpress.Data;

@@ -498,7 +498,7 @@ namespace Garvanex.ArchiveBackupWizard
                 // Each save overwrites the single task file in the configuration directory. Only
                 // one unfinished task is ever kept.
                 var path = Path.Combine(ConfigurationDirectory.GetDir(), _file);
-                File.WriteAllText(path, serializedBackupTask);
+                System.IO.File.WriteAllText(path, serializedBackupTask);
                 return true;
             }
             catch
@@ -517,9 +517,9 @@ namespace Garvanex.ArchiveBackupWizard
 
             try
             {
-                if (File.Exists(path))
+                if (System.IO.File.Exists(path))
                 {
-                    File.Delete(path);
+                    System.IO.File.Delete(path);
                 }
 
                 return true;
@@ -541,12 +541,12 @@ namespace Garvanex.ArchiveBackupWizard
                 return null;
 
             string path = Path.Combine(dir, _file);
-            if (!File.Exists(path))
+            if (!System.IO.File.Exists(path))
                 return null;
 
             try
             {
-                string serializedBackupTask = File.ReadAllText(path);
+                string serializedBackupTask = System.IO.File.ReadAllText(path);
                 var archiveBackupTask = serializedBackupTask.DeserializeXml<ArchiveBackupTask>();
                 return archiveBackupTask;
             }

@@ -14,25 +14,25 @@ namespace Garvanex.ArchiveBackupWizard
         /// Declaration order follows the wizard flow, from channel selection through to the result
         /// pages.
         /// </summary>
-        [View(typeof(Views.ChannelSelectionPageView), Cache = true)]
+        [View(typeof(ChannelSelectionPageView), Cache = true)]
         ChannelSelection,
 
-        [View(typeof(Views.StatisticsProgressPageView), Cache = true)]
+        [View(typeof(StatisticsProgressPageView), Cache = true)]
         StatisticsProgress,
 
-        [View(typeof(Views.TrackSelectionPageView), Cache = true)]
+        [View(typeof(TrackSelectionPageView), Cache = true)]
         TrackSelection,
 
-        [View(typeof(Views.DownloadProgressPageView))]
+        [View(typeof(DownloadProgressPageView))]
         DownloadProgress,
 
-        [View(typeof(Views.FinishOptionPageView))]
+        [View(typeof(FinishOptionPageView))]
         FinishOptions,
 
-        [View(typeof(Views.CompletedPageView))]
+        [View(typeof(CompletedPageView))]
         Completed,
 
-        [View(typeof(Views.FailedPageView))]
+        [View(typeof(FailedPageView))]
         Failed
     }
 }

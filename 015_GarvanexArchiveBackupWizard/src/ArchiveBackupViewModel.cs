@@ -148,21 +148,21 @@ namespace Garvanex.ArchiveBackupWizard
                           {
                               CanExecutePreviousStepDelegate = () => false,
                               IsIndexed = false,
-                              Commands = Commands.Finish
+                              Commands = Commands.Exit
                           });
 
             _allSteps.Add(ArchiveBackupStepKind.Failed, new ArchiveBackupWizardStep(ArchiveBackupStepKind.Failed)
             {
                 CanExecutePreviousStepDelegate = () => false,
                 IsIndexed = false,
-                Commands = Commands.Finish
+                Commands = Commands.Exit
             });
 
             StepError += ArchiveBackupViewModel_StepError;
 
             // Every command is made visible up front; each step's Commands value then narrows the
             // set.
-            UpdateCommandVisibility(Commands.Next | Commands.Previous | Commands.Cancel | Commands.Finish);
+            UpdateCommandVisibility(Commands.Next | Commands.Previous | Commands.Cancel | Commands.Exit);
         }
 
         public ChannelSelectionViewModel ChannelSelection { get; private set; }

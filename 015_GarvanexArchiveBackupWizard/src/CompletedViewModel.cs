@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
 
 namespace Garvanex.ArchiveBackupWizard
 {

@@ -40,7 +40,7 @@ namespace Garvanex.ArchiveBackupWizard
         /// Empties the folder but keeps it, deleting subfolders recursively. Throws if the path
         /// does not exist or a file cannot be deleted, which may leave the folder partly emptied.
         /// </summary>
-        public static void CleanupFolder(string path)
+        public static void CleanupFolder(this string path)
         {
             var directoryInfo = new DirectoryInfo(path);
 

@@ -54,7 +54,7 @@ namespace Garvanex.ArchiveBackupWizard
 
             // ErrorCode is turned into hex text before it is placed into the resource string. That
             // string must take it as {0}; a higher placeholder index makes string.Format throw.
-            ControlBindings.AddBinding(_result, x => x.Text, ArchiveBackupViewModel, x => x.ErrorCode, x => string.Format(Properties.Resources.BackupFailedViewl_Backup_failed_format, x.FormatWith(Controls.UiGlobals.FormaterCollection.HexFormatter, null)));
+            ControlBindings.AddBinding(_result, x => x.Text, ArchiveBackupViewModel, x => x.ErrorCode, x => string.Format(Properties.Resources.BackupFailedViewl_Backup_failed_format, x.FormatWith(Garvanex.Controls.UiGlobals.FormaterCollection.HexFormatter, null)));
             // The description follows ErrorMessage directly and is not reformatted.
             ControlBindings.AddBinding(_description, x => x.Text, ArchiveBackupViewModel, x => x.ErrorMessage, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
         }

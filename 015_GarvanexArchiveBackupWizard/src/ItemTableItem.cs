@@ -1,5 +1,5 @@
 using System;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Helpers;
 using Garvanex.Views.Grids;

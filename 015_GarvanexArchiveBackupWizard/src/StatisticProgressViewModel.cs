@@ -31,7 +31,7 @@ namespace Garvanex.ArchiveBackupWizard
                 };
             // The single progress button swaps between the start and stop commands, so only one of
             // them is ever bound at a time.
-            SetCommand(x => x.ProgressCommand, _startCommand);
+            SetCommand(this, x => x.ProgressCommand, _startCommand);
             Table = new ItemTable();
             _timer.Tick += _timer_Tick;
         }
@@ -218,7 +218,7 @@ namespace Garvanex.ArchiveBackupWizard
         /// </summary>
         private async void RequestStatistic()
         {
-            SetCommand(x => x.ProgressCommand, _stopCommand);
+            SetCommand(this, x => x.ProgressCommand, _stopCommand);
             // Takes one progress snapshot before polling starts, so the table is filled before the
             // first 250 ms tick.
             _wizard.Session.UpdateProgress();
@@ -240,7 +240,7 @@ namespace Garvanex.ArchiveBackupWizard
             }
 
             // Only reached on success; after a failure the stop command stays bound.
-            SetCommand(x => x.ProgressCommand, _startCommand);
+            SetCommand(this, x => x.ProgressCommand, _startCommand);
             // A final snapshot after the request ends catches progress reported after the last
             // tick.
             _wizard.Session.UpdateProgress();
@@ -249,7 +249,7 @@ namespace Garvanex.ArchiveBackupWizard
             {
                 // A session still Processing when the request ends moves the wizard on to the next
                 // step by itself.
-                _wizard.NextCommand.Execute();
+                _wizard.NextCommand.Execute(null);
             }
             // A nonzero hResult in the last progress is reported even if the step has already
             // moved forward.
@@ -275,7 +275,7 @@ namespace Garvanex.ArchiveBackupWizard
             _wizard.Session.Updated -= _session_Updated;
             // Leaving the step stops any request still running; the handler is already detached so
             // no later update reaches this table.
-            _stopCommand.Execute();
+            _stopCommand.Execute(null);
         }
 
         #endregion

@@ -6,7 +6,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Views;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Wizards.Properties;
 
 namespace Garvanex.Wizards.BackupRestore

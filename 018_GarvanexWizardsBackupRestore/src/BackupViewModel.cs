@@ -259,8 +259,8 @@ namespace Garvanex.Wizards.BackupRestore
 			// still passed to the backup.
 			BackupFileGroup backupGroups = (IncludeConfiguration ? BackupFileGroup.Configuration : BackupFileGroup.None) 
 				| (IncludeEvents ? BackupFileGroup.Events : BackupFileGroup.None) 
-				| (IncludeAudit ? BackupFileGroup.Audits : BackupFileGroup.None)
-				| (IncludeVca ? BackupFileGroup.Content : BackupFileGroup.None) ;
+				| (IncludeAudit ? BackupFileGroup.Audit : BackupFileGroup.None)
+				| (IncludeVca ? BackupFileGroup.VCA : BackupFileGroup.None) ;
 
 			_tokenSource = new CancellationTokenSource();
 			CancellationToken token = _tokenSource.Token;

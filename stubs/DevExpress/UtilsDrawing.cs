@@ -123,6 +123,11 @@ namespace DevExpress.Utils.Drawing
             g.DrawString(text.Substring(matchIndex + len), appearance.Font, plain, x, bounds.Y, format);
         }
 
+        public virtual void FillRectangle(Graphics g, Brush brush, Rectangle r)
+        {
+            g.FillRectangle(brush, r);
+        }
+
         public virtual void DrawRectangle(Graphics g, Brush brush, Rectangle r)
         {
             if (r.Width <= 0 || r.Height <= 0) return;

@@ -123,8 +123,16 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class XtraScrollableControl : ScrollableControl, ISkinProvider
+    public class XtraScrollableControl : ScrollableControl, ISkinProvider, ISupportInitialize
     {
+        public virtual void BeginInit()
+        {
+        }
+
+        public virtual void EndInit()
+        {
+        }
+
         public XtraScrollableControl()
         {
             LookAndFeel = new UserLookAndFeel(this);
@@ -146,8 +154,16 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class BaseControl : Control, ISkinProvider
+    public class BaseControl : Control, ISkinProvider, ISupportInitialize
     {
+        public virtual void BeginInit()
+        {
+        }
+
+        public virtual void EndInit()
+        {
+        }
+
         private BaseControlPainter _painter;
         private string _toolTip;
         private Utils.ToolTipController _toolTipController;
@@ -857,8 +873,16 @@ namespace DevExpress.XtraEditors
     {
     }
 
-    public class PanelControl : XtraPanel, IPanelControlOwner, ISkinProvider
+    public class PanelControl : XtraPanel, IPanelControlOwner, ISkinProvider, ISupportInitialize
     {
+        public virtual void BeginInit()
+        {
+        }
+
+        public virtual void EndInit()
+        {
+        }
+
         private BorderStyles _borderStyle = BorderStyles.Default;
         private GroupObjectInfoArgs _viewInfo;
         private ObjectPainter _painter;

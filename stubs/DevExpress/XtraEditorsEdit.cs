@@ -491,13 +491,8 @@ namespace DevExpress.XtraEditors
         {
             if (_updatingText) return;
             if (Properties.ReadOnly) return;
-            var before = EditValue;
             SetEditValue(ParseText(_maskBox.Text), true);
-            if (!Equals(before, EditValue) || EditValue is string) base.OnTextChanged(EventArgs.Empty);
-            else if (Equals(before, EditValue) && !Equals(FormatForEdit(EditValue), _maskBox.Text) && !(EditValue is string) && EditValue != null)
-            {
-                // text does not parse into the value type yet: keep the typed text
-            }
+            base.OnTextChanged(EventArgs.Empty);
         }
 
         protected override void OnEditValueChanged()
@@ -905,8 +900,8 @@ namespace DevExpress.XtraEditors
 
         protected virtual void AcceptPopupValue(object value)
         {
-            SetEditValue(value, true);
-            UpdateDisplay();
+            SetEditValue(value, false);
+            IsModified = true;
         }
 
         protected int PopupWidth(int preferred)
@@ -944,7 +939,9 @@ namespace DevExpress.XtraEditors
         internal ListBox CreateListPopup(IList items, Func<object, string> text, int selectedIndex, int rows, int itemHeight)
         {
             var list = new ListBox { IntegralHeight = false, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle, Font = Font };
-            if (itemHeight > 0) { list.DrawMode = DrawMode.OwnerDrawFixed; list.ItemHeight = itemHeight; }
+            list.FormattingEnabled = true;
+            list.DrawMode = DrawMode.OwnerDrawFixed;
+            list.ItemHeight = itemHeight > 0 ? itemHeight : Font.Height + 3;
             list.DrawItem += (s, e) =>
             {
                 if (e.Index < 0) return;
@@ -2159,22 +2156,11 @@ namespace DevExpress.XtraEditors
     {
     }
 
-    public class ScrollBarBase : Control
-    {
-    }
-
     public class VScrollBar : System.Windows.Forms.VScrollBar
     {
-        public UserLookAndFeelHolder LookAndFeel { get; } = new UserLookAndFeelHolder();
     }
 
     public class HScrollBar : System.Windows.Forms.HScrollBar
     {
-        public UserLookAndFeelHolder LookAndFeel { get; } = new UserLookAndFeelHolder();
-    }
-
-    public class UserLookAndFeelHolder : LookAndFeel.UserLookAndFeel
-    {
-        public UserLookAndFeelHolder() : base(null) { }
     }
 }

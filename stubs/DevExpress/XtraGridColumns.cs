@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms suite: grid columns (DevExpress.XtraGrid.Columns).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.Utils;
@@ -66,8 +67,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public string CustomizationCaption { get; set; }
-
         public bool Visible
         {
             get { return _visible; }
@@ -92,11 +91,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public int AbsoluteIndex
-        {
-            get { return View != null ? View.Columns.IndexOf(this) : -1; }
-        }
-
         public int Width
         {
             get { return _width; }
@@ -116,16 +110,6 @@ namespace DevExpress.XtraGrid.Columns
             set
             {
                 minWidth = Math.Max(value, 10);
-                OnChanged();
-            }
-        }
-
-        public int MaxWidth
-        {
-            get { return _maxWidth; }
-            set
-            {
-                _maxWidth = value;
                 OnChanged();
             }
         }
@@ -177,6 +161,9 @@ namespace DevExpress.XtraGrid.Columns
 
         public ColumnSortMode SortMode { get; set; }
 
+        /// <summary>A field whose values order the rows first when this column sorts them.</summary>
+        public string FieldNameSortGroup { get; set; }
+
         public int GroupIndex { get; set; } = -1;
 
         public DevExpress.Data.UnboundColumnType UnboundType
@@ -224,11 +211,6 @@ namespace DevExpress.XtraGrid.Columns
         {
             if (!string.IsNullOrEmpty(_caption)) return _caption;
             return _fieldName;
-        }
-
-        public string GetTextCaption()
-        {
-            return GetCaption();
         }
 
         public void BestFit()
@@ -296,6 +278,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowSize { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public DefaultBoolean AllowGroup { get; set; }
+        public DefaultBoolean AllowMerge { get; set; }
+        public bool AllowShowHide { get; set; } = true;
+        public bool ShowInExpressionEditor { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
@@ -308,10 +293,11 @@ namespace DevExpress.XtraGrid.Columns
     {
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
+        public DefaultBoolean AllowFilterModeChanging { get; set; }
     }
 
     /// <summary>The columns of a column view.</summary>
-    public class GridColumnCollection : CollectionBase, IEnumerable
+    public class GridColumnCollection : CollectionBase, IEnumerable<GridColumn>
     {
         private readonly ColumnView _view;
 
@@ -326,6 +312,11 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn this[int index] { get { return (GridColumn)List[index]; } }
 
+        IEnumerator<GridColumn> IEnumerable<GridColumn>.GetEnumerator()
+        {
+            foreach (GridColumn column in List) yield return column;
+        }
+
         public GridColumn this[string fieldName]
         {
             get { return ColumnByFieldName(fieldName); }
@@ -336,15 +327,6 @@ namespace DevExpress.XtraGrid.Columns
             foreach (GridColumn column in List)
             {
                 if (column.FieldName == fieldName) return column;
-            }
-            return null;
-        }
-
-        public GridColumn ColumnByName(string name)
-        {
-            foreach (GridColumn column in List)
-            {
-                if (column.Name == name) return column;
             }
             return null;
         }
@@ -372,20 +354,6 @@ namespace DevExpress.XtraGrid.Columns
             GridColumn column = CreateColumn();
             column.FieldName = fieldName;
             Add(column);
-            return column;
-        }
-
-        public GridColumn AddVisible(string fieldName)
-        {
-            GridColumn column = AddField(fieldName);
-            column.Visible = true;
-            return column;
-        }
-
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            GridColumn column = AddVisible(fieldName);
-            column.Caption = caption;
             return column;
         }
 

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Localization;
@@ -17,7 +18,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
     public enum GroupDrawMode { Default, Standard, Office2003, Office }
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
-    public enum NewItemRowPosition { None, Top, Bottom }
     public enum GridMenuType { User, Summary, Column, Group, Row, AutoFilter }
 
     /// <summary>A table view: rows, columns, focus and selection shown in the grid control's table.</summary>
@@ -38,10 +38,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event EventHandler<RowCellStyleEventArgs> RowCellStyle;
         public event EventHandler<RowStyleEventArgs> RowStyle;
-        public event EventHandler<RowCellClickEventArgs> RowCellClick;
-        public event EventHandler<RowClickEventArgs> RowClick;
         public event EventHandler<PopupMenuShowingEventArgs> PopupMenuShowing;
         public event EventHandler<RowObjectCustomDrawEventArgs> CustomDrawGroupRow;
+        public event EventHandler<ColumnHeaderCustomDrawEventArgs> CustomDrawColumnHeader;
 
         protected override string ViewName { get { return "GridView"; } }
 
@@ -68,8 +67,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 LayoutChanged();
             }
         }
-
-        public int GroupCount { get { return 0; } }
 
         public GridHitInfo CalcHitInfo(Point point)
         {
@@ -115,7 +112,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool IsGroupRow(int rowHandle)
         {
-            return rowHandle < 0 && rowHandle > GridControl.AutoFilterRowHandle;
+            return rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle;
         }
 
         public bool IsMasterRow(int rowHandle)
@@ -143,12 +140,28 @@ namespace DevExpress.XtraGrid.Views.Grid
             return IsGroupRow(rowHandle) ? GridControl.InvalidRowHandle : rowHandle;
         }
 
-        public void ExpandAllGroups()
+        public object GetGroupRowValue(int rowHandle, GridColumn column)
         {
+            return GetRowCellValue(GetDataRowHandleByGroupRowHandle(rowHandle), column);
         }
 
-        public void CollapseAllGroups()
+        /// <summary>The columns selected in a row: all visible columns of a selected row.</summary>
+        public GridColumn[] GetSelectedCells(int rowHandle)
         {
+            return IsRowSelected(rowHandle) ? VisibleColumns.ToArray() : new GridColumn[0];
+        }
+
+        internal bool RaiseCustomDrawColumnHeader(DataGridViewCellPaintingEventArgs paintArgs, GridColumn column)
+        {
+            if (CustomDrawColumnHeader == null) return false;
+            var cache = new GraphicsCache(paintArgs.Graphics);
+            var appearance = new AppearanceObject();
+            appearance.Assign(PaintAppearance.HeaderPanel);
+            var info = new GridColumnInfoArgs(cache, paintArgs.CellBounds, column);
+            info.InnerElements.Add(column.GetCaption());
+            var args = new ColumnHeaderCustomDrawEventArgs(cache, paintArgs.CellBounds, appearance, info, new GridHeaderPainter(paintArgs), column);
+            CustomDrawColumnHeader(this, args);
+            return args.Handled;
         }
 
         protected virtual void OnVertScroll(object sender, ScrollEventArgs e)
@@ -187,12 +200,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             return appearance;
         }
 
-        internal override void RaiseRowCellClick(int rowHandle, GridColumn column, MouseEventArgs e)
-        {
-            RowClick?.Invoke(this, new RowClickEventArgs(e, rowHandle));
-            if (column != null) RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, rowHandle, column, GetRowCellValue(rowHandle, column)));
-        }
-
         /// <summary>Shows the column menu of a header: sorting items, trimmed by PopupMenuShowing handlers.</summary>
         internal void ShowColumnMenu(GridColumn column, Point point)
         {
@@ -225,6 +232,53 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             column.SortOrder = order;
             EndDataUpdate();
+        }
+    }
+
+    public class ColumnHeaderCustomDrawEventArgs : CustomDrawObjectEventArgs
+    {
+        public ColumnHeaderCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, GridColumnInfoArgs info, ObjectPainter painter, GridColumn column)
+            : base(cache, bounds, appearance, info, painter)
+        {
+            Column = column;
+        }
+
+        public GridColumn Column { get; private set; }
+
+        public new GridColumnInfoArgs Info { get { return (GridColumnInfoArgs)base.Info; } }
+    }
+
+    /// <summary>A column header's parts: the caption and the glyphs drawn inside it.</summary>
+    public class GridColumnInfoArgs : ObjectInfoArgs
+    {
+        public GridColumnInfoArgs(GraphicsCache cache, Rectangle bounds, GridColumn column)
+            : base(cache, bounds, ObjectState.Normal)
+        {
+            Column = column;
+            InnerElements = new List<object>();
+        }
+
+        public GridColumn Column { get; private set; }
+
+        public List<object> InnerElements { get; private set; }
+    }
+
+    /// <summary>Draws a header cell as the table would: background, border and, while it has inner elements, the caption.</summary>
+    internal class GridHeaderPainter : ObjectPainter
+    {
+        private readonly DataGridViewCellPaintingEventArgs _paintArgs;
+
+        public GridHeaderPainter(DataGridViewCellPaintingEventArgs paintArgs)
+        {
+            _paintArgs = paintArgs;
+        }
+
+        public override void DrawObject(ObjectInfoArgs e)
+        {
+            var info = e as GridColumnInfoArgs;
+            DataGridViewPaintParts parts = DataGridViewPaintParts.Background | DataGridViewPaintParts.Border;
+            if (info == null || info.InnerElements.Count > 0) parts |= DataGridViewPaintParts.ContentForeground | DataGridViewPaintParts.ContentBackground;
+            _paintArgs.Paint(_paintArgs.ClipBounds, parts);
         }
     }
 
@@ -270,31 +324,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool HighPriority { get; set; }
     }
 
-    public class RowClickEventArgs : MouseEventArgs
-    {
-        public RowClickEventArgs(MouseEventArgs e, int rowHandle)
-            : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
-        {
-            RowHandle = rowHandle;
-        }
-
-        public int RowHandle { get; private set; }
-        public bool Handled { get; set; }
-    }
-
-    public class RowCellClickEventArgs : RowClickEventArgs
-    {
-        public RowCellClickEventArgs(MouseEventArgs e, int rowHandle, GridColumn column, object cellValue)
-            : base(e, rowHandle)
-        {
-            Column = column;
-            CellValue = cellValue;
-        }
-
-        public GridColumn Column { get; private set; }
-        public object CellValue { get; private set; }
-    }
-
     public class PopupMenuShowingEventArgs : EventArgs
     {
         public PopupMenuShowingEventArgs(GridMenuType menuType, DXPopupMenu menu, GridHitInfo hitInfo, Point point)
@@ -336,8 +365,39 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRowCell { get { return HitTest == GridHitTest.RowCell; } }
         public bool InGroupRow { get { return InRow && View != null && View.IsGroupRow(RowHandle); } }
         public bool InColumn { get { return HitTest == GridHitTest.Column; } }
-        public bool InColumnPanel { get { return HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel; } }
         public bool IsValid { get { return HitTest != GridHitTest.None; } }
+    }
+
+    /// <summary>A data cell of a table view and the editor view info that draws it.</summary>
+    public class GridCellInfo
+    {
+        public GridCellInfo(GridColumn column, int rowHandle, Rectangle bounds, DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo viewInfo)
+        {
+            Column = column;
+            RowHandle = rowHandle;
+            Bounds = bounds;
+            ViewInfo = viewInfo;
+        }
+
+        public GridColumn Column { get; private set; }
+        public int RowHandle { get; private set; }
+        public Rectangle Bounds { get; private set; }
+        public DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo ViewInfo { get; private set; }
+    }
+
+    /// <summary>A group row's parts.</summary>
+    public class GridGroupRowInfo : DevExpress.Utils.Drawing.ObjectInfoArgs
+    {
+        public GridGroupRowInfo()
+        {
+            Paint = new DevExpress.Utils.Drawing.XPaint();
+        }
+
+        public int RowHandle { get; set; }
+        public GridColumn Column { get; set; }
+        public string GroupText { get; set; }
+        public Rectangle ButtonBounds { get; set; }
+        public DevExpress.Utils.Drawing.XPaint Paint { get; private set; }
     }
 
     public class GridViewRects
@@ -362,6 +422,19 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         }
 
         public Rectangle Bounds { get { return _info.Bounds; } }
+
+        /// <summary>The area of the data rows, below the column headers.</summary>
+        public Rectangle Rows
+        {
+            get
+            {
+                var table = _info.View.GridControl != null ? _info.View.GridControl.Table : null;
+                if (table == null) return Rectangle.Empty;
+                Rectangle area = table.DisplayRectangle;
+                int top = table.ColumnHeadersVisible ? table.ColumnHeadersHeight : 0;
+                return new Rectangle(area.X, area.Y + top, area.Width, Math.Max(0, area.Height - top));
+            }
+        }
     }
 
     /// <summary>The computed layout of a table view.</summary>
@@ -399,11 +472,6 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
         }
 
         public new GridView View { get { return (GridView)base.View; } }
-
-        public GridRowNavigator GroupRowNavigator
-        {
-            get { return _groupRowNavigator ?? (_groupRowNavigator = CreateGroupRowNavigator()); }
-        }
 
         protected virtual GridRowNavigator CreateGroupRowNavigator()
         {

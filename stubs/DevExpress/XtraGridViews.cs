@@ -39,8 +39,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler Click;
         public event EventHandler DoubleClick;
         public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
-        public event KeyPressEventHandler KeyPress;
         public event EventHandler Layout;
 
         [Browsable(false)]
@@ -77,6 +75,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsLoading { get { return _initCount > 0; } }
 
+        public bool IsDisposing { get; private set; }
+
         public bool IsFocusedView { get { return _gridControl != null && _gridControl.ContainsFocus; } }
 
         public virtual bool IsDefaultState { get { return true; } }
@@ -88,11 +88,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_gridControl == grid) return;
             _gridControl = grid;
             if (grid != null && !grid.ViewCollection.Contains(this)) grid.ViewCollection.Add(this);
-            OnGridControlChanged();
-        }
-
-        protected virtual void OnGridControlChanged()
-        {
         }
 
         internal virtual void OnGridLoaded()
@@ -181,11 +176,10 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
         internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
         internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
-        internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
-        internal void RaiseKeyPress(KeyPressEventArgs e) { KeyPress?.Invoke(this, e); }
 
         protected override void Dispose(bool disposing)
         {
+            IsDisposing = true;
             if (disposing && _gridControl != null)
             {
                 _gridControl.ViewCollection.Remove(this);
@@ -201,36 +195,22 @@ namespace DevExpress.XtraGrid.Views.Base
         public ViewAppearances()
         {
             Row = new AppearanceObject();
-            EvenRow = new AppearanceObject();
-            OddRow = new AppearanceObject();
             FocusedRow = new AppearanceObject();
             FocusedRow.BackColor = SystemColors.Highlight;
             FocusedRow.ForeColor = SystemColors.HighlightText;
-            FocusedCell = new AppearanceObject();
             SelectedRow = new AppearanceObject();
             SelectedRow.BackColor = SystemColors.Highlight;
             SelectedRow.ForeColor = SystemColors.HighlightText;
             HideSelectionRow = new AppearanceObject();
             HideSelectionRow.BackColor = SystemColors.InactiveCaption;
             HeaderPanel = new AppearanceObject();
-            GroupRow = new AppearanceObject();
-            GroupPanel = new AppearanceObject();
-            Empty = new AppearanceObject();
-            ViewCaption = new AppearanceObject();
         }
 
         public AppearanceObject Row { get; private set; }
-        public AppearanceObject EvenRow { get; private set; }
-        public AppearanceObject OddRow { get; private set; }
         public AppearanceObject FocusedRow { get; private set; }
-        public AppearanceObject FocusedCell { get; private set; }
         public AppearanceObject SelectedRow { get; private set; }
         public AppearanceObject HideSelectionRow { get; private set; }
         public AppearanceObject HeaderPanel { get; private set; }
-        public AppearanceObject GroupRow { get; private set; }
-        public AppearanceObject GroupPanel { get; private set; }
-        public AppearanceObject Empty { get; private set; }
-        public AppearanceObject ViewCaption { get; private set; }
     }
 
     /// <summary>A view of rows and columns taken from the grid control's data source.</summary>
@@ -269,24 +249,16 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public event EventHandler<FocusedRowChangedEventArgs> FocusedRowChanged;
-        public event EventHandler<FocusedColumnChangedEventArgs> FocusedColumnChanged;
         public event EventHandler<DevExpress.Data.SelectionChangedEventArgs> SelectionChanged;
         public event EventHandler<CustomColumnDataEventArgs> CustomUnboundColumnData;
         public event EventHandler<CustomColumnSortEventArgs> CustomColumnSort;
         public event EventHandler<RowFilterEventArgs> CustomRowFilter;
         public event EventHandler<CellValueChangedEventArgs> CellValueChanged;
-        public event EventHandler<CellValueChangedEventArgs> CellValueChanging;
         public event CancelEventHandler ShowingEditor;
-        public event EventHandler ShownEditor;
-        public event EventHandler HiddenEditor;
         public event EventHandler<BaseContainerValidateEditorEventArgs> ValidatingEditor;
         public event EventHandler<RowCellCustomDrawEventArgs> CustomDrawCell;
-        public event EventHandler<CustomColumnDisplayTextEventArgs> CustomColumnDisplayText;
         public event EventHandler RowCountChanged;
-        public event EventHandler StartSorting;
         public event EventHandler EndSorting;
-        public event EventHandler ColumnFilterChanged;
-        public event EventHandler DataSourceChanged;
 
         public GridColumnCollection Columns { get { return _columns; } }
 
@@ -297,9 +269,14 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         [Browsable(false)]
-        public IList<GridColumn> SortedColumns
+        internal IList<GridColumn> SortedColumns
         {
-            get { return _columns.Cast<GridColumn>().Where(c => c.SortOrder != DevExpress.Data.ColumnSortOrder.None).OrderBy(c => c.SortIndex).ToList(); }
+            get
+            {
+                List<GridColumn> columns = _columns.Cast<GridColumn>().Where(c => c.GroupIndex >= 0).OrderBy(c => c.GroupIndex).ToList();
+                columns.AddRange(_columns.Cast<GridColumn>().Where(c => c.GroupIndex < 0 && c.SortOrder != DevExpress.Data.ColumnSortOrder.None).OrderBy(c => c.SortIndex));
+                return columns;
+            }
         }
 
         [Browsable(false)]
@@ -319,12 +296,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsDetail OptionsDetail { get; private set; }
         public ColumnViewOptionsPrint OptionsPrint { get; private set; }
 
-        public string ViewCaption { get; set; }
-
-        public string ActiveFilterString { get; set; }
-
-        public bool ActiveFilterEnabled { get; set; }
-
         public bool IsMultiSelect { get { return OptionsSelection.MultiSelect; } }
 
         public bool IsEditing { get { return _editing || (IsShownInTable && GridControl.Table.IsCurrentCellInEditMode); } }
@@ -334,25 +305,9 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return IsShownInTable ? GridControl.Table.EditingControl : null; }
         }
 
-        public object EditingValue
-        {
-            get { return ActiveEditor != null ? ActiveEditor.Text : null; }
-        }
-
         public int RowCount { get { return _rows.Count; } }
 
         public int DataRowCount { get { return _rows.Count; } }
-
-        public int SelectedRowsCount { get { return GetSelectedRows().Length; } }
-
-        public int TopRowIndex
-        {
-            get { return IsShownInTable ? Math.Max(0, GridControl.Table.FirstDisplayedScrollingRowIndex) : 0; }
-            set
-            {
-                if (IsShownInTable && value >= 0 && value < RowCount) GridControl.Table.FirstDisplayedScrollingRowIndex = value;
-            }
-        }
 
         public virtual int FocusedRowHandle
         {
@@ -376,10 +331,8 @@ namespace DevExpress.XtraGrid.Views.Base
             set
             {
                 if (_focusedColumn == value) return;
-                GridColumn old = _focusedColumn;
                 _focusedColumn = value;
                 ShowStateInTable();
-                FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(old, value));
             }
         }
 
@@ -416,10 +369,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_columns.Count == 0 && _dataController.Properties.Count > 0) PopulateColumns();
             _selected.Clear();
             RefreshRows();
-            DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public void PopulateColumns()
+        private void PopulateColumns()
         {
             _columns.Clear();
             int index = 0;
@@ -449,17 +401,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_dataUpdateCount == 0) RefreshRows();
         }
 
-        public void BeginSort()
-        {
-            BeginDataUpdate();
-        }
-
-        public void EndSort()
-        {
-            EndDataUpdate();
-        }
-
-        /// <summary>Builds the shown rows from the list: filtered by CustomRowFilter, sorted by the sorted columns.</summary>
+        /// <summary>Builds the shown rows from the list: filtered by CustomRowFilter, ordered by the grouped columns, then by the sorted ones.</summary>
         internal void RefreshRows()
         {
             if (_dataUpdateCount > 0) return;
@@ -477,7 +419,6 @@ namespace DevExpress.XtraGrid.Views.Base
             IList<GridColumn> sorted = SortedColumns;
             if (sorted.Count > 0)
             {
-                StartSorting?.Invoke(this, EventArgs.Empty);
                 var keys = _rows.ToArray();
                 var order = keys.OrderBy(i => i, Comparer<int>.Create((a, b) => CompareRows(sorted, a, b))).ToList();
                 _rows.Clear();
@@ -508,10 +449,20 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             foreach (GridColumn column in sorted)
             {
+                if (!string.IsNullOrEmpty(column.FieldNameSortGroup))
+                {
+                    PropertyDescriptor group = _dataController.GetProperty(column.FieldNameSortGroup);
+                    if (group != null)
+                    {
+                        int groupResult = CompareValues(group.GetValue(_dataController.List[a]), group.GetValue(_dataController.List[b]));
+                        if (column.SortOrder == DevExpress.Data.ColumnSortOrder.Descending) groupResult = -groupResult;
+                        if (groupResult != 0) return groupResult;
+                    }
+                }
                 object value1 = GetListSourceRowCellValue(a, column);
                 object value2 = GetListSourceRowCellValue(b, column);
                 int result;
-                var args = new CustomColumnSortEventArgs(column, value1, value2, a, b, column.SortOrder);
+                var args = new CustomColumnSortEventArgs(column, value1, value2, column.SortOrder);
                 if (column.SortMode == ColumnSortMode.Custom || CustomColumnSort != null)
                 {
                     if (CustomColumnSort != null) CustomColumnSort(this, args);
@@ -578,11 +529,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return IsValidRowHandle(rowHandle);
         }
 
-        public bool IsNewItemRow(int rowHandle)
-        {
-            return rowHandle == GridControl.NewItemRowHandle;
-        }
-
         public int GetDataSourceRowIndex(int rowHandle)
         {
             return IsValidRowHandle(rowHandle) ? _rows[rowHandle] : -1;
@@ -594,24 +540,9 @@ namespace DevExpress.XtraGrid.Views.Base
             return handle < 0 ? GridControl.InvalidRowHandle : handle;
         }
 
-        public int GetVisibleIndex(int rowHandle)
-        {
-            return IsValidRowHandle(rowHandle) ? rowHandle : -1;
-        }
-
         public int GetVisibleRowHandle(int visibleIndex)
         {
             return IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle;
-        }
-
-        public int LocateByValue(string fieldName, object value)
-        {
-            GridColumn column = _columns[fieldName];
-            for (int i = 0; i < _rows.Count; i++)
-            {
-                if (Equals(column != null ? GetRowCellValue(i, column) : GetRowCellValue(i, fieldName), value)) return i;
-            }
-            return GridControl.InvalidRowHandle;
         }
 
         public virtual object GetRow(int rowHandle)
@@ -627,32 +558,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return GetRow(FocusedRowHandle);
         }
 
-        public object GetFocusedRowCellValue(GridColumn column)
-        {
-            return GetRowCellValue(FocusedRowHandle, column);
-        }
-
-        public object GetFocusedRowCellValue(string fieldName)
-        {
-            return GetRowCellValue(FocusedRowHandle, fieldName);
-        }
-
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
             if (!IsValidRowHandle(rowHandle) || column == null) return null;
             return GetListSourceRowCellValue(_rows[rowHandle], column);
         }
 
-        public object GetRowCellValue(int rowHandle, string fieldName)
-        {
-            GridColumn column = _columns[fieldName];
-            if (column != null) return GetRowCellValue(rowHandle, column);
-            object row = GetRow(rowHandle);
-            PropertyDescriptor property = _dataController.GetProperty(fieldName);
-            return row != null && property != null ? property.GetValue(row) : null;
-        }
-
-        public object GetListSourceRowCellValue(int listSourceRowIndex, GridColumn column)
+        internal object GetListSourceRowCellValue(int listSourceRowIndex, GridColumn column)
         {
             IList list = _dataController.List;
             if (listSourceRowIndex < 0 || listSourceRowIndex >= list.Count) return null;
@@ -696,50 +608,23 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshRow(rowHandle);
         }
 
-        public void SetRowCellValue(int rowHandle, string fieldName, object value)
-        {
-            SetRowCellValue(rowHandle, _columns[fieldName], value);
-        }
-
-        public void SetFocusedRowCellValue(GridColumn column, object value)
-        {
-            SetRowCellValue(FocusedRowHandle, column, value);
-        }
-
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
             object value = GetRowCellValue(rowHandle, column);
-            return GetDisplayText(column, value, IsValidRowHandle(rowHandle) ? _rows[rowHandle] : -1);
-        }
-
-        public string GetRowCellDisplayText(int rowHandle, string fieldName)
-        {
-            GridColumn column = _columns[fieldName];
-            return column != null ? GetRowCellDisplayText(rowHandle, column) : Convert.ToString(GetRowCellValue(rowHandle, fieldName));
+            return GetDisplayText(column, value);
         }
 
         public string GetDisplayTextByColumnValue(GridColumn column, object value)
         {
-            return GetDisplayText(column, value, -1);
+            return GetDisplayText(column, value);
         }
 
-        private string GetDisplayText(GridColumn column, object value, int listSourceRowIndex)
+        private string GetDisplayText(GridColumn column, object value)
         {
             string text;
             if (column.ColumnEdit != null) text = column.ColumnEdit.GetDisplayText(column.DisplayFormat.FormatString.Length > 0 ? column.DisplayFormat : null, value);
             else text = column.DisplayFormat.GetDisplayText(value);
-            if (CustomColumnDisplayText != null)
-            {
-                var args = new CustomColumnDisplayTextEventArgs(column, value, text, listSourceRowIndex);
-                CustomColumnDisplayText(this, args);
-                text = args.DisplayText;
-            }
             return text ?? string.Empty;
-        }
-
-        public string GetFocusedDisplayText()
-        {
-            return _focusedColumn != null ? GetRowCellDisplayText(FocusedRowHandle, _focusedColumn) : string.Empty;
         }
 
         protected virtual void DoChangeFocusedRow(int currentRowHandle, int newRowHandle, bool raiseUpdateCurrentRow)
@@ -802,6 +687,41 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseSelectionChanged(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle);
         }
 
+        public void BeginSelection()
+        {
+            OptionsSelection.BeginUpdate();
+        }
+
+        public void EndSelection()
+        {
+            OptionsSelection.EndUpdate();
+        }
+
+        public void DeleteRow(int rowHandle)
+        {
+            if (!IsValidRowHandle(rowHandle)) return;
+            IList list = _dataController.List;
+            int index = _rows[rowHandle];
+            if (list.IsReadOnly || list.IsFixedSize) return;
+            list.RemoveAt(index);
+            if (!(list is IBindingList)) RefreshRows();
+        }
+
+        public int GetNextVisibleRow(int rowVisibleIndex)
+        {
+            return rowVisibleIndex + 1 < _rows.Count ? rowVisibleIndex + 1 : GridControl.InvalidRowHandle;
+        }
+
+        public int GetPrevVisibleRow(int rowVisibleIndex)
+        {
+            return rowVisibleIndex - 1 >= 0 && rowVisibleIndex - 1 < _rows.Count ? rowVisibleIndex - 1 : GridControl.InvalidRowHandle;
+        }
+
+        public void ExportToCsv(string filePath)
+        {
+            ExportToText(filePath, ",");
+        }
+
         public int[] GetSelectedRows()
         {
             var result = new List<int>();
@@ -826,14 +746,14 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseSelectionChanged(CollectionChangeAction.Add, rowHandle);
         }
 
-        public void SelectRows(int startRowHandle, int endRowHandle)
+        internal void SelectRows(int startRowHandle, int endRowHandle)
         {
             OptionsSelection.BeginUpdate();
             for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++) SelectRow(i);
             OptionsSelection.EndUpdate();
         }
 
-        public void UnselectRow(int rowHandle)
+        internal void UnselectRow(int rowHandle)
         {
             if (!IsValidRowHandle(rowHandle) || !_selected.Remove(_rows[rowHandle])) return;
             ShowStateInTable();
@@ -852,6 +772,11 @@ namespace DevExpress.XtraGrid.Views.Base
             _selected.UnionWith(_rows);
             ShowStateInTable();
             RaiseSelectionChanged(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle);
+        }
+
+        internal void ClearSelectionSilently()
+        {
+            _selected.Clear();
         }
 
         public void ClearSelection()
@@ -875,26 +800,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_focusedRowHandle < _rows.Count - 1) FocusedRowHandle = _focusedRowHandle + 1;
         }
 
-        public void MovePrev()
-        {
-            if (_focusedRowHandle > 0) FocusedRowHandle = _focusedRowHandle - 1;
-        }
-
-        public void MoveFirst()
-        {
-            FocusedRowHandle = 0;
-        }
-
-        public void MoveLast()
-        {
-            FocusedRowHandle = _rows.Count - 1;
-        }
-
-        public void MoveBy(int delta)
-        {
-            FocusedRowHandle = Math.Max(0, _focusedRowHandle + delta);
-        }
-
         public void MakeRowVisible(int rowHandle)
         {
             if (!IsShownInTable || !IsValidRowHandle(rowHandle)) return;
@@ -903,11 +808,6 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 table.FirstDisplayedScrollingRowIndex = rowHandle;
             }
-        }
-
-        public void MakeRowVisible(int rowHandle, bool invalidate)
-        {
-            MakeRowVisible(rowHandle);
         }
 
         public virtual void ShowEditor()
@@ -922,7 +822,6 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 _editing = false;
             }
-            if (GridControl.Table.IsCurrentCellInEditMode) ShownEditor?.Invoke(this, EventArgs.Empty);
         }
 
         public virtual void CloseEditor()
@@ -930,17 +829,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (IsShownInTable && GridControl.Table.IsCurrentCellInEditMode)
             {
                 GridControl.Table.EndEdit();
-                HiddenEditor?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public virtual void HideEditor()
-        {
-            if (IsShownInTable && GridControl.Table.IsCurrentCellInEditMode)
-            {
-                GridControl.Table.CancelEdit();
-                GridControl.Table.EndEdit();
-                HiddenEditor?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -948,11 +836,6 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (IsShownInTable && GridControl.Table.IsCurrentCellInEditMode) return GridControl.Table.CommitEdit(DataGridViewDataErrorContexts.Commit);
             return true;
-        }
-
-        public bool UpdateCurrentRow()
-        {
-            return PostEditor();
         }
 
         internal bool RaiseShowingEditor()
@@ -988,6 +871,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (column.AppearanceCell.Options.UseBackColor) appearance.BackColor = column.AppearanceCell.BackColor;
             if (column.AppearanceCell.Options.UseForeColor) appearance.ForeColor = column.AppearanceCell.ForeColor;
             if (column.AppearanceCell.Options.UseFont) appearance.Font = column.AppearanceCell.Font;
+            if (column.AppearanceCell.Options.UseTextOptions)
+            {
+                appearance.TextOptions.Assign(column.AppearanceCell.TextOptions);
+                appearance.Options.UseTextOptions = true;
+            }
             return appearance;
         }
 
@@ -1052,6 +940,25 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             RefreshRows();
         }
+
+        /// <summary>Moves the remembered list indices of selected and shown rows after an item was added or removed.</summary>
+        internal void ShiftListIndices(int index, bool removed)
+        {
+            var selected = new List<int>();
+            foreach (int i in _selected)
+            {
+                if (removed && i == index) continue;
+                selected.Add(i >= index ? (removed ? i - 1 : i + 1) : i);
+            }
+            _selected.Clear();
+            _selected.UnionWith(selected);
+            for (int k = 0; k < _rows.Count; k++)
+            {
+                int i = _rows[k];
+                if (removed && i == index) _rows[k] = -1;
+                else if (i >= index) _rows[k] = removed ? i - 1 : i + 1;
+            }
+        }
     }
 
     /// <summary>The list behind a view and the properties of its rows.</summary>
@@ -1072,11 +979,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object DataSource { get; private set; }
 
-        public IList ListSource { get { return _list; } }
-
         internal IList List { get { return _list; } }
-
-        public int ListSourceRowCount { get { return _list.Count; } }
 
         internal PropertyDescriptorCollection Properties { get { return _properties; } }
 
@@ -1137,6 +1040,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 _view.Invalidate();
                 return;
             }
+            if (e.ListChangedType == ListChangedType.ItemAdded) _view.ShiftListIndices(e.NewIndex, false);
+            if (e.ListChangedType == ListChangedType.ItemDeleted) _view.ShiftListIndices(e.NewIndex, true);
+            if (e.ListChangedType == ListChangedType.Reset) _view.ClearSelectionSilently();
             _view.OnListChanged();
         }
 
@@ -1196,12 +1102,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean AllowFixedGroups { get; set; }
         public bool AutoExpandAllGroups { get; set; }
         public bool KeepGroupExpandedOnSorting { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
-        public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool ImmediateUpdateRowPosition { get; set; } = true;
-        public bool FocusLeaveOnTab { get; set; }
-        public bool AllowDeleteRows { get; set; }
-        public bool AllowAddRows { get; set; }
     }
 
     public class ColumnViewOptionsSelection
@@ -1224,8 +1124,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool EnableAppearanceHideSelection { get; set; } = true;
-        public bool InvertSelection { get; set; }
-        public bool UseIndicatorForSelection { get; set; } = true;
         public DevExpress.XtraGrid.Views.Grid.GridMultiSelectMode MultiSelectMode { get; set; }
 
         internal bool IsUpdating { get { return _updateCount > 0; } }
@@ -1291,31 +1189,22 @@ namespace DevExpress.XtraGrid.Views.Base
         public DefaultBoolean ShowHorizontalLines { get; set; }
         public DefaultBoolean ShowVerticalLines { get; set; }
         public bool ShowFooter { get; set; }
-        public bool ShowViewCaption { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
         public bool ShowDetailButtons { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
         public bool AllowHtmlDrawGroups { get; set; }
+        public bool AutoCalcPreviewLineCount { get; set; }
+        public int BestFitMaxRowCount { get; set; } = -1;
         public bool AllowHtmlDrawHeaders { get; set; }
         public DevExpress.XtraGrid.Views.Grid.GroupDrawMode GroupDrawMode { get; set; }
-        public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public DevExpress.XtraGrid.Views.Grid.NewItemRowPosition NewItemRowPosition { get; set; }
     }
-
-    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
 
     public class ColumnViewOptionsFilter
     {
         public bool AllowFilterEditor { get; set; } = true;
-        public bool AllowColumnMRUFilterList { get; set; } = true;
-        public bool AllowMRUFilterList { get; set; } = true;
     }
 
     public class ColumnViewOptionsFind
     {
         public bool AllowFindPanel { get; set; } = true;
-        public bool AlwaysVisible { get; set; }
     }
 
     public class ColumnViewOptionsCustomization
@@ -1340,20 +1229,17 @@ namespace DevExpress.XtraGrid.Views.Base
     public class ColumnViewOptionsNavigation
     {
         public bool UseTabKey { get; set; } = true;
-        public bool EnterMoveNextColumn { get; set; }
-        public bool AutoFocusNewRow { get; set; }
     }
 
     public class ColumnViewOptionsDetail
     {
         public bool EnableMasterViewMode { get; set; } = true;
-        public bool ShowDetailTabs { get; set; } = true;
     }
 
     public class ColumnViewOptionsPrint
     {
         public bool AutoWidth { get; set; } = true;
-        public bool PrintHeader { get; set; } = true;
+        public bool ShowPrintExportProgress { get; set; } = true;
     }
 
     public class FocusedRowChangedEventArgs : EventArgs
@@ -1366,18 +1252,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int PrevFocusedRowHandle { get; private set; }
         public int FocusedRowHandle { get; private set; }
-    }
-
-    public class FocusedColumnChangedEventArgs : EventArgs
-    {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
-        {
-            PrevFocusedColumn = prevFocusedColumn;
-            FocusedColumn = focusedColumn;
-        }
-
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
     }
 
     public class CustomColumnDataEventArgs : EventArgs
@@ -1396,26 +1270,21 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Row { get; private set; }
         public object Value { get; set; }
         public bool IsGetData { get; private set; }
-        public bool IsSetData { get { return !IsGetData; } }
     }
 
     public class CustomColumnSortEventArgs : EventArgs
     {
-        public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, int listSourceRowIndex1, int listSourceRowIndex2, DevExpress.Data.ColumnSortOrder sortOrder)
+        public CustomColumnSortEventArgs(GridColumn column, object value1, object value2, DevExpress.Data.ColumnSortOrder sortOrder)
         {
             Column = column;
             Value1 = value1;
             Value2 = value2;
-            ListSourceRowIndex1 = listSourceRowIndex1;
-            ListSourceRowIndex2 = listSourceRowIndex2;
             SortOrder = sortOrder;
         }
 
         public GridColumn Column { get; private set; }
         public object Value1 { get; private set; }
         public object Value2 { get; private set; }
-        public int ListSourceRowIndex1 { get; private set; }
-        public int ListSourceRowIndex2 { get; private set; }
         public DevExpress.Data.ColumnSortOrder SortOrder { get; private set; }
         public int Result { get; set; }
         public bool Handled { get; set; }
@@ -1448,22 +1317,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Value { get; private set; }
     }
 
-    public class CustomColumnDisplayTextEventArgs : EventArgs
-    {
-        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int listSourceRowIndex)
-        {
-            Column = column;
-            Value = value;
-            DisplayText = displayText;
-            ListSourceRowIndex = listSourceRowIndex;
-        }
-
-        public GridColumn Column { get; private set; }
-        public object Value { get; private set; }
-        public string DisplayText { get; set; }
-        public int ListSourceRowIndex { get; private set; }
-    }
-
     public class CustomDrawEventArgs : EventArgs
     {
         public CustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance)
@@ -1482,19 +1335,22 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomDrawObjectEventArgs : CustomDrawEventArgs
     {
-        public CustomDrawObjectEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectInfoArgs info)
+        public CustomDrawObjectEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectInfoArgs info, ObjectPainter painter)
             : base(cache, bounds, appearance)
         {
             Info = info;
+            Painter = painter;
         }
 
         public ObjectInfoArgs Info { get; private set; }
+
+        public ObjectPainter Painter { get; private set; }
     }
 
     public class RowObjectCustomDrawEventArgs : CustomDrawObjectEventArgs
     {
-        public RowObjectCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectInfoArgs info, int rowHandle)
-            : base(cache, bounds, appearance, info)
+        public RowObjectCustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, ObjectInfoArgs info, ObjectPainter painter, int rowHandle)
+            : base(cache, bounds, appearance, info, painter)
         {
             RowHandle = rowHandle;
         }
@@ -1511,7 +1367,16 @@ namespace DevExpress.XtraGrid.Views.Base
             Column = column;
             CellValue = cellValue;
             DisplayText = displayText;
+            var viewInfo = column.ColumnEdit != null ? column.ColumnEdit.CreateViewInfo() : null;
+            if (viewInfo != null)
+            {
+                viewInfo.Bounds = bounds;
+                viewInfo.EditValue = cellValue;
+            }
+            Cell = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo(column, rowHandle, bounds, viewInfo);
         }
+
+        public object Cell { get; private set; }
 
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
@@ -1547,8 +1412,6 @@ namespace DevExpress.XtraGrid.Views.Base.ViewInfo
         {
             get { return View.GridControl != null ? View.GridControl.ClientRectangle : Rectangle.Empty; }
         }
-
-        public bool IsReady { get { return View.GridControl != null; } }
 
         public virtual void Calculate()
         {

@@ -54,7 +54,7 @@ namespace Garvanex.Controls
             imageLoader32.LoadImages(ImageStore32);
             // Taken from the 16 px store, so that store must be loaded first. The cast requires a
             // Bitmap.
-            var b = (Bitmap)ImageStore16[ImageType.DialogIcon];
+            var b = (Bitmap)ImageStore16[ImageType.Info];
             DefaultDialogIcon = Icon.FromHandle(b.GetHicon());
             FormaterCollection = new FormatterCollection();
             ImageHelpers.LoadBitmaps(BitmapCache);

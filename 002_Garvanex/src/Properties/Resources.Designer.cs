@@ -915,5 +915,27 @@ namespace Garvanex.Properties
 				return ResourceManager.GetString("ValidationErrorUiInformer_ErrorSourceValidationError_Header", resourceCulture);
 			}
 		}
+
+		/// <summary>
+		///   Looks up a localized string similar to Index.
+		/// </summary>
+		public static string ScreenUiProperties_Index
+		{
+			get
+			{
+				return ResourceManager.GetString("ScreenUiProperties_Index", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized string similar to Custom Title.
+		/// </summary>
+		public static string ScreenUiProperties_Title
+		{
+			get
+			{
+				return ResourceManager.GetString("ScreenUiProperties_Title", resourceCulture);
+			}
+		}
 	}
 }

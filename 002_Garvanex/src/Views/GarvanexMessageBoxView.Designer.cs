@@ -45,7 +45,7 @@ namespace Garvanex.Views
         _panel.AutoSize = true;
         _panel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
         _panel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-        _panel.ContentImage = Garvanex.Views.Images.bg_150_alert;
+        _panel.ContentImage = Garvanex.Images.bg_150_alert;
         _panel.ContentImageAlignment = System.Drawing.ContentAlignment.TopLeft;
         _panel.ContentImageOffset = new System.Drawing.Point(-25, 15);
         _panel.Controls.Add(_table);

@@ -68,7 +68,7 @@ namespace Garvanex.Views
                 {
                     return;
                 }
-                using (NoRedraw())
+                using (this.NoRedraw())
                 {
                     // Without the expand button the details are shown at once, but only when there
                     // is non-blank text. With it, they start collapsed.
@@ -105,7 +105,7 @@ namespace Garvanex.Views
 
         private void _scrollable_VisibleChanged(object sender, System.EventArgs e)
         {
-            using (NoRedraw())
+            using (this.NoRedraw())
             {
                 _more.Text = _scrollable.Visible
                     ? Resources.GarvanexMessageBoxView2_Visible_Text
@@ -132,7 +132,7 @@ namespace Garvanex.Views
 
         private void _more_Click(object sender, System.EventArgs e)
         {
-            using (NoRedraw())
+            using (this.NoRedraw())
             {
                 _scrollable.Visible = !_scrollable.Visible;
             }

@@ -107,11 +107,11 @@ namespace Garvanex.Views
 					// Any mode other than Warning falls back to the default stripe and heading
 					// style.
 					default:
-						_stripe.StripeKind = Controls.UserControls.StripeKind.Default;
+						_stripe.StripeKind = Garvanex.Controls.UserControls.StripeKind.Default;
 						_header.GarvanexControlProperties.UiStyleConrtollerStyle = StyleControllers.Style.Heading2;
 						break;
 					case GarvanexMessageBoxViewModel.MessageBoxMode.Warning:
-						_stripe.StripeKind = Controls.UserControls.StripeKind.Warning;
+						_stripe.StripeKind = Garvanex.Controls.UserControls.StripeKind.Warning;
 						_header.GarvanexControlProperties.UiStyleConrtollerStyle = StyleControllers.Style.Heading2Warning;
 						break;
 				}

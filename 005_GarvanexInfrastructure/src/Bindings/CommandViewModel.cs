@@ -202,6 +202,35 @@ namespace Garvanex.Infrastructure.Bindings
         }
 
         /// <summary>
+        /// SetCommand for a command property of this view model, named by x => Property.
+        /// </summary>
+        protected void SetCommand<TProperty>(Expression<Func<object, TProperty>> selectorExpression, TProperty command)
+            where TProperty : ICommand
+        {
+            var propertyWrapper = new PropertyWrapper<object, TProperty>(ReflectionHelpers.GetPropertyInfo(selectorExpression), true);
+            var existingCommand = propertyWrapper.Get(this);
+
+            if (object.Equals(existingCommand, command))
+            {
+                return;
+            }
+
+            if (existingCommand != null)
+            {
+                UnregisterCommand(existingCommand);
+            }
+
+            propertyWrapper.Set(this, command);
+
+            var newCommand = propertyWrapper.Get(this);
+
+            if (newCommand != null)
+            {
+                RegisterCommand(newCommand);
+            }
+        }
+
+        /// <summary>
         /// Field version of SetCommand; when the value is equal it returns false and registration
         /// stays unchanged.
         /// </summary>

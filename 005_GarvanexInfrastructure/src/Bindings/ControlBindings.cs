@@ -47,6 +47,11 @@ namespace Garvanex.Infrastructure.Bindings
             return binding;
         }
 
+        public UniversalParamterizedCommandBinding AddParameterizedCommandBinding(object control, ICommand command, object parameter)
+        {
+            return AddParameterizedCommandBinding(control, command, command.DefaultBindingOptions(), parameter);
+        }
+
         private void owner_HandleDestroyed(object sender, EventArgs e)
         {
             Clear();

@@ -30,7 +30,10 @@ namespace Garvanex.Infrastructure.Bindings
         public string Name { get; set; }
         public PropertyDescriptor PropertyDescriptor { get; set; }
     }
+}
 
+namespace Garvanex.Infrastructure.Utililities
+{
     /// <summary>An entry of a lookup list: the stored key and the text shown for it.</summary>
     public interface ILookupEntry
     {

@@ -4,7 +4,7 @@ using Microsoft.Win32;
 namespace Garvanex.Infrastructure.Utililities
 {
     /// <summary>Registry reads that fall back to a default when the key or value is missing.</summary>
-    public static class Misc
+    public static partial class Misc
     {
         public static T GetRegistryValue<T>(RegistryHive hive, string keyName, string valueName, RegistryView view = RegistryView.Default, T defaultValue = default(T))
         {

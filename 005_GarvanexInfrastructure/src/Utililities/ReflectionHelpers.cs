@@ -27,6 +27,27 @@ namespace Garvanex.Infrastructure.Utililities
             return property;
         }
 
+        /// <summary>
+        /// The public instance property named by a path such as "A.B" (B of the type of A), or null
+        /// when the type has no such property.
+        /// </summary>
+        public static PropertyInfo GetPropertyInfo(Type type, string propertyPath)
+        {
+            PropertyInfo property = null;
+            if (type == null || string.IsNullOrEmpty(propertyPath))
+                return null;
+
+            foreach (var name in propertyPath.Split('.'))
+            {
+                property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                if (property == null)
+                    return null;
+                type = property.PropertyType;
+            }
+
+            return property;
+        }
+
         /// <summary>The dotted path of the selected members: x => x.A.B gives "A.B".</summary>
         public static string GetPropertyPath(LambdaExpression propertySelector)
         {

@@ -11,6 +11,12 @@ namespace Garvanex.Infrastructure.Validation
         ValidationResult Validate(object @object, string propertyName);
     }
 
+}
+
+namespace Garvanex.Infrastructure.Bindings
+{
+    using Garvanex.Infrastructure.Validation;
+
     /// <summary>An object that validates itself and reports the result (ValidatableViewModel).</summary>
     public interface IErrorSource
     {

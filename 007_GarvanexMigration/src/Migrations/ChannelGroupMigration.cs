@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using CentralServer;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {

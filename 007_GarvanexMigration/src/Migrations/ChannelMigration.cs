@@ -7,7 +7,7 @@ using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation.Generic;
 using Garvanex.Migration.Properties;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {
@@ -22,6 +22,16 @@ namespace Garvanex.Migration.Migrations
                 new RuleFor<ChannelMigration>(string.Empty)
                     .MustBeTrue(x => !x.IsDuplicate)
                     .WithMessage(x => string.Format(Resources.MigrationObjectChannel_SourceExists, x.Source.SourceGuid)));
+
+        /// <summary>
+        /// A channel hangs under its device; an orphan channel has none, but a channel with a
+        /// device needs that device on the target.
+        /// </summary>
+        static ChannelMigration()
+        {
+            RegisterParent(x => x.ParentId, typeof(IResource));
+            RegisterDependency(x => x.ParentId, typeof(IResource), false, true);
+        }
 
         public ChannelMigration(DeviceChannel source) : base(source, ChannelMigrationValidator) {}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garvanex.Data;
-using Garvanex.Infrastructure.Utililities.CollectionHelpers;
+using static Garvanex.Infrastructure.Utililities.CollectionHelpers;
 using Garvanex.Migration.Properties;
 using CentralServer;
 using Garvanex.Infrastructure.Validation.Generic;

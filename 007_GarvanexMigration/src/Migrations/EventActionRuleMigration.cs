@@ -1,5 +1,6 @@
 using CentralServer;
 using Garvanex.Infrastructure.Extensions;
+using Garvanex.Infrastructure.Utililities;
 
 namespace Garvanex.Migration.Migrations
 {

@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using CentralServer;
-using CentralServer.DeviceManagement;
 using Garvanex.Data;
-using Garvanex.Data.DriverLibraryWizard;
-using Garvanex.Data.Integration.Client;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Resources;
 using DevExpress.Utils;
 
 namespace Garvanex.Migration.Migrations

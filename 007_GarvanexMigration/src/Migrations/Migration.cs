@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Data.Defaults;
-using Garvanex.Data.Validation;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
@@ -103,7 +101,7 @@ namespace Garvanex.Migration.Migrations
                     return MigrationDefinition.Create<User, UserMigration>(u => new UserMigration(u));
                 case CSObjectTypes.UserGroup:
                     return MigrationDefinition.Create<UserGroup, UserGroupMigration>(u => new UserGroupMigration(u));
-                case CSObjectTypes.UserGroupLDAP:
+                case CSObjectTypes.UserGroupLdap:
                     return MigrationDefinition.Create<UserGroupLdap, UserGroupLdapMigration>(u => new UserGroupLdapMigration(u));
                 case CSObjectTypes.Server:
                     return MigrationDefinition.Create<Server, ServerMigration>(u => new ServerMigration(u));
@@ -216,7 +214,7 @@ namespace Garvanex.Migration.Migrations
 
         public virtual ImageType ImageType
         {
-            get { return ImageType.Unknown; }
+            get { return ImageType.None; }
         }
 
         /// <summary>

@@ -5,8 +5,7 @@ using Garvanex.Data;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Migration.Properties;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {
@@ -19,8 +18,8 @@ namespace Garvanex.Migration.Migrations
         static PermissionMigration()
         {
             RegisterParent<int>(x => x.ResourceId, typeof (IResource));
-            RegisterDependency<int>(x => x.ResourceId, typeof (IResource), isSelectable: true);
-            RegisterDependency<int>(x => x.RecipientId, typeof (IResource), isSelectable: true);
+            RegisterDependency<int>(x => x.ResourceId, typeof (IResource), true, true);
+            RegisterDependency<int>(x => x.RecipientId, typeof (IResource), true, true);
         }
 
         public PermissionMigration(Permission source) : base(source)

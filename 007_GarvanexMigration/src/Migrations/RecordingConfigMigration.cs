@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using CentralServer;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {
@@ -13,8 +12,8 @@ namespace Garvanex.Migration.Migrations
     {
         static RecordingConfigMigration()
         {
-            RegisterDependency<int>(x => x.RecordingProfileId, typeof (IResource));
-            RegisterDependency<int>(x => x.ScheduleId, typeof (IResource));
+            RegisterDependency<int>(x => x.RecordingProfileId, typeof (IResource), false, false);
+            RegisterDependency<int>(x => x.ScheduleId, typeof (IResource), false, false);
         }
 
         public RecordingConfigMigration(RecordingConfig source) : base(source)

@@ -1,6 +1,5 @@
 using CentralServer;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using CentralServer;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {
@@ -15,9 +14,9 @@ namespace Garvanex.Migration.Migrations
         {
             RegisterParent<int>(x => x.ResourceId, typeof(IResource));
             RegisterDependency<int>(x => x.ResourceId, typeof(IResource),
-                isSelectable: true, isWeakDependency: true, filter: m => m.MigrationAction == MigrationAction.Add);
+                true, true, m => m.MigrationAction == MigrationAction.Add);
             RegisterDependency<int>(x => x.RecordingProfileResourceId, typeof(IResource),
-                isSelectable: true);
+                true, true);
         }
 
         public RecordingScheduleItemMigration(RecordingScheduleItem source) : base(source)

@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 using CentralServer;
-using CentralServerClient;
-using Garvanex.Resources;
-using Resource = Garvanex.Resources.Properties.Resources;
+using Resource = Garvanex.Migration.Properties.Resources;
 
 namespace Garvanex.Migration.Migrations
 {
@@ -15,8 +13,8 @@ namespace Garvanex.Migration.Migrations
         static RelationMigration()
         {
             RegisterParent<int>(x => x.ParentId, typeof (IResource));
-            RegisterDependency<int>(x => x.ParentId, typeof (IResource), isSelectable: true);
-            RegisterDependency<int>(x => x.ChildId, typeof (IResource), isSelectable: true);
+            RegisterDependency<int>(x => x.ParentId, typeof (IResource), true, true);
+            RegisterDependency<int>(x => x.ChildId, typeof (IResource), true, true);
         }
 
         public RelationMigration(Relation source) : base(source)

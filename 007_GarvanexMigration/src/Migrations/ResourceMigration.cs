@@ -22,6 +22,11 @@ namespace Garvanex.Migration.Migrations
 
         IResource IResourceMigration.Target => Target;
 
+        /// <summary>
+        /// Title of the source object, shown in the tables of the import dialog.
+        /// </summary>
+        public string Title => Source.Title;
+
         public override string GetSourceText()
         {
             return Source.Title;

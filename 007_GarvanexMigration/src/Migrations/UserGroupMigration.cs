@@ -1,4 +1,3 @@
-using Garvanex.Data.Repository;
 using Garvanex.Infrastructure;
 using Garvanex.Migration.SourceObjects;
 using CentralServer;

@@ -7,7 +7,6 @@ using Garvanex.Data.Properties;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Validation.Generic;
 using Garvanex.Views.Grids;
-using Garvanex.Views.Grids.Mvvm;
 using Resources = Garvanex.Data.Properties.Resources;
 using DevExpress.XtraGrid.Views.Grid;
 
@@ -53,7 +52,7 @@ namespace Garvanex.Migration.Views
 
         .AddColumn(it => it.NewColumn<MigrationObjectGridItem, ImageType>(
           GridColumnType.Image,
-          imageFunc: x => x.ImageType)
+          null, 30, x => x.ImageType)
                       .FormatWith(UiGlobals.FormaterCollection.ImageTypeToHtmlStringFormatter)
                       .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                       .SetFixedWidth()
@@ -70,7 +69,7 @@ namespace Garvanex.Migration.Views
 
       if(_checkMarkColumnBinder != null)
       {
-        _checkMarkColumnBinder.DisabledItemDrawMode = DisabledItemDrawMode.Checkbox;
+        _checkMarkColumnBinder.DisabledItemDrawMode = DisabledItemDrawMode.Default;
         _checkMarkColumnBinder.RowStateRequested += CheckMarkColumnBinderRowStateRequested;
       }
 
@@ -167,7 +166,7 @@ namespace Garvanex.Migration.Views
       // 
       // _header
       // 
-      _header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.ViewHeader;
+      _header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Heading;
       _header.IsButtonPanelVisible = false;
       _header.IsFormHeader = true;
       resources.ApplyResources(_header, "_header");

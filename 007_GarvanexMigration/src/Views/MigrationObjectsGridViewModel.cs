@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using Garvanex.Controls;
 using Garvanex.Data.Properties;
-using Garvanex.Infrastructure.Bindings.Notification;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Validation.Generic;
 using Garvanex.Views.Grids;

@@ -44,20 +44,20 @@ namespace Garvanex.Migration.Views
       resources.ApplyResources(this._flowLayout, "_flowLayout");
       this._flowLayout.Controls.Add(this._cancel);
       this._flowLayout.Controls.Add(this._ok);
-      this._flowLayout.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ButtonPanel;
+      this._flowLayout.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.FlowPanelOkCancelButtonStyle;
       this._flowLayout.Name = "_flowLayout";
       // 
       // _cancel
       // 
-      this._cancel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
-      this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EnabledButton;
+      this._cancel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ButtonDefaultStyle;
+      this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
       resources.ApplyResources(this._cancel, "_cancel");
       this._cancel.Name = "_cancel";
       // 
       // _ok
       // 
-      this._ok.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
-      this._ok.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EnabledButton;
+      this._ok.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ButtonDefaultStyle;
+      this._ok.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
       resources.ApplyResources(this._ok, "_ok");
       this._ok.Name = "_ok";
       // 

@@ -5,9 +5,7 @@ using Garvanex.Controls.NavBar;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Infrastructure.Helpers;
 using Garvanex.Migration.Properties;
-using Garvanex.Resources;
 using Garvanex.Views;
 using System;
 using System.ComponentModel;
@@ -202,22 +200,22 @@ namespace Garvanex.Migration.Views
             resources.ApplyResources(this.RightCommandPanel, "RightCommandPanel");
             this.RightCommandPanel.Controls.Add(this._okButton);
             this.RightCommandPanel.Controls.Add(this._cancelButton);
-            this.RightCommandPanel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DialogButtonPanel;
+            this.RightCommandPanel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.FlowPanelOkCancelButtonStyle;
             this.RightCommandPanel.Name = "RightCommandPanel";
             // 
             // _okButton
             // 
             resources.ApplyResources(this._okButton, "_okButton");
-            this._okButton.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ApplyButton;
-            this._okButton.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Style6;
+            this._okButton.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ButtonDefaultStyle;
+            this._okButton.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
             this._okButton.Name = "_okButton";
             this._okButton.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.True;
             // 
             // _cancelButton
             // 
             resources.ApplyResources(this._cancelButton, "_cancelButton");
-            this._cancelButton.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ApplyButton;
-            this._cancelButton.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Style6;
+            this._cancelButton.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ButtonDefaultStyle;
+            this._cancelButton.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
             this._cancelButton.Name = "_cancelButton";
             this._cancelButton.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.True;
             // 

@@ -1,15 +1,7 @@
 using Garvanex.Controls.NavBar;
-using Garvanex.Data.View.Authorization;
-using Garvanex.Data.View.Authorization.Queries;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.Commands.Messages;
-using Garvanex.Infrastructure.Bindings.DataAccess.Sessions;
-using Garvanex.Infrastructure.Citrix;
-using Garvanex.Infrastructure.Dialogs;
-using Garvanex.Migration.IO;
 using Garvanex.Migration.Migrations;
 using Garvanex.Migration.Properties;
-using Garvanex.Migration.Repositories;
 using Garvanex.Migration.Views.ChannelGroups;
 using Garvanex.Migration.Views.Channels;
 using Garvanex.Migration.Views.DeviceGroups;
@@ -18,14 +10,10 @@ using Garvanex.Migration.Views.UserGroups;
 using Garvanex.Migration.Views.Users;
 using Garvanex.Views;
 using Garvanex.Controls;
-using Garvanex.Controls.Dialogs;
 using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Garvanex.Data.View.Configuration;
-using Garvanex.Data.View.Configuration.Queries;
-using Garvanex.Data.Helper;
 using Garvanex.Data;
 
 
@@ -46,7 +34,7 @@ namespace Garvanex.Migration.Views
         {
             Context = context;
 
-            Groups.Add(new NavBarGroupViewModel { Image = UiGlobals.ImageStore16[ImageType.VideoFolder], Text = Properties.Resources.MigrationViewModell_Resources_Text, Value = 0 });
+            Groups.Add(new NavBarGroupViewModel { Image = UiGlobals.ImageStore16[ImageType.Directory], Text = Properties.Resources.MigrationViewModell_Resources_Text, Value = 0 });
 
             Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Devices, Image = UiGlobals.ImageStore16[ImageType.Device], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<DeviceMigration>().Any(), Value = 0 });
             Pages.Add(new Views.Devices.DevicePageViewModel(context) { NavBarItem = Items[0] });
@@ -54,10 +42,10 @@ namespace Garvanex.Migration.Views
             Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Device_groups, Image = UiGlobals.ImageStore16[ImageType.DeviceGroup], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<DeviceGroupMigration>().Any(), Value = 1 });
             Pages.Add(new Views.DeviceGroups.DeviceGroupPageViewModel(context) { NavBarItem = Items[1] });
 
-            Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Channels, Image = UiGlobals.ImageStore16[ImageType.Monitor], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<ChannelMigration>().Any(), Value = 2 });
+            Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Channels, Image = UiGlobals.ImageStore16[ImageType.Channel], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<ChannelMigration>().Any(), Value = 2 });
             Pages.Add(new Views.Channels.ChannelPageViewModel(context) { NavBarItem = Items[2] });
 
-            Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Channel_groups, Image = UiGlobals.ImageStore16[ImageType.MonitorGroup], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<ChannelGroupMigration>().Any(), Value = 3 });
+            Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Channel_groups, Image = UiGlobals.ImageStore16[ImageType.ChannelGroup], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<ChannelGroupMigration>().Any(), Value = 3 });
             Pages.Add(new Views.ChannelGroups.ChannelGroupPageViewModel(context) { NavBarItem = Items[3] });
 
             Items.Add(new NavBarItemViewModel { Text = Data.Properties.Resources.Plurals_Users, Image = UiGlobals.ImageStore16[ImageType.User], Group = Groups[0], IsVisible = Context.MigrationData.GetMigrations<UserMigration>().Any(), Value = 4 });

@@ -7,15 +7,13 @@ using Garvanex.Controls;
 using Garvanex.Controls.Grids.CustomTreeList;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Resources.Properties;
 using Garvanex.Migration.Migrations;
 using Garvanex.Views.Grids;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
-using ImageStore16 = Garvanex.Controls.UiGlobals.ImageStore16;
-using FormaterCollection = Garvanex.Controls.UiGlobals.FormaterCollection;
+using static Garvanex.Controls.UiGlobals;
 
 namespace Garvanex.Migration.Views
 {
@@ -72,7 +70,7 @@ namespace Garvanex.Migration.Views
 
             var msg = string.Join("\r\n", m.Dependencies.Select(x => x.GetShortText()));
 
-            DialogUtils.ShowMessageBox2(m.GetShortText(), m.GetShortText(), msg );
+            DialogUtils.ShowMessageBox2(m.GetShortText(), m.GetShortText(), msg, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

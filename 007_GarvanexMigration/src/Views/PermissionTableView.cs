@@ -26,7 +26,7 @@ namespace Garvanex.Migration.Views
 
             GridViewBinder
                 .AddColumn(c => c
-                    .NewColumn<PermissionMigration, ImageType>(GridColumnType.ImageOnly, null, 30,
+                    .NewColumn<PermissionMigration, ImageType>(GridColumnType.Image, null, 30,
                         x => x.ImageType)
                     .FormatWith(UiGlobals.FormaterCollection.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)

@@ -24,7 +24,7 @@ namespace Garvanex.Migration.Views
 		    // A narrow fixed-width icon column that is neither searched nor sorted, then the
 		    // member title, sorted by its displayed text.
 		    GridViewBinder
-		        .AddColumn(c => c.NewColumn<RelationMigration, ImageType>(GridColumnType.ImageCollection, null, 30,x => x.ImageType)
+		        .AddColumn(c => c.NewColumn<RelationMigration, ImageType>(GridColumnType.Image, null, 30,x => x.ImageType)
 		                        .FormatWith(UiGlobals.FormaterCollection.ImageTypeToHtmlStringFormatter)
 		                        .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
 		                        .SetFixedWidth()

@@ -8,7 +8,7 @@ namespace Garvanex.ArchiveBackupWizard.Infrastructure
 	{
 		public Formatters()
 		{
-			EnumDisplayNameFormatter = new EnumDisplayNameFormatter();
+			EnumDisplayNameFormatter = new Garvanex.Data.Formatters.EnumDisplayNameFormatter();
 			ImageTypeToHtmlStringFormatter = new ImageTypeToHtmlStringFormatter();
 			// The labels are passed exactly as written and appear in the UI unchanged.
 			EnabledDisabledFormatter = new BoolFormatter("enabeld", "disabled", string.Empty);

@@ -25,8 +25,8 @@ namespace Garvanex.Shell.Views.Common
             _gridView.DefaultGroupUi();
 
             GridViewBinder.AddColumn( c => c.NewColumn( GridColumnType.ReadOnly, Shell.Properties.Resources.GridColumn_Caption_Empty, 16, UnboundColumnType.Object ) )
-                .AddColumn( c => c.NewColumn<CategorizedDeviceModel, string>( GridColumnType.ReadOnly, Shell.Properties.Resources.CategorizedModelSelectorViewBase_GridColumn_Vendor, 200, UnboundColumnType.String, e => e.DeviceModel.Vendor, null ).CompareWith( Controls.UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText ) )
-                .AddColumn( c => c.NewColumn<CategorizedDeviceModel, string>( GridColumnType.ReadOnly, Shell.Properties.Resources.CategorizedModelSelectorViewBase_GridColumn_Model, 200, UnboundColumnType.String, e => e.DeviceModel.Title, null ).CompareWith( Controls.UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText ) )
+                .AddColumn( c => c.NewColumn<CategorizedDeviceModel, string>( GridColumnType.ReadOnly, Shell.Properties.Resources.CategorizedModelSelectorViewBase_GridColumn_Vendor, 200, UnboundColumnType.String, e => e.DeviceModel.Vendor, null ).CompareWith( Garvanex.Controls.UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText ) )
+                .AddColumn( c => c.NewColumn<CategorizedDeviceModel, string>( GridColumnType.ReadOnly, Shell.Properties.Resources.CategorizedModelSelectorViewBase_GridColumn_Model, 200, UnboundColumnType.String, e => e.DeviceModel.Title, null ).CompareWith( Garvanex.Controls.UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText ) )
                 .AddColumn( c => _categoryColumn = c.NewColumn<CategorizedDeviceModel, CategorizedDeviceModel.Categories>( GridColumnType.ReadOnly, Shell.Properties.Resources.CategorizedModelSelectorViewBase_GridColumn_Category, 200, UnboundColumnType.String, e => e.Category, null ) );
 
             _gridView.CapitalizeColumnCaptions();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using CentralServer;
 using Garvanex.Controls;
-using Garvanex.Controls.Extensions;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Data;

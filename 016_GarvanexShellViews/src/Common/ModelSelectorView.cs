@@ -24,12 +24,12 @@ namespace Garvanex.Shell.Views.Common
                                     .NewColumn<DeviceModelWrapper, string>(GridColumnType.Text,
                                                                            Resources.ModelSelectorViewBase_VendorColumn_Caption, 200,
                                                                            x => x.Vendor)
-                                    .CompareWith(Controls.UiGlobals.Comparers.DefaultStringComparer))
+                                    .CompareWith(Garvanex.Controls.UiGlobals.Comparers.DefaultStringComparer))
                 .AddColumn(c => c
                                     .NewColumn<DeviceModelWrapper, string>(GridColumnType.Text,
                                                                            Resources.ModelSelectorViewBase_TitleColumn_Caption, 200,
                                                                            x => x.Title)
-                                    .CompareWith(Controls.UiGlobals.Comparers.DefaultStringComparer));
+                                    .CompareWith(Garvanex.Controls.UiGlobals.Comparers.DefaultStringComparer));
 
             // Only one model can be selected at a time.
             _gridView.SingleSelect().CapitalizeColumnCaptions();

@@ -23,7 +23,7 @@ namespace Garvanex.Shell.Views.Common
         {
             // Change events are held back while the list is rebuilt, so the grid sees one update
             // instead of one per item.
-            using (Helpers.SuspendListChangedEvents(Items, true))
+            using (Items.SuspendListChangedEvents(true))
             {
                 Items.Clear();
 

@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Controls.NavBar;
-using Garvanex.Data.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Properties;
-using Garvanex.ViewModels;
 
 namespace Garvanex.Shell.Views.DetailViews
 {

@@ -130,6 +130,39 @@ namespace Garvanex.Shell.Views.DetailViews
             return updateRequest;
         }
 
+        /// <summary>
+        /// Validates the visible pages, lets them veto, then sends the dialog's object and the
+        /// pages' changes in one request through Utils.UpdateObjects. A new object takes the id the
+        /// server gave it, which Result then carries.
+        /// </summary>
+        protected override bool ApplyChanges()
+        {
+            if (!Validate())
+            {
+                RaiseValidationError();
+                return false;
+            }
+            if (!BeforeCreateUpdateRequest())
+            {
+                return false;
+            }
+            var request = CreateUpdateRequest();
+            var result = Common.Utils.UpdateObjects(request);
+            if (result == null || result.ErrorCode != 0)
+            {
+                return false;
+            }
+            int id;
+            if (CsObject.IsNew() && result.Map.TryGetValue(CsObject.Id, out id))
+            {
+                CsObject.Id = id;
+            }
+            CsObjectClone = (T)CsObject.Clone();
+            Result.Id = CsObject.Id;
+            OnDatabaseUpdated(request, result);
+            return true;
+        }
+
         protected virtual T GetNewItem()
         {
             var t = new T();

@@ -9,7 +9,7 @@ namespace Garvanex.Shell.Views.DetailViews
     /// <summary>
     /// Представляет модель страницы представления
     /// </summary>
-    public interface IGarvanexPageViewModel : IViewModel, INotifyPropertyChanged, IErrorSource, Garvanex.Infrastructure.Utililities.IChangeable
+    public partial interface IGarvanexPageViewModel : IViewModel, INotifyPropertyChanged, IErrorSource, Garvanex.Infrastructure.Utililities.IChangeable
     {
         /// <summary>
         /// Определяет, валидны ли данные на текущей странице

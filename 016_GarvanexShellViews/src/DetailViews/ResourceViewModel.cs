@@ -2,8 +2,6 @@ using System.Linq;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.ViewModels.Views;
-using Garvanex.Shell.Views.DetailViews.OrganizationResources;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.DetailViews

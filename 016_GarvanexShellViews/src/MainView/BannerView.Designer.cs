@@ -60,6 +60,6 @@ namespace Garvanex.Shell.Views.MainView
 
 		#endregion
 
-		private Controls.Controls.GarvanexLabel _label;
+		private Garvanex.Controls.Controls.GarvanexLabel _label;
 	}
 }

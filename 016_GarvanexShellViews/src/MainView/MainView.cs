@@ -13,13 +13,13 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Views.MainView.Properties;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.TableViews;
 using Garvanex.Views;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraNavBar;
-using Valteno.VMSConsole.Events;
+using static Garvanex.Shell.Events;
 
 namespace Garvanex.Shell.Views.MainView
 {

@@ -125,7 +125,7 @@ namespace Garvanex.Shell.Views.MainView
             resources.ApplyResources(this._exitOrganization, "_exitOrganization");
             this._exitOrganization.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
             this._exitOrganization.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._exitOrganization.Image = global::Garvanex.Shell.Views.MainView.Images.icon_16_exit_organization;
+            this._exitOrganization.Image = global::Garvanex.Images.icon_16_exit_organization;
             this._exitOrganization.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftCenter;
             this._exitOrganization.IndentBetweenImageAndText = 5;
             this._exitOrganization.Inflate = 0;
@@ -148,7 +148,7 @@ namespace Garvanex.Shell.Views.MainView
             this._refresh.Appearance.PressedImage = ((System.Drawing.Image)(resources.GetObject("_refresh.Appearance.PressedImage")));
             this._refresh.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this._refresh.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._refresh.Image = global::Garvanex.Shell.Views.MainView.Images.icon_16_refresh;
+            this._refresh.Image = global::Garvanex.Images.icon_16_refresh;
             this._refresh.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._refresh.Inflate = 2;
             this._refresh.IsRounded = true;
@@ -212,7 +212,7 @@ namespace Garvanex.Shell.Views.MainView
             resources.ApplyResources(this._userInfo, "_userInfo");
             this._userInfo.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
             this._userInfo.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._userInfo.Image = global::Garvanex.Shell.Views.MainView.Images.icon_16_users;
+            this._userInfo.Image = global::Garvanex.Images.icon_16_users;
             this._userInfo.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._userInfo.IndentBetweenImageAndText = 5;
             this._userInfo.Inflate = 0;

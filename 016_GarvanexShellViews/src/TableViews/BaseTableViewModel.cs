@@ -21,7 +21,7 @@ namespace Garvanex.Shell.Views.TableViews
     /// ItemsSource, and are narrowed by the search string and the active filters. Visibility is
     /// stored on each row in IsVisible rather than by removing rows.
     /// </summary>
-    public abstract class BaseTableViewModel<T>: CommandViewModel, ITableViewModel where T: class, ITableItem
+    public abstract class BaseTableViewModel<T>: CommandViewModel, ITableViewModel, ICurrent, ISelectItems, ISearching where T: class, ITableItem
     {
         private readonly ObservableCollection<UserAction> _actions;
         private readonly UserAction _clearAllFiltersCommand;

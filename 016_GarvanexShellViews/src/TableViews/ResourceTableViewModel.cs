@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
@@ -11,7 +11,6 @@ using Garvanex.Infrastructure.Collections;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Views.DetailViews;
-using Garvanex.Shell.Views.TableViews.Common;
 using SD = System.Drawing;
 
 namespace Garvanex.Shell.Views.TableViews

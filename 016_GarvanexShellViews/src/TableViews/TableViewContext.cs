@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Views.DetailViews.Plan;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.TableViews

@@ -20,7 +20,7 @@ namespace Garvanex.Shell.Views.TableViews
 		{
             // Defaults: the binding drives only the enabled state, the type is Other, and the
             // group stays -1 until the caller assigns one.
-            BindingOption = BindingOptions.IsEnabled;
+            BindingOption = BindingOptions.Enabled;
             ActionType = UserActionType.Other;
             Group = -1;
 		}

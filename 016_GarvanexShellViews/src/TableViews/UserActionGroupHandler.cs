@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Shell.ExtensionsAPI;
 
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;

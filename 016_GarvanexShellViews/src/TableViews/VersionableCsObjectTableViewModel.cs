@@ -8,7 +8,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Bindings.Commands.Generic;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Shell.Events;
+using static Garvanex.Shell.Events;
 using CentralServer;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Extensions;

@@ -365,11 +365,15 @@ namespace SharpDX.Direct2D1
     {
         private class WindowSurface : Surface
         {
+            private readonly object _frameLock = new object();
+            private System.Drawing.Bitmap _lastFrame;
             public Control Control;
 
-            public WindowSurface(Factory factory)
+            public WindowSurface(Factory factory, Control control)
                 : base(factory)
             {
+                Control = control;
+                Control.Paint += Control_Paint;
             }
 
             public void SetSize(Size2 size)
@@ -381,37 +385,66 @@ namespace SharpDX.Direct2D1
                     old.Dispose();
             }
 
+            /// <summary>
+            /// Keeps a copy of the frame and draws it on the control's thread; the copy is drawn
+            /// again when the control paints.
+            /// </summary>
             public override void Present()
             {
                 var control = Control;
+                var frame = (System.Drawing.Bitmap)Buffer.Clone();
+                System.Drawing.Bitmap old;
+                lock (_frameLock)
+                {
+                    old = _lastFrame;
+                    _lastFrame = frame;
+                }
+                if (old != null)
+                    old.Dispose();
+
                 if (control.IsDisposed || !control.IsHandleCreated)
                     return;
-
-                var frame = (System.Drawing.Bitmap)Buffer.Clone();
                 try
                 {
                     control.BeginInvoke(new Action(() =>
                     {
-                        using (frame)
-                        {
-                            if (control.IsDisposed || !control.IsHandleCreated)
-                                return;
-                            using (var g = control.CreateGraphics())
-                                g.DrawImageUnscaled(frame, 0, 0);
-                        }
+                        if (control.IsDisposed || !control.IsHandleCreated)
+                            return;
+                        using (var g = control.CreateGraphics())
+                            DrawLastFrame(g);
                     }));
                 }
                 catch (InvalidOperationException)
                 {
-                    frame.Dispose();
+                }
+            }
+
+            private void Control_Paint(object sender, PaintEventArgs e)
+            {
+                DrawLastFrame(e.Graphics);
+            }
+
+            private void DrawLastFrame(Graphics g)
+            {
+                lock (_frameLock)
+                {
+                    if (_lastFrame != null)
+                        g.DrawImageUnscaled(_lastFrame, 0, 0);
                 }
             }
 
             public override void Dispose()
             {
                 base.Dispose();
+                Control.Paint -= Control_Paint;
                 if (Buffer != null)
                     Buffer.Dispose();
+                lock (_frameLock)
+                {
+                    if (_lastFrame != null)
+                        _lastFrame.Dispose();
+                    _lastFrame = null;
+                }
             }
         }
 
@@ -431,7 +464,7 @@ namespace SharpDX.Direct2D1
             var control = Control.FromHandle(hwndProperties.Hwnd);
             if (control == null)
                 throw new SharpDXException(CommonResults.InvalidArgument);
-            var surface = new WindowSurface(factory) { Control = control };
+            var surface = new WindowSurface(factory, control);
             surface.SetSize(hwndProperties.PixelSize);
             return surface;
         }

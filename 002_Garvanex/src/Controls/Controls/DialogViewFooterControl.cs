@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
+using Garvanex.Controls.UserControls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Layouts;
 using DevExpress.Utils;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.XtraEditors;
 
@@ -17,7 +17,7 @@ namespace Garvanex.Controls.Controls
         {
             // FixedHeight is turned off so the editor height can be set freely instead of being
             // fixed by the font.
-            SetStyle(ControlStyles.FixedHeight, false);
+            SetStyle(System.Windows.Forms.ControlStyles.FixedHeight, false);
             // Style settings are tied to this control in the constructor. The property has a
             // private setter and is serialized by content, so the designer saves its members
             // rather than replacing the object.

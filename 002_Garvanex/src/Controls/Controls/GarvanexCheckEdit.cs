@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.Accessibility;

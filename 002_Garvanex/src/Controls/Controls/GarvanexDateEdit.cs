@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.XtraEditors;
 using ControlStyles = System.Windows.Forms.ControlStyles;

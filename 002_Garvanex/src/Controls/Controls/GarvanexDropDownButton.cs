@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.XtraEditors;
 

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.XtraEditors;
 using Style = Garvanex.Controls.Helpers.StyleControllers.Style;
@@ -12,7 +12,7 @@ namespace Garvanex.Controls.Controls {
         public GarvanexGridLookupEdit() {
             // Clearing FixedHeight lets the height from the applied style take effect instead of a
             // height fixed by the base editor.
-            SetStyle(ControlStyles.FixedHeight, false);
+            SetStyle(System.Windows.Forms.ControlStyles.FixedHeight, false);
             // Editor defaults: the Default control style plus the Editor style-controller style.
             GarvanexControlProperties = new GarvanexBaseControlProperties(this) {
                 ControlStyle = ControlStyleKind.Default,

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 
 using DevExpress.Accessibility;
 using DevExpress.Utils.Design;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.Utils;
@@ -14,7 +14,6 @@ using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
-using OptionsCategory = Garvanex.Controls.Helpers.OptionsCategory;
 using RepositoryItemMemoEdit = DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit;
 using ControlStyles = Garvanex.Controls.Helpers.ControlStyles;
 

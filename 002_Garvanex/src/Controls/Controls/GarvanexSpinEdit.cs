@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Controls.Controls
@@ -29,7 +29,7 @@ namespace Garvanex.Controls.Controls
         {
             // Clearing FixedHeight lets the editor height be set instead of being fixed by the
             // font.
-            SetStyle(ControlStyles.FixedHeight, false);
+            SetStyle(System.Windows.Forms.ControlStyles.FixedHeight, false);
 
             // The editor style is applied through the style controller, like other editor
             // controls.

@@ -1,13 +1,12 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.Utils.Design;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Registrator;
-using OptionsCategory = Garvanex.Controls.Helpers.OptionsCategory;
 using ControlStyles = System.Windows.Forms.ControlStyles;
 
 namespace Garvanex.Controls.Controls

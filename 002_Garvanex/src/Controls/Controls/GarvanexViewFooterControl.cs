@@ -7,7 +7,7 @@ using System.Drawing;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;
 
-namespace Garvanex.Controls.Controls {
+namespace Garvanex.Controls.UserControls {
     /// <summary>
     /// Kontrol zawierający przycisk wyboru z widoku.
     /// </summary>

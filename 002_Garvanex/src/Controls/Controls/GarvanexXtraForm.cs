@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using Garvanex.Infrastructure.ControlProperties;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.ViewControllers;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using System;

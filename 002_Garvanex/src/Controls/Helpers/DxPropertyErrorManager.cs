@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.XtraEditors.DXErrorProvider;
-using UiGlobals = Garvanex.Controls.Global;
 
 namespace Garvanex.Controls.Helpers
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using Garvanex.Controls.Ui;
 
 namespace Garvanex.Controls.Helpers
 {
@@ -74,17 +73,17 @@ namespace Garvanex.Controls.Helpers
             lookupEdit.DropDownRows = 10;
             // The grid row height is applied only when the grid style defines one; otherwise the
             // editor default stays.
-            var dropDownRowHeight = ControlStyles.GridStyle.RowHeight;
+            var dropDownRowHeight = Ui.ControlStyles.GridStyle.RowHeight;
             if (dropDownRowHeight.HasValue)
-                lookupEdit.DropDownItemHeight = ControlStyles.GridStyle.RowHeight.Value;
+                lookupEdit.DropDownItemHeight = Ui.ControlStyles.GridStyle.RowHeight.Value;
         }
 
         public static void DefaultUi(this RepositoryItemMRUEdit lookupEdit)
         {
             lookupEdit.DropDownRows = 10;
-            var dropDownRowHeight = ControlStyles.GridStyle.RowHeight;
+            var dropDownRowHeight = Ui.ControlStyles.GridStyle.RowHeight;
             if (dropDownRowHeight.HasValue)
-                lookupEdit.DropDownItemHeight = ControlStyles.GridStyle.RowHeight.Value;
+                lookupEdit.DropDownItemHeight = Ui.ControlStyles.GridStyle.RowHeight.Value;
         }
 
         /// <summary>

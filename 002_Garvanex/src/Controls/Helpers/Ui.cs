@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.General;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.CustomTreeList;
 using DevExpress.LookAndFeel;
@@ -48,11 +47,10 @@ namespace Garvanex.Controls.Helpers
 			// Вычисляем dpi экрана:
 			using (var graphics = Graphics.FromHwnd(IntPtr.Zero))
 			{
-				// The HDC taken here is never released with ReleaseHdc. Disposing the Graphics
-				// object ends the using block.
-				var desktop = graphics.GetHdc();
-				int dpiX = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
-				int dpiY = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSY);
+				// The screen resolution is read from the desktop Graphics object, which gives the
+				// same LOGPIXELSX/LOGPIXELSY values on every platform.
+				var dpiX = graphics.DpiX;
+				var dpiY = graphics.DpiY;
 
 				// At 144 dpi this gives 1.5 on each axis, and at 96 dpi it gives 1.0.
 				DafaultScaleFactor = new SizeF(dpiX / 96f, dpiY / 96f);
@@ -240,7 +238,7 @@ namespace Garvanex.Controls.Helpers
 			lookupEdit.View.OptionsView.ShowColumnHeaders = false;
 			lookupEdit.View.OptionsView.ShowVerticalLines = DefaultBoolean.False;
 			lookupEdit.View.OptionsView.ShowHorizontalLines = DefaultBoolean.False;
-			lookupEdit.View.FocusRectStyle = DrawFocusRectStyle.CellFocus;
+			lookupEdit.View.FocusRectStyle = DevExpress.XtraGrid.Views.Grid.DrawFocusRectStyle.CellFocus;
 			lookupEdit.View.OptionsSelection.EnableAppearanceFocusedCell = false;
 			// The popup rows use the same height and font as the shared grid style, so the lookup
 			// list matches the grids.

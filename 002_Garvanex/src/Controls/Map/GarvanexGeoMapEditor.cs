@@ -5,7 +5,6 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Garvanex.Controls.Bindings;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Editors;
 using Garvanex.Controls.Grids.CustomPropertyGrid;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.D2D;
 using Garvanex.D2D.Maps;
 using Garvanex.Infrastructure.Utililities;

@@ -1,6 +1,6 @@
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;

@@ -8,7 +8,7 @@ using Garvanex.Controls.Editors.CustomIconTextEdit;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.Editors;
 using GarvanexControlProperties = Garvanex.Controls.Controls.GarvanexControlProperties;

@@ -6,7 +6,6 @@ using Garvanex.Controls.BaseUserControls;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Editors;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.ViewModels;
 using DevExpress.XtraEditors;
 using Garvanex.Infrastructure.Annotations;
 

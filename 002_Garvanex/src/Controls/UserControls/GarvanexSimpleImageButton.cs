@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Garvanex.Controls.Controls;
 using DevExpress.XtraEditors;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Controls.UserControls

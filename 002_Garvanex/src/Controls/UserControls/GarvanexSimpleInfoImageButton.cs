@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 
 namespace Garvanex.Controls.UserControls
 {

@@ -176,7 +176,7 @@ namespace Garvanex.Controls.UserControls
             _stripe.BackColor = UiGlobals.HeaderBackColor;
 
             // The control takes focus only while the search box is visible.
-            SetStyle(ControlStyles.Selectable, _search.Visible);
+            SetStyle(System.Windows.Forms.ControlStyles.Selectable, _search.Visible);
         }
 
         /// <summary>

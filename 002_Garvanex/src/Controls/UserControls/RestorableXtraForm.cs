@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
+using Garvanex.Controls.Forms;
 
 namespace Garvanex.Controls.UserControls
 {

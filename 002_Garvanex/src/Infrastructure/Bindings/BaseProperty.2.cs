@@ -4,7 +4,7 @@ namespace Garvanex.Infrastructure.Bindings
 {
   public class BaseProperty<T>: BaseProperty where T : IConvertible
   {
-    public BaseProperty(object @default) : base(@default)
+    public BaseProperty(object @default = null) : base(@default)
     {
     }
 

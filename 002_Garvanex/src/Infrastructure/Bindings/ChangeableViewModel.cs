@@ -114,6 +114,20 @@ namespace Garvanex.Infrastructure.Bindings
       _isChangedDelegates.Insert(index + 1 , new Tuple<int, Func<bool> ,string>(priority , isChangedDelegate , category));
     }
 
+    /// <summary>
+    /// Registers a property of this view model; with trackChanges its value takes part in
+    /// IsChanged, compared with the value at the last reset.
+    /// </summary>
+    protected void RegisterProperty<TObject, TProperty>(System.Linq.Expressions.Expression<Func<TObject, TProperty>> selector, bool trackChanges = true)
+      where TObject : ChangeableViewModel
+    {
+      if (!trackChanges)
+        return;
+
+      var wrapper = new PropertyWrapper<TObject, TProperty>(selector, true);
+      TrackChanges(() => wrapper.Get((TObject)this), null, null, wrapper.Name);
+    }
+
     protected void RegisterResetChangesDelegate(Action resetChangesDelegate)
     {
       _resetChangesDelegates.Add(resetChangesDelegate);

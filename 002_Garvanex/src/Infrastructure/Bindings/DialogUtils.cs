@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Resources;
 using Garvanex.Views;
 using DevExpress.Data.Linq;
 

@@ -258,6 +258,25 @@ namespace Garvanex.Infrastructure.Bindings
         model.RegisterSubModel(wrapper.Name, value);
     }
 
+    /// <summary>
+    /// AssignSubmodel for a property of this view model, named by x => Property.
+    /// </summary>
+    protected void AssignSubmodel<TProperty>(Expression<Func<object, TProperty>> selectorExpression, TProperty submodel)
+      where TProperty : ValidatableViewModel
+    {
+      var wrapper = new PropertyWrapper<object, TProperty>(ReflectionHelpers.GetPropertyInfo(selectorExpression), true);
+      var value = wrapper.Get(this);
+      if (Equals(value, submodel))
+        return;
+      if (value != null)
+        UnregisterSubModel(wrapper.Name);
+
+      wrapper.Set(this, submodel);
+      value = wrapper.Get(this);
+      if (value != null)
+        RegisterSubModel(wrapper.Name, value);
+    }
+
     protected virtual void OnValidated()
     {
       if (_validated != null)

@@ -8,6 +8,7 @@ using Garvanex.Infrastructure.Tools;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Controls.UserControls;
+using Garvanex.Controls.Controls;
 
 using Screen = System.Windows.Forms.Screen;
 

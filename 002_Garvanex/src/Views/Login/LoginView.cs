@@ -6,9 +6,7 @@ using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Resources;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Skins.Helpers;
 
 namespace Garvanex.Views.Login
 {

@@ -1,5 +1,4 @@
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Resources;
 
 namespace Garvanex.Views.Login2
 {

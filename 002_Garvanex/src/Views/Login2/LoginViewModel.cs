@@ -6,7 +6,6 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Properties;
-using Garvanex.Resources;
 using Garvanex.Views.Login;
 
 namespace Garvanex.Views.Login2

@@ -1,7 +1,7 @@
 using CentralServer;
 using Garvanex.Data;
 
-namespace Garvanex.Resources
+namespace Garvanex.Data
 {
     /// <summary>
     /// Default storage of the server.

@@ -30,7 +30,12 @@ namespace Garvanex.Infrastructure.Bindings.Commands
         None = 0,
         Visible = 1,
         Enabled = 2,
-        VisibleEnabled = Visible | Enabled
+        VisibleEnabled = Visible | Enabled,
+        InvokeOnce = 4,
+        NoControlProperty = 8,
+        SkipErrors = 16,
+        UpdateOnInitialize = 32,
+        WithParameter = 64
     }
 
     public static class CommandExtensions

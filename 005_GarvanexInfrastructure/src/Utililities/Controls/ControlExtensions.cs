@@ -31,18 +31,10 @@ namespace Garvanex.Infrastructure.Utililities.Controls
                 action();
         }
 
-        public static bool IsDesignMode(this Control control)
+        /// <summary>The control among the given ones (searched in depth) bound to the property of the data source.</summary>
+        public static Control FindControlBoundToProperty(this Control.ControlCollection controls, object dataSource, string propertyName)
         {
-            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
-                return true;
-
-            for (var current = control; current != null; current = current.Parent)
-            {
-                if (current.Site != null && current.Site.DesignMode)
-                    return true;
-            }
-
-            return false;
+            return Garvanex.Infrastructure.Bindings.Helpers.FindControlBoundToProperty(controls, dataSource, propertyName);
         }
 
         /// <summary>Suspends the control's layout until the returned object is disposed.</summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CentralServer;
-using CentralServer.DeviceManagement;
 using Garvanex.Data;
 
 namespace Garvanex.Migration.SourceDataProviders.Db

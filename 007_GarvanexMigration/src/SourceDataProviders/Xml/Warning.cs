@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Garvanex.Resources;
 
 namespace Garvanex.Migration.SourceDataProviders.Xml
 {

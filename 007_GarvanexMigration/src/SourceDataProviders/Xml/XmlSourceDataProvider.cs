@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
-using CentralServerClient;
 using Garvanex.Data;
 using Garvanex.Migration.SourceObjects;
 
@@ -231,17 +230,17 @@ namespace Garvanex.Migration.SourceDataProviders.Xml
         /// Device, channel and user group memberships all become the same Relation type, told apart
         /// only by which group id is the parent.
         /// </summary>
-        private IEnumerable<Relation> GetRelations()
+        private IEnumerable<CentralServer.Relation> GetRelations()
         {
-            foreach (Relation relation in _configuration.DeviceGroups.SelectMany(GetRelations))
+            foreach (CentralServer.Relation relation in _configuration.DeviceGroups.SelectMany(GetRelations))
             {
                 yield return relation;
             }
-            foreach (Relation relation in _configuration.ChannelGroups.SelectMany(GetRelations))
+            foreach (CentralServer.Relation relation in _configuration.ChannelGroups.SelectMany(GetRelations))
             {
                 yield return relation;
             }
-            foreach (Relation relation in _configuration.UserGroups.SelectMany(GetRelations))
+            foreach (CentralServer.Relation relation in _configuration.UserGroups.SelectMany(GetRelations))
             {
                 yield return relation;
             }
@@ -257,13 +256,13 @@ namespace Garvanex.Migration.SourceDataProviders.Xml
         /// their own. A group with a null member list yields no relations, and duplicate member ids
         /// yield duplicate relations.
         /// </summary>
-        private IEnumerable<Relation> GetRelations(Group group)
+        private IEnumerable<CentralServer.Relation> GetRelations(Group group)
         {
             if (group.MemberList != null)
             {
                 foreach (int memberId in group.MemberList)
                 {
-                    var relation = new Relation
+                    var relation = new CentralServer.Relation
                     {
                         ParentId = group.Id,
                         ChildId = memberId,

@@ -59,15 +59,15 @@ namespace Garvanex.Migration.Views.ChannelGroups
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Header;
-            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DialogTitle;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
+            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Heading1;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _title
             // 
-            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TransparentEditor;
-            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DialogListItem;
+            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._title, "_title");
             this._title.Name = "_title";
             this._title.Properties.ReadOnly = true;
@@ -75,7 +75,7 @@ namespace Garvanex.Migration.Views.ChannelGroups
             // _detailsHeader
             // 
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.CommandBar;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Caption;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Garvanex.Controls.UiGlobals;
-using Garvanex.Controls.Validation;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Extensions;
 using Garvanex.Migration.Migrations;
 using DevExpress.Utils.Controls;
 

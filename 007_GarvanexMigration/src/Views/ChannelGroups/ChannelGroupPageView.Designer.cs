@@ -31,12 +31,12 @@ namespace Garvanex.Migration.Views.ChannelGroups
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Garvanex.Migration.Views.Channels.ChannelPageView));
       this.garvanexSplitContainer1 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
       this.garvanexLine1 = new Garvanex.Controls.UserControls.GarvanexLine();
-      this._importAction = new Garvanex.Migration.Views.ChannelGroups.ImportActionView();
+      this._importAction = new Garvanex.Migration.Views.ImportActionView();
       this.garvanexSplitContainer2 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
       this.garvanexSplitContainer3 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
       this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
       this._table = new Garvanex.Migration.Views.ChannelGroups.ChannelGroupTableView();
-      this._members = new Garvanex.Migration.Views.ChannelGroups.RelationTableView();
+      this._members = new Garvanex.Migration.Views.RelationTableView();
       this._detail = new Garvanex.Migration.Views.ChannelGroups.ChannelGroupDetailView();
       ((System.ComponentModel.ISupportInitialize)(this.garvanexSplitContainer1)).BeginInit();
       this.garvanexSplitContainer1.SuspendLayout();
@@ -110,7 +110,7 @@ namespace Garvanex.Migration.Views.ChannelGroups
       // _header
       // 
       resources.ApplyResources(this._header, "_header");
-      this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.FormHeader;
+      this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Heading;
       this._header.IsFormHeader = true;
       this._header.Name = "_header";
       // 

@@ -1,17 +1,15 @@
 using System.Windows.Forms;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Migration.Migrations;
 using CentralServer;
 using Garvanex.Views.Grids;
-using ImageType = CentralServer.ImageType;
-using CentralServer.ServiceInterface;
+using ImageType = Garvanex.ImageType;
 using Garvanex.Data.Localization;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Validation;
 using Garvanex.Migration.Properties;
 
 namespace Garvanex.Migration.Views.ChannelGroups
@@ -39,7 +37,7 @@ namespace Garvanex.Migration.Views.ChannelGroups
                 .SetFixedWidth()
                 .Search(false)
                 .Sort(false))
-                .AddColumn(ir)
+                .AddColumn(b => b.NewTextColumn<ChannelGroupMigration, string>(Resources.ChannelGroupTableView_Title_ColumnCaption, 200, x => x.Title))
                 .AddColumn(b => b.NewTextColumn<DeviceGroupMigration, MigrationAction>(Resources.ChannelGroupTableView_Action_ColumnCaption, 100, x => x.MigrationAction)
                     .FormatWith(FormaterCollection.EnumDisplayNameFormatter, null))
                 .AddColumn(b => b.NewCheckedColumn<ChannelGroupMigration, bool>(x => x.IsSelected));

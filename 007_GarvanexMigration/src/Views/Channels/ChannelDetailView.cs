@@ -9,7 +9,6 @@ namespace Garvanex.Migration.Views.Channels
     using Garvanex.Controls.Controls;
     using Garvanex.Controls.Layouts;
     using Garvanex.Controls.UserControls;
-    using Garvanex.Infrastructure.Constants;
     using Garvanex.Infrastructure.Extensions;
     using Garvanex.Infrastructure.Utililities;
     using Garvanex.Migration.Migrations;
@@ -181,53 +180,53 @@ namespace Garvanex.Migration.Views.Channels
             // 
             // _device
             // 
-            this._device.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Miscellaneous;
-            this._device.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.MiscellaneousReadOnly;
+            this._device.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._device.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultPropertyEditor;
             resources.ApplyResources(this._device, "_device");
             this._device.Name = "_device";
             this._device.Properties.ReadOnly = true;
             // 
             // _enabled
             // 
-            this._enabled.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Miscellaneous;
-            this._enabled.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.MiscellaneousReadOnly;
+            this._enabled.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._enabled.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultPropertyEditor;
             resources.ApplyResources(this._enabled, "_enabled");
             this._enabled.Name = "_enabled";
             this._enabled.Properties.ReadOnly = true;
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Selected;
-            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Label;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _title
             // 
-            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Miscellaneous;
-            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.MiscellaneousReadOnly;
+            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultPropertyEditor;
             resources.ApplyResources(this._title, "_title");
             this._title.Name = "_title";
             this._title.Properties.ReadOnly = true;
             // 
             // garvanexLabel1
             // 
-            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Selected;
-            this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Label;
+            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
             this.garvanexLabel1.Name = "garvanexLabel1";
             // 
             // garvanexLabel2
             // 
-            this.garvanexLabel2.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Selected;
-            this.garvanexLabel2.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Label;
+            this.garvanexLabel2.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel2.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel2, "garvanexLabel2");
             this.garvanexLabel2.Name = "garvanexLabel2";
             // 
             // _detailsHeader
             // 
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.WithAdvancedMode;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Caption;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

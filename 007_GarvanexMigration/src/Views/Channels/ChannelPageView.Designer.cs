@@ -32,7 +32,7 @@ namespace Garvanex.Migration.Views.Channels
       this.garvanexSplitContainer1 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
       this._table = new Garvanex.Migration.Views.Channels.ChannelTableView();
       this.garvanexLine1 = new Garvanex.Controls.UserControls.GarvanexLine();
-      this._importAction = new Garvanex.Migration.Views.Channels.ImportActionView();
+      this._importAction = new Garvanex.Migration.Views.ImportActionView();
       this.garvanexSplitContainer2 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
       this._detail = new Garvanex.Migration.Views.Channels.ChannelDetailView();
       this.garvanexSplitContainer3 = new Garvanex.Controls.Controls.GarvanexSplitContainer();
@@ -118,7 +118,7 @@ namespace Garvanex.Migration.Views.Channels
       // _header
       // 
       resources.ApplyResources(this._header, "_header");
-      this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.FormHeader;
+      this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Heading;
       this._header.IsFormHeader = true;
       this._header.Name = "_header";
       // 

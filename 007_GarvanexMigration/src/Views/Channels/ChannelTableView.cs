@@ -39,7 +39,7 @@ namespace Garvanex.Migration.Views.Channels
             this._gridView.IsSelectionRestrictedToFocused = true;
 
             this.GridViewBinder
-                .AddColumn(binder => binder.NewColumn<ChannelMigration, ImageType>(GridColumnType.CustomColumn, null, 30, x => x.ImageType)
+                .AddColumn(binder => binder.NewColumn<ChannelMigration, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                                 .FormatWith(FormaterCollection.ImageTypeToHtmlStringFormatter)
                                 .AllowHtmlDraw(ImageStore16.ImageCollection)
                                 .SetFixedWidth()

@@ -9,17 +9,14 @@ using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Layouts;
-using Garvanex.Controls.Managers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Controls.UserControls;
-using Garvanex.Controls.UserControls.Texts;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Migration;
 using Garvanex.Migration.Migrations;
 using Garvanex.Migration.Properties;
-using Garvanex.Resources;
 using Garvanex.Views;
 using CentralServer;
 
@@ -158,15 +155,15 @@ namespace Garvanex.Migration.Views.DeviceGroups
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Caption;
-            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Caption;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _title
             // 
-            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ConstantText;
-            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.PrimaryData;
+            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._title, "_title");
             this._title.Name = "_title";
             this._title.Properties.ReadOnly = true;
@@ -174,7 +171,7 @@ namespace Garvanex.Migration.Views.DeviceGroups
             // _detailsHeader
             // 
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.FormText;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Caption;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

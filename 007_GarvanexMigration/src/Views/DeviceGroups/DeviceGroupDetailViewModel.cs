@@ -1,7 +1,6 @@
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using Garvanex.Controls.Managers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Migration.Migrations;

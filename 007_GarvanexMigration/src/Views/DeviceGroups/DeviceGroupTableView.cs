@@ -3,17 +3,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using CentralServer;
-using CentralServer.Infrastructure;
-using CentralServer.Services;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Migration.Migrations;
 using Garvanex.Migration.Properties;
-using Garvanex.Resources;
 using Garvanex.Views;
 using Garvanex.Views.Grids;
 
@@ -36,7 +33,7 @@ namespace Garvanex.Migration.Views.DeviceGroups
 
             // The icon column draws HTML image markup built from ImageType. It has a fixed 30 px
             // width and is left out of search and sorting.
-            GridViewBinder.AddColumn(c => c.NewColumn(GridColumnType.ImageComboBox, null, 30, (DeviceGroupMigration x) => x.ImageType)
+            GridViewBinder.AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (DeviceGroupMigration x) => x.ImageType)
                 .FormatWith(FormaterCollection.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
             .AddColumn(c => c.NewTextColumn((DeviceGroup x) => x.Title))
             .AddColumn(c => c.NewTextColumn(Properties.Resources.DeviceGroupTableView_Action_ColumnCaption, 100, (DeviceGroupMigration x) => x.MigrationAction).FormatWith(FormaterCollection.EnumDisplayNameFormatter))

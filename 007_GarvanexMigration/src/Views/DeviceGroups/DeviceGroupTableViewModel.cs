@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Migration.Migrations;
 using Garvanex.Views;
 using Garvanex.Views.Grids;

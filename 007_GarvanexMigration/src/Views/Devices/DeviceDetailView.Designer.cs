@@ -78,105 +78,105 @@ namespace Garvanex.Migration.Views.Devices
             // 
             // garvanexLabel1
             // 
-            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
             this.garvanexLabel1.Name = "garvanexLabel1";
             // 
             // garvanexLabel2
             // 
-            this.garvanexLabel2.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel2.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel2.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel2.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel2, "garvanexLabel2");
             this.garvanexLabel2.Name = "garvanexLabel2";
             // 
             // garvanexLabel3
             // 
-            this.garvanexLabel3.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel3.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel3.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel3.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel3, "garvanexLabel3");
             this.garvanexLabel3.Name = "garvanexLabel3";
             // 
             // garvanexLabel4
             // 
-            this.garvanexLabel4.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel4.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel4, "garvanexLabel4");
             this.garvanexLabel4.Name = "garvanexLabel4";
             // 
             // garvanexLabel5
             // 
-            this.garvanexLabel5.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel5.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel5.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel5.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel5, "garvanexLabel5");
             this.garvanexLabel5.Name = "garvanexLabel5";
             // 
             // garvanexLabel6
             // 
-            this.garvanexLabel6.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel6.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel6.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel6.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel6, "garvanexLabel6");
             this.garvanexLabel6.Name = "garvanexLabel6";
             // 
             // _ipAddress
             // 
-            this._ipAddress.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._ipAddress.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._ipAddress.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._ipAddress.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._ipAddress, "_ipAddress");
             this._ipAddress.Name = "_ipAddress";
             this._ipAddress.Properties.ReadOnly = true;
             // 
             // _port
             // 
-            this._port.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._port.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._port.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._port.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._port, "_port");
             this._port.Name = "_port";
             this._port.Properties.ReadOnly = true;
             // 
             // _vendor
             // 
-            this._vendor.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._vendor.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._vendor.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._vendor.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._vendor, "_vendor");
             this._vendor.Name = "_vendor";
             this._vendor.Properties.ReadOnly = true;
             // 
             // _model
             // 
-            this._model.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._model.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._model.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._model.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._model, "_model");
             this._model.Name = "_model";
             this._model.Properties.ReadOnly = true;
             // 
             // _user
             // 
-            this._user.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._user.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._user.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._user.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._user, "_user");
             this._user.Name = "_user";
             this._user.Properties.ReadOnly = true;
             // 
             // _pass
             // 
-            this._pass.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._pass.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._pass.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._pass.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._pass, "_pass");
             this._pass.Name = "_pass";
             this._pass.Properties.ReadOnly = true;
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
-            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.LabelNewVersion;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultProperty;
+            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.EditorCaption;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _title
             // 
-            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TextEdit;
-            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.TextEdit;
+            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.DefaultPropertyEditor;
+            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Editor;
             resources.ApplyResources(this._title, "_title");
             this._title.Name = "_title";
             this._title.Properties.ReadOnly = true;
@@ -193,7 +193,7 @@ namespace Garvanex.Migration.Views.Devices
             // _detailsHeader
             // 
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.View;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Heading;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

@@ -1,4 +1,3 @@
-using Garvanex.Migration.Infrastructure;
 using Garvanex.Migration.Migrations;
 
 namespace Garvanex.Migration.Views.Devices

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Resources;
-using Garvanex.Migration.Infrastructure;
 using Garvanex.Migration.Migrations;
 using System.ComponentModel;
 using Garvanex.Views;

@@ -29,7 +29,7 @@ namespace Garvanex.Migration.Views.Devices
 
             GridViewBinder
                 .AddColumn(c => c
-                    .NewColumn<DeviceMigration, ImageType>(GridColumnType.ImageOnly, null, 30,
+                    .NewColumn<DeviceMigration, ImageType>(GridColumnType.Image, null, 30,
                         x => x.ImageType)
                     .FormatWith(UiGlobals.FormaterCollection.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
@@ -53,7 +53,7 @@ namespace Garvanex.Migration.Views.Devices
             // These lines must stay after the binder chain, because _checkMarkColumnBinder is only
             // assigned inside the AddColumn lambda above. Disabled tick boxes are drawn faded
             // rather than hidden.
-            _checkMarkColumnBinder.DisabledItemDrawMode = DisabledItemDrawMode.Faded;
+            _checkMarkColumnBinder.DisabledItemDrawMode = DisabledItemDrawMode.Default;
             _checkMarkColumnBinder.RowStateRequested += CheckMarkColumnBinderRowStateRequested;
         }
 

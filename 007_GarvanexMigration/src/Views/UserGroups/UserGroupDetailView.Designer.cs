@@ -59,15 +59,15 @@ namespace Garvanex.Migration.Views.UserGroups
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Bold;
-            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Details;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
+            this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Description;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _title
             // 
-            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Medium;
-            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.ViewHeader;
+            this._title.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
+            this._title.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Heading1;
             resources.ApplyResources(this._title, "_title");
             this._title.Name = "_title";
             this._title.Properties.ReadOnly = true;
@@ -75,7 +75,7 @@ namespace Garvanex.Migration.Views.UserGroups
             // _detailsHeader
             // 
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Details;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Caption;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

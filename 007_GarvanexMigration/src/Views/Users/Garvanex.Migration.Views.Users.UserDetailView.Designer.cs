@@ -1,5 +1,5 @@
 using Garvanex.Controls.Editors;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 
 namespace Garvanex.Migration.Views.Users
 {
@@ -67,30 +67,30 @@ namespace Garvanex.Migration.Views.Users
             // 
             // _login
             // 
-            this._login.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ControlGroupHeader;
-            this._login.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.MultiColor;
+            this._login.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
+            this._login.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Heading2;
             resources.ApplyResources(this._login, "_login");
             this._login.Name = "_login";
             this._login.Properties.ReadOnly = true;
             // 
             // garvanexLabel7
             // 
-            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ControlGroupTitle;
+            this.garvanexLabel7.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
             this.garvanexLabel7.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Default;
             resources.ApplyResources(this.garvanexLabel7, "garvanexLabel7");
             this.garvanexLabel7.Name = "garvanexLabel7";
             // 
             // _fullname
             // 
-            this._fullname.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ControlGroupHeader;
-            this._fullname.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.MultiColor;
+            this._fullname.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
+            this._fullname.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Heading2;
             resources.ApplyResources(this._fullname, "_fullname");
             this._fullname.Name = "_fullname";
             this._fullname.Properties.ReadOnly = true;
             // 
             // garvanexLabel1
             // 
-            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ControlGroupTitle;
+            this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Default;
             this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Default;
             resources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
             this.garvanexLabel1.Name = "garvanexLabel1";
@@ -107,7 +107,7 @@ namespace Garvanex.Migration.Views.Users
             resources.ApplyResources(this._detailsHeader, "_detailsHeader");
             resources.ApplyResources(this._detailsHeader.ControlPanel, "_detailsHeader.Panel");
             this._detailsHeader.ControlPanel.Name = "Panel";
-            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Old;
+            this._detailsHeader.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Heading;
             this._detailsHeader.IsFormHeader = false;
             this._detailsHeader.Name = "_detailsHeader";
             // 

@@ -1,4 +1,3 @@
-using Garvanex.Controls.Grids.Appearance;
 
 namespace Garvanex.Migration.Views.Users
 {

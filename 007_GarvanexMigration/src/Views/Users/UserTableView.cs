@@ -1,5 +1,5 @@
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Migration.Migrations;
 using Garvanex.Migration.Properties;
 using Garvanex.Views.Grids;
@@ -20,7 +20,7 @@ namespace Garvanex.Migration.Views.Users
             // checkbox. The icon column is 30 wide, fixed, drawn as HTML from ImageStore16, and
             // left out of search and sorting.
             GridViewBinder
-                .AddColumn(c => c.NewColumn<UserMigration, ImageType>(GridColumnType.Manual, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<UserMigration, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                     .FormatWith(FormaterCollection.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(ImageStore16.ImageCollection)
                     .SetFixedWidth()
@@ -39,6 +39,15 @@ namespace Garvanex.Migration.Views.Users
                 .Readonly()
                 .ColumnAutoWidth()
                 .CapitalizeColumnCaptions();
+        }
+
+        /// <summary>
+        /// The login column: the user's title.
+        /// </summary>
+        private GridColumnBinder CreateSecondColumn(GridViewBinder binder)
+        {
+            return binder.NewTextColumn<UserMigration, string>(Resources.UserTableView_Login_ColumnCaption, 150, x => x.Title)
+                .CompareWith(Comparers.DefaultStringComparer, DevExpress.XtraGrid.ColumnSortMode.DisplayText);
         }
     }
 }

@@ -6,17 +6,14 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
-using Garvanex.Core;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Exceptions;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Infrastructure.Helpers;
 using Garvanex.Infrastructure.Tools;
 using Garvanex.Infrastructure.Tools.Formatters;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.ServiceTypes;
 using Garvanex.Shell.Views.DetailViews.Map.Data;
 using Garvanex.Shell.Views.TableViews;
 using Garvanex.D2D.Maps;
@@ -52,7 +49,7 @@ namespace Garvanex.Shell
         /// Needs a current session. Unlike Features below, there is no fallback when CurrentSession
         /// is null.
         /// </summary>
-        public static License License
+        public static CentralServer.License License
         {
             get 
             {
@@ -357,7 +354,7 @@ namespace Garvanex.Shell
             return result;
         }
 
-        public static void SendOnUi(Action action)
+        public static void SendOnUi(System.Action action)
         {
             try
             {
@@ -377,7 +374,7 @@ namespace Garvanex.Shell
         /// Returns without waiting for the action. With no context, the action runs at once on the
         /// calling thread.
         /// </summary>
-        public static void PostOnUi(Action action)
+        public static void PostOnUi(System.Action action)
         {
             try
             {

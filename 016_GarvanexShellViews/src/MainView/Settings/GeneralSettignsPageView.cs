@@ -8,13 +8,11 @@ using Garvanex.Controls;
 using Garvanex.Controls.NavBar;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Infrastructure.Contexts;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Views;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Shell.Utility.Settings;
 
 namespace Garvanex.Shell.Views.MainView.Settings
 {

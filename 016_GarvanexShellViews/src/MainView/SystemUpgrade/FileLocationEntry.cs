@@ -5,7 +5,7 @@ namespace Garvanex.Shell.Views.MainView.SystemUpgrade
   using System.Windows.Forms;
   using Garvanex.Controls.Controls;
   using Garvanex.Controls.Helpers;
-  using Garvanex.Controls.Helpers.StyleControllers;
+  using static Garvanex.Controls.Helpers.StyleControllers;
   using Garvanex.Controls.Layouts;
   using Style = Garvanex.Controls.Helpers.StyleControllers.Style;
 

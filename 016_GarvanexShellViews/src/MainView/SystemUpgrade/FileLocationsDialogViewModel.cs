@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Layouts;
-using Garvanex.Infrastructure.Contexts;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.MainView.Settings;

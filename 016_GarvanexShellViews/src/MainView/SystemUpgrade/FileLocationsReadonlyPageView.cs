@@ -1,4 +1,3 @@
-using Garvanex.Infrastructure.Bindings.Events;
 using System;
 
 namespace Garvanex.Shell.Views.MainView.SystemUpgrade

@@ -5,7 +5,7 @@ using Garvanex.Controls;
 
 namespace Garvanex.Shell.Views.MainView.SystemUpgrade
 {
-    public class SystemUpgradeDialogViewModel : Garvanex.Views.MultiPageDialogViewModel
+    public class SystemUpgradeDialogViewModel : MultiPageDialogViewModel
     {
         #region Constructors
         

@@ -1,7 +1,6 @@
 using CentralServer;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Infrastructure.Utilities;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Resources;
 using Garvanex.Shell.Properties;

@@ -446,7 +446,7 @@ namespace Garvanex.Controls.Grids.CustomGrid {
             var view = (GridView)sender;
             // The current mouse position is used instead of event coordinates; the event is raised
             // only when the hit resolves to a row object, so headers and empty space are ignored.
-            Point pt = view.GridControl.PointToClient(MousePosition);
+            Point pt = view.GridControl.PointToClient(Control.MousePosition);
             GridHitInfo info = view.CalcHitInfo(pt);
 
             object row = view.GetRow(info.RowHandle);
@@ -475,7 +475,7 @@ namespace Garvanex.Controls.Grids.CustomGrid {
         }
 
         private void GridView_MouseLeave(object sender, EventArgs e) {
-            Point pt = GridControl.PointToClient(MousePosition);
+            Point pt = GridControl.PointToClient(Control.MousePosition);
             var info = CalcHitInfo(new Point(pt.X, pt.Y));
             // The hot row is cleared only when the pointer is over neither a data cell nor a group
             // row.

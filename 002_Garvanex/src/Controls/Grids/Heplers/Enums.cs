@@ -11,6 +11,7 @@ namespace Garvanex.Controls.Grids.Heplers
         Default = 0,
         HideUnselected = 1,
         HideSelected = 2,
+        HideNone = Default,
         HideAlways = HideUnselected | HideSelected
     }
 

@@ -218,10 +218,10 @@ namespace Garvanex.Controls.Grids.Heplers
                     gridColumn.ColumnEdit = new RepositoryItemCheckEdit();
                     break;
                 case GridColumnType.Memo:
-                    gridColumn.ColumnEdit = new Controls.Editors.CustomMemoEdit.RepositoryItemCustomMemoEdit();
+                    gridColumn.ColumnEdit = new Garvanex.Controls.Editors.CustomMemoEdit.RepositoryItemCustomMemoEdit();
                     break;
                 case GridColumnType.SimpleHtmlText:
-                    gridColumn.ColumnEdit = new Controls.Editors.GlyphSkinnedTextEdit.RepositoryItemGlyphSkinnedTextEdit
+                    gridColumn.ColumnEdit = new Garvanex.Controls.Editors.GlyphSkinnedTextEdit.RepositoryItemGlyphSkinnedTextEdit
                     {
                         AllowGlyphSkinning = DefaultBoolean.True
                     };

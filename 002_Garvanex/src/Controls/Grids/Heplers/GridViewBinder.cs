@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using Garvanex.Controls.Grids.CustomGrid;
-using Garvanex.Controls.Grids.GridColumns;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
@@ -220,7 +219,7 @@ namespace Garvanex.Controls.Grids.Heplers
 		/// <param name="fieldName">Имя привязанного свойства</param>
 		public GridColumnBinder NewTextColumn(string caption, int width, [Localizable(false)] string fieldName)
 		{
-			return NewColumn(GridColumnType.Text, caption, width, fieldName).AlignText(HorzAlignment.Near, overrideControl: true);
+			return NewColumn(GridColumnType.Text, caption, width, fieldName).AlignText(HorzAlignment.Near, alignHeader: true);
 		}
 
 		/// <summary>

@@ -7,7 +7,6 @@ namespace Garvanex.Controls.Grids.Heplers
 
   using Garvanex.Infrastructure.Bindings;
   using Garvanex.Infrastructure.Utililities;
-  using Garvanex.Infrastructure.Utililities.Extensions;
 
   using DevExpress.Data;
   using DevExpress.XtraGrid.Views.Base;

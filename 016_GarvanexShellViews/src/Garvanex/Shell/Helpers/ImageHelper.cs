@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Helpers
         /// <summary>
         /// A null resource falls back to the icon for defaultImageType instead of failing.
         /// </summary>
-        public static Image GetImage16(this IResource resource, ImageType defaultImageType = ImageType.Default)
+        public static Image GetImage16(this IResource resource, ImageType defaultImageType = ImageType.None)
         {
             if (resource == null)
             {

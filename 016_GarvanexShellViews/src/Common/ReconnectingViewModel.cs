@@ -1,11 +1,11 @@
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.ArchiveBackupWizard.Properties;
+using Garvanex.Shell.Properties;
 using System;
 using System.Threading;
 
-namespace Garvanex.ArchiveBackupWizard
+namespace Garvanex.Views
 {
     public class ReconnectingViewModel : DialogViewModel
     {

@@ -4,7 +4,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using System.Windows.Forms;
 
-namespace Garvanex.ArchiveBackupWizard
+namespace Garvanex.Views
 {
     /// <summary>
     /// Dialog shown while the server connection is lost. The user can only cancel; the view model
@@ -60,14 +60,14 @@ namespace Garvanex.ArchiveBackupWizard
             // 
             resources.ApplyResources(this.garvanexFlowLayoutPanel1, "garvanexFlowLayoutPanel1");
             this.garvanexFlowLayoutPanel1.Controls.Add(this._cancel);
-            this.garvanexFlowLayoutPanel1.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.Footer;
+            this.garvanexFlowLayoutPanel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Footer;
             this.garvanexFlowLayoutPanel1.Name = "garvanexFlowLayoutPanel1";
             // 
             // _cancel
             // 
             resources.ApplyResources(this._cancel, "_cancel");
-            this._cancel.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.FooterButton;
-            this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.FooterButton;
+            this._cancel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.FooterButton;
+            this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.FooterButton;
             this._cancel.Name = "_cancel";
             // 
             // _header
@@ -92,8 +92,8 @@ namespace Garvanex.ArchiveBackupWizard
             // 
             // _marqueProgress
             // 
-            this._marqueProgress.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.Progressbar;
-            this._marqueProgress.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Simple;
+            this._marqueProgress.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Progressbar;
+            this._marqueProgress.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Simple;
             resources.ApplyResources(this._marqueProgress, "_marqueProgress");
             this._marqueProgress.Name = "_marqueProgress";
             this._marqueProgress.Properties.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("_marqueProgress.Properties.Appearance.Font")));
@@ -102,15 +102,15 @@ namespace Garvanex.ArchiveBackupWizard
             // _info
             // 
             resources.ApplyResources(this._info, "_info");
-            this._info.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.Label;
-            this._info.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Simple;
+            this._info.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
+            this._info.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Simple;
             this._info.Name = "_info";
             // 
             // _help
             // 
             resources.ApplyResources(this._help, "_help");
-            this._help.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.Label;
-            this._help.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Item;
+            this._help.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Label;
+            this._help.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Item;
             this._help.Name = "_help";
             // 
             // ReconnectingView

@@ -1,0 +1,104 @@
+namespace Garvanex.Migration.Views.DeviceGroups
+{
+    partial class DeviceGroupPageView
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this._split = new System.Windows.Forms.SplitContainer();
+            this._table = new DeviceGroupTableView();
+            this._detail = new DeviceGroupDetailView();
+            this._members = new RelationTableView();
+            this._importAction = new Garvanex.Migration.Views.ImportActionView();
+            this._line = new Garvanex.Controls.UserControls.GarvanexLine();
+            this._right = new System.Windows.Forms.Panel();
+            ((System.ComponentModel.ISupportInitialize)(this._split)).BeginInit();
+            this._split.Panel1.SuspendLayout();
+            this._split.Panel2.SuspendLayout();
+            this._split.SuspendLayout();
+            this._right.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // _split
+            // 
+            this._split.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._split.Name = "_split";
+            this._split.Panel1.Controls.Add(this._table);
+            this._split.Panel1.Controls.Add(this._line);
+            this._split.Panel1.Controls.Add(this._importAction);
+            this._split.Panel2.Controls.Add(this._right);
+            this._split.Size = new System.Drawing.Size(800, 500);
+            this._split.SplitterDistance = 400;
+            // 
+            // _table
+            // 
+            this._table.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._table.Name = "_table";
+            // 
+            // _detail
+            // 
+            this._detail.Dock = System.Windows.Forms.DockStyle.Top;
+            this._detail.Height = 200;
+            this._detail.Name = "_detail";
+            // 
+            // _members
+            // 
+            this._members.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._members.Name = "_members";
+            // 
+            // _line
+            // 
+            this._line.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this._line.Height = 1;
+            this._line.LineWidth = 1;
+            this._line.Name = "_line";
+            this._line.Orientation = Garvanex.Controls.Editors.Orientation.Horizontal;
+            // 
+            // _importAction
+            // 
+            this._importAction.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this._importAction.Name = "_importAction";
+            // 
+            // _right
+            // 
+            this._right.Controls.Add(this._members);
+            this._right.Controls.Add(this._detail);
+            this._right.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._right.Name = "_right";
+            // 
+            // DeviceGroupPageView
+            // 
+            this.Controls.Add(this._split);
+            this.Name = "DeviceGroupPageView";
+            this.Size = new System.Drawing.Size(800, 500);
+            this._right.ResumeLayout(false);
+            this._split.Panel1.ResumeLayout(false);
+            this._split.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this._split)).EndInit();
+            this._split.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private System.Windows.Forms.SplitContainer _split;
+        private System.Windows.Forms.Panel _right;
+        private Garvanex.Migration.Views.ImportActionView _importAction;
+        private Garvanex.Controls.UserControls.GarvanexLine _line;
+        private DeviceGroupTableView _table;
+        private DeviceGroupDetailView _detail;
+        private RelationTableView _members;
+    }
+}
