@@ -120,11 +120,6 @@ namespace DevExpress.LookAndFeel
         }
     }
 
-    public class ControlUserLookAndFeel : UserLookAndFeel
-    {
-        public ControlUserLookAndFeel(object owner) : base(owner) { }
-    }
-
     public class DefaultLookAndFeel : Component
     {
         public DefaultLookAndFeel() { }
@@ -132,10 +127,4 @@ namespace DevExpress.LookAndFeel
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
     }
 
-    public static class LookAndFeelHelper
-    {
-        public static void ForceDefaultLookAndFeelChanged()
-        {
-        }
-    }
 }

@@ -204,18 +204,9 @@ namespace DevExpress.Skins
         public static Skin GetSkin(ISkinProvider provider) { return SkinManager.Default.GetSkin("Common", provider); }
     }
 
-    public static class EditorsSkins
-    {
-        public static Skin GetSkin(ISkinProvider provider) { return SkinManager.Default.GetSkin("Editors", provider); }
-    }
-
     public static class GridSkins
     {
         public static Skin GetSkin(ISkinProvider provider) { return SkinManager.Default.GetSkin("Grid", provider); }
     }
 
-    public static class NavPaneSkins
-    {
-        public static Skin GetSkin(ISkinProvider provider) { return SkinManager.Default.GetSkin("NavPane", provider); }
-    }
 }

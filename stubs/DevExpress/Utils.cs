@@ -18,9 +18,6 @@ namespace DevExpress.Utils
     public enum HKeyPrefix { Default, None, Show, Hide }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum Locations { Default, Left, Top, Right, Bottom }
-    public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
-    public enum ToolTipType { Default, Standard, SuperTip, Flyout }
-    public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
 
     public class TextOptions
     {
@@ -259,6 +256,11 @@ namespace DevExpress.Utils
             return g.MeasureString(text ?? string.Empty, Font, width <= 0 ? int.MaxValue : width, GetStringFormat());
         }
 
+        public SizeF CalcTextSize(Graphics g, StringFormat format, string text, int width)
+        {
+            return g.MeasureString(text ?? string.Empty, Font, width <= 0 ? int.MaxValue : width, format);
+        }
+
         public SizeF CalcTextSize(GraphicsCache cache, string text, int width)
         {
             return CalcTextSize(cache.Graphics, text, width);
@@ -322,23 +324,6 @@ namespace DevExpress.Utils
         }
     }
 
-    public class AppearanceObjectEx : AppearanceObject
-    {
-    }
-
-    public class AppearanceDefault
-    {
-        public AppearanceDefault() { }
-        public AppearanceDefault(Color foreColor, Color backColor)
-        {
-            ForeColor = foreColor;
-            BackColor = backColor;
-        }
-        public Color ForeColor { get; set; }
-        public Color BackColor { get; set; }
-        public Font Font { get; set; }
-    }
-
     public enum ImageAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Tile, Stretch, ZoomInside, ZoomOutside }
 
     public class FormatInfo
@@ -382,18 +367,14 @@ namespace DevExpress.Utils
         public ImageCollection(IContainer container) { container?.Add(this); }
 
         public Size ImageSize { get; set; } = new Size(16, 16);
-        public Color TransparentColor { get; set; }
-        public object ImageStream { get; set; }
         public ImageCollection Images { get { return this; } }
         public int Count { get { return _images.Count; } }
-        public StringCollection Keys { get { var c = new StringCollection(); foreach (var k in _keys) c.Add(k); return c; } }
 
         public Image this[int index] { get { return index >= 0 && index < _images.Count ? _images[index] : null; } }
         public Image this[string key] { get { int i = _keys.IndexOf(key); return i < 0 ? null : _images[i]; } }
 
         public int Add(Image image) { return Add(image, string.Empty); }
         public int Add(Image image, string key) { _images.Add(image); _keys.Add(key ?? string.Empty); return _images.Count - 1; }
-        public void AddImage(Image image) { Add(image); }
         public void AddImage(Image image, string name) { Add(image, name); }
         public void SetKeyName(int index, string name) { while (_keys.Count <= index) _keys.Add(string.Empty); _keys[index] = name; }
         public int IndexOf(string key) { return _keys.IndexOf(key); }
@@ -406,18 +387,6 @@ namespace DevExpress.Utils
             if (images is ImageCollection c) return c[index];
             if (images is ImageList l) return index >= 0 && index < l.Images.Count ? l.Images[index] : null;
             return null;
-        }
-
-        public static bool IsImageListImageExists(object images, int index)
-        {
-            return GetImageListImage(images, index) != null;
-        }
-
-        public static Size GetImageListSize(object images)
-        {
-            if (images is ImageCollection c) return c.ImageSize;
-            if (images is ImageList l) return l.ImageSize;
-            return Size.Empty;
         }
 
         object IList.this[int index] { get { return this[index]; } set { _images[index] = (Image)value; } }
@@ -433,189 +402,6 @@ namespace DevExpress.Utils
         object ICollection.SyncRoot { get { return this; } }
     }
 
-    public class StringCollection : List<string> { }
-
-    public class ToolTipController : Component
-    {
-        private readonly ToolTip _toolTip = new ToolTip();
-
-        public ToolTipController() { }
-        public ToolTipController(IContainer container) { container?.Add(this); }
-
-        public static ToolTipController DefaultController { get; } = new ToolTipController();
-
-        public bool AllowHtmlText { get; set; }
-        public bool Active { get { return _toolTip.Active; } set { _toolTip.Active = value; } }
-        public int InitialDelay { get { return _toolTip.InitialDelay; } set { _toolTip.InitialDelay = value; } }
-        public int AutoPopDelay { get { return _toolTip.AutoPopDelay; } set { _toolTip.AutoPopDelay = value; } }
-        public int ReshowDelay { get { return _toolTip.ReshowDelay; } set { _toolTip.ReshowDelay = value; } }
-        public ToolTipType ToolTipType { get; set; }
-        public ToolTipLocation ToolTipLocation { get; set; }
-        public bool Rounded { get; set; }
-        public bool ShowBeak { get; set; }
-        public bool KeepWhileHovered { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceTitle { get; } = new AppearanceObject();
-        public ToolTipIconType IconType { get; set; }
-
-        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
-        public event ToolTipControllerBeforeShowEventHandler BeforeShow;
-
-        public void SetToolTip(Control control, string text)
-        {
-            _toolTip.SetToolTip(control, text);
-        }
-
-        public string GetToolTip(Control control)
-        {
-            return _toolTip.GetToolTip(control);
-        }
-
-        public void SetTitle(Control control, string title)
-        {
-            _toolTip.ToolTipTitle = title;
-        }
-
-        public void SetSuperTip(Control control, SuperToolTip tip)
-        {
-            _toolTip.SetToolTip(control, tip?.ToString());
-        }
-
-        public void ShowHint(string text, Point screenPoint)
-        {
-            var owner = Form.ActiveForm;
-            if (owner == null) return;
-            var p = owner.PointToClient(screenPoint);
-            _toolTip.Show(text, owner, p.X, p.Y + 20, AutoPopDelay > 0 ? AutoPopDelay : 5000);
-        }
-
-        public void ShowHint(ToolTipControlInfo info)
-        {
-            if (info == null) return;
-            ShowHint(info.Text, Cursor.Position);
-        }
-
-        public void ShowHint(string text, string title, Control control, ToolTipLocation location)
-        {
-            if (control == null) return;
-            _toolTip.ToolTipTitle = title;
-            _toolTip.Show(text, control, 0, control.Height, AutoPopDelay > 0 ? AutoPopDelay : 5000);
-        }
-
-        public void ShowHint(ToolTipControllerShowEventArgs args)
-        {
-            if (args == null) return;
-            ShowHint(args.ToolTip, Cursor.Position);
-        }
-
-        public void HideHint()
-        {
-            var owner = Form.ActiveForm;
-            if (owner != null) _toolTip.Hide(owner);
-        }
-
-        public ToolTipControllerShowEventArgs CreateShowArgs()
-        {
-            return new ToolTipControllerShowEventArgs();
-        }
-
-        internal ToolTipControlInfo RaiseGetActiveObjectInfo(Control control, Point point)
-        {
-            var e = new ToolTipControllerGetActiveObjectInfoEventArgs(control, null, point);
-            GetActiveObjectInfo?.Invoke(this, e);
-            return e.Info;
-        }
-
-        internal void RaiseBeforeShow(ToolTipControllerShowEventArgs e)
-        {
-            BeforeShow?.Invoke(this, e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) _toolTip.Dispose();
-            base.Dispose(disposing);
-        }
-    }
-
-    public class ToolTipControlInfo
-    {
-        public ToolTipControlInfo() { }
-        public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
-        public ToolTipControlInfo(object obj, string text, string title) : this(obj, text) { Title = title; }
-        public object Object { get; set; }
-        public string Text { get; set; }
-        public string Title { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipType ToolTipType { get; set; }
-        public ToolTipLocation ToolTipLocation { get; set; }
-        public ToolTipIconType IconType { get; set; }
-        public bool AllowHtmlText { get; set; }
-        public bool Interval { get; set; }
-        public Point ToolTipPosition { get; set; }
-        public bool ImmediateToolTip { get; set; }
-    }
-
-    public class ToolTipControllerShowEventArgs : EventArgs
-    {
-        public string ToolTip { get; set; }
-        public string Title { get; set; }
-        public object SelectedObject { get; set; }
-        public Control SelectedControl { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipType ToolTipType { get; set; }
-        public ToolTipLocation ToolTipLocation { get; set; }
-        public ToolTipIconType IconType { get; set; }
-        public bool AllowHtmlText { get; set; }
-        public bool Show { get; set; } = true;
-        public bool ShowBeak { get; set; }
-        public bool Rounded { get; set; }
-    }
-
-    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
-    {
-        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, object selectedObject, Point controlMousePosition)
-        {
-            SelectedControl = control;
-            SelectedObject = selectedObject;
-            ControlMousePosition = controlMousePosition;
-        }
-        public Control SelectedControl { get; }
-        public object SelectedObject { get; set; }
-        public Point ControlMousePosition { get; }
-        public ToolTipControlInfo Info { get; set; }
-    }
-
-    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
-    public delegate void ToolTipControllerBeforeShowEventHandler(object sender, ToolTipControllerShowEventArgs e);
-
-    public class ToolTipItem
-    {
-        public string Text { get; set; }
-        public Image Image { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public override string ToString() { return Text; }
-    }
-
-    public class ToolTipTitleItem : ToolTipItem { }
-    public class ToolTipSeparatorItem : ToolTipItem { }
-
-    public class SuperToolTip
-    {
-        public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
-        public bool AllowHtmlText { get; set; }
-        public int MaxWidth { get; set; }
-        public bool FixedTooltipWidth { get; set; }
-        public override string ToString() { return string.Join(Environment.NewLine, Items.ConvertAll(i => i.Text)); }
-    }
-
-    public class SuperToolTipSetupArgs
-    {
-        public ToolTipItem Title { get; } = new ToolTipTitleItem();
-        public ToolTipItem Contents { get; } = new ToolTipItem();
-        public ToolTipItem Footer { get; } = new ToolTipItem();
-        public bool ShowFooterSeparator { get; set; }
-    }
 
     public class DXMouseEventArgs : MouseEventArgs
     {
@@ -638,12 +424,4 @@ namespace DevExpress.Utils
 
     public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
 
-    public static class ResourceImageHelper
-    {
-        public static Image CreateImageFromResources(string name, System.Reflection.Assembly asm)
-        {
-            using (var s = asm.GetManifestResourceStream(name))
-                return s == null ? null : Image.FromStream(s);
-        }
-    }
 }

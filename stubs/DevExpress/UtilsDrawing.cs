@@ -30,10 +30,6 @@ namespace DevExpress.Utils.Drawing
         {
         }
 
-        public GraphicsCache(DXPaintEventArgs e) : this(e.Graphics)
-        {
-        }
-
         public Graphics Graphics { get; set; }
         public XPaint Paint { get; set; }
 
@@ -84,13 +80,6 @@ namespace DevExpress.Utils.Drawing
             _brushes.Clear();
             _pens.Clear();
         }
-    }
-
-    public class DXPaintEventArgs : EventArgs
-    {
-        public DXPaintEventArgs(System.Windows.Forms.PaintEventArgs e) { Graphics = e.Graphics; ClipRectangle = e.ClipRectangle; }
-        public Graphics Graphics { get; }
-        public Rectangle ClipRectangle { get; }
     }
 
     public class XPaint
@@ -263,11 +252,6 @@ namespace DevExpress.Utils.Drawing
             return e.Bounds;
         }
 
-        public virtual AppearanceDefault DefaultAppearance
-        {
-            get { return new AppearanceDefault(SystemColors.ControlText, SystemColors.Control); }
-        }
-
         public static void DrawObject(GraphicsCache cache, ObjectPainter painter, ObjectInfoArgs e)
         {
             if (painter == null || e == null) return;
@@ -302,8 +286,6 @@ namespace DevExpress.Utils.Drawing
         }
     }
 
-    public class StyleObjectPainter : ObjectPainter { }
-
     public class BorderPainter : ObjectPainter
     {
         public static Rectangle GetObjectClientRectangle(BorderPainter painter, ObjectInfoArgs e)
@@ -311,8 +293,6 @@ namespace DevExpress.Utils.Drawing
             return painter == null ? e.Bounds : painter.GetObjectClientRectangle(e);
         }
     }
-
-    public class EmptyBorderPainter : BorderPainter { }
 
     public class SimpleBorderPainter : BorderPainter
     {

@@ -44,7 +44,6 @@ namespace DevExpress.Utils.Menu
         public DXMenuItemCollection Collection { get; internal set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public DXMenuItemPriority Priority { get; set; }
-        public SuperToolTip SuperTip { get; set; }
 
         public virtual void GenerateClickEvent()
         {

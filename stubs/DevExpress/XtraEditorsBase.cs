@@ -66,12 +66,27 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; }
         public bool AllowFormSkin { get; set; } = true;
         public FormBorderEffect FormBorderEffect { get; set; }
-        public bool AllowMdiBar { get; set; }
-        public string HtmlText { get { return Text; } set { Text = value; } }
-        public Icon IconOptions { get { return Icon; } }
-        string ISkinProvider.SkinName { get { return LookAndFeel.ActiveSkinName; } }
+        public bool CloseBox { get; set; } = true;
 
-        public static bool SuppressDeactivation { get; set; }
+        public Size MinimumClientSize
+        {
+            get { return MinimumSize.IsEmpty ? Size.Empty : MinimumSize - (Size - ClientSize); }
+            set { MinimumSize = value.IsEmpty ? Size.Empty : value + (Size - ClientSize); }
+        }
+
+        public Size MaximumClientSize
+        {
+            get { return MaximumSize.IsEmpty ? Size.Empty : MaximumSize - (Size - ClientSize); }
+            set { MaximumSize = value.IsEmpty ? Size.Empty : value + (Size - ClientSize); }
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_SYSCOMMAND = 0x0112, SC_CLOSE = 0xF060;
+            if (!CloseBox && m.Msg == WM_SYSCOMMAND && ((int)m.WParam & 0xFFF0) == SC_CLOSE) return;
+            base.WndProc(ref m);
+        }
+        string ISkinProvider.SkinName { get { return LookAndFeel.ActiveSkinName; } }
     }
 
     public class XtraUserControl : UserControl, ISkinProvider
@@ -83,8 +98,6 @@ namespace DevExpress.XtraEditors
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UserLookAndFeel LookAndFeel { get; }
-        public Utils.ToolTipController ToolTipController { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         string ISkinProvider.SkinName { get { return LookAndFeel.ActiveSkinName; } }
 
         private bool _loaded;
@@ -142,8 +155,6 @@ namespace DevExpress.XtraEditors
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public UserLookAndFeel LookAndFeel { get; }
-        public bool FireScrollEventOnMouseWheel { get; set; }
-        public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         string ISkinProvider.SkinName { get { return LookAndFeel.ActiveSkinName; } }
 
@@ -166,7 +177,6 @@ namespace DevExpress.XtraEditors
 
         private BaseControlPainter _painter;
         private string _toolTip;
-        private Utils.ToolTipController _toolTipController;
         private StyleController _styleController;
 
         public BaseControl()
@@ -191,16 +201,7 @@ namespace DevExpress.XtraEditors
             set { _toolTip = value; UpdateToolTip(); }
         }
 
-        public string ToolTipTitle { get; set; }
-        public ToolTipIconType ToolTipIconType { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public bool AllowHtmlTextInToolTip { get; set; }
-
-        public Utils.ToolTipController ToolTipController
-        {
-            get { return _toolTipController; }
-            set { _toolTipController = value; UpdateToolTip(); }
-        }
+        internal static readonly ToolTip SharedToolTip = new ToolTip();
 
         protected bool IsDisposing { get; private set; }
 
@@ -247,9 +248,8 @@ namespace DevExpress.XtraEditors
 
         protected void UpdateToolTip()
         {
-            var controller = _toolTipController ?? Utils.ToolTipController.DefaultController;
-            controller.SetToolTip(this, _toolTip);
-            foreach (Control c in Controls) controller.SetToolTip(c, _toolTip);
+            SharedToolTip.SetToolTip(this, _toolTip);
+            foreach (Control c in Controls) SharedToolTip.SetToolTip(c, _toolTip);
         }
     }
 
@@ -538,10 +538,6 @@ namespace DevExpress.XtraEditors
             }
             return sb.ToString();
         }
-    }
-
-    public class HyperlinkLabelControl : LabelControl
-    {
     }
 
     public class StyleController : Component, ISkinProvider
@@ -869,11 +865,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class XtraPanel : Panel
-    {
-    }
-
-    public class PanelControl : XtraPanel, IPanelControlOwner, ISkinProvider, ISupportInitialize
+    public class PanelControl : Panel, IPanelControlOwner, ISkinProvider, ISupportInitialize
     {
         public virtual void BeginInit()
         {

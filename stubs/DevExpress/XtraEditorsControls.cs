@@ -41,28 +41,6 @@ namespace DevExpress.XtraEditors.Controls
 
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
         public EditorButton(ButtonPredefines kind) { _kind = kind; }
-        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, HorzAlignment imageAlignment, Image image)
-            : this(kind, caption, width, enabled, visible, isLeft, imageAlignment, image, null, null, string.Empty, true) { }
-        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, HorzAlignment imageAlignment, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
-            : this(kind, caption, width, enabled, visible, isLeft, imageAlignment, image, shortcut, appearance, toolTip, enableImageTransparency)
-        {
-            Tag = tag;
-            SuperTip = superTip;
-        }
-        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, HorzAlignment imageAlignment, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, bool enableImageTransparency)
-        {
-            _kind = kind;
-            _caption = caption ?? string.Empty;
-            _width = width;
-            _enabled = enabled;
-            _visible = visible;
-            IsLeft = isLeft;
-            ImageAlignment = imageAlignment;
-            _image = image;
-            Shortcut = shortcut;
-            ToolTip = toolTip;
-            if (appearance != null) Appearance.Assign(appearance);
-        }
         public EditorButton(object tag, ButtonPredefines kind) : this(kind) { Tag = tag; }
 
         public event EventHandler Changed;
@@ -76,9 +54,7 @@ namespace DevExpress.XtraEditors.Controls
         public bool IsLeft { get; set; }
         public bool IsDefaultButton { get; set; }
         public HorzAlignment ImageAlignment { get; set; }
-        public KeyShortcut Shortcut { get; set; }
         public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
         public object Tag { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public EditorButtonCollection Collection { get; internal set; }
@@ -97,7 +73,6 @@ namespace DevExpress.XtraEditors.Controls
             IsLeft = source.IsLeft;
             IsDefaultButton = source.IsDefaultButton;
             ImageAlignment = source.ImageAlignment;
-            Shortcut = source.Shortcut;
             ToolTip = source.ToolTip;
             Tag = source.Tag;
             Appearance.Assign(source.Appearance);
@@ -162,19 +137,6 @@ namespace DevExpress.XtraEditors.Controls
         {
             CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null));
         }
-    }
-
-    public class SerializableAppearanceObject : AppearanceObject
-    {
-    }
-
-    public class KeyShortcut
-    {
-        public static readonly KeyShortcut Empty = new KeyShortcut(Keys.None);
-        public KeyShortcut(Keys key) { Key = key; }
-        public Keys Key { get; }
-        public bool IsExist { get { return Key != Keys.None; } }
-        public override string ToString() { return Key == Keys.None ? string.Empty : Key.ToString(); }
     }
 
     public class ComboBoxItemCollection : CollectionBase
@@ -423,13 +385,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
-    public class GetContextMenuEventArgs : EventArgs
-    {
-        public ContextMenuStrip Menu { get; set; }
-        public Point Point { get; set; }
-        public bool Cancel { get; set; }
-    }
-
     public class BaseContainerValidateEditorEventArgs : EventArgs
     {
         public BaseContainerValidateEditorEventArgs(object value) { Value = value; }
@@ -461,7 +416,4 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void AddingMRUItemEventHandler(object sender, AddingMRUItemEventArgs e);
 
-    public class PopupEditorForm : Form
-    {
-    }
 }

@@ -365,6 +365,7 @@ namespace DevExpress.XtraEditors
     {
         internal TextBoxMaskBox() { }
         public BaseEdit OwnerEdit { get; internal set; }
+        public string MaskBoxText { get { return Text; } set { Text = value; } }
     }
 
     public class TextEdit : BaseEdit
@@ -498,6 +499,15 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged()
         {
             Properties.RaiseEditValueChanged(EventArgs.Empty);
+        }
+
+        protected void SyncMaskText()
+        {
+            var text = FormatForEdit(EditValue);
+            if (_maskBox.Text == text) return;
+            _updatingText = true;
+            try { _maskBox.Text = text; }
+            finally { _updatingText = false; }
         }
 
         protected override void UpdateDisplay()
@@ -708,7 +718,7 @@ namespace DevExpress.XtraEditors
                 var button = b;
                 var ctl = new EditorButtonControl(button) { Enabled = button.Enabled && Enabled, Margin = Padding.Empty };
                 ctl.Click += (s, e) => { if (!Properties.ReadOnly || button.Kind != ButtonPredefines.Combo) PerformClick(button); };
-                if (!string.IsNullOrEmpty(button.ToolTip)) (ToolTipController ?? Utils.ToolTipController.DefaultController).SetToolTip(ctl, button.ToolTip);
+                if (!string.IsNullOrEmpty(button.ToolTip)) SharedToolTip.SetToolTip(ctl, button.ToolTip);
                 _buttonPanel.Controls.Add(ctl);
             }
             LayoutInner();
@@ -1235,11 +1245,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class GridLookUpEditBase : LookUpEditBase
-    {
-    }
-
-    public class GridLookUpEdit : GridLookUpEditBase
+    public class GridLookUpEdit : LookUpEditBase
     {
         public override string EditorTypeName { get { return "GridLookUpEdit"; } }
 
@@ -1297,6 +1303,7 @@ namespace DevExpress.XtraEditors
             if (_updating || Properties.ReadOnly) return;
             object value = _picker.ShowCheckBox && !_picker.Checked ? null : (object)_picker.Value;
             SetEditValue(value, true);
+            SyncMaskText();
         }
 
         protected override void OnEditValueChanged()
@@ -1411,6 +1418,7 @@ namespace DevExpress.XtraEditors
             if (!decimal.TryParse(_spin.Text, NumberStyles.Any, CultureInfo.CurrentCulture, out v)) v = _spin.Value;
             v = Clamp(v);
             SetEditValue(v, true);
+            SyncMaskText();
         }
 
         private decimal Clamp(decimal v)
@@ -1547,6 +1555,7 @@ namespace DevExpress.XtraEditors
             object value = _picker.Value;
             if (EditValue is TimeSpan) value = _picker.Value.TimeOfDay;
             SetEditValue(value, true);
+            SyncMaskText();
         }
 
         protected override void UpdateDisplay()
@@ -1999,24 +2008,6 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class HyperLinkEdit : ButtonEdit
-    {
-        public event OpenLinkEventHandler OpenLink { add { Properties.OpenLink += value; } remove { Properties.OpenLink -= value; } }
-
-        public override string EditorTypeName { get { return "HyperLinkEdit"; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public new RepositoryItemHyperLinkEdit Properties { get { return base.Properties as RepositoryItemHyperLinkEdit; } }
-
-        public void ShowBrowser()
-        {
-            var e = new OpenLinkEventArgs(EditValue);
-            if (Properties.RaiseOpenLink(e)) return;
-            var link = e.EditValue?.ToString();
-            if (!string.IsNullOrEmpty(link)) System.Diagnostics.Process.Start(link);
-        }
-    }
-
     public class ListBoxControl : BaseStyleControl
     {
         private readonly ListBox _list;
@@ -2146,15 +2137,6 @@ namespace DevExpress.XtraEditors
     }
 
     public delegate void CustomItemDisplayTextEventHandler(object sender, CustomItemDisplayTextEventArgs e);
-
-    public class ImageListBoxControl : ListBoxControl
-    {
-        public object ImageList { get; set; }
-    }
-
-    public class CheckedListBoxControl : ListBoxControl
-    {
-    }
 
     public class VScrollBar : System.Windows.Forms.VScrollBar
     {

@@ -988,6 +988,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName { get { return "TimeEdit"; } }
         public TimeEditStyle TimeEditStyle { get; set; }
+        public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
         public DateTime MinValue { get; set; } = DateTime.MinValue;
         public DateTime MaxValue { get; set; } = DateTime.MinValue;
         public DateTime NullDate { get; set; } = DateTime.MinValue;
@@ -1137,29 +1138,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public enum ColorText { Native, Integer }
 
-    public class RepositoryItemHyperLinkEdit : RepositoryItemButtonEdit
-    {
-        public event OpenLinkEventHandler OpenLink;
-        public override string EditorTypeName { get { return "HyperLinkEdit"; } }
-        public string Caption { get; set; }
-        public Color LinkColor { get; set; }
-        public bool SingleClick { get; set; }
-
-        protected internal bool RaiseOpenLink(OpenLinkEventArgs e)
-        {
-            OpenLink?.Invoke((object)OwnerEdit ?? this, e);
-            return e.Handled;
-        }
-    }
-
-    public class OpenLinkEventArgs : EventArgs
-    {
-        public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
-        public object EditValue { get; set; }
-        public bool Handled { get; set; }
-    }
-
-    public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 
     public class RepositoryItemCollection : CollectionBase
     {
@@ -1185,13 +1163,6 @@ namespace DevExpress.XtraEditors.Repository
         public void AddRange(RepositoryItem[] items) { foreach (var i in items) Add(i); }
         public void Remove(RepositoryItem item) { List.Remove(item); }
         public bool Contains(RepositoryItem item) { return List.Contains(item); }
-    }
-
-    public class PersistentRepository : Component
-    {
-        public PersistentRepository() { }
-        public PersistentRepository(IContainer container) { container?.Add(this); }
-        public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
     }
 
     internal static class ListHelper
@@ -1432,12 +1403,7 @@ namespace DevExpress.XtraEditors.Mask
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItemGridLookUpEditBase : RepositoryItemLookUpEditBase
-    {
-        public override string EditorTypeName { get { return "GridLookUpEditBase"; } }
-    }
-
-    public class RepositoryItemGridLookUpEdit : RepositoryItemGridLookUpEditBase
+    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEditBase
     {
         private DevExpress.XtraGrid.Views.Grid.GridView _view;
 

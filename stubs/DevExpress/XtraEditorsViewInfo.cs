@@ -333,10 +333,6 @@ namespace DevExpress.XtraEditors.ViewInfo
         public MarqueeProgressBarViewInfo(RepositoryItem item) : base(item) { }
     }
 
-    public class HyperLinkEditViewInfo : ButtonEditViewInfo
-    {
-        public HyperLinkEditViewInfo(RepositoryItem item) : base(item) { }
-    }
 }
 
 namespace DevExpress.XtraEditors.Drawing
@@ -607,7 +603,6 @@ namespace DevExpress.XtraEditors.Registrator
             Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar), typeof(ProgressBarViewInfo), new ProgressBarPainter(), EditImageIndexes.ProgressBarControl);
             Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar), typeof(MarqueeProgressBarViewInfo), new ProgressBarPainter(), EditImageIndexes.MarqueeProgressBarControl);
             Add("ColorEdit", typeof(ColorEdit), typeof(RepositoryItemColorEdit), typeof(ColorEditViewInfo), new ButtonEditPainter(), EditImageIndexes.ColorEdit);
-            Add("HyperLinkEdit", typeof(HyperLinkEdit), typeof(RepositoryItemHyperLinkEdit), typeof(HyperLinkEditViewInfo), new ButtonEditPainter(), EditImageIndexes.HyperLinkEdit);
         }
 
         private void Add(string name, Type editor, Type item, Type viewInfo, BaseEditPainter painter, EditImageIndexes image)
