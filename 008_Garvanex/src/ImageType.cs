@@ -206,10 +206,133 @@ namespace Garvanex {
 
         OpcClient = 94, // OpcClient
 
-        /// <summary>
-        /// The highest value is 95, and the values from 0 to 95 have no gaps.
-        /// </summary>
         DigitalCertificate = 95, //DigitalCertificate
+
+        ActionCreateBookmark = 96,
+
+        ActionManageAccessControlDoor = 97,
+
+        ActionSendEventToClient = 98,
+
+        ActionSendMail = 99,
+
+        ArchiveStat = 100,
+
+        AutoRefresh = 101,
+
+        BlackDoorClosed = 102,
+
+        BlackDoorLockClosed = 103,
+
+        BlackDoorLockOpenClosed = 104,
+
+        BlackDoorLockOpened = 105,
+
+        BlackDoorLockUnknown = 106,
+
+        BlackDoorOpenClosed = 107,
+
+        BolidOrionCamera = 108,
+
+        CAMERA = 109,
+
+        CM = 110,
+
+        CameraStep32 = 111,
+
+        Condition = 112,
+
+        Credential = 113,
+
+        Dashboard = 114,
+
+        DeviceChm1 = 115,
+
+        DeviceList = 116,
+
+        DeviceModelNew = 117,
+
+        DirectoryComputers = 118,
+
+        DirectoryStorages = 119,
+
+        Email = 120,
+
+        EventActionRuleList = 121,
+
+        FileExplorer = 122,
+
+        Filter = 123,
+
+        Folder = 124,
+
+        Globe = 125,
+
+        GreenArrow = 126,
+
+        Group = 127,
+
+        Loading = 128,
+
+        Logo = 129,
+
+        MapIcon = 130,
+
+        MapObjects = 131,
+
+        MapStructure = 132,
+
+        MediumDocument = 133,
+
+        Monitor = 134,
+
+        MonitorLayout = 135,
+
+        MonitoringArchive = 136,
+
+        Notes = 137,
+
+        OrganizationList = 138,
+
+        OutputStep32 = 139,
+
+        Recording = 140,
+
+        ReportPreview = 141,
+
+        ReportTask = 142,
+
+        Rule = 143,
+
+        Schedule = 144,
+
+        ServerList = 145,
+
+        Settings = 146,
+
+        SharedItems = 147,
+
+        SharedLayout = 148,
+
+        Streams = 149,
+
+        TableConfiguration = 150,
+
+        TemplateMode = 151,
+
+        Timer24 = 152,
+
+        Upgrade = 153,
+
+        UpgradeSettings = 154,
+
+        UserList = 155,
+
+        UserStep32 = 156,
+
+        details_16x16 = 157,
+
+        user_16x16 = 158,
     }
 
 }
