@@ -133,6 +133,7 @@ namespace Garvanex.D2D
     where TItem : SceneItem
   {
     private readonly List<TItem> _selectedItems = new List<TItem>();
+    private TItem _mouseOverItem;
 
     protected EditorController()
     {
@@ -342,6 +343,27 @@ namespace Garvanex.D2D
         SyncSelection();
         RequestUpdate();
       }
+    }
+
+    /// <summary>
+    /// Moves the MouseOver flag from the old item to the new one; the same item again changes nothing.
+    /// </summary>
+    protected void SetMouseOverItem(TItem item)
+    {
+      if (ReferenceEquals(_mouseOverItem, item))
+      {
+        return;
+      }
+      if (_mouseOverItem != null)
+      {
+        _mouseOverItem.Status &= ~ItemStatuses.MouseOver;
+      }
+      _mouseOverItem = item;
+      if (_mouseOverItem != null)
+      {
+        _mouseOverItem.Status |= ItemStatuses.MouseOver;
+      }
+      RequestUpdate();
     }
 
     /// <summary>

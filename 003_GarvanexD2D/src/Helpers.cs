@@ -10,7 +10,6 @@ using SharpDX.Direct2D1;
 using AlphaMode = SharpDX.Direct2D1.AlphaMode;
 using Factory = SharpDX.Direct2D1.Factory;
 using Matrix3x2 = SharpDX.Matrix3x2;
-using Point2 = SharpDX.Point;
 using Rectangle = System.Drawing.Rectangle;
 using Vector2 = SharpDX.Vector2;
 using Garvanex.Infrastructure.Ui;
@@ -102,7 +101,7 @@ namespace Garvanex.D2D
         }
 
 
-        public static Point GeoCoordinateToPoint(GeoCoordinate coordidate, Rect pointBounds)
+        public static Point GeoCoordinateToPoint(this GeoCoordinate coordidate, Rect pointBounds)
         {
             var bounds = WorldBounds;
 
@@ -144,7 +143,7 @@ namespace Garvanex.D2D
             var size = frame.Size.ToSize2();
 
             var bitmap = new SharpDX.Direct2D1.Bitmap(target, size, bitmapProperties);
-            BitmapData sourceData = frame.LockBits(sourceArea, ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+            System.Drawing.Imaging.BitmapData sourceData = frame.LockBits(sourceArea, ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 
             var tempStream = new SharpDX.DataPointer(sourceData.Scan0, sourceData.Stride*sourceData.Height);
 
@@ -179,7 +178,7 @@ namespace Garvanex.D2D
         }
 
 
-        public static GeoCoordinate PointToGeoCoordinate(Point point, Rect pointBounds)
+        public static GeoCoordinate PointToGeoCoordinate(this Point point, Rect pointBounds)
         {
             Rect bounds = WorldBounds;
 

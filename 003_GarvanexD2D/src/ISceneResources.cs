@@ -1,6 +1,7 @@
 using System;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
+using Factory = SharpDX.DirectWrite.Factory;
 
 namespace Garvanex.D2D
 {

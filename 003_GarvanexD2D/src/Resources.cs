@@ -2,6 +2,7 @@ using System;
 using Garvanex.Infrastructure.Utililities;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
+using Factory = SharpDX.DirectWrite.Factory;
 
 namespace Garvanex.D2D
 {

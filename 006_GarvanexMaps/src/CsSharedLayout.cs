@@ -45,7 +45,7 @@ namespace Garvanex.Maps
         /// <value>
         /// The map item.
         /// </value>
-        public MapItem MapItem { get; private set; }
+        public CentralServer.MapItem MapItem { get; private set; }
 
         /// <summary>
         /// Gets or sets linked Resource
@@ -71,7 +71,7 @@ namespace Garvanex.Maps
         /// <returns>
         /// True if successful, otherwise false.
         /// </returns>
-        public bool Initialize(MapData data, MapItem mapItem, IResource linkedResource)
+        public bool Initialize(MapData data, CentralServer.MapItem mapItem, IResource linkedResource)
         {
             this.MapItem = mapItem;
             this.LinkedResource = linkedResource;

@@ -13,7 +13,7 @@ namespace Garvanex.Maps
     /// <summary>
     /// User button item
     /// </summary>
-    public class CsUserButton : UserButton, ICsObjectWrapper, ICsMapItem, ICsMapItemInitialize
+    public class CsUserButton : Garvanex.D2D.Maps.UserButton, ICsObjectWrapper, ICsMapItem, ICsMapItemInitialize
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="CsUserButton"/> class.
@@ -44,7 +44,7 @@ namespace Garvanex.Maps
         /// <value>
         /// The map item.
         /// </value>
-        public MapItem MapItem { get; private set; }
+        public CentralServer.MapItem MapItem { get; private set; }
 
         /// <summary>
         /// Gets or sets linked Resource
@@ -70,7 +70,7 @@ namespace Garvanex.Maps
         /// <returns>
         /// True if successful, otherwise false.
         /// </returns>
-        public bool Initialize(MapData data, MapItem mapItem, IResource linkedResource)
+        public bool Initialize(MapData data, CentralServer.MapItem mapItem, IResource linkedResource)
         {
             this.MapItem = mapItem;
             this.LinkedResource = linkedResource;
@@ -78,7 +78,7 @@ namespace Garvanex.Maps
             // With none present this gives the format filled with 1.
             this.Title = linkedResource != null
                              ? linkedResource.Title
-                             : string.Format(Properties.Resources.UserButton_DefaultTitle_Format, data.GetAllItems().OfType<UserButton>().Count() + 1);
+                             : string.Format(Properties.Resources.UserButton_DefaultTitle_Format, data.GetAllItems().OfType<Garvanex.D2D.Maps.UserButton>().Count() + 1);
 
             // An empty layout keeps the defaults and counts as success.
             if (string.IsNullOrWhiteSpace(mapItem.UIData))

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows;
 using Clt;
 using Clt.DomainResources;
-using Clt.Helpers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;
 using Garvanex.D2D;
@@ -436,9 +435,9 @@ namespace Garvanex.Maps
                     if (!(control is ICsMapItem))
                         continue;
                     if (_showOnlySelected && !items.Contains(control))
-                        control.Status |= ItemStatuses.Hide;
+                        control.Status |= ItemStatuses.Hidden;
                     else
-                        control.Status &= ~ItemStatuses.Hide;
+                        control.Status &= ~ItemStatuses.Hidden;
                 }
                 Controller.RequestUpdate();
             }
@@ -641,10 +640,10 @@ namespace Garvanex.Maps
                 MapData data;
                 switch (_resourceType)
                 {
-                    case CentralServer.ResourceType.Geomaps:
+                    case CentralServer.ResourceType.GeoMap:
                         data = ClientGeoGeoMapData.Create(_factory, map, mapItems, resources);
                         break;
-                    case CentralServer.ResourceType.Imagemaps:
+                    case CentralServer.ResourceType.Map:
                         data = ClientImageImageMapData.Create(_factory, map, mapItems, resources);
                         break;
                     default:

@@ -188,8 +188,9 @@ namespace Install.Bootstrapper
         }
 
         /// <summary>
-        /// Creates the named ITestList (a type name, with or without its assembly) and runs its tests in order. A test that throws counts as
-        /// failed, with the exception's message. No type name gives no tests.
+        /// Creates the named ITestList (a type name, with or without its assembly) and runs its
+        /// tests in order. A test that throws counts as failed, with the exception's message. No
+        /// type name gives no tests.
         /// </summary>
         public IList<ITest> RunTests(string testListType)
         {
@@ -244,9 +245,10 @@ namespace Install.Bootstrapper
         protected override void Run()
         {
             int exitCode;
+            var context = new WizardSynchronizationContext();
             try
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                SynchronizationContext.SetSynchronizationContext(context);
                 ReadCommandLine();
                 ReadApplicationData();
 
@@ -270,7 +272,45 @@ namespace Install.Bootstrapper
                 Engine.Log(LogLevel.Error, ex.ToString());
                 exitCode = (int)MsiExitCode.ERROR_INSTALL_FAILURE;
             }
+            context.Dispose();
             Engine.Quit(exitCode);
+        }
+
+        /// <summary>
+        /// Carries calls to the application's thread through a control made on it, so that each
+        /// run of the application (the bundle may be started again in one process) has its own.
+        /// </summary>
+        private sealed class WizardSynchronizationContext : SynchronizationContext, IDisposable
+        {
+            private readonly Control _control = new Control();
+
+            public WizardSynchronizationContext()
+            {
+                IntPtr handle = _control.Handle;
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (_control.InvokeRequired)
+                    _control.Invoke(d, state);
+                else
+                    d(state);
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public void Dispose()
+            {
+                _control.Dispose();
+            }
         }
 
         /// <summary>

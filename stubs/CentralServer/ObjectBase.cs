@@ -35,7 +35,7 @@ namespace CentralServer
 
     /// <summary>A configuration object as the server stores and sends it.</summary>
     [Serializable]
-    public abstract class CSObject : ICSObject, ICloneable
+    public abstract class CSObject : ICSObject, ICloneable, IDisposable
     {
         /// <summary>Objects with ids up to this one are created by the server itself.</summary>
         public const int LastSystemObjectId = 100;
@@ -73,6 +73,11 @@ namespace CentralServer
         public override string ToString()
         {
             return string.Format("{0} {1}", ObjectType, Id);
+        }
+
+        /// <summary>A received object holds no handle of its own: there is nothing to release.</summary>
+        public virtual void Dispose()
+        {
         }
     }
 

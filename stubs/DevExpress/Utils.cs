@@ -138,37 +138,37 @@ namespace DevExpress.Utils
         public Font Font
         {
             get { return _font ?? DefaultFont; }
-            set { _font = value; Options.UseFont = value != null; OnChanged(true); }
+            set { if (Equals(_font, value)) return; _font = value; Options.UseFont = value != null; OnChanged(true); }
         }
 
         public Color ForeColor
         {
             get { return _foreColor; }
-            set { _foreColor = value; Options.UseForeColor = !value.IsEmpty; OnChanged(false); }
+            set { if (Equals(_foreColor, value)) return; _foreColor = value; Options.UseForeColor = !value.IsEmpty; OnChanged(false); }
         }
 
         public Color BackColor
         {
             get { return _backColor; }
-            set { _backColor = value; Options.UseBackColor = !value.IsEmpty; OnChanged(false); }
+            set { if (Equals(_backColor, value)) return; _backColor = value; Options.UseBackColor = !value.IsEmpty; OnChanged(false); }
         }
 
         public Color BackColor2
         {
             get { return _backColor2; }
-            set { _backColor2 = value; OnChanged(false); }
+            set { if (Equals(_backColor2, value)) return; _backColor2 = value; OnChanged(false); }
         }
 
         public Color BorderColor
         {
             get { return _borderColor; }
-            set { _borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(false); }
+            set { if (Equals(_borderColor, value)) return; _borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(false); }
         }
 
         public Image Image
         {
             get { return _image; }
-            set { _image = value; Options.UseImage = value != null; OnChanged(false); }
+            set { if (Equals(_image, value)) return; _image = value; Options.UseImage = value != null; OnChanged(false); }
         }
 
         public Color GetForeColor()
@@ -239,6 +239,11 @@ namespace DevExpress.Utils
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds, Font font, Brush foreBrush, StringFormat format)
         {
             cache.Graphics.DrawString(text ?? string.Empty, font ?? Font, foreBrush, bounds, format);
+        }
+
+        public void DrawBackground(Graphics graphics, GraphicsCache cache, Rectangle bounds)
+        {
+            graphics.FillRectangle(GetBackBrush(cache), bounds);
         }
 
         public void DrawBackground(GraphicsCache cache, Rectangle bounds)

@@ -166,6 +166,57 @@ namespace DevExpress.Utils.Text
     }
 }
 
+namespace DevExpress.Utils.Text
+{
+    public class HyperlinkSettings
+    {
+        public Color Color { get; set; }
+    }
+
+    /// <summary>Splits text with HTML-like markup (b, i, u, color, size, href, image, br) into blocks.</summary>
+    public static class StringParser
+    {
+        public static List<StringBlock> Parse(Color foreColor, Color linkColor, HyperlinkSettings linkSettings, float fontSize, string text, bool allowHtml)
+        {
+            var blocks = new List<StringBlock>();
+            if (string.IsNullOrEmpty(text))
+                return blocks;
+
+            string link = null;
+            var run = new System.Text.StringBuilder();
+            Action flush = () =>
+            {
+                if (run.Length == 0) return;
+                blocks.Add(new StringBlock { Type = link == null ? StringBlockType.Text : StringBlockType.Link, Text = run.ToString(), ForeColor = link == null ? foreColor : linkColor, Link = link });
+                run.Clear();
+            };
+
+            for (int i = 0; i < text.Length; i++)
+            {
+                int end;
+                if (allowHtml && text[i] == '<' && (end = text.IndexOf('>', i)) > i)
+                {
+                    flush();
+                    var tag = text.Substring(i + 1, end - i - 1).Trim();
+                    var lower = tag.ToLowerInvariant();
+                    if (lower.StartsWith("href=")) link = tag.Substring(5).Trim('"', '\'');
+                    else if (lower == "/href") link = null;
+                    else if (lower.StartsWith("image=")) blocks.Add(new StringBlock { Type = StringBlockType.Image, ImageName = tag.Substring(6).Trim('"', '\'') });
+                    else if (lower == "br" || lower == "br/") blocks.Add(new StringBlock { Type = StringBlockType.Text, Text = Environment.NewLine });
+                    i = end;
+                }
+                else
+                {
+                    run.Append(text[i]);
+                }
+            }
+
+            flush();
+            return blocks;
+        }
+    }
+}
+
 namespace DevExpress.Utils.Text.Internal
 {
     public enum StringBlockType { Text, Link, Image, GlyphResource, Space }
@@ -184,5 +235,10 @@ namespace DevExpress.Utils.Text.Internal
         public Color MatchFore { get; set; }
         public Color MatchBack { get; set; }
         public string Link { get; set; }
+
+        public bool IsEmpty
+        {
+            get { return string.IsNullOrEmpty(Text); }
+        }
     }
 }

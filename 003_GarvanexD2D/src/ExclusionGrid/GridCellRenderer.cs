@@ -1,4 +1,3 @@
-using Garvanex.Infrastructure.Graphics;
 using SharpDX.Direct2D1;
 
 namespace Garvanex.D2D.ExclusionGrid

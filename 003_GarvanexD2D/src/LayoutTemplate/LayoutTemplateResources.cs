@@ -2,6 +2,9 @@ using System.Windows;
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
+using FontStyle = SharpDX.DirectWrite.FontStyle;
+using FontWeight = SharpDX.DirectWrite.FontWeight;
+using TextAlignment = SharpDX.DirectWrite.TextAlignment;
 
 namespace Garvanex.D2D.LayoutTemplate
 {

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Media;
-using C.Dm.R;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.MathUtils;
 using Garvanex.Infrastructure.Serialization;
-using Garvanex.Resources;
 
 using Color = SharpDX.Color;
 using Point = System.Windows.Point;

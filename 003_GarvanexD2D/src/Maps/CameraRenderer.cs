@@ -5,7 +5,6 @@ namespace Garvanex.D2D.Maps
     using Garvanex.D2D.Maps.GeoMap;
     using Garvanex.Infrastructure.Extensions;
     using Garvanex.Infrastructure.Utililities;
-    using Garvanex.Resources;
 
     using SharpDX;
     using SharpDX.Direct2D1;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using C.Dm.R;
 
 namespace Garvanex.D2D.Maps
 {

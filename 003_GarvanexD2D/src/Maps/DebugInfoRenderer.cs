@@ -1,4 +1,3 @@
-using C.Dm.R;
 using SharpDX;
 using SharpDX.Direct2D1;
 

@@ -5,7 +5,6 @@ using Clt.DomainResources;
 
 using Garvanex.Infrastructure.Utililities;
 
-using DomainResources;
 
 using SharpDX;
 using SharpDX.Direct2D1;
@@ -14,6 +13,7 @@ using SharpDX.WIC;
 
 namespace Garvanex.D2D.Maps
 {
+    using Ellipse = SharpDX.Direct2D1.Ellipse;
     public class DoorRenderer : MapItemRenderer
     {
         public static BitmapInfo GetRenderBitmapInfo( BitmapInfo bitmapInfo, BitmapState state, MapResources resources )
@@ -58,7 +58,7 @@ namespace Garvanex.D2D.Maps
         {
             // A set WarnEndTime alone selects the warning colour for both the door and the lock
             // image.
-            var state = item.WarnEndTime != null ? BitmapState.Warn : BitmapState.Normal;
+            var state = item.WarnEndTime != null ? BitmapState.Warn : BitmapState.Default;
 
             // Closed uses slot 1 and Opened slot 2; any other state falls to slot 5.
             var doorBitmapInfo = item.DoorState == DoorOpenStates.Opened ? item.BitmapInfo2 : 

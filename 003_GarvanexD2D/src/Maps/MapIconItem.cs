@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using C.Dm.R;
-using Garvanex.Resources;
 using SharpDX;
 
 namespace Garvanex.D2D.Maps

@@ -1,11 +1,10 @@
 using System.Windows;
-using C.Dm.R;
-using Garvanex.Resources;
 using SharpDX;
 using SharpDX.Direct2D1;
 
 namespace Garvanex.D2D.Maps
 {
+    using Ellipse = SharpDX.Direct2D1.Ellipse;
     public abstract class MapItemRenderer : SceneItemRender<MapResources, MapLayer>
     {
         /// <summary>
@@ -52,7 +51,7 @@ namespace Garvanex.D2D.Maps
 
             var state = item.WarnEndTime.HasValue
                 ? BitmapState.Warn
-                : BitmapState.Normal;
+                : BitmapState.Default;
 
             var warnColor = state == BitmapState.Warn ? resources.WarnColor : item.IconColor;
 
@@ -68,7 +67,7 @@ namespace Garvanex.D2D.Maps
         {
             var state = item.WarnEndTime.HasValue
                 ? BitmapState.Warn
-                : BitmapState.Normal;
+                : BitmapState.Default;
 
             var color = state == BitmapState.Warn ? resources.WarnColor : item.IconColor;
 

@@ -11,14 +11,14 @@ namespace Garvanex.D2D.Maps
     /// <summary>
     ///     Represents a link to another place in the map.
     /// </summary>
-    public class MapLink : MapIconItem
+    public class MapLink : MapIconItem, ISceneItem
     {
         public MapLink()
         {
             IsSelectable = true;
             IsTitleVisible = true;
             Size = IconSize;
-            DefaultIconId = ImageType.GreenArrow.GetId();
+            DefaultIconId = ImageHelpers.GetId(ImageType.GreenArrow);
         }
 
         public MapLink(MapLink other)

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
-using Garvanex.D2D.ViewPortRendering;
+using Garvanex.Infrastructure.Utililities;
 using SharpDX;
 using SharpDX.Direct2D1;
 using Ellipse = SharpDX.Direct2D1.Ellipse;
@@ -9,6 +9,7 @@ using Point = System.Windows.Point;
 
 namespace Garvanex.D2D.Maps
 {
+    using Ellipse = SharpDX.Direct2D1.Ellipse;
     public class MapLinkRenderer : MapItemRenderer
     {
         public override void Render(RenderTarget renderTarget, MapResources resources, IScene scene, ISceneItem sceneItem, MapLayer enumLayer)

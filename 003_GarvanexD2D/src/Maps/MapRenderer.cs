@@ -2,6 +2,7 @@ namespace Garvanex.D2D.Maps
 {
     using System;
     using System.Collections.Generic;
+    using Garvanex.D2D.Maps.GeoMap;
     using Infrastructure.Utililities;
     using global::SharpDX;
     using global::SharpDX.Direct2D1;

@@ -6,7 +6,7 @@ using BruTile;
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
-using D2D1Helper = Garvanex.D2D.ViewPortRendering.D2D1Helper;
+using D2D1Helper = ViewPortRendering.D2D1Helper;
 using FontWeight = SharpDX.DirectWrite.FontWeight;
 using TextAlignment = SharpDX.DirectWrite.TextAlignment;
 

@@ -16,7 +16,7 @@ namespace Garvanex.D2D.Maps
             IsSelectable = true;
             IsTitleVisible = true;
             Size = IconSize;
-            DefaultIconId = ImageType.SharedLayout.GetId();
+            DefaultIconId = ImageHelpers.GetId(ImageType.SharedLayout);
         }
 
         public SharedLayout(SharedLayout other) : base(other)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows;
-using DomainResources;
 using SharpDX;
 using SharpDX.DirectWrite;
 using SharpDX.Direct2D1;
@@ -10,6 +9,7 @@ using Garvanex.Infrastructure.Utililities;
 
 namespace Garvanex.D2D.Maps
 {
+	using Ellipse = SharpDX.Direct2D1.Ellipse;
 	public class SharedLayoutRenderer : MapItemRenderer
 	{
 		public override void Render(RenderTarget renderTarget, MapResources resources, IScene scene, ISceneItem sceneItem, MapLayer enumLayer)

@@ -6,7 +6,6 @@ using Clt.DomainResources;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Serialization;
 using Garvanex.Infrastructure.Ui;
-using Garvanex.Resources;
 
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;

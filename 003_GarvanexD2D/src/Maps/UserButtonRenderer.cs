@@ -1,5 +1,4 @@
 using System.Windows;
-using DomainResources;
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
@@ -8,6 +7,7 @@ using Garvanex.Infrastructure.Utililities;
 
 namespace Garvanex.D2D.Maps
 {
+	using Ellipse = SharpDX.Direct2D1.Ellipse;
 	public class UserButtonRenderer : MapItemRenderer
 	{
 		public override void Render(RenderTarget renderTarget, MapResources resources, IScene scene, ISceneItem sceneItem, MapLayer enumLayer)

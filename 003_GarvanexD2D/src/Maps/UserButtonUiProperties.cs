@@ -1,10 +1,4 @@
 using System.ComponentModel;
-using Garvanex.EditorUtilities.Structs;
-using Garvanex.D2D.Globe;
-using Garvanex.Resources.Localization;
-using Garvanex.DotNetUtilities.Utils;
-using Garvanex.Description;
-using Garvanex.Preferences;
 
 using SharpDX;
 using SharpDX.Direct2D1;

@@ -1,5 +1,4 @@
 using System.Windows;
-using C.Dm.R;
 using SharpDX;
 using SharpDX.Direct2D1;
 

@@ -1,8 +1,4 @@
 using System;
-using Garvanex.Description;
-using Garvanex.EditorUtilities.Structs;
-using Garvanex.Preferences;
-using Garvanex.Resources.Localization;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
 using SharpDX;

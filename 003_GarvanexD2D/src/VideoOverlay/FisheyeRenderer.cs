@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources.Localization;
 using System.Collections;
 using System.Windows;
 

@@ -1,16 +1,4 @@
 using System.Collections.Generic;
-using Garvanex.Description;
-using Garvanex.EditorUtilities.Structs;
-using Garvanex.Management;
-using Garvanex.Preferences;
-using Garvanex.Resources.Localization;
-using Garvanex.PropertyGridEditor;
-using Garvanex.DotNetUtilities.Extensions;
-using Garvanex.Resources.XmlResources;
-using Garvanex.Preferences.Grid.UndoSupport;
-using Garvanex.Resources.Types;
-using UndoRedo = Garvanex.Preferences.Grid.UndoSupport.UndoRedo;
-using Garvanex.Infrastructure.Reflection;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.D2D;
 

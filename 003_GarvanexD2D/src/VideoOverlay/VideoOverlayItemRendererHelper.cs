@@ -1,4 +1,3 @@
-using Garvanex.Resources.Localization;
 
 using SharpDX;
 using SharpDX.Direct2D1;

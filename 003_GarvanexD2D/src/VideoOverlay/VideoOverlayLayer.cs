@@ -1,7 +1,3 @@
-using Garvanex.EditorUtilities.Structs;
-using Garvanex.Resources.Localization;
-using Garvanex.Preferences;
-using Garvanex.ApplicationSessions;
 
 namespace Garvanex.D2D.VideoOverlay
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources.Localization;
 using System.Collections;
 using System.Windows;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Garvanex.Data;
 using Garvanex.Infrastructure;
-using Garvanex.Xml.Serialization;
 
 namespace Garvanex.D2D.VideoWall
 {

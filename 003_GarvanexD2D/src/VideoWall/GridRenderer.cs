@@ -1,7 +1,5 @@
 using SharpDX.Direct2D1;
 using Brush = SharpDX.Direct2D1.Brush;
-using Garvanex.Media.FreeImageAPI;
-using Garvanex.Data.VideoWall;
 
 namespace Garvanex.D2D.VideoWall
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
-using Garvanex.Xml.Serialization;
 using Garvanex.Data;
 using Garvanex.Infrastructure;
-using Garvanex.Collections.Generic;
 using SharpDX.Direct2D1;
 
 namespace Garvanex.D2D.VideoWall

@@ -1,7 +1,6 @@
 namespace Garvanex.D2D.VideoWall
 {
     using System.Windows;
-    using Garvanex.Resources;
     using SharpDX;
     using SharpDX.Direct2D1;
 

@@ -1,5 +1,4 @@
 using System;
-using Garvanex.Resources;
 
 namespace Garvanex.D2D.VideoWall
 {

@@ -94,7 +94,7 @@ namespace Garvanex.Maps.GeoMap
         public static ClientGeoGeoMapData Create(
             IMapDataFactory factory,
             Map map,
-            IEnumerable<MapItem> mapItems,
+            IEnumerable<CentralServer.MapItem> mapItems,
             IEnumerable<Resource> resources)
         {
             // Each item is initialized before it is added, so the default-title counts include

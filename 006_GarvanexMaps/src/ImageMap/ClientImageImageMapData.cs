@@ -101,7 +101,7 @@ namespace Garvanex.Maps.ImageMap
         public static ClientImageImageMapData Create(
             IMapDataFactory factory,
             Map map,
-            IList<MapItem> mapItems,
+            IList<CentralServer.MapItem> mapItems,
             IList<Resource> resources)
         {
             // The result of Initialize is ignored, so an unreadable layout leaves the default

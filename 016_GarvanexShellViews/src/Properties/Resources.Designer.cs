@@ -8114,5 +8114,176 @@ namespace Garvanex.Shell.Properties {
                 return ResourceManager.GetString("YesNoFormatter_Format_yes", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string similar to Server.
+        /// </summary>
+        public static string DataSourceDetailPageView_Server_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_Server_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Profile.
+        /// </summary>
+        public static string DataSourceDetailPageView_Profile_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_Profile_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Type.
+        /// </summary>
+        public static string DataSourceDetailPageView_Type_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_Type_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Port name.
+        /// </summary>
+        public static string DataSourceDetailPageView_PortName_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_PortName_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Baud rate.
+        /// </summary>
+        public static string DataSourceDetailPageView_BaudRate_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_BaudRate_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Host.
+        /// </summary>
+        public static string DataSourceDetailPageView_Host_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_Host_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Port.
+        /// </summary>
+        public static string DataSourceDetailPageView_Port_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceDetailPageView_Port_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Service.
+        /// </summary>
+        public static string SharedChannelDetailPageView_Type_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_Type_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Source channel.
+        /// </summary>
+        public static string SharedChannelDetailPageView_SourceChannel_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_SourceChannel_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to URL.
+        /// </summary>
+        public static string SharedChannelDetailPageView_Url_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_Url_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Use secondary stream.
+        /// </summary>
+        public static string SharedChannelDetailPageView_UseSubstream_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_UseSubstream_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send audio.
+        /// </summary>
+        public static string SharedChannelDetailPageView_UseAudio_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_UseAudio_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Use authentication.
+        /// </summary>
+        public static string SharedChannelDetailPageView_UseAuthentication_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_UseAuthentication_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User name.
+        /// </summary>
+        public static string SharedChannelDetailPageView_Username_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_Username_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Password.
+        /// </summary>
+        public static string SharedChannelDetailPageView_Password_Caption {
+            get {
+                return ResourceManager.GetString("SharedChannelDetailPageView_Password_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Center X.
+        /// </summary>
+        public static string FisheyePropertiesView_X_Caption {
+            get {
+                return ResourceManager.GetString("FisheyePropertiesView_X_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Center Y.
+        /// </summary>
+        public static string FisheyePropertiesView_Y_Caption {
+            get {
+                return ResourceManager.GetString("FisheyePropertiesView_Y_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Diameter.
+        /// </summary>
+        public static string FisheyePropertiesView_Diameter_Caption {
+            get {
+                return ResourceManager.GetString("FisheyePropertiesView_Diameter_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mounting.
+        /// </summary>
+        public static string FisheyePropertiesView_MountType_Caption {
+            get {
+                return ResourceManager.GetString("FisheyePropertiesView_MountType_Caption", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -6,9 +6,7 @@ using BruTile;
 using BruTile.Predefined;
 
 using Garvanex.D2D.BruTile;
-using Garvanex.D2D.Visuals;
 using Garvanex.Infrastructure.Ui;
-using Garvanex.Path;
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;

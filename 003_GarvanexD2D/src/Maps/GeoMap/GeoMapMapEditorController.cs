@@ -373,7 +373,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                 var record = Keyboard.IsKeyDown(Keys.LControlKey);
 
                 Point pc = e.Location.ToPoint();
-                Point ph = pc.TransformClientPoint(_data);
+                Point ph = _data.TransformClientPoint(pc);
 
                 _mode = Mode.None;
 
@@ -486,7 +486,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                     case Mode.None:
                     {
                         Point pc = e.Location.ToPoint();
-                        Point ph = pc.TransformClientPoint(_data);
+                        Point ph = _data.TransformClientPoint(pc);
 
                         var attribution = GetItemsByClientPoint(pc).FirstOrDefault(x => x is Attribution);
                         if (attribution != null)
@@ -536,7 +536,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                     case Mode.HandleMove:
                     {
                         Point pc = e.Location.ToPoint();
-                        Point ph = pc.TransformClientPoint(_data);
+                        Point ph = _data.TransformClientPoint(pc);
 
                         var activeItem = GetActiveItem();
                         // The active item may be gone, for example after it was deleted mid-drag,
@@ -589,7 +589,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                 else if (_mode == Mode.HandleMove)
                 {
                     Point pc = e.Location.ToPoint();
-                    Point ph = pc.TransformClientPoint(_data);
+                    Point ph = _data.TransformClientPoint(pc);
 
                     var activeItem = GetActiveItem();
                     if (activeItem == null)
@@ -620,7 +620,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                 RequestUpdate();
 
                 Point pc = e.Location.ToPoint();
-                Point p = pc.TransformClientPoint(_data);
+                Point p = _data.TransformClientPoint(pc);
 
                 // Any positive delta counts as one level in, and anything else, including zero,
                 // counts as one level out.
@@ -633,7 +633,7 @@ namespace Garvanex.D2D.Maps.GeoMap
                     ZoomOut();
                 }
 
-                var p2 = pc.TransformClientPoint(_data);
+                var p2 = _data.TransformClientPoint(pc);
                 var v = p - p2;
                 _data.MoveViewPort(v);
             }

@@ -1,4 +1,3 @@
-using Garvanex.D2D.Graphic2D;
 using Garvanex.Infrastructure.Ui;
 using SharpDX;
 using SharpDX.Direct2D1;

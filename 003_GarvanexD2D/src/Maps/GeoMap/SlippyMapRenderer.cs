@@ -6,7 +6,6 @@ namespace Garvanex.D2D.Maps.GeoMap
 
     using Garvanex.D2D.BruTile;
     using Garvanex.Infrastructure.Extensions;
-    using Garvanex.Resources;
 
     using global::BruTile;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources.Maps;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Garvanex.D2D.Maps.ImageMap

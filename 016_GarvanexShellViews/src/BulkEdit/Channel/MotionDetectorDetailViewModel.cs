@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using CentralServer;
 using DevExpress.Utils;
@@ -16,7 +17,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
     [ViewAttribute(typeof(MotionDetector))]
     public class MotionDetectorDetailViewModel : Garvanex.Views.PageViewModel
     {
-        private readonly List<ILookupEntry<MotionDetectorUpdateMode>> _updateModes;
+        private readonly List<LookupEntry<MotionDetectorUpdateMode>> _updateModes;
         private readonly ChannelViewModel _parent;
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
         /// </summary>
         public MotionDetectorDetailViewModel(ChannelViewModel parent)
         {
-            _updateModes = new List<ILookupEntry<MotionDetectorUpdateMode>>();
+            _updateModes = new List<LookupEntry<MotionDetectorUpdateMode>>();
             _parent = parent;
 
             UpdateMode = new BaseProperty<MotionDetectorUpdateMode>();
@@ -96,7 +97,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
         public BaseProperty MDSensitivity { get; private set; }
         public BaseProperty MDUseLowResolutionStream { get; private set; }
 
-        public IList<ILookupEntry<MotionDetectorUpdateMode>> UpdateModes
+        public IList<LookupEntry<MotionDetectorUpdateMode>> UpdateModes
         {
             get { return _updateModes; }
         }
@@ -114,7 +115,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
             // The list is rebuilt on every load because the offered modes depend on the current
             // selection's capabilities.
             _updateModes.Clear();
-            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.Disabled, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.Disabled)));
+            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.Disabled, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.Disabled)));
 
             // Hardware choices appear only if at least one device supports hardware detection;
             // when all share it, plain Hardware is offered, otherwise the mixed
@@ -123,17 +124,17 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
             {
                 if (bulkData.SameCapabilities.HasAnyFlag(DeviceModelCapabilities.MotionDetectorHardware))
                 {
-                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.Hardware, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.Hardware)));
+                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.Hardware, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.Hardware)));
                 }
                 else
                 {
-                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.HardwareOrSoftwareHighPerformance, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.HardwareOrSoftwareHighPerformance)));
-                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.HardwareOrSoftwareHighAccuracy, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.HardwareOrSoftwareHighAccuracy)));
+                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.HardwareOrSoftwareHighPerformance, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.HardwareOrSoftwareHighPerformance)));
+                    _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.HardwareOrSoftwareHighAccuracy, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.HardwareOrSoftwareHighAccuracy)));
                 }
             }
 
-            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.SoftwareHighPerformance, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.SoftwareHighPerformance)));
-            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.SoftwareHighAccuracy, Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.SoftwareHighAccuracy)));
+            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.SoftwareHighPerformance, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.SoftwareHighPerformance)));
+            _updateModes.Add(new LookupEntry<MotionDetectorUpdateMode>(MotionDetectorUpdateMode.SoftwareHighAccuracy, Garvanex.Data.Localization.Utils.GetDisplayName(MotionDetectorUpdateMode.SoftwareHighAccuracy)));
 
             // The stored mode maps to the list entry the user sees; the hardware-or-software modes
             // are shown as their software entries.

@@ -1,4 +1,3 @@
-using Garvanex.Controls.Extensions;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Shell.Properties;
@@ -34,7 +33,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Device
 
             // An untouched port is always valid, so a mixed or empty bulk value does not block the
             // page; only an edited port is range-checked.
-            Port.AddValidationRule<NetworkPageDetailViewModel, object>(() => Port.Value, () => this, x => Port.IsChanged == false || ValidationHelpers.IsValidPort((int)x.Port.Value), x => Resources.GenericValidation_FieldOutOfRange_ErrorFormat.FormatEx());
+            Port.AddValidationRule<NetworkPageDetailViewModel, object>(() => Port.Value, () => this, x => Port.IsChanged == false || ValidationHelpers.IsValidPort((int)x.Port.Value), x => Resources.GenericValidation_FieldOutOfRange_ErrorFormat);
             TrackChanges(() => Port.Value);
             TrackChanges(() => Username.Value);
             TrackChanges(() => PasswordBlock.IsPasswordSet);
@@ -84,7 +83,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Device
 
             // Keyed on the set-password flag rather than a change check, so an empty password can
             // still be applied deliberately.
-            if (PasswordBlock.IsPasswordSet.Value.IsEqual(true))
+            if (Equals(PasswordBlock.IsPasswordSet.Value, true))
             {
                 this._parent.SaveBulkData.Password = (string)PasswordBlock.Password1.Value;
             }

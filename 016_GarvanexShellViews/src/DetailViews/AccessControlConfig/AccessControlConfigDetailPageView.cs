@@ -13,7 +13,7 @@ using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Helpers;
 
 #endregion

@@ -5,7 +5,6 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Migration;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.Common.Helpers;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
@@ -55,7 +54,7 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 		[NotifyPropertyChanged(false)]
 		public bool IsNew { get; private set; }
 
-		[TrackChanges(TrackChangesDetectionOptions.Ignore, Category = "Details")]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
 		public PasswordBlockProperty PasswordBlock { get; private set; }
 
 		[TrackChanges(Category = "Details")]
@@ -70,7 +69,7 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 		[NotifyPropertyChanged(false)]
 		public ICommand SelectServerIdCommand { get; private set; }
 
-		[TrackChanges(TrackChangesDetectionOptions.Ignore, Category = "Details")]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
 		public ImageTextProperty ServerId { get; private set; }
 
 		[TrackChanges(Category = "Details")]

@@ -7,7 +7,7 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Helpers;
 
 namespace Garvanex.Shell.Views.DetailViews.Action

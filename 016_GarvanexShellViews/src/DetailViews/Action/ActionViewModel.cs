@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Globalization;
 using Garvanex.Infrastructure;
 
 namespace Garvanex.Shell.Views.DetailViews.Action

@@ -28,7 +28,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         /// Constructor.
         /// </summary>
         public CreateBookmarkActionDetailViewModel() :
-            base(ActionTypes.CreateBookmark, UseOption.Inherit)
+            base(ActionTypes.CreateBookmark, UseOption.Required)
         {
             // Start from empty data so property getters and the validation rules work before any
             // Load has run.

@@ -5,14 +5,12 @@ using Garvanex.Controls.Controls;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using CentralServer;
-using Garvanex.CentralServer.ClientInfrastructure.ViewModels.Detail;
 using Garvanex.Controls.BaseUserControls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Tools;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using DevExpress.XtraEditors.Controls;
 

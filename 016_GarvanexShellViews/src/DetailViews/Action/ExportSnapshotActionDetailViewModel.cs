@@ -17,7 +17,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
     /// </summary>
     public class ExportSnapshotActionDetailViewModel : ActionDetailViewModel
     {
-        private readonly List<ILookupEntry<ExportSnapshotStreamType>> _streamTypes;
+        private readonly List<LookupEntry<ExportSnapshotStreamType>> _streamTypes;
         private ExportSnapshot _data;
 
         [TrackChanges]
@@ -51,9 +51,9 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         {
         }
 
-        protected ExportSnapshotActionDetailViewModel(ActionTypes actionTypes) : base(actionTypes, UseOption.Custom)
+        protected ExportSnapshotActionDetailViewModel(ActionTypes actionTypes) : base(actionTypes, UseOption.Required)
         {
-            _streamTypes = new List<ILookupEntry<ExportSnapshotStreamType>>();
+            _streamTypes = new List<LookupEntry<ExportSnapshotStreamType>>();
             _data = new ExportSnapshot();
            
             // Host rules apply in every mode except Local. This rule rejects only null. A non-null
@@ -123,7 +123,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
             set { SetField2(ref _localPath, value); }
         }
 
-        public IList<ILookupEntry<ExportSnapshotStreamType>> StreamTypes
+        public IList<LookupEntry<ExportSnapshotStreamType>> StreamTypes
         {
             get { return _streamTypes; }
         }

@@ -5,7 +5,6 @@ using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using Garvanex.Data.Localization;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Shell.ViewModels.Action;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 

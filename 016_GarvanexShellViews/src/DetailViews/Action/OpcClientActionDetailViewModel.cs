@@ -93,7 +93,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 			get { return _valueTypes; }
 		}
 
-		[TrackChanges(TrackChangesDetectionOptions.Arrays)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public ImageTextProperty VariableId { get; private set; }
 
 		/// <summary>

@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Data.Models.UModel;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Infrastructure.Dialogs;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Shell.Modeling.Settings;
 
 namespace Garvanex.Shell.Views.DetailViews.Action
 {
@@ -32,7 +29,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 		#region Constructors
 
 		public SendHttpRequestActionDetailViewModel()
-			: base(ActionTypes.SendHttpRequest, UseOption.Enabled)
+			: base(ActionTypes.SendHttpRequest, UseOption.None)
 		{
 			// Each rule is a predicate plus an error message; a blank or whitespace-only host
 			// fails.

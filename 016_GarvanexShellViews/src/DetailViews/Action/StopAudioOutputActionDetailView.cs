@@ -7,6 +7,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
+using Garvanex.Shell.ViewModels;
 using Utils = Garvanex.Shell.Views.Common.Utils;
 
 namespace Garvanex.Shell.Views.DetailViews.Action

@@ -1,10 +1,7 @@
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Data.Models.UModel;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Infrastructure.Dialogs;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Shell.Modeling.Settings;
 using System;
 using Garvanex.Infrastructure.Validation;
 
@@ -24,7 +21,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 		/// Initializes a new instance of the <see cref="WriteToAuditLogActionDetailViewModel"/> class.
 		/// </summary>
 		public WriteToAuditLogActionDetailViewModel()
-			: base(ActionTypes.WriteToAuditLog, UseOption.Disabled)
+			: base(ActionTypes.WriteToAuditLog, UseOption.None)
 		{
 			// A blank or whitespace-only message fails validation, so Save sees text unless
 			// validation is bypassed.

@@ -1,5 +1,4 @@
 using Garvanex.Data;
-using Garvanex.Infrastructure.ActionProcessing;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;

@@ -5,7 +5,6 @@ using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using Garvanex.Data;
-using Garvanex.Infrastructure.Presentation.Views;
 using Garvanex.Shell.Properties;
 
 using DevExpress.XtraEditors;

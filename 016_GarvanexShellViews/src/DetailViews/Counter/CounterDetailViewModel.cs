@@ -4,9 +4,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Views.Base;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.Helpers;
 
 using Resources = Garvanex.Shell.Properties.Resources;
 
@@ -45,7 +43,7 @@ namespace Garvanex.Shell.Views.DetailViews.Counter
 
         public ICommand SelectServerIdCommand { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.Identity)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty ServerId { get; private set; }
         #endregion
 

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using Garvanex.Controls;
 using Garvanex.Controls.NavBar;
-using Garvanex.Controls.PropertyEditor;
-using Garvanex.D2DView;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Migration.Helpers;
-using Garvanex.Resources;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
@@ -97,10 +93,10 @@ namespace Garvanex.Shell.Views.DetailViews.DataSource
             }
         }
         
-        [TrackChanges(TrackChangesDetectionOptions.Routed)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty ServerId { get; private set; }
         
-        [TrackChanges(TrackChangesDetectionOptions.Routed)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty DataSourceProfileId { get; private set; }
         
         [TrackChanges]
@@ -133,7 +129,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSource
             _resource = (CentralServer.DataSource)resource;
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.Routed)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public object ConfigModel
         {
             get { return _configModel; }

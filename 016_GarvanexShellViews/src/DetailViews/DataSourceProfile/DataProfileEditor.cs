@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
+using CentralServer;
 using System.Linq;
 using System.Text;
-using Garvanex.CentralServer;
-using Garvanex.Components.RulesSettingsEditor;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
@@ -90,7 +89,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             }
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.TrackDirect)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public RuleEditor DataIdRuleEditor { get; private set; }
 
         public ICommand DetectLineEndingCommand { get; private set; }
@@ -124,7 +123,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             set { SetProperty2(ref _lineEndingType, value, "LineEndingType"); }
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.TrackDirect)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public MappingsViewModel MappingsViewModel { get; private set; }
 
         public ICommand SetTransactionEndCommand { get; private set; }

@@ -1,5 +1,5 @@
 using System;
-using Garvanex.CentralServer;
+using CentralServer;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

@@ -5,7 +5,6 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Views;
@@ -258,7 +257,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile {
 
 		#region Properties (4) 
 
-		[TrackChanges(TrackChangesDetectionOptions.Children)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public DataProfileEditor DataProfileEditor { get; private set; }
 
 		[NotifyPropertyChanged(false)]

@@ -7,15 +7,12 @@ using CentralServer;
 
 using Garvanex.Controls.Buttons;
 using Garvanex.Controls.Layouts;
-using Garvanex.Controls.TextEdits;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.DetailViews.Common;
-using Garvanex.ViewModels.Common;
 using Garvanex.Views;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile

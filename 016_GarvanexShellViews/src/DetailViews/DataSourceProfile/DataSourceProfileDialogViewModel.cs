@@ -4,7 +4,6 @@ using CentralServer;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Properties;
-using CentralServer.Resources;
 using Garvanex.Shell.Data;
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

@@ -7,7 +7,6 @@ using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.DetailViews.Posconfig;
 using Garvanex.Views;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile

@@ -4,35 +4,19 @@ using System.Linq;
 using DevExpress.XtraRichEdit.Model;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids;
-using Garvanex.Controls.Shapes;
-using Garvanex.Controls.TextEdits;
 using Garvanex.Data;
-using Garvanex.Data.Grid;
-using Garvanex.Helpers;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.Grids;
-using Garvanex.Shell.Views.Lookups;
-using Garvanex.Shell.Views.Manage;
 using Garvanex.Views;
 using Garvanex.Views.Grids;
 using CentralServer;
-using Garvanex.Data.Comparers;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Lookups;
-using Garvanex.Shell.Commands;
-using Garvanex.Shell.LookupCollections;
-using Garvanex.Shell.Views.Lookups.LineLookup;
-using Garvanex.ViewModels.Common;
 using DevExpress.XtraGrid.Views.Grid;
-using Garvanex.Resources;
-using Garvanex.Shell.Views.EditorViews;
-using ParameterInfo = Garvanex.Data.Grid.ParameterInfo;
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {
     /// <summary>

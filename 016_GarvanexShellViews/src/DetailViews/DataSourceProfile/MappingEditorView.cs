@@ -5,7 +5,6 @@ using Garvanex.Controls.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
-using Garvanex.Maps.ValueConverters;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

@@ -93,19 +93,19 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 
         #region Public Properties
 
-        [TrackChanges(TrackChangesDetectionOptions.ValueChanged), UsedImplicitly]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable), UsedImplicitly]
         public BaseProperty<string> ExpressionProperty { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.ValueChanged)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public BaseProperty<bool> IsCaseSensitiveProperty { get; private set; }
 
         [NotifyPropertyChanged(false)]
         public bool IsNew { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.ValueChanged)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public BaseProperty<bool> IsRegExpProperty { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.ValueChanged)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public BaseProperty<string> NameProperty { get; private set; }
 
         public MappingsViewModel Parent { get; private set; }
@@ -125,7 +125,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             }
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.ValueChanged)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public BaseProperty TypeProperty { get; private set; }
 
         #endregion

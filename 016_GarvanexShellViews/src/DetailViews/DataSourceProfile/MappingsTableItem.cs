@@ -1,9 +1,7 @@
 using System.Linq.Expressions;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Views.DetailViews.Posconfig;
 using CentralServer;
-using CentralServer.Helpers;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

@@ -2,12 +2,9 @@ using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Controls.Layouts;
-using Garvanex.Controls.TextEdits;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Shell.Views.DetailViews.Posconfig;
 using CentralServer;
-using Garvanex.Resources;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

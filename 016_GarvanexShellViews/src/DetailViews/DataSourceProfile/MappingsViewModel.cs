@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Garvanex.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Resources;
 using CentralServer;
 using Garvanex.Maps;
-using Garvanex.Maps.Data;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {
@@ -32,7 +29,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 		public ICommand CreateCommand { get; private set; }
 		public MappingEditorViewModel EditorViewModel { get; private set; }
 		public DataProfileEditor Parent { get; private set; }
-		[TrackChanges(TrackChangesDetectionOptions.ChangesOnly)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public MappingsTableViewModel TableViewModel { get; private set; }
 
         private bool CanExecuteCreateCommnd()

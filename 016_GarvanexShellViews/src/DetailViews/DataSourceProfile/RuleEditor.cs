@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Garvanex.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Resources;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile

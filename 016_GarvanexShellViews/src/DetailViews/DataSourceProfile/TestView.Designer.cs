@@ -1,5 +1,5 @@
 using Garvanex.Controls.Grids;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {
     public partial class TestView

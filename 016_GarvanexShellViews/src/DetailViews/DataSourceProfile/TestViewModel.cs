@@ -1,24 +1,14 @@
 using System.Collections.Generic;
-using Garvanex.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Views.Grids;
 using CentralServer;
-using Garvanex.Resources;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Maps;
-using Garvanex.Maps.Data;
 using System.Collections;
 using System.Windows.Forms;
 using Garvanex.Controls.Editors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraRichEdit.API.Native;
-using Garvanex.Controls.Core;
-using Garvanex.Shell.Views.DetailViews.MapEditor.Buttons;
-using Garvanex.Controls.RichText;
-using Garvanex.Infrastructure.Bindings.Validation;
-using Garvanex.Helpers.PathTreeNodeHelpers;
-using Garvanex.Diagnostics;
-using Garvanex.Controls.Commands;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 {

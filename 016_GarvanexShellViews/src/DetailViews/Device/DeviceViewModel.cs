@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using CentralServer;
-using Garvanex.Data.Entities;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Presentation.Services;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;
 using Garvanex.Shell.Views.TableViews;
 using Garvanex.Views;

@@ -8,6 +8,7 @@ using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Shell.Helpers;
 using CentralServer;
+using Garvanex.Data;
 using DevExpress.XtraEditors;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Garvanex.Infrastructure.Annotations;

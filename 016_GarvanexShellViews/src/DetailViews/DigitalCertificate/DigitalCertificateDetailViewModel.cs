@@ -5,7 +5,6 @@ namespace Garvanex.Shell.Views.DetailViews.DigitalCertificate {
     using Garvanex.Infrastructure.Bindings;
     using Garvanex.Infrastructure.Bindings.Commands;
     using Garvanex.Infrastructure.Extensions;
-    using Garvanex.Resources;
     using Garvanex.Shell.Properties;
     using System;
 

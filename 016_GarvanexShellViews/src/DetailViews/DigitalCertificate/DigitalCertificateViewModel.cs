@@ -2,16 +2,8 @@ using CentralServer;
 using Garvanex.Data;
 using Garvanex.Migration;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Exceptions;
-using Garvanex.Shell.Maps;
-using Garvanex.Shell.ViewModels.Views;
-using Garvanex.Shell.Views.DetailViews.UI;
-using Garvanex.Shell.Views.DetailViews.UI.RTSP;
-using Garvanex.Shell.Views.UserControls.DetailView;
-using CentralServer.Common;
 using System.Security.Cryptography.X509Certificates;
 using Garvanex.Infrastructure.Utililities.Controls;
-using CentralServer.Accounts;
 
 namespace Garvanex.Shell.Views.DetailViews.DigitalCertificate
 {

@@ -2,7 +2,7 @@ using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
 using CentralServer;
 using System;
@@ -36,17 +36,17 @@ namespace Garvanex.Shell.Views.DetailViews.DoorConfig
             SystemId.AddValidationRule(x => x.Text, () => SystemId, x => SystemId.HasValue && !string.IsNullOrWhiteSpace((string)SystemId.Value), x => string.Format(Properties.Resources.GenericValidation_FieldValueIsNotSelected_ErrorFormat));
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.RecognizingSubmodelProperties, Category = "Details")]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
         public ImageTextProperty AccessControlConfigId { get; private set; }
         [NotifyPropertyChanged(false)]
         public ICommand SelectAccessControlConfigIdCommand { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.RecognizingSubmodelProperties, Category = "Details")]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
         public ImageTextProperty SystemId { get; private set; }
         [NotifyPropertyChanged(false)]
         public ICommand SelectSystemIdCommand { get; private set; }
 
-        [TrackChanges(TrackChangesDetectionOptions.RecognizingSubmodelProperties, Category = "Details")]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
         public ImageTextProperty ChannelId { get; private set; }
         [NotifyPropertyChanged(false)]
         public ICommand SelectChannelIdCommand { get; private set; }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Data.Localization;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using Garvanex.Controls.Controls;
 
 

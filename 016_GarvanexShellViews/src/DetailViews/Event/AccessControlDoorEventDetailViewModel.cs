@@ -34,7 +34,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         private string _description;
 
         public AccessControlDoorEventDetailViewModel()
-            : base(EventTypes.AccessControlDoorOpen, UseOption.UseOptional)
+            : base(EventTypes.AccessControlDoorOpen, UseOption.Optional)
         {
             // The shown text is the code followed by the stored description, and it is empty while
             // no code is chosen, so the validation rule below fires on an unset code.
@@ -48,7 +48,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             Code.AddValidationRule(x => x.Text, () => Code, x => x.HasValue, x => string.Format(Resources.GenericValidation_FieldValueIsNotSelected_ErrorFormat));
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.HandleHasChangesProperty)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty Code { get; private set; }
 
         [NotifyPropertyChanged(false)]

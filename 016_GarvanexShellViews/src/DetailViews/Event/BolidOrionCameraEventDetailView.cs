@@ -17,9 +17,7 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.ViewModels.DetailViewModels;
 using DevExpress.XtraEditors;
-using Globals;
 using ValidatableViewModel = Garvanex.Infrastructure.Bindings.ValidatableViewModel;
 
 namespace Garvanex.Shell.Views.DetailViews.Event

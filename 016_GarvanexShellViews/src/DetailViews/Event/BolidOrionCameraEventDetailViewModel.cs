@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         private BolidOrionData _data;
 
         public BolidOrionCameraEventDetailViewModel()
-            : base(EventTypes.BolidOrionCameraAlarm, UseOption.UseOptional)
+            : base(EventTypes.BolidOrionCameraAlarm, UseOption.Optional)
         {
             // The protocol-error code is left out of the choices, so the validation rule rejects
             // it when it comes from stored data.
@@ -51,7 +51,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             BolidOrionId.AddValidationRule(x => x.Text, () => BolidOrionId, x => !Equals(x.Value, 0), x => string.Format(Resources.GenericValidation_FieldValueIsNotSelected_ErrorFormat));
         }
 
-        [TrackChanges(TrackChangesDetectionOptions.HandleHasChangesProperty)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty BolidOrionId { get; private set; }
 
         [TrackChanges, NotifyPropertyChanged(false)]

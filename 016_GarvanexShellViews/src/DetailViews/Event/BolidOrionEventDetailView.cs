@@ -8,7 +8,7 @@ using Garvanex.Data.Localization;
 using Garvanex.Controls.Editors.CustomIconTextEdit;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.DetailViews.Event {

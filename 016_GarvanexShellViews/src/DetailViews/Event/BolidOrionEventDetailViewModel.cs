@@ -7,10 +7,8 @@ using Garvanex.Data.Localization;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Resources;
-using Garvanex.Shell.AppObjects.Models;
+using Garvanex.Shell.Properties;
 using CentralServer;
-using Binding = Garvanex.Infrastructure.Bindings.Binding;
 
 namespace Garvanex.Shell.Views.DetailViews.Event {
     public class BolidOrionEventDetailViewModel : EventDetailViewModel {
@@ -22,7 +20,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event {
         private CentralServer.BolidOrionData _data;
 
         public BolidOrionEventDetailViewModel()
-            : base(EventTypes.BolidOrion, UseOption.Ignored) {
+            : base(EventTypes.BolidOrion, UseOption.None) {
             // Off is left out of the choices, so the rule below rejects Off as well as any cast
             // value that is not in the list.
             Codes = new BindingList<CentralServer.OrionEventCodes>(Enum.GetValues(typeof(CentralServer.OrionEventCodes)).Cast<CentralServer.OrionEventCodes>().Where(x => x != OrionEventCodes.Off).ToList());

@@ -6,7 +6,6 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
 	using CentralServer;
 
-	using CentralServerClient.Extensions;
 
 	using Garvanex.Controls.Controls;
 	using Garvanex.Controls.Helpers;
@@ -14,8 +13,6 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 	using Garvanex.Infrastructure.Extensions;
 	using Garvanex.Infrastructure.Utililities;
 	using Garvanex.Shell.Properties;
-	using Garvanex.Shell.Utilities.Formatters;
-	using Garvanex.Shell.Utilities.Helpers;
 
 	#endregion
 

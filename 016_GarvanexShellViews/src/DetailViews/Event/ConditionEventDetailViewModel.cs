@@ -34,7 +34,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         #region Constructor
 
         public ConditionEventDetailViewModel()
-            : base(EventTypes.Condition, UseOption.DoNotUse)
+            : base(EventTypes.Condition, UseOption.None)
         {
             _operators = new BindingList<ConditionOperators>();
             // Unspecified is left out so it cannot be picked. Load can still set it from stored

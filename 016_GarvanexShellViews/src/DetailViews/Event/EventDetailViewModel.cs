@@ -87,7 +87,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 			{
 				// A prohibited source is never stored, and OnSourceChanged and UpdateState run
 				// only when the value actually changes.
-				if (_sourceUse != Garvanex.Infrastructure.Validation.UseOption.Prohibited && SetProperty(ref _source, value))
+				if (_sourceUse != Garvanex.Infrastructure.Validation.UseOption.None && SetProperty(ref _source, value))
 				{
 					OnSourceChanged();
 					UpdateState();

@@ -3,13 +3,13 @@ namespace Garvanex.Shell.Views.DetailViews.Event
     using Garvanex.Controls.Controls;
     using Garvanex.Controls.Editors.CustomIconTextEdit;
     using Garvanex.Controls.Helpers;
-    using Garvanex.Controls.Helpers.StyleControllers;
+    using static Garvanex.Controls.Helpers.StyleControllers;
     using Garvanex.Controls.Layouts;
     using Garvanex.Controls.UserControls;
     using Garvanex.Data.Localization;
     using Garvanex.Infrastructure.Bindings;
     using Garvanex.Infrastructure.Extensions;
-    using CentralServer.ConditionData;
+    using static CentralServer.ConditionData;
     using DevExpress.XtraEditors.Controls;
     using Properties;
     

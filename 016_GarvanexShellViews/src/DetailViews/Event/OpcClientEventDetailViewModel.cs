@@ -10,7 +10,6 @@ namespace Garvanex.Shell.Views.DetailViews.Event
     using Garvanex.Data.Localization;
     using Garvanex.Infrastructure.Bindings;
     using Garvanex.Infrastructure.Bindings.Commands;
-    using Garvanex.Infrastructure.Bindings.Translators;
     using Garvanex.Infrastructure.Utililities;
     using Garvanex.Infrastructure.Validation;
     using Garvanex.Shell.Properties;
@@ -250,7 +249,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         /// <summary>
         /// Gets the UI property for the OPC variable ID.
         /// </summary>
-        [TrackChanges(TrackChangesDetectionOptions.Text)]
+        [TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
         public ImageTextProperty VariableId { get; private set; }
         
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
-using Garvanex.Controls.UserControls.GarvanexViewHeaderControl;
+using static Garvanex.Controls.UserControls.GarvanexViewHeaderControl;
 using Garvanex.Data;
 using Garvanex.Data.Localization;
 using Garvanex.Infrastructure.Annotations;
@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         ScheduledEventType _type;
 
         public ScheduledEventDetailViewModel()
-            : base(EventTypes.DatabaseLogInScheduled)
+            : base(EventTypes.DatabaseLogInScheduled, Garvanex.Infrastructure.Validation.UseOption.None)
         {
             _items = new UiBindingList<ScheduledEventItem>();
             _originalItems = new List<ScheduledEventItem>();

@@ -1,5 +1,4 @@
 using System;
-using Garvanex.Shell.Framework;
 using Garvanex.Shell.Helpers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;

@@ -6,9 +6,7 @@ namespace Garvanex.Shell.Views.DetailViews.EventCondition {
     using Garvanex.Infrastructure.Bindings.Commands;
     using Garvanex.Infrastructure.Utililities;
     using Garvanex.Shell.Helpers;
-    using Garvanex.Shell.Persistance;
     using Garvanex.Shell.Properties;
-    using Garvanex.Shell.Views.DetailViews.Root;
 
     /// <summary>
     /// EventCondition/Objects/General General Page.

@@ -2,7 +2,6 @@ namespace Garvanex.Shell.Views.DetailViews.EventCondition {
     using System.ComponentModel;
     using Garvanex.Shell.Helpers;
     using Garvanex.Shell.Properties;
-    using Garvanex.Shell.Views.DetailViews.Root;
     using Garvanex.Views;
 
     /// <summary>

@@ -6,7 +6,7 @@ using Garvanex.Shell.Properties;
 
 namespace Garvanex.Shell.Views.DetailViews.EventSchedule
 {
-    public partial class EventScheduleItemView : DialogControlBase, IDialogView
+    public partial class EventScheduleItemView : DialogControlBase, IDialogView, IView
     {
         /// <summary>
         /// Chains to the parameterless constructor so the designer controls and lookup formatting

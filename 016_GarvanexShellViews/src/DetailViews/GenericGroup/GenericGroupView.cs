@@ -4,7 +4,6 @@ using CentralServer;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail;
-using Garvanex.Shell.Views.DetailViews.Shared.GroupDetail;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;
 using Garvanex.Views;
 

@@ -1,8 +1,6 @@
-using Garvanex.Data.Entities;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Views.DetailViews.Shared.GroupDetail;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;
 using Garvanex.Views;
 using CentralServer;

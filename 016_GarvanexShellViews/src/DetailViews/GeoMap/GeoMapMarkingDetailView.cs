@@ -5,7 +5,7 @@ using Garvanex.Controls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Map;
 using Garvanex.D2D;
-using Garvanex.D2D.BetterWfHost;
+using static Garvanex.D2D.BetterWfHost;
 using Garvanex.D2D.Maps;
 using Garvanex.D2D.Maps.GeoMap;
 using Garvanex.Data;

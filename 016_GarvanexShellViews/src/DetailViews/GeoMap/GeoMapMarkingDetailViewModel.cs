@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Shell.Views.Base;
 using Garvanex.Shell.Views.DetailViews.GeoMap.Data;
-using Garvanex.Shell.Views.Helpers;
 
 namespace  Garvanex.Shell.Views.DetailViews.GeoMap
 {

@@ -1,7 +1,6 @@
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.Validation;
 using Garvanex.Shell.Properties;
 using Garvanex.Data;
 using CentralServer;
@@ -54,7 +53,7 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap
 		//-------------------------------------------------------------------------
 		#region Data.
 
-		[TrackChanges(TrackChangesDetectionOptions.TargetOriginalValues)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public ImageTextProperty OrganizationId { get; private set; }
 
 		public void Load(CentralServer.ICSObject resource, CentralServer.ObjectResult response)

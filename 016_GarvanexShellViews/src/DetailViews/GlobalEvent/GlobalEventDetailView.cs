@@ -7,7 +7,6 @@ namespace Garvanex.Shell.Views.DetailViews.GlobalEvent {
     using Garvanex.Controls.Helpers;
     using Garvanex.Controls.Layouts;
     using Garvanex.Controls.UserControls;
-    using Garvanex.Shell.Views.DetailViews.Root;
 
     public class GlobalEventDetailView : DetailPageView {
         private GlobalEventDetailViewModel _viewModel;

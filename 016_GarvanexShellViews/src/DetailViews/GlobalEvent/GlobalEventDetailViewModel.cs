@@ -4,7 +4,6 @@ namespace Garvanex.Shell.Views.DetailViews.GlobalEvent {
     using Garvanex.Infrastructure.Utililities;
     using Garvanex.Shell.Helpers;
     using Garvanex.Shell.Properties;
-    using Garvanex.Shell.Views.DetailViews.Root;
 
     /// <summary>
     /// GlobalEvent/Objects/General General Page.

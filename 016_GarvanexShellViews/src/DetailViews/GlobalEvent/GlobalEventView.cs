@@ -2,7 +2,6 @@ namespace Garvanex.Shell.Views.DetailViews.GlobalEvent {
     using System.ComponentModel;
     using Garvanex.Shell.Helpers;
     using Garvanex.Shell.Properties;
-    using Garvanex.Shell.Views.DetailViews.Root;
     using Garvanex.Views;
 
     public class GlobalEventView : CsObjectView {

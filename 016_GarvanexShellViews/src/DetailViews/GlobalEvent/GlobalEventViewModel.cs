@@ -3,7 +3,6 @@ namespace Garvanex.Shell.Views.DetailViews.GlobalEvent {
 
     using CentralServer;
 
-    using Garvanex.Shell.Views.DetailViews.Root;
 
     /// <summary>
     /// ViewModel for GlobalEvent View

@@ -2,7 +2,7 @@ using Garvanex.Shell.Views.DetailViews;
 
 namespace Garvanex.Shell.Views.DetailViews.MailServer
 {
-    public class MailServerViewModel : Garvanex.Shell.Views.ResourceViewModel<CentralServer.MailServer>
+    public class MailServerViewModel : Garvanex.Shell.Views.DetailViews.ResourceViewModel<CentralServer.MailServer>
     {
         public MailServerViewModel()
         {

@@ -68,7 +68,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map
         }
 
         
-        protected override void OnParent(Infrastructure.Bindings.IGarvanexObjectViewModel viewModel)
+        protected override void OnParent(IGarvanexObjectViewModel viewModel)
         {
             _parent = (MapViewModel) viewModel;
             _parent.ImageChanged += _parent_ImageChanged;

@@ -43,7 +43,7 @@ namespace Garvanex.Shell.Views.DetailViews.OpcClientConfig
 		[TrackChanges]
 		[NotifyPropertyChanged(false)]
 		public bool IsNew { get; private set; }
-		[TrackChanges(TrackChangesDetectionOptions.ChildPropertyFields)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public PasswordBlockProperty PasswordBlock { get; private set; }
 		[TrackChanges(Category = "Details")]
 		public string ProgId
@@ -54,7 +54,7 @@ namespace Garvanex.Shell.Views.DetailViews.OpcClientConfig
 		}
 		[NotifyPropertyChanged(false)]
 		public ICommand SelectServerIdCommand { get; private set; }
-		[TrackChanges(TrackChangesDetectionOptions.ChildPropertyFields, Category= "Details")]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category= "Details")]
 		public ImageTextProperty ServerId { get; private set; }
 		[TrackChanges(Category = "Details")]
 		public string Username

@@ -1,7 +1,5 @@
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Views.DetailViews.Device;
-using Garvanex.Shell.Views.DetailViews.DeviceChannel;
-using Garvanex.Shell.Views.DetailViews.DeviceChannel.RecordingSettings;
 using Garvanex.Views;
 using CentralServer;
 using Garvanex.Shell.Helpers;

@@ -1,12 +1,9 @@
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Data.Entities;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Infrastructure.Bindings.Commands.Restrictions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Presentation.Services;
 using Garvanex.Shell.Views.DetailViews.RecordingConfig;
 using Garvanex.Views;
 

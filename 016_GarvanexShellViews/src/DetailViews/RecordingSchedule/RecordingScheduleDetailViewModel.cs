@@ -6,7 +6,6 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using GarvanexRecordingScheduleItem = CentralServer.RecordingScheduleItem;

@@ -4,11 +4,8 @@ using Garvanex.Shell.Helpers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Workarounds;
-using Garvanex.Infrastructure.Bindings.ValidationRules;
 
 
 namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.CustomTreeList;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Garvanex.Shell.Views.Common.CustomComponents;
 using DevExpress.XtraEditors;
 
 using DevExpress.XtraPdfViewer;

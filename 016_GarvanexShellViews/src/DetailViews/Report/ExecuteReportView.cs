@@ -7,9 +7,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Tools;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.Common.Helpers;
 using CentralServer;
 using DevExpress.Office;
 

@@ -3,7 +3,6 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Tools;
 
 namespace Garvanex.Shell.Views.DetailViews.Report
 {

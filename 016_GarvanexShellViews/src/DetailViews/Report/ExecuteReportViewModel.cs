@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Tools;
 using CentralServer;
 
 using DevExpress.XtraPdfViewer;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
-using Garvanex.VehicleManagementSystem.ServerCommands.Events;
 using Garvanex.Views;
 
 namespace Garvanex.Shell.Views.DetailViews.Report

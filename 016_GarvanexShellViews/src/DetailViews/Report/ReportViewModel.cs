@@ -109,7 +109,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 			set { SetProperty2(ref _isAutomatic, value, "IsAutomatic"); }
 		}
 
-		[TrackChanges(TrackChangesDetectionOptions.ValueOnly, Category = "Details")]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable, Category = "Details")]
 		public ImageTextProperty MailServerId { get; private set; }
 
 		public BindingList<CentralServer.ReportDateRanges> ReportDateRanges

@@ -7,7 +7,6 @@ using Garvanex.Infrastructure.Validation;
 using Garvanex.Infrastructure.Utililities;
 using CentralServer;
 using System.Linq;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
 using System.Windows.Forms;
@@ -26,7 +25,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 		private Connection _connection;
 
 		[TrackChanges]
-		private Network _network;
+		private CentralServer.Network _network;
 
 		private Policies _policies;
 
@@ -42,7 +41,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 		/// ReverseCheck tracking applies to the id-backed submodels, which are not fields of
 		/// _connection.
 		/// </summary>
-		[TrackChanges(TrackChangesDetectionOptions.ReverseCheck)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public ImageTextProperty DigitalCertificateId
 		{
 			get;
@@ -155,7 +154,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			}
 		}
 
-		[TrackChanges(TrackChangesDetectionOptions.ReverseCheck)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public BaseProperty<bool> IsConnectionEncryptionEnabled
 		{
 			get;
@@ -174,7 +173,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			}
 		}
 
-		[TrackChanges(TrackChangesDetectionOptions.ReverseCheck)]
+		[TrackChanges(TrackChangesDetectionOptions.DetectChangable)]
 		public ImageTextProperty NetworkId
 		{
 			get;
@@ -352,7 +351,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			});
 			// A NetworkId of 0 means no network; the lookup is skipped and _network stays null,
 			// which HasNetwork and InternetIp both treat as "none".
-			this._network = ((this._connection.NetworkId != 0) ? Globals.CurrentSession.DataReader.GetData<Network>().GetValueOrDefault(this._connection.NetworkId) : null);
+			this._network = ((this._connection.NetworkId != 0) ? Globals.CurrentSession.DataReader.GetData<CentralServer.Network>().GetValueOrDefault(this._connection.NetworkId) : null);
 			this.NetworkId.Value = this._connection.NetworkId;
 			this.DigitalCertificateId.Value = this._connection.CertId;
 			// Policies is shared across pages of the parent view model; reuse the parent's copy
@@ -428,7 +427,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			{
 				// The selected network is re-read from the cache; if it is not found, the
 				// connection falls back to NetworkId 0.
-				this._network = Globals.CurrentSession.DataReader.GetCachedItem<Network>(resource.Id);
+				this._network = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Network>(resource.Id);
 				this._connection.NetworkId = ((this._network == null) ? 0 : this._network.Id);
 				this.NetworkId.Value = this._connection.NetworkId;
 				// Refreshes state that depends on HasNetwork, such as the address validation and

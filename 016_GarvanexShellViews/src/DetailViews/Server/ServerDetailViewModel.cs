@@ -14,7 +14,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
     /// </summary>
     public class ServerDetailViewModel : GarvanexPageViewModel, ICSObjectPageViewModel, ITitleProvider
     {
-        private Garvanex.CentralServer.Server _resource;
+        private CentralServer.Server _resource;
         private bool _isProcessing;
 
         public ServerDetailViewModel()
@@ -73,23 +73,23 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         [NotifyPropertyChanged(false)]
         public bool IsFailoverNode
         {
-            get { return ServerHelpers.HasRole(_resource, Garvanex.CentralServer.ServerRoles.Failover); }
+            get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.Failover); }
             [UsedImplicitly]
             set
             {
                 // UpdateState runs only when SetRole returns true.
-                if (ServerHelpers.SetRole(_resource, Garvanex.CentralServer.ServerRoles.Failover, value))
+                if (ServerHelpers.SetRole(_resource, CentralServer.ServerRoles.Failover, value))
                     UpdateState();
             }
         }
 
         [NotifyPropertyChanged(false)]
-        public bool IsCentralServer { get { return ServerHelpers.HasRole(_resource, Garvanex.CentralServer.ServerRoles.CentralServer); } }
+        public bool IsCentralServer { get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.CentralServer); } }
 
         [NotifyPropertyChanged(false)]
-        public bool IsMirroring { get { return ServerHelpers.HasRole(_resource, Garvanex.CentralServer.ServerRoles.Mirroring); } }
+        public bool IsMirroring { get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.Mirroring); } }
 
-        public Garvanex.CentralServer.ServerSyncMode SyncMode
+        public CentralServer.ServerSyncMode SyncMode
         {
             get { return _resource.SyncMode; }
             set { if (SetProperty(() => _resource.SyncMode, x => _resource.SyncMode = x, value, () => SyncMode)) UpdateState(); }
@@ -102,9 +102,9 @@ namespace Garvanex.Shell.Views.DetailViews.Server
             set { SetProperty(() => _resource.Title, x => _resource.Title = x, value, () => Title); }
         }
 
-        public void Load(Garvanex.CentralServer.ICSObject resource, Garvanex.CentralServer.ObjectResult response)
+        public void Load(CentralServer.ICSObject resource, CentralServer.ObjectResult response)
         {
-            _resource = (Garvanex.CentralServer.Server)resource;
+            _resource = (CentralServer.Server)resource;
 
             // These three tracked properties are the same three that Save copies. Keep the two
             // lists in step.
@@ -117,9 +117,9 @@ namespace Garvanex.Shell.Views.DetailViews.Server
             ResetChanges();
             UpdateState();
         }
-        public void Save(Garvanex.CentralServer.ICSObject resource, Garvanex.CentralServer.UpdateRequest request)
+        public void Save(CentralServer.ICSObject resource, CentralServer.UpdateRequest request)
         {
-            var target = (Garvanex.CentralServer.Server)resource;
+            var target = (CentralServer.Server)resource;
             // When the target is the instance already being edited, the edits are already on it
             // and there is nothing to copy.
             if (ReferenceEquals(target, _resource))

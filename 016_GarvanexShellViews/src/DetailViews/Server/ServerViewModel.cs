@@ -9,7 +9,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
     /// Resource view model for a server. It decides which pages show for the server's roles and
     /// asks before closing with unsaved storage changes.
     /// </summary>
-    public class ServerViewModel : ResourceViewModel<Garvanex.CentralServer.Server>
+    public class ServerViewModel : ResourceViewModel<CentralServer.Server>
     {
         public ServerViewModel()
         {
@@ -35,24 +35,24 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         }
 
 
-        protected override void FillObjectRequestEx(Garvanex.CentralServer.ObjectRequestEx request)
+        protected override void FillObjectRequestEx(CentralServer.ObjectRequestEx request)
         {
             base.FillObjectRequestEx(request);
 
             // Both bookmark object types are requested on top of whatever the base request asks
             // for.
-            request.ObjectTypes.Add(Garvanex.CentralServer.CSObjectTypes.AuditBookmarks);
-            request.ObjectTypes.Add(Garvanex.CentralServer.CSObjectTypes.SecurityBookmarks);
+            request.ObjectTypes.Add(CentralServer.CSObjectTypes.AuditBookmarks);
+            request.ObjectTypes.Add(CentralServer.CSObjectTypes.SecurityBookmarks);
         }
-        protected override Garvanex.CentralServer.Server GetNewItem()
+        protected override CentralServer.Server GetNewItem()
         {
             // A new server gets the next id from the session's object factory, a fresh GUID key
             // and only the Local role.
-            return new Garvanex.CentralServer.Server
+            return new CentralServer.Server
             {
                 Id = Globals.CurrentSession.ObjectFactory.GetNextId(),
                 Key = Guid.NewGuid().ToString(),
-                Roles = Garvanex.CentralServer.ServerRoles.Local
+                Roles = CentralServer.ServerRoles.Local
             };
         }
 

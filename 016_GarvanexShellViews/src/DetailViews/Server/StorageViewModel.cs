@@ -5,13 +5,8 @@ using System.Linq;
 using CentralServer;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.Collections;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Infrastructure.Bindings.Errors;
-using Garvanex.Infrastructure.Bindings.Validation;
-using Garvanex.Infrastructure.Presentation;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
 using Garvanex.Shell.Views.Common;
 
 #endregion

@@ -4,10 +4,8 @@ using CentralServer;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources.Helpers;
 using Garvanex.Shell;
 using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Services;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Views;
 

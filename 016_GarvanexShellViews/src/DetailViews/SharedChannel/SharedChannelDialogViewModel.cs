@@ -1,4 +1,3 @@
-using Garvanex.Drawing;
 using Garvanex.Shell.Data;
 
 namespace Garvanex.Shell.Views.DetailViews.SharedChannel

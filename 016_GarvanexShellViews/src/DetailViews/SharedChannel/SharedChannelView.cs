@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Garvanex.Shell.Dialogs;
 
 namespace Garvanex.Shell.Views.DetailViews.SharedChannel
 {

@@ -2,19 +2,13 @@ using System;
 using CentralServer;
 using Garvanex;
 using Garvanex.Data;
-using Garvanex.Editors.TextEditor;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Network;
-using Garvanex.Miscellaneous.Extensions;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Services;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
-using Garvanex.Shell.Views.DetailViews.Rules;
 using Garvanex.Views;
 using Garvanex.Controls.NavBar;
-using Garvanex.Shell.Views.DialogViews;
 
 namespace Garvanex.Shell.Views.DetailViews.SharedChannel
 {

@@ -1,10 +1,6 @@
 using System;
 using Garvanex.Controls.Controls;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Infrastructure.Logging;
-using Garvanex.Shell.Persistence.Directories;
-using Garvanex.Shell.Views.Enumerators;
-using Garvanex.Shell.Views.EventsArgs;
 
 namespace Garvanex.Shell.Views.DetailViews.Storage
 {

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using CentralServer;
 using Garvanex;
-using Garvanex.FolderNavigation;
-using Garvanex.Plugins;
 using Garvanex.Shell.Views.DetailViews.Server;
 using Garvanex.Views;
 

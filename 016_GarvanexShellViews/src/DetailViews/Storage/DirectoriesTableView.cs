@@ -9,7 +9,7 @@ using Garvanex.Controls.Editors;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using Garvanex.Data;

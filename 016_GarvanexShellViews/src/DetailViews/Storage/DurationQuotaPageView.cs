@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Shell.Views.Enumerators;
 
 namespace Garvanex.Shell.Views.DetailViews.Storage
 {

@@ -15,7 +15,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
     [View(typeof(DurationQuotaPageView))]
     public class DurationQuotaPageViewModel : PageViewModel
     {
-        private readonly Server _server;
+        private readonly CentralServer.Server _server;
 
         [TrackChanges]
         private DateInterval _dateInterval;
@@ -26,7 +26,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
         [TrackChanges]
         private bool _isQuotaManagementEnabled;
 
-        public DurationQuotaPageViewModel(Server server)
+        public DurationQuotaPageViewModel(CentralServer.Server server)
         {
             _server = server;
             // Only Days is offered as a unit, which matches what Load always sets.

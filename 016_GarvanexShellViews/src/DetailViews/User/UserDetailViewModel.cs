@@ -10,7 +10,6 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Resources;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;

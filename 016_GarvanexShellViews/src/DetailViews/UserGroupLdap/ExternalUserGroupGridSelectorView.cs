@@ -1,6 +1,5 @@
 using System;
 using CentralServer;
-using Garvanex.Controls.Grids.ColumnProvider;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Data;
 using Garvanex.Shell.Properties;

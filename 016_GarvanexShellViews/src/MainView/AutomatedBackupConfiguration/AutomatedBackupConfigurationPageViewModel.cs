@@ -11,7 +11,6 @@ using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews.Storage;
 using Garvanex.Views;
-using Garvanex.Views.DetailViews;
 
 namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 {
@@ -35,7 +34,7 @@ namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 			SelectFolderCommand = new HardCommand(ExecuteSelectFolderCommand, CanExecuteSelectFolderCommand);
 			RegisterCommand(SelectFolderCommand);
 
-			DateIntervals = new BindingList<LookupEntry<DateInterval>>(Localization.Utils.ToLookupEntries<DateInterval>(EnumHelpers.GetEnumValues<DateInterval>()).ToList());
+			DateIntervals = new BindingList<LookupEntry<DateInterval>>(Garvanex.Data.Localization.Utils.ToLookupEntries<DateInterval>(EnumHelpers.GetEnumValues<DateInterval>()).ToList());
 			BackupStates = new BindingList<LookupEntry<bool>>(new LookupEntry<bool>[]
 			                                                  	{
 			                                                  		new LookupEntry<bool>(true, Resources.Bool_Enabled),
@@ -240,7 +239,7 @@ namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 			_includeConfiguration = (x.FileGroups).HasFlag(CentralServer.BackupFileGroup.Configuration);
 			IncludeAudit = (x.FileGroups).HasFlag(CentralServer.BackupFileGroup.Audit);
 			IncludeEvents = (x.FileGroups).HasFlag(CentralServer.BackupFileGroup.Events);
-			IncludeVca = (x.FileGroups).HasFlag(CentralServer.BackupFileGroup.VcaEvents);
+			IncludeVca = (x.FileGroups).HasFlag(CentralServer.BackupFileGroup.VCA);
 			// The preferred time is exchanged in seconds with a period of 24 * 3600 = 86400.
 			PreferredDateTime = ConversionHelpers.ConvertSecondsToDateTime(ConversionHelpers.FromServerToUiSeconds(x.PreferredTime, 24 * 3600));
 			Directory = x.Directory;
@@ -268,7 +267,7 @@ namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 			             		FileGroups = (IncludeConfiguration ? CentralServer.BackupFileGroup.Configuration : 0) |
 			             					 (IncludeEvents ? CentralServer.BackupFileGroup.Events : 0) |
 			             					 (IncludeAudit ? CentralServer.BackupFileGroup.Audit : 0) |
-			             		             (IncludeVca ? CentralServer.BackupFileGroup.VcaEvents : 0),
+			             		             (IncludeVca ? CentralServer.BackupFileGroup.VCA : 0),
 			             	};
 			Globals.CurrentSession.DataManager.Do(x => x.SetAutoBackupConfiguration(config));
 		}

@@ -11,9 +11,9 @@ namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 		public AutomatedBackupStatusPageViewModel(AutomatedBackupConfigurationViewModel parent)
 		{
 			Parent = parent;
-			RegisterProperty(x => x.LastTime);
-			RegisterProperty(x => x.NextTime);
-			RegisterProperty(x => x.LastError);
+			RegisterProperty<AutomatedBackupStatusPageViewModel, DateTime?>(x => x.LastTime);
+			RegisterProperty<AutomatedBackupStatusPageViewModel, DateTime?>(x => x.NextTime);
+			RegisterProperty<AutomatedBackupStatusPageViewModel, int?>(x => x.LastError);
 		}
 
 		public AutomatedBackupConfigurationViewModel Parent

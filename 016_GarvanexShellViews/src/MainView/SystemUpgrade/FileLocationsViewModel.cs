@@ -24,7 +24,7 @@ namespace Garvanex.Shell.Views.MainView.SystemUpgrade
             Items.Add(new NavBarItemViewModel
             {
                 Text = Resources.UpgradeSettingsPageViewModel_Text,
-                Image = Controls.UiGlobals.ImageStore16[ImageType.TableConfiguration],
+                Image = Garvanex.Controls.UiGlobals.ImageStore16[ImageType.TableConfiguration],
                 Group = Groups[0],
                 Value = 1
             });

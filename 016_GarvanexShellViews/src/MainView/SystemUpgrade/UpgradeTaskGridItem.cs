@@ -2,7 +2,6 @@ using CentralServer;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using Garvanex.Views.Grids;
 using System;

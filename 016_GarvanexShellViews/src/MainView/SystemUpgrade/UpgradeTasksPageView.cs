@@ -86,7 +86,7 @@ namespace Garvanex.Shell.Views.MainView.SystemUpgrade
         private void InitializeComponent()
         {
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(UpgradeTasksPageView));
-            this._header = new Controls.UserControls.GarvanexViewHeaderControl();
+            this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
             this._refresh = new GarvanexHeaderIconButton();
             this._table = new UpgradeTasksTableView();
             this._header.ControlPanel.SuspendLayout();

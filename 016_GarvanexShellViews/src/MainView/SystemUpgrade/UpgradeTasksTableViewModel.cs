@@ -7,7 +7,6 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Bindings.Commands.Generic;
-using Garvanex.Resources;
 using Garvanex.Shell.Properties;
 using Garvanex.Views.Grids;
 
@@ -45,7 +44,6 @@ namespace Garvanex.Shell.Views.MainView.SystemUpgrade
                 var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                               {
                                                                                   CSObjectTypes.Server
-                                                                                  , CSObjectTypes.VratrisDatabase
                                                                               });
                 // Returning here skips reloading the package data, so the command checks keep
                 // using the previously loaded packages.

@@ -5,7 +5,6 @@ using Garvanex.Data.AuditRecords;
 using Garvanex.Infrastructure.Utililities;
 
 using CentralServer.Audit;
-using Garvanex.Shell.Globalization;
 using Garvanex.Shell.Helpers;
 
 namespace Garvanex.Shell.Views.TableViews.Audit

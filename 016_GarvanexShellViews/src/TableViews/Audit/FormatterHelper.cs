@@ -3,10 +3,10 @@ using System.Dynamic;
 using System.Linq;
 using CentralServer;
 using Garvanex.Controls;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Data.AuditRecords;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Helpers;
 
 namespace Garvanex.Shell.Views.TableViews.Audit

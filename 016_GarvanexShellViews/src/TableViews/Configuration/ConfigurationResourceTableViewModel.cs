@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using CentralServer;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration

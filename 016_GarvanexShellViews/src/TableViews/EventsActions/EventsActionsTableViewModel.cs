@@ -7,7 +7,6 @@ using Garvanex.Controls;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Commands;
 using Garvanex.Shell.Views.DetailViews;
 
 namespace Garvanex.Shell.Views.TableViews.EventsActions

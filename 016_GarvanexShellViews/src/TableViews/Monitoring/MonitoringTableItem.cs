@@ -2,7 +2,6 @@ using CentralServer;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Utilities;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring
 {

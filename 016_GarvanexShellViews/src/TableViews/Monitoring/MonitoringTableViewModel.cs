@@ -4,11 +4,7 @@ using System.Linq;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Actions;
-using Garvanex.Shell.Logic;
-using Garvanex.Qdx.Base;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.ServicesBindings;
 
  
 namespace Garvanex.Shell.Views.TableViews.Monitoring

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
-using CentralServer.BaseServerDataClasses;
 using Garvanex.Controls;
 using Garvanex.Data;
 using Garvanex.Data.Local;
@@ -282,11 +281,11 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
 			var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			{
 				CSObjectTypes.EventActionRule,
-				CSObjectTypes.EventSource,
+				CSObjectTypes.Event,
 				CSObjectTypes.Organization,
-				CSObjectTypes.Detector,
-				CSObjectTypes.CsInstruction,
-				CSObjectTypes.ExtEventSource,
+				CSObjectTypes.DeviceChannel,
+				CSObjectTypes.Action,
+				CSObjectTypes.ExternalService,
 			});
 
 			UpdateDataSet(dataSet, entitySet);

@@ -11,7 +11,6 @@ using Garvanex.Controls;
 using CentralServer;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Data.Local;
-using Garvanex.Shell.Views.DetailViews.Servers;
 using Garvanex.Shell.Views.TableViews;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup
@@ -94,7 +93,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
             // A fresh data set is loaded for each run. The group wizard and the user wizard share
             // this one instance, so groups added in the first are available to the second.
             var dataSet = new CsObjectDataSet();
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.DefaultUserSettings });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.UserGroup });
             UpdateDataSet(dataSet, entitySet);
 
             var result = DialogUtils.ShowQuestion(Resources.SmallBusinessWizardViewModel_ExecuteUsersStep_Question, true,
@@ -150,12 +149,11 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
             EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(
                 new List<CSObjectTypes>
                     {
-                        CSObjectTypes.SoundSupport,
                         CSObjectTypes.Server,
-                        CSObjectTypes.DefaultUserSettings,
-                        CSObjectTypes.Channel,
-                        CSObjectTypes.Camera,
-                        CSObjectTypes.Microphone,
+                        CSObjectTypes.Event,
+                        CSObjectTypes.DeviceChannel,
+                        CSObjectTypes.Device,
+                        CSObjectTypes.Action,
                     });
             UpdateDataSet(dataSet, entitySet);
 

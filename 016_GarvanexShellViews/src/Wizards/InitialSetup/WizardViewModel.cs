@@ -46,13 +46,13 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
             ExitCommand = exitCommand;
             RegisterCommand(command4);
 
-            RegisterProperty(x => x.Caption, false);
-            RegisterProperty(x => x.Description, false);
-            RegisterProperty(x => x.Header, false);
-            RegisterProperty(x => x.StepsDescription, false);
-            RegisterProperty(x => x.CurrentStepActionDescription, false);
-            RegisterProperty(x => x.CurrentStepCommandText, false);
-            RegisterProperty(x => x.ExitCommandText, false);
+            RegisterProperty<WizardViewModel, string>(x => x.Caption, false);
+            RegisterProperty<WizardViewModel, string>(x => x.Description, false);
+            RegisterProperty<WizardViewModel, string>(x => x.Header, false);
+            RegisterProperty<WizardViewModel, string>(x => x.StepsDescription, false);
+            RegisterProperty<WizardViewModel, string>(x => x.CurrentStepActionDescription, false);
+            RegisterProperty<WizardViewModel, string>(x => x.CurrentStepCommandText, false);
+            RegisterProperty<WizardViewModel, string>(x => x.ExitCommandText, false);
         }
 
         private WizardViewModelResult WizardViewModelResult
@@ -248,7 +248,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
                 {
                     foreach (var csObject in type.Value.Values)
                     {
-                        ((IList)collection).Add(dataSet.GetNewRow(csObject));
+                        ((IList)collection).Add(dataSet.GetNewRow((ICSObject)csObject));
                     }
                 }
             }

@@ -36,7 +36,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors {
             this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
             this._container = new Garvanex.Controls.Controls.GarvanexSplitContainer();
             this._videoContainer = new System.Windows.Forms.Panel();
-            this._video = new Garvanex.Controls.UserControls.CustomDrawControl();
+            this._video = new Garvanex.Controls.Controls.CustomDrawControl();
             this._topPanel = new System.Windows.Forms.Panel();
             this.garvanexLine1 = new Garvanex.Controls.UserControls.GarvanexLine();
             this._topTableLayout = new Garvanex.Controls.Layouts.GarvanexTableLayoutPanel();
@@ -305,7 +305,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors {
         protected Garvanex.Controls.Controls.GarvanexSimpleButton _apply;
         private Garvanex.Controls.Controls.GarvanexSplitContainer _container;
         private System.Windows.Forms.Panel _videoContainer;
-        private Garvanex.Controls.UserControls.CustomDrawControl _video;
+        private Garvanex.Controls.Controls.CustomDrawControl _video;
         private Garvanex.Controls.Controls.GarvanexSimpleButton _resetToDefaults;
         private Garvanex.Views.PlaceHolderView _propertiesPlaceHolder;
         private Garvanex.Controls.Controls.GarvanexPanel _videoControls;

@@ -14,11 +14,11 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
     public class DataOverlayViewModel : ChangeableViewModel, IApplyChanges
     {
         private readonly Func<bool> _applyDelegate;
-        private readonly Action _resetToDefaultsDelagate;
+        private readonly System.Action _resetToDefaultsDelagate;
         private bool _isChanged = false;
         private VideoOverlayData _videoOverlayData;
 
-        public DataOverlayViewModel(VideoSource videoSource, Func<bool> applyDelegate, Action resetToDefaultsDelagate)
+        public DataOverlayViewModel(VideoSource videoSource, Func<bool> applyDelegate, System.Action resetToDefaultsDelagate)
         {
             AllowMaintanAspectRatioChange = true;
 

@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows;
 using CentralServer;
 using Garvanex.Data;
-using Garvanex.Data.Models.UModel;
 using Garvanex.D2D;
 using Garvanex.D2D.VideoOverlay;
 using Garvanex.Infrastructure.Annotations;

@@ -10,6 +10,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 	using Garvanex.Infrastructure.Annotations;
 	using Garvanex.Infrastructure.Ui;
 	using Garvanex.Shell.Properties;
+	using Resources = Garvanex.Shell.Properties.Resources;
 	using Garvanex.Shell.Views.DetailViews.Shared.Editors;
 	using DevExpress.XtraEditors.Repository;
 	using SharpDX;

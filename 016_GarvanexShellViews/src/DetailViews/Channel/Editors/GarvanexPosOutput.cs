@@ -1,6 +1,5 @@
 using System;
 using Garvanex.Data;
-using Garvanex.Data.Models.UModel;
 using Garvanex.D2D;
 using Garvanex.D2D.VideoOverlay;
 using System.ComponentModel;

@@ -17,7 +17,6 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.D2D;
 using Garvanex.D2D.Maps;
 using Garvanex.Controls;
-using Quanelin.DomainResources;
 
 using Color = System.Drawing.Color;
 

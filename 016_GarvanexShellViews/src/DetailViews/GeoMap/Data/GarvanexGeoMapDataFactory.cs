@@ -7,22 +7,14 @@ using CentralServer;
 using GeoMapData = Garvanex.D2D.Maps.GeoMap.GeoMapData;
 using System.ComponentModel.DataAnnotations;
 using Garvanex.Controls.Grids.CustomPropertyGrid;
-using Garvanex.D2D.Helpers;
+using static Garvanex.D2D.Helpers;
 using Garvanex.D2D.Maps.GeoMap;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Maps.GeoMap;
-using Garvanex.Shell.DataExtensions;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Views.DetailViews.Map.Visual.Scene.Extensions;
-using Garvanex.D2D.Editing.Managment;
-using Garvanex.Shell.Commands.Equipment.EquipmentMapItem;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
-using Garvanex.Shell.Views.DetailViews.Map.Editors.Generic;
-using Garvanex.Shell.Views.DetailViews.Map.Visual.Log.Items;
-using Garvanex.Shell.Views.DetailViews.Map.Visual.Scene.Data;
-using Garvanex.Shell.Views.DetailViews.Scene;
 
 namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data
 {

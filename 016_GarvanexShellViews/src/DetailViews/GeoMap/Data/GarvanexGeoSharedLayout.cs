@@ -6,16 +6,15 @@ using System.Windows;
 using Garvanex.Controls.CustomRepositoryItem.Generic;
 using Garvanex.Controls.Grids.CustomPropertyGrid;
 using Garvanex.D2D;
-using Garvanex.D2D.Helpers;
+using static Garvanex.D2D.Helpers;
 using Garvanex.D2D.Maps;
 using Garvanex.D2D.Maps.GeoMap;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.DataExtensions;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
-using Garvanex.Shell.Views.DetailViews.Map.Editors.Generic;
 using DevExpress.XtraEditors.Repository;
 
 // ReSharper disable InconsistentNaming

@@ -10,6 +10,7 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
 
 using DevExpress.XtraEditors.Repository;

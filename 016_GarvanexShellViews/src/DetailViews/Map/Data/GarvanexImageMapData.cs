@@ -1,5 +1,6 @@
 using CentralServer;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using System.Windows;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Ui;

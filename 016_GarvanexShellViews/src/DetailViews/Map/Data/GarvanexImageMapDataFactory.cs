@@ -100,7 +100,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
             return res;
         }
 
-        public UserButton CreateUserButton(ImageMapData imageMapData) {
+        public Garvanex.D2D.Maps.UserButton CreateUserButton(ImageMapData imageMapData) {
             if (!(imageMapData is GarvanexImageMapData))
                 throw new System.Exception("Unexpected type");
             var mapItem = this.CreateMapItem(MapItemType.UserButton, ((GarvanexImageMapData)imageMapData).Id);

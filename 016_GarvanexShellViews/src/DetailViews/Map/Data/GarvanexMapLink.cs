@@ -13,6 +13,7 @@ using Garvanex.D2D.Maps.ImageMap;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
 using DevExpress.XtraEditors.Repository;
 

@@ -13,6 +13,7 @@ using Garvanex.D2D.Maps.ImageMap;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
 using DevExpress.XtraEditors.Repository;
 
@@ -21,7 +22,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
     /// User button that wraps a central-server MapItem; the MapItem holds the linked resource id
     /// and the serialized UI data.
     /// </summary>
-    public class GarvanexUserButton : UserButton, IGarvanexMapObject {
+    public class GarvanexUserButton : Garvanex.D2D.Maps.UserButton, IGarvanexMapObject {
         public GarvanexUserButton() {}
 
         /// <summary>

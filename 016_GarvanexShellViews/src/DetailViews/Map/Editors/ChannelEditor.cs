@@ -32,6 +32,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
             get {
                 return _resource != null ? _resource.Id : 0;
             }
+            set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
         }
 
         public event EventHandler EditValueChanged;

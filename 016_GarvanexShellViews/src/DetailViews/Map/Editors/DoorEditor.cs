@@ -5,7 +5,6 @@ using Garvanex.Controls.CustomRepositoryItem;
 using Garvanex.Controls.UserControls;
 using Garvanex.Data;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Services;
 using Garvanex.Shell.Views.Common;
 
 namespace Garvanex.Shell.Views.DetailViews.Map.Editors
@@ -23,7 +22,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors
         /// <summary>
         /// Reports 0 while no door is selected.
         /// </summary>
-        public Object EditValue { get { return _resource != null ? _resource.Id : 0; } }
+        public Object EditValue { get { return _resource != null ? _resource.Id : 0; } set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); } }
 
         public event System.EventHandler EditValueChanged;
 

@@ -1,4 +1,3 @@
-using Garvanex.Controls.CustomRepositoryItem.Editors;
 using System.Windows.Forms;
 
 namespace Garvanex.Shell.Views.DetailViews.Map.Editors {

@@ -10,7 +10,7 @@ using CentralServer;
 using Garvanex.Data;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.Helpers;
+using static Garvanex.Infrastructure.Bindings.Helpers;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using CentralServer.Audit;
-using CentralServer.Events;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.UserControls;
 using DevExpress.XtraEditors;

@@ -3,9 +3,6 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Presentation.Services;
-using Garvanex.Shell.Views.DetailViews.Shared.GroupDetail;
-using Garvanex.Shell.Views.DetailViews.Shared.Membership.PrivilegeItem;
 
 namespace Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail
 {

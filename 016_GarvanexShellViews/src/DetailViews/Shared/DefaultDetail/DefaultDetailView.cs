@@ -9,7 +9,6 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail {
     using Garvanex.Controls.Layouts;
     using Garvanex.Controls.UserControls;
     using Garvanex.Infrastructure.Annotations;
-    using Garvanex.Shell.Views.DetailViews.Root;
 
     [UsedImplicitly]
     public class DefaultDetailView<T> : DetailPageView where T : IResource {

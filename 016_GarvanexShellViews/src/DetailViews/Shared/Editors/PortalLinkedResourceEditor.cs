@@ -27,6 +27,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Editors
 				// With nothing chosen the value is 0, not null.
 				return _resource != null ? _resource.Id : 0;
 			}
+			set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
 		}
 
 		public event EventHandler EditValueChanged;

@@ -38,7 +38,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Opc
             this._description = new Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeListColumn();
             this._value = new Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeListColumn();
             this._header = new Garvanex.Controls.UserControls.GarvanexTableHeaderControl();
-            this._footer = new Garvanex.Controls.UserControls.DialogViewFooterControl();
+            this._footer = new Garvanex.Controls.Controls.DialogViewFooterControl();
             ((System.ComponentModel.ISupportInitialize)(this._tree)).BeginInit();
             this._footer.SuspendLayout();
             this.SuspendLayout();
@@ -286,6 +286,6 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Opc
         private Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeListColumn _dataType;
         private Garvanex.Controls.UserControls.GarvanexTableHeaderControl _header;
         private Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeListColumn _value;
-        private Garvanex.Controls.UserControls.DialogViewFooterControl _footer;
+        private Garvanex.Controls.Controls.DialogViewFooterControl _footer;
     }
 }

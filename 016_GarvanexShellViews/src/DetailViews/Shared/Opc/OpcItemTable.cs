@@ -1,5 +1,5 @@
 using CentralServer;
-using CentralServer.ConditionData;
+using static CentralServer.ConditionData;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Views.Grids;
 

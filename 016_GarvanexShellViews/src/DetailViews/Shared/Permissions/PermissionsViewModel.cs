@@ -5,13 +5,9 @@ using System.ComponentModel;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
-using CentralServerClient;
-using Garvanex.Data.Errors;
-using Garvanex.Extensions.Collections;
+using Garvanex.Data.Designer;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.ToolPages;
-using Garvanex.Shell.ToolPages.Xtra;
 
 namespace Garvanex.Shell.Views.DetailViews.Shared.Permissions
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using CentralServer;
 
 using Garvanex.Data;
-using Garvanex.Resources;
+using Garvanex.Data.Designer;
 using Garvanex.Shell.Data;
 
 namespace Garvanex.Shell.Views.DetailViews.Shared.Permissions {

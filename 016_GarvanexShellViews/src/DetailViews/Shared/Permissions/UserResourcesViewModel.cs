@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
+using Garvanex.Data.Designer;
 using Garvanex.Infrastructure.Collections;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CentralServer;
-using Garvanex.Console.Utilities;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Views.Common;

@@ -5,7 +5,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.AuditJournalServers
     using System.Linq;
 
     using Garvanex.Controls.Grids.Heplers;
-    using Garvanex.Controls.UiGlobals;
+    using static Garvanex.Controls.UiGlobals;
     using DevExpress.Utils;
     using DevExpress.Data;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garvanex.D2D;
-using Garvanex.Helpers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Views.Common;

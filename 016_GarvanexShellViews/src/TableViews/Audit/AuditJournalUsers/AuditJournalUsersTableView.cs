@@ -1,10 +1,9 @@
 using System.Linq;
 
 using Garvanex.Controls;
-using Garvanex.Resources;
-using Garvanex.Controls.UiGlobals;
+using Garvanex.Shell.Properties;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure;
-using Garvanex.Infrastructure.ExtensionMethods;
 
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
 using DevExpress.Utils;

@@ -7,17 +7,15 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
     using CentralServer;
     using CentralServer.Audit;
 
-    using Garvanex.Controls.UiGlobals.ListDataSetters.Configuration;
     using Garvanex.Infrastructure.Bindings;
     using Garvanex.Shell.Properties;
     using Garvanex.Shell.Views.Common;
     using System.Diagnostics.CodeAnalysis;
-    using Garvanex.Controls.UiGlobals;
+    using static Garvanex.Controls.UiGlobals;
     using Garvanex.Infrastructure.Utililities;
     using DevExpress.XtraTreeList;
     using Garvanex.Data;
     using Garvanex.Controls.Editors;
-    using Garvanex.Controls.UiGlobals.ListDataSetters.Builders;
     using DevExpress.Data.Filtering;
     using Garvanex.Shell.Views.DetailViews;
     using System.Linq;

@@ -1,10 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using Common.Unity.Collections;
 using Garvanex.Controls;
 using Garvanex.Maps;
-using Garvanex.Maps.Symbols;
-using CentralServer.Views;
 using DevExpress.XtraEditors.Repository;
 using System.Drawing.Design;
 using CentralServer;
@@ -13,8 +10,7 @@ using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Infrastructure.Utililities.Controls;
-using Garvanex.Infrastructure.Bindings.Helpers;
-using Garvanex.Resources;
+using static Garvanex.Infrastructure.Bindings.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Infrastructure.Bindings;
 

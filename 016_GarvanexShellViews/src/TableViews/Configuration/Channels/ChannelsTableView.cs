@@ -4,7 +4,6 @@ using Garvanex.Controls;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Shell.Helpers;
-using Garvanex.Infrastructure.WindowsAPI;
 using Garvanex.Shell.Properties;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.Channels

@@ -6,11 +6,9 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Shell.Resources;
 using Garvanex.Shell.Views.BulkEdit.Channel;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Views.DetailViews;
-using Garvanex.Shell.Views.TableViews.DataUsage;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
 {

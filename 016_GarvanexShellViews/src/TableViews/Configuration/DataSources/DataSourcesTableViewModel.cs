@@ -4,9 +4,6 @@ using System.Linq;
 
 using Garvanex.Data;
 using Garvanex.Infrastructure.Serialization;
-using Garvanex.Resources.Attributes;
-using Garvanex.Shell.Services.Startup;
-using Garvanex.Shell.Views.ChannelForms;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Views.DetailViews;
 using CentralServer;

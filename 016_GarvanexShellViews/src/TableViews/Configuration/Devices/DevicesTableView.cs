@@ -2,7 +2,6 @@ using Garvanex.Controls;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Maps.D2D;
 using Garvanex.Shell.Properties;
 using DevExpress.XtraGrid;
 

@@ -10,21 +10,13 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Resources;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Metadata;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.BulkEdit.Device;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Views.DetailViews;
-using Garvanex.Shell.Views.Diagnostics.DiagnosticsBrowser;
-using Garvanex.Shell.Views.Supervision.Console.IntercomCon.View;
-using Garvanex.Shell.Views.TableColumns;
-using Garvanex.Shell.Views.TableColumns.Configuration.Devices;
 using Garvanex.Shell.Views.Wizards;
-using Garvanex.Shell.Views.Wizards.Common;
 using Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery;
-using Garvanex.Shell.Views.Wizards.PostUpdateChecker;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 {

@@ -1,10 +1,8 @@
 using Garvanex.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.Messaging;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
-using Garvanex.Infrastructure.Wpf.Controls;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;

@@ -3,7 +3,6 @@ using System.Linq;
 using CentralServer;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Infrastructure.Bindings.Commands.Restrictions;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;

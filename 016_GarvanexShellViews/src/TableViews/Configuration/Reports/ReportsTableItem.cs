@@ -32,7 +32,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
         /// Returns the report execution interval
         /// </summary>
         /// <value></value>
-        public ReportExecutionIntervals? ReportExecutionInterval { get; private set; }
+        public ReportDateRanges? ReportExecutionInterval { get; private set; }
 
         /// <summary>
         /// Returns the mail server id

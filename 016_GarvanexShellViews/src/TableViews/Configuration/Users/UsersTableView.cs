@@ -1,6 +1,6 @@
 namespace Garvanex.Shell.Views.TableViews.Configuration.Users {
   using Garvanex.Controls.Grids.Heplers;
-  using Garvanex.Controls.UiGlobals;
+  using static Garvanex.Controls.UiGlobals;
   using Garvanex.Data;
   using Garvanex.Infrastructure.Utililities;
   using Garvanex.Shell.Properties;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.Menus;
 using Garvanex.Data;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Annotations;
@@ -12,7 +11,6 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.DetailViews.Users;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.Users
 {

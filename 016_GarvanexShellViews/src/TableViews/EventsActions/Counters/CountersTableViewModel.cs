@@ -1,20 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garvanex.Controls;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Resources;
-using Garvanex.Shell.Commands;
+using Garvanex.Shell.Properties;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Views.DetailViews;
-using Garvanex.Shell.Views.ViewModels;
 using CentralServer;
 using Garvanex.Data;
 using Garvanex.Shell.Views.Common;
-using Garvanex.Shell.Views.EventsActions;
-using Garvanex.Shell.Views.TableViews.Common;
 
 namespace Garvanex.Shell.Views.TableViews.EventsActions.Counters
 {

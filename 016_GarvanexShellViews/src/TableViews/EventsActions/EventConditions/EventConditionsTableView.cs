@@ -1,15 +1,13 @@
 using CentralServer;
 using Garvanex.Data;
 using Garvanex.Controls;
-using Garvanex.Controls.Layout;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
-using Garvanex.Resources;
-using Garvanex.Shell.Events;
-using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
+using static Garvanex.Shell.Events;
+using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Views.DetailViews;
 using Garvanex.Controls.Grids.Heplers;
 using Settings = Garvanex.Shell.Properties.Settings;

@@ -3,7 +3,6 @@ using Garvanex.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Infrastructure.Bindings.ViewModels;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
@@ -49,7 +48,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules
         }
     }
 
-    [Annotations.Id("{4221D5C2-C265-428E-B8A1-439272297FD2}")]
+    [Garvanex.Infrastructure.Annotations.Id("{4221D5C2-C265-428E-B8A1-439272297FD2}")]
     public class EventSchedulesTableViewModel : EventsActionsTableViewModel<EventSchedulesTableItem>
     {
         public EventSchedulesTableViewModel()

@@ -1,5 +1,6 @@
 using System;
 using CentralServer;
+using Clt.DomainResources;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 

@@ -1,10 +1,7 @@
 using System;
 using CentralServer;
 using Garvanex.Controls;
-using Garvanex.Controls.Grids.Columns;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.GridsChartable;
-using Garvanex.Data.WcfProxies;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;

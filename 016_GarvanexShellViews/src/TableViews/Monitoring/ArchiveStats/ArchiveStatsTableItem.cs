@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Garvanex.Controls.Grids;
 using Garvanex.Data;
-using Garvanex.Infrastructure.ServiceModel;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.ChannelTreeEntries;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
 {

@@ -7,14 +7,7 @@ using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Preference;
-using Garvanex.Localization;
 using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Objects;
-using Garvanex.Shell.Services;
-using Garvanex.Shell.Views.Forms.DialogForms;
-using Garvanex.Shell.Views.TableItems;
-using Garvanex.Shell.Views.TableItems.Monitoring;
 using Garvanex.Shell.Views.TableViews;
 
 #endregion

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.BindingExtenders;
 using System.Linq.Expressions;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Layouts;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Shell.Properties;

@@ -1,17 +1,12 @@
 using System;
 using System.Linq.Expressions;
 using CentralServer;
-using Garvanex.Controls.ColourTheme.Theming.Models;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.Interaction.Enums;
-using Garvanex.Controls.Misc.Enums;
-using Garvanex.Controls.TaskDialogs;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Services.MouseService;
 using Garvanex.Shell.Views.Common;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Reports

@@ -2,36 +2,20 @@
 
 using System;
 using Garvanex.Controls.Grids;
-using Garvanex.Data.VisualObjects;
-using Garvanex.Infrastructure.ViewModels;
-using Garvanex.Infrastructure.ViewModels.Dialog;
-using Garvanex.Infrastructure.ViewModels.TableViews;
-using Garvanex.Infrastructure.ViewModels.Workplace.Monitoring;
 using Garvanex.Migration;
 using Garvanex.Shell.Properties;
-using Garvanex.Tabs;
-using Garvanex.Tabs.TableModels.TableViews;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using CentralServer;
-using UseCaseResults = Garvanex.Migration.CommandHelpers.UseCaseResults;
-using SystemCommands = Garvanex.Migration.CommandHelpers.SystemCommands;
 
 #endregion
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Servers
 {
-    using CentralServer;
-    using UiGlobals;
-    using Garvanex.Controls.UiGlobals;
+    using static Garvanex.Controls.UiGlobals;
     using Garvanex.Infrastructure.Utililities;
     using Garvanex.Infrastructure;
-    using Garvanex.Shell.UserControls.Monitoring;
-    using Garvanex.Shell.Utilities;
-    using Garvanex.Shell.UserControls.Dialog;
-    using Garvanex.Controls.Grids.TreeViews;
     using Garvanex.Controls.Helpers;
-    using Garvanex.Controls.Grids.Columns;
 
     /// <summary>
     /// Класс, описывающий отображение таблицы "Серверы" на основе базового класса TableView

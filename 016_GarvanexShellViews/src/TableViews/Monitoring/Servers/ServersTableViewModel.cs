@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garvanex.QueryExtensions;
 
 using CentralServer;
-using Garvanex.Shell.Entities.LookupTables;
 using Garvanex.Shell.Properties;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Servers

@@ -1,7 +1,6 @@
 using System;
 using CentralServer;
-using Garvanex.Controls.UiGlobals;
-using Garvanex.Controls.UiGlobals.ImageTypeStore;
+using static Garvanex.Controls.UiGlobals;
 using Garvanex.Shell.Helpers;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Tracks

@@ -1,8 +1,7 @@
 using System;
 
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
 
-using Garvanex.Qdx.Base;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids;
 using Garvanex.Shell.Properties;
@@ -12,7 +11,6 @@ using DevExpress.XtraEditors.Repository;
 using CentralServer;
 using RecordingStreamType = CentralServer.RecordingStreamTypes;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Shell.Utilities;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Tracks
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using CentralServer;
 using Garvanex.Controls.Helpers;
 using Garvanex.Data;
-using Garvanex.Data.Generic;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;

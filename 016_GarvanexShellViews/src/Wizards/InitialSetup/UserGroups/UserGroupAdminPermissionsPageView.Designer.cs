@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
         {
             this.garvanexSplitterControl1 = new Garvanex.Controls.Controls.GarvanexSplitterControl();
             this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
-            this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.ListView();
+            this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.ListView();
             this._administrationProfile = new Garvanex.Shell.Views.DetailViews.Shared.AdministrationProfile.AdministrationProfilePageView();
             this.SuspendLayout();
             // 

@@ -29,7 +29,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
 		private void InitializeComponent()
 		{
 			this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
-			this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.ListView();
+			this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.ListView();
 			this.garvanexSplitterControl1 = new Garvanex.Controls.Controls.GarvanexSplitterControl();
 			this._resourcesView = new Garvanex.Shell.Views.DetailViews.Shared.Permissions.PermissionsView();
 			this.SuspendLayout();

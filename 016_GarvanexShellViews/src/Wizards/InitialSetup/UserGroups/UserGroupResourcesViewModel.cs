@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using CentralServer;
 using Garvanex.Data;
+using Garvanex.Data.Designer;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Data.Local;

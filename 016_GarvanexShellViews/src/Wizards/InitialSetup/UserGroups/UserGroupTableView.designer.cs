@@ -85,7 +85,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
 			// 
 			// _delete
 			// 
-			this._delete.Image = global::Images.icon_16_delete;
+			this._delete.Image = global::Garvanex.Images.icon_16_delete;
 			this._delete.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.GarvanexSimpleButton_DefaultNavigationSecondary;
 			this._delete.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Default_Navigation_Secondary_SmallRounded;
 			this._delete.DialogResult = System.Windows.Forms.DialogResult.None;
@@ -108,7 +108,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
 			resources.ApplyResources(this._create, "_create");
 			this._create.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.GarvanexSimpleButton_DefaultMainSplitY;
 			this._create.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Default_Main_Accent_Split_Y;
-			this._create.Image = global::Images.icon_16_add;
+			this._create.Image = global::Garvanex.Images.icon_16_add;
 			this._create.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleLeft;
 			this._create.Name = "_create";
 			// 

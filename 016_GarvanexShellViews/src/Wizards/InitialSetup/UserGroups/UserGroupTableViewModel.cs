@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Garvanex.Shell.ViewModels;
-using Garvanex.Shell.Wizards.InitialSetup;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
 {

@@ -7,7 +7,6 @@ using Garvanex.Data.Local;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Shell.Services.DataSetManager;
 using Garvanex.Shell.Views.DetailViews.Shared.AdministrationProfile;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
@@ -52,7 +51,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
 
                 // The clear and refill run inside the suspension, so listeners are not notified
                 // item by item.
-                using (Helpers.SuspendListChangedEvents(_permissions, true))
+                using (_permissions.SuspendListChangedEvents(true))
                 {
 
                     if(_current==null)

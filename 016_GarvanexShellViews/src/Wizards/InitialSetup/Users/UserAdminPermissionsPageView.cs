@@ -1,13 +1,9 @@
 using DevExpress.XtraNavBar;
 using Garvanex.Controls.Controls;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.WcfExtensions;
-using Garvanex.Shell.GarvanexIpClient;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews;
-using Garvanex.Shell.Views.DetailViews.Setting;
 using Garvanex.Shell.Views.DetailViews.Shared.AdministrationProfile;
-using Garvanex.Shell.Views.SharedControls;
 using Garvanex.Views;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users

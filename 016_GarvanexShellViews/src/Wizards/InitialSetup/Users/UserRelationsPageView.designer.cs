@@ -26,7 +26,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.Users.ListView();
+            this._listView = new Garvanex.Shell.Views.Wizards.InitialSetup.ListView();
             this.garvanexSplitterControl1 = new Garvanex.Controls.Controls.GarvanexSplitterControl();
             this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
             this._resourcesView = new Garvanex.Shell.Views.Common.ResourceSelectorView();
@@ -97,6 +97,6 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         private Garvanex.Controls.Controls.GarvanexSplitterControl garvanexSplitterControl1;
         private Garvanex.Controls.UserControls.GarvanexViewHeaderControl _header;
         private Garvanex.Shell.Views.Common.ResourceSelectorView _resourcesView;
-        private Garvanex.Shell.Views.Wizards.InitialSetup.Users.ListView _listView;
+        private Garvanex.Shell.Views.Wizards.InitialSetup.ListView _listView;
     }
 }

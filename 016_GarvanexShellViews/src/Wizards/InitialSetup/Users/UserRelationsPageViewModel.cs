@@ -1,11 +1,6 @@
 using System;
 using Garvanex.Shell.ViewModels;
-using Garvanex.Shell.Views.Controls;
-using Garvanex.Shell.Wizards.InitialSetup;
-using Garvanex.Shell.Wizards.InitialSetup.Pages;
 using Garvanex.Infrastructure.Bindings;
-using Garvanex.Infrastructure.Bindings.CommandBindings;
-using Garvanex.Infrastructure.Bindings.PageNavigation;
 using CentralServer;
 using Garvanex.Views;
 using Garvanex.Data.Local;

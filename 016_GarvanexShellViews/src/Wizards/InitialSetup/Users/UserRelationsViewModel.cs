@@ -7,10 +7,8 @@ using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Shell.Data;
-using Garvanex.Shell.Entities.Validation;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Data.Local;
-using Garvanex.Shell.Views.Enitites.Validation;
 using Garvanex.Data;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users

@@ -9,7 +9,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components;
-        private Garvanex.Views.Grids.ListView _listView;
+        private Garvanex.Shell.Views.Wizards.InitialSetup.ListView _listView;
         private Garvanex.Controls.Controls.GarvanexSplitterControl garvanexSplitterControl1;
         private Garvanex.Controls.UserControls.GarvanexViewHeaderControl _header;
         private PermissionsView _resourcesView;
@@ -37,7 +37,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         {
             garvanexSplitterControl1 = new Garvanex.Controls.Controls.GarvanexSplitterControl();
             _header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
-            _listView = new Garvanex.Views.Grids.ListView();
+            _listView = new Garvanex.Shell.Views.Wizards.InitialSetup.ListView();
             _resourcesView = new PermissionsView();
             SuspendLayout();
             // 

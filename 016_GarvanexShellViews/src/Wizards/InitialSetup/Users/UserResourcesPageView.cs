@@ -8,14 +8,14 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
     {
         public UserResourcesPageViewModel(UserWizardViewModel parent)
         {
-            ListViewModel = new Garvanex.Views.ListViewModel<UserTableItem>(parent.Users);
+            ListViewModel = new ListViewModel<UserTableItem>(parent.Users);
             ResourcesViewModel = new UserResourcesViewModel(parent.DataSet);
 
             // Every change of list position pushes the chosen user into the resources view model.
             ListViewModel.CurrentChanged += ListViewModelCurrentChanged;
         }
 
-        public Garvanex.Views.ListViewModel<UserTableItem> ListViewModel { get; private set; }
+        public ListViewModel<UserTableItem> ListViewModel { get; private set; }
         public UserResourcesViewModel ResourcesViewModel { get; private set; }
 
         private void ListViewModelCurrentChanged(object sender, System.EventArgs e)

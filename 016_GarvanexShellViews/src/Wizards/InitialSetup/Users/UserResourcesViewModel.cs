@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using CentralServer;
-using CentralServer.Administration;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Data;
 using Garvanex.Data;
-using Garvanex.Shell.Data.Actions;
+using Garvanex.Data.Designer;
 using Garvanex.Shell.Views.DetailViews.Shared.Permissions;
 using Garvanex.Data.Local;
 
@@ -45,7 +44,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
                 {
                     // With no current user, or no verbs for its type, the list is empty, so no
                     // resources match and the resource list is cleared.
-                    var items = (_current != null ? ServerModelHelpers.GetVerbs(_current.Type) : null) ?? new List<Verb>();
+                    var items = (_current != null ? ServerModelHelpers.GetVerbs(_current.Type, ResourceType.Any) : null) ?? new List<Verb>();
 
                     // Keeps only resources whose type is the target of some verb that the current
                     // user's type can perform.

@@ -2,7 +2,6 @@ using CentralServer;
 using Garvanex.Data;
 using Garvanex.Data.Local;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Resources;
 using Garvanex.Views.Grids;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users

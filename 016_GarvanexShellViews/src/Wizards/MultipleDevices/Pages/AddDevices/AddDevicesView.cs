@@ -1,13 +1,15 @@
 using System;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Controls.UiGlobals;
+using static Garvanex.Controls.UiGlobals;
+using DevExpress.XtraGrid;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings.Generic;
 using Garvanex.Shell.Properties;
 using Garvanex.Controls.Controls;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Bindings.Commands;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Garvanex.Controls.Editors;
@@ -128,7 +130,7 @@ namespace Garvanex.Shell.Views.Wizards.MultipleDevices.Pages.AddDevices
         // Starts at 1 to match the spin edit's range of 1 to 9999. The add button passes the
         // current value as the command's amount.
         ObservableProperty<int> amountEditValue = new ObservableProperty<int>(1);
-        ControlBindings.AddParameterizedCommandBinding(_addButton, ViewModel.AddCommand, ViewModel.AddCommand.DefaultBindingOptions, amountEditValue);
+        ControlBindings.AddParameterizedCommandBinding(_addButton, ViewModel.AddCommand, ViewModel.AddCommand.DefaultBindingOptions(), amountEditValue);
         ControlBindings.AddBinding(_deviceDetailedTextbox.TextEdit, x => x.Text, ViewModel, x => x.ModelName);
         ControlBindings.AddBinding(_amount, x => x.EditValue, amountEditValue);
         _grid.DataSource = ViewModel.Models;

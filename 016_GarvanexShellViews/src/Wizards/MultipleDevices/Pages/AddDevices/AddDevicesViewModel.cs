@@ -105,7 +105,7 @@ namespace Garvanex.Shell.Views.Wizards.MultipleDevices.Pages.AddDevices
                         // persisted set. Numbers are tried upward until one is free.
                         while (
                             _parentViewModel.ResourceUniqueStringsManager.ValueCount<CentralServer.Device>(
-                            new Data.EntitySet[]
+                            new Garvanex.Data.EntitySet[]
                                 {
                                     _parentViewModel.LocalSet, _parentViewModel.PersistedSet
                                 }, "Title", device.Title) != 0)

@@ -1,0 +1,11 @@
+using CentralServer;
+
+namespace Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules
+{
+    public class EventSchedulesTableItem : ResourceTableItem
+    {
+        public EventSchedulesTableItem(EventSchedule schedule) : base(schedule)
+        {
+        }
+    }
+}

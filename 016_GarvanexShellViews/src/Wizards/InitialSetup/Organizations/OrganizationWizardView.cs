@@ -1,0 +1,13 @@
+namespace Garvanex.Shell.Views.Wizards.InitialSetup.Organizations
+{
+    /// <summary>
+    /// The organization wizard dialog: its page with OK, Cancel and Apply.
+    /// </summary>
+    public class OrganizationWizardView : MultiDetailPageView
+    {
+        public OrganizationWizardView()
+        {
+            ViewModelType = typeof(OrganizationWizardDialogViewModel);
+        }
+    }
+}

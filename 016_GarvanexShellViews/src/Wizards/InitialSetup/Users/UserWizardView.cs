@@ -1,0 +1,13 @@
+namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
+{
+    /// <summary>
+    /// The user wizard dialog: its pages with OK, Cancel and Apply.
+    /// </summary>
+    public class UserWizardView : MultiDetailPageView
+    {
+        public UserWizardView()
+        {
+            ViewModelType = typeof(UserWizardDialogViewModel);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.ComponentModel;
+using System.Linq;
+using Garvanex.Controls;
+using Garvanex.Controls.NavBar;
+using Garvanex.Data.Local;
+using Garvanex.Shell.Properties;
+using Garvanex.Views;
+
+namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
+{
+    /// <summary>
+    /// The user step of the setup wizard: users are created on the first page, then related to
+    /// groups and given resources and administration permissions. All pages work on the wizard's
+    /// data set; the wizard sends it to the server when its step ends.
+    /// </summary>
+    public class UserWizardViewModel : MultiPageViewModel
+    {
+        public UserWizardViewModel(CsObjectDataSet dataSet)
+        {
+            DataSet = dataSet;
+            Users = new BindingList<UserTableItem>(dataSet.Users.OfType<UserTableItem>().ToList());
+
+            Groups.Add(new NavBarGroupViewModel { Text = Resources.EnterpriseWizardViewModel_User_Caption });
+            AddPage(new UserDetailPageViewModel(this), ImageType.User, Resources.EnterpriseWizardViewModel_User_Caption);
+            AddPage(new UserRelationsPageViewModel(this), ImageType.Membership, ImageType.Membership.ToString());
+            AddPage(new UserResourcesPageViewModel(this), ImageType.Resources, ImageType.Resources.ToString());
+            AddPage(new UserAdminPermissionsPageViewModel(this), ImageType.AdministrationProfile, ImageType.AdministrationProfile.ToString());
+        }
+
+        public CsObjectDataSet DataSet { get; private set; }
+
+        /// <summary>The users made in this wizard; the pages share this list.</summary>
+        public BindingList<UserTableItem> Users { get; private set; }
+
+        private void AddPage(PageViewModel page, ImageType image, string text)
+        {
+            var item = new NavBarItemViewModel { Text = text, Image = UiGlobals.ImageStore16[image], Group = Groups[0], Value = Items.Count };
+            Items.Add(item);
+            page.NavBarItem = item;
+            page.PropertyChanged += (sender, e) => UpdateState();
+            Pages.Add(page);
+        }
+    }
+}
