@@ -237,7 +237,7 @@ namespace Garvanex.Data
             return CsObjectInfoMapByCsObjectTypes[type].Type;
         }
 
-        public static CsObjectInfo GetCsObjectInfo(CSObjectTypes types)
+        public static CsObjectInfo GetCsObjectInfo(this CSObjectTypes types)
         {
             return CsObjectInfoMapByCsObjectTypes[types];
         }

@@ -115,7 +115,7 @@ namespace Install.Bootstrapper
 
             AddValidationRule(() => HttpPort,
                               () => this, 
-                              (SetupWizardViewModel x) => (x.HttpPort.IsValidPort()),
+                              (SetupWizardViewModel x) => (ValidationHelpers.IsValidPort(x.HttpPort)),
                               (SetupWizardViewModel x) => "Invalid port");
 
 
@@ -1136,7 +1136,7 @@ namespace Install.Bootstrapper
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
             MessageBoxIcon icon = MessageBoxIcon.Warning;
             MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1;
-            var understandMode = Garvanex.Views.GarvanexMessageBoxViewModel.MessageBoxMode.Default;
+            var understandMode = Garvanex.Views.GarvanexMessageBoxViewModel.MessageBoxMode.None;
             var customizedNames = new Dictionary<DialogResult, string> {
                 {DialogResult.Yes, Resources.SetupWizardViewModel_OnRestartRequired_RebootNow},
                 {DialogResult.No, Resources.SetupWizardViewModel_OnRestartRequired_Manually_reboot_later}};

@@ -4,7 +4,6 @@ namespace Garvanex.Shell.Views
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 	using Garvanex.Infrastructure.Annotations;
-	using Garvanex.Resources;
 	using DevExpress.XtraBars.Alerter;
 	using DevExpress.XtraBars.Docking;
 	using DevExpress.XtraEditors;

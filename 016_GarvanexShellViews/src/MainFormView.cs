@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Properties;
-using Garvanex.Shell.Views.Dialogs;
 
 namespace Garvanex.Shell.Views
 {

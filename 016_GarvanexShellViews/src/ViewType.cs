@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Organizations")]
         [ImageTypeAttribute(ImageType.Organization)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.Organizations.OrganizationsTableView))]
-        [RequiredFeature(Garvanex.Data.Feature.DomainController)]
+        [RequiredFeature(Garvanex.Data.Feature.Organizations)]
         [RequiredPermission(CentralServer.AdminPermissions.None)]
         Organizations = 2,
 
@@ -45,7 +45,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Networks")]
         [ImageTypeAttribute(ImageType.Network)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.Networks.NetworksTableView))]
-        [RequiredFeature(Feature.Network)]
+        [RequiredFeature(Feature.Networks)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewNetworks)]
         Networks = 3,
 
@@ -74,7 +74,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.ExternalService)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.ExternalServices.ExternalServicesTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewExternalService)]
-        [RequiredFeature(Feature.ExternalService)]
+        [RequiredFeature(Feature.ExternalServices)]
         ExternalServices = 6,
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_DataSources")]
         [ImageTypeAttribute(ImageType.Streams)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.DataSources.DataSourcesTableView))]
-        [RequiredFeature(Feature.DataSource)]
+        [RequiredFeature(Feature.ExternalData)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewDataSource)]
         DataSources = 11,
 
@@ -148,7 +148,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_FailoverClusters")]
         [ImageTypeAttribute(ImageType.FailoverCluster)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.FailoverClusters.FailoverClustersTableView))]
-        [RequiredFeature(Feature.VaClusters)]
+        [RequiredFeature(Feature.Failovers)]
         [RequiredPermission(CentralServer.AdminPermissions.UseView)]
         FailoverClusters = 14,
 
@@ -167,7 +167,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Layouts")]
         [ImageTypeAttribute(ImageType.Layout)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.Layouts.LayoutsTableView))]
-        [RequiredFeature(Feature.Layouts)]
+        [RequiredFeature(Feature.SharedLayouts)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewLayouts)]
         Layouts = 16,
 
@@ -177,7 +177,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_VideoWalls")]
         [ImageTypeAttribute(ImageType.VideoWall)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.VideoWalls.VideoWallsTableView))]
-        [RequiredFeature(Feature.VideoWall)]
+        [RequiredFeature(Feature.VideoWalls)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewVideoWall)]
         VideoWalls = 17,
 
@@ -187,7 +187,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_VisualGroups")]
         [ImageTypeAttribute(ImageType.MapObjects)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.VisualGroups.VisualGroupsTableView))]
-        [RequiredFeature(Feature.VisualGroup)]
+        [RequiredFeature(Feature.VisualGroups)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewVisualGroups)]
         VisualGroups = 18,
 
@@ -197,7 +197,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_UserButtons")]
         [ImageTypeAttribute(ImageType.UserButton)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.UserButtons.UserButtonsTableView))]
-        [RequiredFeature(Feature.UserButton)]
+        [RequiredFeature(Feature.UserButtons)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewUserButtons)]
         UserButtons = 19,
 
@@ -207,7 +207,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Reports")]
         [ImageTypeAttribute(ImageType.ReportTask)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Configuration.Reports.ReportsTableView))]
-        [RequiredFeature(Feature.Reporting)]
+        [RequiredFeature(Feature.Reports)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewReport)]
         Reports = 20,
 
@@ -228,7 +228,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Rule)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.EventActionRules.EventActionRulesTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         EventActionRules = 22,
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Event)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.Events.EventsTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         Events = 23,
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Action)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.Actions.ActionsTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         Actions = 24,
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.GlobalEvent)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.GlobalEvents.GlobalEventsTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         GlobalEvents = 25,
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Counter)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.Counters.CountersTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         Counters = 26,
 
         /// <summary>
@@ -278,7 +278,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Condition)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.EventConditions.EventConditionsTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         EventConditions = 27,
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Schedule)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules.EventSchedulesTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         EventSchedules = 28,
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_MailServers")]
         [ImageTypeAttribute(ImageType.Email)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.MailServers.MailServersTableView))]
-        [RequiredFeature(Feature.MailServer)]
+        [RequiredFeature(Feature.MailServers)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewMailServer)]
         MailServers = 29,
 
@@ -307,7 +307,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Opc")]
         [ImageTypeAttribute(ImageType.Opc)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.EventsActions.Opc.OpcTableView))]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         [RequiredFeature(Feature.Opc)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
         Opc = 30,
@@ -381,7 +381,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_MonitorVideoWalls")]
         [ImageTypeAttribute(ImageType.VideoWall)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Monitoring.VideoWalls.VideoWallsTableView))]
-        [RequiredFeature(Feature.VideoWall)]
+        [RequiredFeature(Feature.VideoWalls)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewMonitoring)]
         MonitorVideoWalls = 38,
 
@@ -392,7 +392,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.ExternalService)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Monitoring.ExternalServices.ExternalServicesTableView))]
         [RequiredPermission(CentralServer.AdminPermissions.ViewMonitoring)]
-        [RequiredFeature(Feature.ExternalService)]
+        [RequiredFeature(Feature.ExternalServices)]
         MonitorExternalServices = 39,
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace Garvanex.Shell.Views
         [Display(ResourceType = typeof(Garvanex.Shell.Properties.Resources), Name = "ViewType_Reports")]
         [ImageTypeAttribute(ImageType.ReportTask)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Monitoring.Reports.ReportsTableView))]
-        [RequiredFeature(Feature.Reporting)]
+        [RequiredFeature(Feature.Reports)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewMonitoring)]
         MonitorReports = 40,
 
@@ -422,7 +422,7 @@ namespace Garvanex.Shell.Views
         [ImageTypeAttribute(ImageType.Opc)]
         [ViewAttribute(typeof(Garvanex.Shell.Views.TableViews.Monitoring.Opc.OpcClientTableView))]
         [RequiredFeature(Feature.Opc)]
-        [RequiredFeature(Feature.EventsAndActions)]
+        [RequiredFeature(Feature.EventsActions)]
         [RequiredPermission(CentralServer.AdminPermissions.ViewEvents)]
         MonitorOpc = 42,
 

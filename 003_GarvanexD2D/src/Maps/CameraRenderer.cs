@@ -107,7 +107,7 @@ namespace Garvanex.D2D.Maps
                                     ? resources.CameraSectorWarnBrush
                                     : resources.CameraSectorNormalBrush;
 
-                    var matrix = new System.Windows.Media.Matrix();
+                    var matrix = System.Windows.Media.Matrix.Identity;
                     // Rotating by half the view angle centres the sector on the camera heading;
                     // the extra -90 degrees turns the local X axis to match the heading convention
                     // used for the icon.

@@ -5,7 +5,6 @@ using Clt.DomainResources;
 
 using Garvanex.Infrastructure.Utililities;
 
-
 using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;

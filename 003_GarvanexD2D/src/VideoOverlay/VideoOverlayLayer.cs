@@ -1,4 +1,3 @@
-
 namespace Garvanex.D2D.VideoOverlay
 {
     /// <summary>

@@ -22,6 +22,8 @@ namespace Garvanex.Infrastructure.Bindings
         /// </summary>
         private const int MAX_REENTRY = 2;
         private readonly IList<ICommand> _commands = new List<ICommand>();
+        private readonly Dictionary<string, Func<object>> _registeredProperties = new Dictionary<string, Func<object>>();
+        private readonly Dictionary<string, object> _registeredValues = new Dictionary<string, object>();
         /// <summary>
         /// Nesting count; updates run only at zero, so SuspendUpdates and ResumeUpdates must be
         /// paired.
@@ -168,6 +170,40 @@ namespace Garvanex.Infrastructure.Bindings
         protected void RegisterCommand(ICommand command)
         {
             this._commands.Add(command);
+        }
+
+        /// <summary>
+        /// Registers a property that each update re-announces when its value changed since the
+        /// last update, as [NotifyPropertyChanged] properties are.
+        /// </summary>
+        protected void RegisterProperty<TObject, TProperty>(Expression<Func<TObject, TProperty>> selector)
+            where TObject : CommandViewModel
+        {
+            var propertyWrapper = PropertyWrapperFactory.CreatePropertyWrapper(selector, true);
+            this._registeredProperties[propertyWrapper.Name] = () => propertyWrapper.Get((TObject)this);
+        }
+
+        protected override void NotifyProperties(bool autoOnly = false)
+        {
+            base.NotifyProperties(autoOnly);
+
+            if (autoOnly)
+            {
+                return;
+            }
+
+            foreach (var property in this._registeredProperties)
+            {
+                var value = property.Value();
+                object previous;
+                var known = this._registeredValues.TryGetValue(property.Key, out previous);
+                this._registeredValues[property.Key] = value;
+
+                if (!known || !object.Equals(previous, value))
+                {
+                    this.OnPropertyChanged(property.Key);
+                }
+            }
         }
 
         /// <summary>

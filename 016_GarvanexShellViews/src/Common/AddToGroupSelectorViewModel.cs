@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Garvanex.Controls;
-using Garvanex.Controls.Selectors;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Data;
 using CentralServer;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Controls.Layouts;
-using Garvanex.Controls.Shapes;
 using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Utililities;
 

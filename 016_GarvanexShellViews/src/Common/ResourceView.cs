@@ -3,7 +3,6 @@ using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings.Commands;
-using Garvanex.Infrastructure.Helpers;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.Shapes;
 using Garvanex.Infrastructure.Bindings;
 
 namespace Garvanex.Shell.Views.Common

@@ -172,18 +172,18 @@ namespace Garvanex.Shell.Views.MainView
             _navigatableViewsControl.NavBarManager.ResumeBind(true);
 
             ControlBindings.AddCommandBinding(_refresh, MainViewModel.RefreshCommand,
-                                              BindingOptions.MenuCommandStatusListen | BindingOptions.ControlEnabled);
+                                              BindingOptions.MenuCommandStatusListen | BindingOptions.Enabled);
             ControlBindings.AddCommandBinding(_backForward.Back, MainViewModel.GoBackCommand,
-                                              BindingOptions.MenuCommandStatusListen | BindingOptions.ControlEnabled);
+                                              BindingOptions.MenuCommandStatusListen | BindingOptions.Enabled);
             ControlBindings.AddCommandBinding(_backForward.Forward, MainViewModel.GoForwardCommand,
-                                              BindingOptions.MenuCommandStatusListen | BindingOptions.ControlEnabled);
+                                              BindingOptions.MenuCommandStatusListen | BindingOptions.Enabled);
 
             _navigatableViewsControl.NavBarManager.SelectedItemChanging += NavigationView_SelectedItemChanging;
             ControlBindings.AddNotifyPropertyChangedBinding(_navigatableViewsControl.NavBarManager, x => x.Value,
                                                             MainViewModel, x => x.NavigationViewType);
 
             ControlBindings.AddCommandBinding(_exitOrganization, MainViewModel.ExitOrganizationModeCommand,
-                                              BindingOptions.MenuCommandStatusListen | BindingOptions.ControlVisibility);
+                                              BindingOptions.MenuCommandStatusListen | BindingOptions.Visible);
 
             // The converter indexes _views directly, so every ViewType must already have an entry.
             // The RefreshView call above fills the map with every enum value before this binding
@@ -324,7 +324,7 @@ namespace Garvanex.Shell.Views.MainView
                                                                 ControlUpdateMode.Never, ControlUpdateMode.OnPropertyChanged);
 
                 ControlBindings.AddCommandBinding(menuItem, uiCommand,
-                                                  BindingOptions.MenuCommandStatusListen | BindingOptions.ControlVisibility);
+                                                  BindingOptions.MenuCommandStatusListen | BindingOptions.Visible);
 
                 popup.Items.Add(menuItem);
             }

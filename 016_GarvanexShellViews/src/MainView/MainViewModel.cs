@@ -20,7 +20,6 @@ using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Migration.ConfigTool.Importing;
-using Garvanex.Resources.Languages;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;

@@ -8285,5 +8285,716 @@ namespace Garvanex.Shell.Properties {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Recording directories.
+        /// </summary>
+        public static string StorageViewModel_Directories_Text {
+            get {
+                return ResourceManager.GetString("StorageViewModel_Directories_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Duration quota.
+        /// </summary>
+        public static string StorageViewModel_DurationQuota_Text {
+            get {
+                return ResourceManager.GetString("StorageViewModel_DurationQuota_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Retention.
+        /// </summary>
+        public static string StorageViewModel_RetentionQuota_Text {
+            get {
+                return ResourceManager.GetString("StorageViewModel_RetentionQuota_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Storage properties....
+        /// </summary>
+        public static string StorageView_OpenStorageProperties_Text {
+            get {
+                return ResourceManager.GetString("StorageView_OpenStorageProperties_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Key.
+        /// </summary>
+        public static string ServerDetailView_Key_Caption {
+            get {
+                return ResourceManager.GetString("ServerDetailView_Key_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failover node.
+        /// </summary>
+        public static string ServerDetailView_IsFailoverNode_Caption {
+            get {
+                return ResourceManager.GetString("ServerDetailView_IsFailoverNode_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Synchronization.
+        /// </summary>
+        public static string ServerDetailView_SyncMode_Caption {
+            get {
+                return ResourceManager.GetString("ServerDetailView_SyncMode_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Video analytics licence....
+        /// </summary>
+        public static string ServerDetailView_VcaLicense_Text {
+            get {
+                return ResourceManager.GetString("ServerDetailView_VcaLicense_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Login.
+        /// </summary>
+        public static string UserDetailView_Login_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_Login_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full name.
+        /// </summary>
+        public static string UserDetailView_Fullname_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_Fullname_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E-mail.
+        /// </summary>
+        public static string UserDetailView_Email_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_Email_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enabled.
+        /// </summary>
+        public static string UserDetailView_IsEnabled_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_IsEnabled_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User cannot change password.
+        /// </summary>
+        public static string UserDetailView_UserCannotChangePassword_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_UserCannotChangePassword_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User must change password at next login.
+        /// </summary>
+        public static string UserDetailView_UserMustChangePassword_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_UserMustChangePassword_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Password never expires.
+        /// </summary>
+        public static string UserDetailView_PasswordNeverExpires_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_PasswordNeverExpires_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Organization.
+        /// </summary>
+        public static string UserDetailView_Organization_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_Organization_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Override the default connection limit.
+        /// </summary>
+        public static string UserDetailView_OverrideConnectionLimit_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_OverrideConnectionLimit_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Simultaneous connections.
+        /// </summary>
+        public static string UserDetailView_ConnectionLimit_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_ConnectionLimit_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model.
+        /// </summary>
+        public static string DeviceDetailView_Model_Caption {
+            get {
+                return ResourceManager.GetString("DeviceDetailView_Model_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hardware id.
+        /// </summary>
+        public static string DeviceDetailView_HardwareId_Caption {
+            get {
+                return ResourceManager.GetString("DeviceDetailView_HardwareId_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add....
+        /// </summary>
+        public static string RecordingScheduleDetailView_Add_Text {
+            get {
+                return ResourceManager.GetString("RecordingScheduleDetailView_Add_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit....
+        /// </summary>
+        public static string RecordingScheduleDetailView_Edit_Text {
+            get {
+                return ResourceManager.GetString("RecordingScheduleDetailView_Edit_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove.
+        /// </summary>
+        public static string RecordingScheduleDetailView_Remove_Text {
+            get {
+                return ResourceManager.GetString("RecordingScheduleDetailView_Remove_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file is not an image..
+        /// </summary>
+        public static string MapDetailViewModel_NotAnImage_Error {
+            get {
+                return ResourceManager.GetString("MapDetailViewModel_NotAnImage_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif|All files|*.*.
+        /// </summary>
+        public static string MapDetailViewModel_ImageFilter {
+            get {
+                return ResourceManager.GetString("MapDetailViewModel_ImageFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load image....
+        /// </summary>
+        public static string MapDetailView_LoadImage_Text {
+            get {
+                return ResourceManager.GetString("MapDetailView_LoadImage_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recording profile or schedule.
+        /// </summary>
+        public static string RecordingConfigDetailView_ProfileOrSchedule_Caption {
+            get {
+                return ResourceManager.GetString("RecordingConfigDetailView_ProfileOrSchedule_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ping.
+        /// </summary>
+        public static string NetworkPageDetailView_Ping_Text {
+            get {
+                return ResourceManager.GetString("NetworkPageDetailView_Ping_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open web page.
+        /// </summary>
+        public static string NetworkPageDetailView_OpenInBrowser_Text {
+            get {
+                return ResourceManager.GetString("NetworkPageDetailView_OpenInBrowser_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum password length.
+        /// </summary>
+        public static string SecurityPolicyView_MinimumPasswordLength_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MinimumPasswordLength_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum number of symbols.
+        /// </summary>
+        public static string SecurityPolicyView_MinimumNumberOfSymbols_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MinimumNumberOfSymbols_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum number of uppercase letters.
+        /// </summary>
+        public static string SecurityPolicyView_MinimumNumberOfUppercaseLetters_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MinimumNumberOfUppercaseLetters_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum number of lowercase letters.
+        /// </summary>
+        public static string SecurityPolicyView_MinimumNumberOfLowercaseLetters_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MinimumNumberOfLowercaseLetters_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum number of digits.
+        /// </summary>
+        public static string SecurityPolicyView_MinimumNumberOfDigits_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MinimumNumberOfDigits_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Password expiration period (days).
+        /// </summary>
+        public static string SecurityPolicyView_PasswordExpirationPeriod_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_PasswordExpirationPeriod_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Previous passwords remembered.
+        /// </summary>
+        public static string SecurityPolicyView_NumberOfPreviousPasswordsToRemember_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_NumberOfPreviousPasswordsToRemember_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Simultaneous connections per login.
+        /// </summary>
+        public static string SecurityPolicyView_MaximumConnectionsPerLogin_Caption {
+            get {
+                return ResourceManager.GetString("SecurityPolicyView_MaximumConnectionsPerLogin_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Restart the services when they stop answering.
+        /// </summary>
+        public static string WatchdogView_IsEnabled_Caption {
+            get {
+                return ResourceManager.GetString("WatchdogView_IsEnabled_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Answer timeout (seconds).
+        /// </summary>
+        public static string WatchdogView_Timeout_Caption {
+            get {
+                return ResourceManager.GetString("WatchdogView_Timeout_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to None.
+        /// </summary>
+        public static string ChannelLinkPageView_Clear_Text {
+            get {
+                return ResourceManager.GetString("ChannelLinkPageView_Clear_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Audio source.
+        /// </summary>
+        public static string AudioConfigurationView_AudioSource_Caption {
+            get {
+                return ResourceManager.GetString("AudioConfigurationView_AudioSource_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data source.
+        /// </summary>
+        public static string DataSourceConfigurationView_DataSource_Caption {
+            get {
+                return ResourceManager.GetString("DataSourceConfigurationView_DataSource_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dewarp the fisheye picture.
+        /// </summary>
+        public static string DewarpConfigurationView_IsEnabled_Caption {
+            get {
+                return ResourceManager.GetString("DewarpConfigurationView_IsEnabled_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New storage....
+        /// </summary>
+        public static string ServerStorageSelectorViewModel_NewStorage_Text {
+            get {
+                return ResourceManager.GetString("ServerStorageSelectorViewModel_NewStorage_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motion detection.
+        /// </summary>
+        public static string MotionDetectorDetailView_Mode_Caption {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_Mode_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sensitivity.
+        /// </summary>
+        public static string MotionDetectorDetailView_Sensitivity_Caption {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_Sensitivity_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimal frame interval.
+        /// </summary>
+        public static string MotionDetectorDetailView_Interval_Caption {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_Interval_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Analyse the secondary stream.
+        /// </summary>
+        public static string MotionDetectorDetailView_UseLowResolutionStream_Caption {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_UseLowResolutionStream_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exclusion grid....
+        /// </summary>
+        public static string MotionDetectorDetailView_ExclusionGrid_Text {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_ExclusionGrid_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Administration profile.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AdministrationProfile {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AdministrationProfile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Audit policy.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AuditPolicy {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AuditPolicy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available groups.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AvailableGroups {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AvailableGroups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available members.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AvailableMembers {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AvailableMembers", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available resources.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AvailableResources {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AvailableResources", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available users.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_AvailableUsers {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_AvailableUsers", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Channel audio configuration.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Channel_audio_configuration {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Channel_audio_configuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Channel configuration.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Channel_configuration {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Channel_configuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Channels.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Channels {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Channels", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connections.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Connections {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Connections", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data source configuration.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_DataSource_configuration {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_DataSource_configuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dewarp configuration.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Dewarp_configuration {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Dewarp_configuration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to External service events and actions.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_ExternalServiceEventsAndActions {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_ExternalServiceEventsAndActions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failover.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Failover {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Failover", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Marking.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Marking {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Marking", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Members.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Members {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Members", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Membership.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Membership {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Membership", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Motion detector.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Motion_detector {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Motion_detector", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Network.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Network {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Network", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Permissions.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Permissions {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Permissions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Related resources.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_RelatedResources {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_RelatedResources", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Resources.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Resources {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Resources", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Security policy.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_SecurityPolicy {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_SecurityPolicy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected groups.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_SelectedGroups {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_SelectedGroups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected members.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_SelectedMembers {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_SelectedMembers", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected resources.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_SelectedResources {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_SelectedResources", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Selected users.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_SelectedUsers {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_SelectedUsers", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Storage.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Storage {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Storage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Watchdog.
+        /// </summary>
+        public static string GarvanexObjectView_GetDefaultViewInfo_Watchdog {
+            get {
+                return ResourceManager.GetString("GarvanexObjectView_GetDefaultViewInfo_Watchdog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Day.
+        /// </summary>
+        public static string RecordingScheduleDetailView_DayColumn_Caption {
+            get {
+                return ResourceManager.GetString("RecordingScheduleDetailView_DayColumn_Caption", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -1,7 +1,5 @@
 using Garvanex.Infrastructure;
 using Garvanex.Controls.Grids.Heplers;
-using Garvanex.Resources;
-using Garvanex.Infrastructure.ExtensionMethods;
 
 namespace Garvanex.Shell.Views.TableViews
 {

@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.Controls.GarvanexFill;
-using Garvanex.Controls.Controls.GarvanexFill.Interfaces;
 using Garvanex.Controls.Editors;
 using Garvanex.Controls.Layouts;
-using Garvanex.Controls.Shapes;
 using Garvanex.Controls.UserControls;
 using Garvanex.Shell.Views.Common;
 

@@ -1,5 +1,5 @@
 // Stand-in for BruTile's GlobalSphericalMercator: the world in spherical mercator metres (EPSG:3857),
-// 256-pixel tiles, level z having 2^z by 2^z tiles.
+// 256-pixel tiles, level z having 2^z by 2^z tiles; rows count from the bottom (TMS) unless told otherwise.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace BruTile.Predefined
         private readonly Dictionary<string, Resolution> _resolutions = new Dictionary<string, Resolution>();
 
         public GlobalSphericalMercator(int minZoomLevel = 0, int maxZoomLevel = 19, string name = null)
-            : this(YAxis.OSM, minZoomLevel, maxZoomLevel, name)
+            : this(YAxis.TMS, minZoomLevel, maxZoomLevel, name)
         {
         }
 

@@ -79,6 +79,15 @@ namespace Garvanex.Controls.Helpers
 
 			// This style is not cloned from Default, so it does not get the default font.
 			DefaultPropertyEditorStyleController = CreateStyleController(Style.DefaultPropertyEditor);
+
+			// Styles without settings of their own take the default look.
+			foreach (Style style in System.Enum.GetValues(typeof(Style)))
+			{
+				if (!_styleControllers.ContainsKey(style))
+				{
+					CreateStyleController(style, DefaultStyleController);
+				}
+			}
 		}
 
 		#endregion C-tors
@@ -184,7 +193,73 @@ namespace Garvanex.Controls.Helpers
 			/// <summary>
 			/// Кнопка без подсветки
 			/// </summary>
-			TransparentButton
+			TransparentButton,
+			ActionButton,
+			Actions,
+			ActivateApplyButtonInTransparentPanel,
+			ActivateEditors,
+			ActivateLabels,
+			ApplicationDescriptionEditBuiltInBottomBarButton,
+			Auto,
+			ButtonPrimary,
+			Caption,
+			Confirm,
+			ControlStyleController,
+			CustomStyle,
+			Dark,
+			Default_Main_Accent_Split_Y,
+			Default_Navigation_Secondary_SmallRounded,
+			Default_None_Primary_SemiLarge,
+			DescriptionLableControllerStyle,
+			EditableComboBoxControllerStyle,
+			FooterButton,
+			FormButton,
+			GarvanexEdit,
+			GrayControl,
+			GrayLabel,
+			GridButton,
+			GroupHeader,
+			ImageButton,
+			Info,
+			Item,
+			Label,
+			LabelControllerStyle,
+			LabelDefault_Title,
+			LabelGroupControllerStyle,
+			Lighten4,
+			Lighten5,
+			Linklabel,
+			Nada,
+			Normal,
+			NormalText,
+			Note,
+			PanelBackgound,
+			PopupButton,
+			Primary,
+			Report,
+			Search,
+			Secondary,
+			SecondaryAccent,
+			SecondaryButton,
+			ServerCommand,
+			Simple,
+			SimpleBlueStyle,
+			SimpleButtonDefault_Default,
+			Text,
+			TextEditBacklandNonCalculated,
+			ThickBorder,
+			ThinBorder,
+			TimeEdit,
+			Toolbar,
+			UiStyleSimpleButtonPanelControl,
+			UpDown,
+			View2_Commands,
+			View2_Commands_Command,
+			View2_WarningContainer,
+			WarningNote,
+			main_caption,
+			medieum_medieum_gradient,
+			timelog_caption
 		}
 
 		#endregion Nested types

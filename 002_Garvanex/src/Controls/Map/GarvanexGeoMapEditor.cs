@@ -254,7 +254,7 @@ namespace Garvanex.Controls.Map
             foreach (var mapItemType in types)
             {
                 // None gets no toolbar label, so it can never be an allowed type.
-                if (mapItemType != MapItemType.None)
+                if (mapItemType != MapItemType.Background)
                 {
                     var label = new GarvanexLabel();
                     label.Appearance.Image = GetBitmapForItem(mapItemType);
@@ -291,13 +291,13 @@ namespace Garvanex.Controls.Map
         {
             switch (mapItemType)
             {
-                case MapItemType.Device:
+                case MapItemType.Camera:
                     return Images.icon_16_devices;
-                case MapItemType.Map:
+                case MapItemType.MapLink:
                     return Images.icon_16_maps;
                 case MapItemType.UserButton:
                     return Images.icon_16_user_button;
-                case MapItemType.Layout:
+                case MapItemType.SharedLayout:
                     return Images.icon_16_layouts;
                 case MapItemType.Door:
                     return Images.icon_16_door;
@@ -393,7 +393,7 @@ namespace Garvanex.Controls.Map
             this._delete.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.FlowPanelButtonStyle2;
             this._delete.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Default;
             this._delete.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._delete.Image = Garvanex.Controls.Images.icon_16_delete;
+            this._delete.Image = global::Garvanex.Images.icon_16_delete;
             this._delete.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._delete.Inflate = 0;
             this._delete.IsRounded = false;

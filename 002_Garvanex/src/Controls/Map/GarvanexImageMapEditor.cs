@@ -189,7 +189,7 @@ namespace Garvanex.Controls.Map
                     return true;
                 }
             }
-            mapItemType = MapItemType.None;
+            mapItemType = MapItemType.Background;
             return false;
         }
 
@@ -254,7 +254,7 @@ namespace Garvanex.Controls.Map
             foreach (MapItemType itemType in values)
             {
                 // None is a placeholder value and gets no toolbar label.
-                if (itemType != MapItemType.None)
+                if (itemType != MapItemType.Background)
                 {
                     GarvanexLabel button = new GarvanexLabel();
                     button.Appearance.Image = GetBitmapForItem(itemType);
@@ -290,13 +290,13 @@ namespace Garvanex.Controls.Map
         {
             switch (mapItemType)
             {
-                case MapItemType.Hardware:
+                case MapItemType.Camera:
                     return Images.icon_16_devices;
-                case MapItemType.Map:
+                case MapItemType.MapLink:
                     return Images.icon_16_maps;
-                case MapItemType.Button:
+                case MapItemType.UserButton:
                     return Images.icon_16_user_button;
-                case MapItemType.Layout:
+                case MapItemType.SharedLayout:
                     return Images.icon_16_layouts;
                 case MapItemType.Door:
                     return Images.icon_16_door;

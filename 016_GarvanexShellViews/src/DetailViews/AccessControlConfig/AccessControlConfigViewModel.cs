@@ -19,10 +19,10 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 		{
 			PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.Details));
 
-			AssignSubmodel(x => PasswordBlock, new PasswordBlockProperty());
+			AssignSubmodel(this, x => PasswordBlock, new PasswordBlockProperty());
 
-			AssignSubmodel(x => ServerId, new ResourceIdImageTextProperty());
-			SetCommand(x => SelectServerIdCommand, new HardCommand(ExecuteSelectServerIdCommand, CanExecuteSelectServerIdCommand));
+			AssignSubmodel(this, x => ServerId, new ResourceIdImageTextProperty());
+			SetCommand(this, x => SelectServerIdCommand, new HardCommand(ExecuteSelectServerIdCommand, CanExecuteSelectServerIdCommand));
 
 			// Title must contain a non-space character. An empty or whitespace-only title fails
 			// validation.
@@ -121,7 +121,7 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 					Id = Globals.CurrentSession.ObjectFactory.GetNextId(),
 					AccessControlType = AccessControlTypes.NetAxUtility,
 					Enabled = true,
-					ServerId = Data.SystemId.BuiltInCentralServerId
+					ServerId = Garvanex.Data.SystemId.BuiltInCentralServerId
 				};
 			return result;
 		}

@@ -75,7 +75,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 
         public Image TargetImage
         {
-            get { return _target == null ? null : ImageHelper.GetImage16(_target, ImageType.Default); }
+            get { return _target == null ? null : ImageHelper.GetImage16(_target, ImageType.None); }
         }
 
         public string TargetTitle

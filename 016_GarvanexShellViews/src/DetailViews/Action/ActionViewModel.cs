@@ -28,19 +28,19 @@ namespace Garvanex.Shell.Views.DetailViews.Action
                 { ActionTypes.RunProgram, PageViewType.RunProgramAction },
                 { ActionTypes.ActivatePtzPreset, PageViewType.ActivatePtzPresetAction },
                 { ActionTypes.ControlDigitalOutput, PageViewType.ControlDigitalOutputAction },
-                { ActionTypes.PopupObject, Globals.Features.Contains(Feature.VideoGridShower) ? PageViewType.PopupObjectAction : PageViewType.UnknownAction },
+                { ActionTypes.PopupObject, Globals.Features.Contains(Feature.VideoWalls) ? PageViewType.PopupObjectAction : PageViewType.UnknownAction },
                 { ActionTypes.HighlightOnMap, PageViewType.HighlightOnMapAction },
                 { ActionTypes.SendHttpRequest, PageViewType.SendHttpRequestAction },
                 { ActionTypes.SnmpTrap, PageViewType.SnmpTrapAction},
                 { ActionTypes.CreateBookmark, PageViewType.CreateBookmarkAction},
                 { ActionTypes.SendEventToClient, PageViewType.SendEventToClientAction},
-                { ActionTypes.ExternalService, Globals.Features.Contains(Feature.ZeroMqExternalServiceSupport) ? PageViewType.ExternalServiceAction : PageViewType.UnknownAction},
+                { ActionTypes.ExternalService, Globals.Features.Contains(Feature.ExternalServices) ? PageViewType.ExternalServiceAction : PageViewType.UnknownAction},
                 { ActionTypes.ExportSnapshot, PageViewType.ExportSnapshotAction},
                 { ActionTypes.StartAudioOutput, PageViewType.StartAudioOutputAction},
                 { ActionTypes.StopAudioOutput, PageViewType.StopAudioOutputAction},
-                { ActionTypes.BolidOrion, Globals.Features.Contains(Feature.BolidVVN) ? PageViewType.BolidOrionAction : PageViewType.UnknownAction},
-                { ActionTypes.ManageAccessControlDoor, Globals.Features.Contains(Feature.Elberex4834) ? PageViewType.ManageAccessControlDoorAction : PageViewType.UnknownAction},
-                { ActionTypes.OpcClient, Globals.Features.Contains(Feature.OpcClientSupport) ? PageViewType.OpcClientAction : PageViewType.UnknownAction}
+                { ActionTypes.BolidOrion, Globals.Features.Contains(Feature.BolidOrion) ? PageViewType.BolidOrionAction : PageViewType.UnknownAction},
+                { ActionTypes.ManageAccessControlDoor, Globals.Features.Contains(Feature.AccessControl) ? PageViewType.ManageAccessControlDoorAction : PageViewType.UnknownAction},
+                { ActionTypes.OpcClient, Globals.Features.Contains(Feature.Opc) ? PageViewType.OpcClientAction : PageViewType.UnknownAction}
             };
 
             // Several types share the UnknownAction page, so each page is registered once.

@@ -23,7 +23,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         public readonly BindingList<OrionCameraActionCodes> Codes = new BindingList<OrionCameraActionCodes>(Enum.GetValues(typeof(OrionCameraActionCodes)).Cast<OrionCameraActionCodes>().Where(x => x != OrionCameraActionCodes.Unknown).ToList());
 
         public BolidOrionActionDetailViewModel()
-            : base(ActionTypes.BolidOrion)
+            : base(ActionTypes.BolidOrion, Garvanex.Infrastructure.Validation.UseOption.Required)
         {
             // Code fails validation when it is Unknown or an int from stored data that matches no
             // member.

@@ -40,8 +40,8 @@ namespace Garvanex.Shell.Views.DetailViews.Action
                 x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat));
 
             // User timeout requirements use input validator.
-            AddValidationRule(() => RequestTimeoutSeconds, () => this,
-                x => !x.RequestUserDescription || (x.RequestTimeoutSeconds.IsInRange(5, 600)),
+            AddValidationRule<CreateBookmarkActionDetailViewModel, int>(() => RequestTimeoutSeconds, () => this,
+                x => !x.RequestUserDescription || (ValidationHelpers.IsInRange(x.RequestTimeoutSeconds, 5, 600)),
                 x => string.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 5, 600));
 
             // Command to select a target.

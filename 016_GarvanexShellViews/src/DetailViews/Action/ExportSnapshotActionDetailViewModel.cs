@@ -58,18 +58,18 @@ namespace Garvanex.Shell.Views.DetailViews.Action
            
             // Host rules apply in every mode except Local. This rule rejects only null. A non-null
             // value goes on to the host-name check below.
-            AddValidationRule(() => Host, x => this, x => ExportSnapshotType == ExportSnapshotType.Local || Host != null, x => Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat);
+            AddValidationRule(() => Host, () => this, x => ExportSnapshotType == ExportSnapshotType.Local || Host != null, x => Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat);
            
             // A null host is skipped here so that it reports the empty-field error only, not two
             // errors.
-            AddValidationRule(() => Host, x => this, x => ExportSnapshotType == ExportSnapshotType.Local || Host == null || ValidationHelpers.IsValidHostName(Host), x => Resources.GenericValidation_Field_NotValidHostOrIpAddress_ErrorFormat);
+            AddValidationRule(() => Host, () => this, x => ExportSnapshotType == ExportSnapshotType.Local || Host == null || ValidationHelpers.IsValidHostName(Host), x => Resources.GenericValidation_Field_NotValidHostOrIpAddress_ErrorFormat);
            
-            AddValidationRule(() => Port, x => this, x => ExportSnapshotType == ExportSnapshotType.Local || ValidationHelpers.IsValidPort(Port), x => Resources.GenericValidation_Field_NotValidPort_ErrorFormat);
+            AddValidationRule(() => Port, () => this, x => ExportSnapshotType == ExportSnapshotType.Local || ValidationHelpers.IsValidPort(Port), x => Resources.GenericValidation_Field_NotValidPort_ErrorFormat);
            
             // Local path rules apply in every mode except Network. A blank path fails this rule,
             // and the format rule below skips it, so only one error shows.
-            AddValidationRule(() => LocalPath, x => this, x => ExportSnapshotType == ExportSnapshotType.Network || !string.IsNullOrWhiteSpace(LocalPath), x => Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat);
-            AddValidationRule(() => LocalPath, x => this, x => ExportSnapshotType == ExportSnapshotType.Network || string.IsNullOrWhiteSpace(LocalPath) || ValidationHelpers.IsValidUncPath(LocalPath) || ValidationHelpers.IsValidLocalPath(LocalPath), x => Resources.GenericValidation_Field_NotValidPath_ErrorFormat);
+            AddValidationRule(() => LocalPath, () => this, x => ExportSnapshotType == ExportSnapshotType.Network || !string.IsNullOrWhiteSpace(LocalPath), x => Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat);
+            AddValidationRule(() => LocalPath, () => this, x => ExportSnapshotType == ExportSnapshotType.Network || string.IsNullOrWhiteSpace(LocalPath) || ValidationHelpers.IsValidUncPath(LocalPath) || ValidationHelpers.IsValidLocalPath(LocalPath), x => Resources.GenericValidation_Field_NotValidPath_ErrorFormat);
         }
 
         #region Properties
@@ -155,8 +155,8 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         {
             // Rebuilt on every Load so repeated loads do not duplicate the two entries.
             _streamTypes.Clear();
-            _streamTypes.Add(new LookupEntry<ExportSnapshotStreamType>(ExportSnapshotStreamType.LivedataMainstreamPage, Utils.GetDisplayName(Garvanex.Shell.Views.StreamType.Mainsteam)));
-            _streamTypes.Add(new LookupEntry<ExportSnapshotStreamType>(ExportSnapshotStreamType.LivedataSubstreamPage, Utils.GetDisplayName(Garvanex.Shell.Views.StreamType.Substream)));
+            _streamTypes.Add(new LookupEntry<ExportSnapshotStreamType>(ExportSnapshotStreamType.LivedataMainstreamPage, Utils.GetDisplayName(CentralServer.StreamType.Mainsteam)));
+            _streamTypes.Add(new LookupEntry<ExportSnapshotStreamType>(ExportSnapshotStreamType.LivedataSubstreamPage, Utils.GetDisplayName(CentralServer.StreamType.Substream)));
 
             CentralServer.Action action = (CentralServer.Action) resource;
             // An existing action of another type returns before base.Load, so every field keeps

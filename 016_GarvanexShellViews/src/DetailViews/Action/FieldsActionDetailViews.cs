@@ -8,7 +8,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         public ParametersActionDetailView()
         {
             AddTarget(Resources.ActionsTableView_TargetTitleColumn_Caption);
-            AddMemo(Resources.ActionView_Str_Details, "Parameters");
+            Fields.AddMemo(Resources.ActionView_Str_Details, "Parameters");
         }
     }
 
@@ -39,7 +39,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
     {
         public WriteToAuditLogActionDetailView()
         {
-            AddMemo(Resources.ActionView_Str_Details, "LogMessage");
+            Fields.AddMemo(Resources.ActionView_Str_Details, "LogMessage");
         }
     }
 
@@ -48,12 +48,12 @@ namespace Garvanex.Shell.Views.DetailViews.Action
     {
         public SendHttpRequestActionDetailView()
         {
-            AddText("Host", "Host");
-            AddNumber("Port", "Port");
-            AddText("Command", "Command");
-            AddText("User", "User");
-            AddCheck("Password", "IsSetPassword");
-            AddText("Password", "Password").Properties.PasswordChar = '*';
+            Fields.AddText("Host", "Host");
+            Fields.AddNumber("Port", "Port");
+            Fields.AddText("Command", "Command");
+            Fields.AddText("User", "User");
+            Fields.AddCheck("Password", "IsSetPassword");
+            Fields.AddPassword("Password", "Password");
         }
     }
 
@@ -63,10 +63,10 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         public CreateBookmarkActionDetailView()
         {
             AddTarget(Resources.ActionsTableView_TargetTitleColumn_Caption);
-            AddText("Bookmark title", "BookmarkTitle");
-            AddMemo("Description", "Description");
-            AddCheck("Request user description", "RequestUserDescription");
-            AddNumber("Request timeout, s", "RequestTimeoutSeconds");
+            Fields.AddText("Bookmark title", "BookmarkTitle");
+            Fields.AddMemo("Description", "Description");
+            Fields.AddCheck("Request user description", "RequestUserDescription");
+            Fields.AddNumber("Request timeout, s", "RequestTimeoutSeconds");
         }
     }
 }

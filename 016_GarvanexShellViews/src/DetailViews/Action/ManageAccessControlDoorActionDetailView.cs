@@ -33,10 +33,10 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 
         void ManageAccessControlDoorActionDetailView_ViewModelBinding(object sender, EventArgs e)
         {
-            ManageAccessControlDoorActionDetailViewModel vm = ViewModel;
+            ManageAccessControlDoorActionDetailViewModel vm = (ManageAccessControlDoorActionDetailViewModel)ViewModel;
             // New actions offer KnownNewActionTypes and existing ones KnownActionTypes. Together
             // with the Enabled binding below, the type can be picked only while the action is new.
-            System.Collections.Generic.IEnumerable<CentralServer.ActionTypes> types = vm.IsNew ? vm.ParentViewModel.KnownNewActionTypes : vm.ParentViewModel.KnownActionTypes; 
+            System.Collections.Generic.IEnumerable<CentralServer.ActionTypes> types = vm.IsNew ? ((ActionViewModel)vm.ParentViewModel).KnownNewActionTypes : ((ActionViewModel)vm.ParentViewModel).KnownActionTypes; 
             foreach(CentralServer.ActionTypes type in types)
             {
                 // An image index of -1 shows the display name without an icon.

@@ -6,6 +6,7 @@ using DevExpress.XtraEditors.Repository;
 using Garvanex.Controls.Helpers;
 using Garvanex.Data;
 using Garvanex.Data.Localization;
+using Utils = Garvanex.Data.Localization.Utils;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
 

@@ -42,11 +42,11 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 			// saved.
 			Validation = ValidationType.Model;
 
-			AssignSubmodel(x => x.VariableId, new ObjectImageTextProperty(null) { Validation = ValidationType.Model });
+			AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty(null) { Validation = ValidationType.Model });
 
-			AssignSubmodel(x => x.Parameter1, new UiProperty(null) {Validation = ValidationType.Model});
+			AssignSubmodel(this, x => x.Parameter1, new UiProperty(null) {Validation = ValidationType.Model});
 
-			SetCommand(x => x.SelectVariableIdCommand, new HardCommand(ExecuteSelectVariableIdCommand, CanExecuteSelectVariableIdCommand));
+			SetCommand(this, x => x.SelectVariableIdCommand, new HardCommand(ExecuteSelectVariableIdCommand, CanExecuteSelectVariableIdCommand));
 
 			// A variable counts as chosen only when it has a value and non-blank text.
 			VariableId.AddValidationRule(() => VariableId.Text, () => this, x => VariableId.HasValue && !string.IsNullOrWhiteSpace(VariableId.Text), x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat));
@@ -229,7 +229,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 						Parameter1.Value = string.Empty;
 						break;
 					}
-				case ConditionData.ConditionValueTypes.Real:
+				case ConditionData.ConditionValueTypes.Double:
 					{
 						Parameter1.Value = _data.DoubleValue;
 						break;
@@ -269,7 +269,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 			// Unknown writes no value field, so only the name and the type are encoded.
 			switch (ValueType)
 			{
-				case ConditionData.ConditionValueTypes.Real:
+				case ConditionData.ConditionValueTypes.Double:
 					{
 						data.DoubleValue = Convert.ToDouble(Parameter1.Value);
 						break;
@@ -344,7 +344,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 				case ConditionData.ConditionValueTypes.Unknown:
 					return new OpcClientActionData.ActionOperators[0];
 
-				case ConditionData.ConditionValueTypes.Real:
+				case ConditionData.ConditionValueTypes.Double:
 				case ConditionData.ConditionValueTypes.Integer:
 				case ConditionData.ConditionValueTypes.Boolean:
 				case ConditionData.ConditionValueTypes.Enumeration:
@@ -387,7 +387,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 				// "cannot be parsed" message.
 				switch (ValueType)
 				{
-					case ConditionData.ConditionValueTypes.Real:
+					case ConditionData.ConditionValueTypes.Double:
 						{
 							// An empty string is reported as missing rather than as a parse error.
 							if (string.IsNullOrEmpty(Convert.ToString(parameter.Value)))

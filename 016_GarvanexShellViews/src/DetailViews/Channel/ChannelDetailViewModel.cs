@@ -139,7 +139,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
         public void Load(ICSObject resource, ObjectResult response)
         {
             _resource = (DeviceChannel)resource;
-            _device = _resource.ParentId != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Device>(_resource.ParentId) : null;
+            _device = _resource.ParentId != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Device>(_resource.ParentId) : null;
             IsNew = _resource.Id < 0;
             _title = _resource.Title;
             _videoLostTimeSeconds = _resource.VideoLostTime;
@@ -203,7 +203,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
         private void SelectStorage(ImageTextProperty property)
         {
             int storageId = (int)(property.Value ?? 0);
-            var server = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Server>(_resource.ServerId);
+            var server = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Server>(_resource.ServerId);
             if (Utils.SelectServerStorageId(ref storageId, new ResourceContext { Server = server }, true, false))
             {
                 property.Value = storageId;

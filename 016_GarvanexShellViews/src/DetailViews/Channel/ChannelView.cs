@@ -89,7 +89,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             request.ObjectTypes.Add(GarvanexObjectModel.CSObjectTypes.Device);
             request.ObjectTypes.Add(GarvanexObjectModel.CSObjectTypes.ServerStorage);
             request.ObjectTypes.Add(GarvanexObjectModel.CSObjectTypes.Server);
-            request.ObjectTypes.Add(GarvanexObjectModel.CSObjectTypes.RecordingConfiguration);
+            request.ObjectTypes.Add(GarvanexObjectModel.CSObjectTypes.RecordingConfig);
         }
 
         protected override void Load(GarvanexObjectModel.DeviceChannel resource, GarvanexObjectModel.ObjectResult response)
@@ -97,7 +97,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             // The parent device is looked up only when there is a parent and the session is not in
             // organization mode. Otherwise an empty Device is used, so this branch never leaves
             // Device null.
-            this.Device = (resource.ParentId) != 0 && !(Globals.CurrentSession.IsOrganizationMode) ? Globals.CurrentSession.DataReader.GetCachedEntity<GarvanexObjectModel.Device>(resource.ParentId) : new GarvanexObjectModel.Device();
+            this.Device = (resource.ParentId) != 0 && !(Globals.CurrentSession.IsOrganizationMode) ? Globals.CurrentSession.DataReader.GetCachedItem<GarvanexObjectModel.Device>(resource.ParentId) : new GarvanexObjectModel.Device();
             // A channel not yet saved has no related items to show.
             this.ShowRelatedItems = !resource.IsNew();
             base.UpdateState();

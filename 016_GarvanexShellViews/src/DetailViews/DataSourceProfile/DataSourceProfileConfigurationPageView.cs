@@ -576,7 +576,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
                 _timer.Stop();
                 Format();
                 _richEdit.BeginInvoke(
-                    new Action(
+                    new System.Action(
                         () =>
                         {
                             _richEdit.Invalidate();

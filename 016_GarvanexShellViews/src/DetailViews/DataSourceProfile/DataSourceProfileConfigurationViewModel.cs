@@ -165,7 +165,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile {
 			_dataSources.Clear();
 			_dataSources.Add(result.Id);
 
-			var dataSource = Globals.CurrentSession.DataReader.GetCachedItem<DataSource>(result.Id);
+			var dataSource = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.DataSource>(result.Id);
 			// AddRef pins the connection for as long as data is received. ExecuteStopCommand
 			// releases it and unhooks the handler, so every start must be matched by a stop.
 			_connection = Globals.OpenConnection(dataSource.ServerId);

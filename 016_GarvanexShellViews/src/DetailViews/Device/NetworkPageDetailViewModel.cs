@@ -117,8 +117,8 @@ namespace Garvanex.Shell.Views.DetailViews.Device
 				x => ValidationHelpers.IsValidPort(x.Port),
 				x => Properties.Resources.NetworkPageDetailViewModel_PortField_Error);
 
-		    OpenDeviceInBrowserCommand = RegisterCommand(new HardCommand(ExecuteOpenInBrowserCommand, CanExecuteOpenInBrowserCommand));
-		    PingDeviceCommand = RegisterCommand(new HardCommand(ExecutePingDeviceCommand, CanExecutePingDeviceCommand));
+		    RegisterCommand(OpenDeviceInBrowserCommand = new HardCommand(ExecuteOpenInBrowserCommand, CanExecuteOpenInBrowserCommand));
+		    RegisterCommand(PingDeviceCommand = new HardCommand(ExecutePingDeviceCommand, CanExecutePingDeviceCommand));
 
             // Tracking watches the backing fields. Load writes them directly and then calls
             // ResetChanges, so loaded values count as unchanged.
@@ -316,7 +316,7 @@ namespace Garvanex.Shell.Views.DetailViews.Device
                 return false;
             }
 
-            if (!ValidateProperty(x => x.Host))
+            if (!ValidateProperty((NetworkPageDetailViewModel x) => x.Host))
             {
                 return false;
             }
@@ -400,7 +400,7 @@ namespace Garvanex.Shell.Views.DetailViews.Device
 				return false;
 			}
 
-			if (!ValidateProperty(x => x.Host))
+			if (!ValidateProperty((NetworkPageDetailViewModel x) => x.Host))
 			{
 				return false;
 			}

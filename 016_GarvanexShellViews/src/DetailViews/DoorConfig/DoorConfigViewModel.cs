@@ -97,7 +97,7 @@ namespace Garvanex.Shell.Views.DetailViews.DoorConfig
                 // With no door chosen yet the selector opens with nothing highlighted; an id that
                 // is not in the returned list also gives null.
                 DoorRaw firstSelectedDoor = !string.IsNullOrEmpty(systemId) ? doorRows.FirstOrDefault(x => x.SystemId == systemId) : null;
-                var viewModel = new SingleItemSelectorViewModel<DoorRaw>(doorRows) { Current = firstSelectedDoor };
+                var viewModel = new SingleItemSelectorViewModel<DoorRaw>(() => doorRows) { Current = firstSelectedDoor };
                 var wrapper = new ViewWrapper { View = new DoorGridSelectorView { ViewModel = viewModel, TableCaption = Properties.Resources.DoorConfigDetailViewModel_ExecuteSelectSystemIdCommand_TableCation }, ViewHeaderControlMode = GarvanexViewHeaderControl.ViewHeaderControlMode.OkCancel };
                 // Cancelling, or confirming with no row selected, leaves both the door and the
                 // title unchanged.

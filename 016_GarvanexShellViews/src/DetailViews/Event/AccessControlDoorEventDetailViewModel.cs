@@ -11,6 +11,7 @@ using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Tools.Formatters;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Views;
 using CentralServer;
@@ -38,12 +39,12 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             // The shown text is the code followed by the stored description, and it is empty while
             // no code is chosen, so the validation rule below fires on an unset code.
-            AssignSubmodel(x => x.Code, new ObjectImageTextProperty(null)
+            AssignSubmodel(this, x => x.Code, new ObjectImageTextProperty(null)
             {
                 TextFormatter = new UniversalDelegateFormatter((s, o) => o == null ? null : string.Format("{0} {1}", o, _description)),
             });
 
-            SetCommand(x => x.SelectAccessControlCodeCommand, new HardCommand(ExecuteSelectAccessControlCodeCommand, CanExecuteSelectAccessControlCodeCommand));
+            SetCommand(this, x => x.SelectAccessControlCodeCommand, new HardCommand(ExecuteSelectAccessControlCodeCommand, CanExecuteSelectAccessControlCodeCommand));
 
             Code.AddValidationRule(x => x.Text, () => Code, x => x.HasValue, x => string.Format(Resources.GenericValidation_FieldValueIsNotSelected_ErrorFormat));
         }
@@ -75,7 +76,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 request.Resources.Add(Source);
                 var result = Globals.CurrentSession.DataManager.GetObjects(request);
                 // Single throws unless exactly one DoorConfig comes back for the source door.
-                var doorConfig = result.GetCsObjects<DoorConfig>().Single();
+                var doorConfig = result.GetCsObjects<CentralServer.DoorConfig>().Single();
                 var accessControlId = doorConfig.AccessControlId;
 
                 var list = await Globals.CurrentSession.DataManager.DoAsync(x => x.GetAccessControlEvents(accessControlId));
@@ -119,7 +120,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
         public override void Load(ICSObject resource, ObjectResult response)
         {
-            var ev = (CentralServer.Event)(ServerData)resource;
+            var ev = (CentralServer.Event)resource;
 
             // A stored event of another type is left untouched; a new event is always loaded.
             if (resource.IsNew() == false && ev.EventType != _eventType)
@@ -152,7 +153,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             base.Save(resource, request);
 
-            var ev = (CentralServer.Event)(ServerData)resource;
+            var ev = (CentralServer.Event)resource;
 
             var data = new AccessControlEventData
             {

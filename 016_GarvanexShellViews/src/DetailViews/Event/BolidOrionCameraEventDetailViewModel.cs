@@ -41,9 +41,9 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             // it when it comes from stored data.
             Codes = new BindingList<OrionCameraEventCodes>(Enum.GetValues(typeof(OrionCameraEventCodes)).Cast<OrionCameraEventCodes>().Where(x => x != OrionCameraEventCodes.OrionCommunicationProtocolError).ToList());
 
-            AssignSubmodel(x => x.BolidOrionId, new ResourceIdImageTextProperty());
+            AssignSubmodel(this, x => x.BolidOrionId, new ResourceIdImageTextProperty());
 
-            SetCommand(x => x.SelectBolidOrionIdCommand, new HardCommand(ExecuteSelectBolidOrionIdCommand, CanExecuteSelectBolidOrionIdCommand));
+            SetCommand(this, x => x.SelectBolidOrionIdCommand, new HardCommand(ExecuteSelectBolidOrionIdCommand, CanExecuteSelectBolidOrionIdCommand));
 
             AddValidationRule(() => Code, () => this, x => Codes.Contains(x.Code), x => string.Format(Resources.GenericValidation_FieldValueNotInList_ErrorFormat));
 
@@ -89,7 +89,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
         public override void Load(ICSObject resource, ObjectResult response)
         {
-            var ev = (CentralServer.Event)(ServerData)resource;
+            var ev = (CentralServer.Event)resource;
 
             // Only a new event or one of this type is loaded; other types are left as they are.
             if (resource.IsNew() == false && ev.EventType != _eventType)
@@ -114,7 +114,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             base.Save(resource, request);
 
-            var ev = (CentralServer.Event)(ServerData)resource;
+            var ev = (CentralServer.Event)resource;
 
             // The unboxing cast throws if BolidOrionId was never set, because the validation rule
             // only rejects zero.

@@ -42,7 +42,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             _valueTypes = new BindingList<ConditionValueTypes>(
                 Enum.GetValues(typeof(ConditionValueTypes))
                     .Cast<ConditionValueTypes>()
-                    .Where(x => x != ConditionValueTypes.Unspecified)
+                    .Where(x => x != ConditionValueTypes.None)
                     .ToList());
 
             AddValidationRule(() => Variable,
@@ -172,7 +172,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                         Convert.ToInt32(_value);
                         format = null;
                         return true;
-                    case ConditionValueTypes.Unspecified:
+                    case ConditionValueTypes.None:
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();
@@ -203,7 +203,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 Variable = _data.VariableName;
                 switch (_valueType)
                 {
-                    case ConditionValueTypes.Unspecified :
+                    case ConditionValueTypes.None :
                         Value = null;
                         break;
                     case ConditionValueTypes.Double:
@@ -236,7 +236,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
             switch (ValueType)
             {
-                case ConditionValueTypes.Unspecified:
+                case ConditionValueTypes.None:
                     break;
                 case ConditionValueTypes.Double:
                     data.DoubleValue = Convert.ToDouble(Value);
@@ -269,18 +269,18 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
             switch (valueType)
             {
-                case ConditionValueTypes.Unspecified:
+                case ConditionValueTypes.None:
                     return new ConditionOperators[] {};
                 case ConditionValueTypes.Double:
                 case ConditionValueTypes.Integer:
                     return new[]
                            {
-                               ConditionOperators.Equals, ConditionOperators.NotEquals, ConditionOperators.Greater,
-                               ConditionOperators.Lower, ConditionOperators.GreaterOrEquals,
-                               ConditionOperators.LowerOrEquals
+                               ConditionOperators.Equal, ConditionOperators.NotEqual, ConditionOperators.GreaterThan,
+                               ConditionOperators.LessThan, ConditionOperators.GreaterThanOrEqual,
+                               ConditionOperators.LessThanOrEqual
                            };
                 case ConditionValueTypes.Boolean:
-                    return new[] {ConditionOperators.Equals, ConditionOperators.Exists};
+                    return new[] {ConditionOperators.Equal, ConditionOperators.NotEqual};
                 default:
                     return new ConditionOperators[] {};
             }

@@ -21,7 +21,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             ViewModel = new EventViewModel();
         }
 
-        private void Add(PageViewType pageViewType, Func<System.Windows.Forms.Control> view)
+        private void Add(PageViewType pageViewType, Func<Garvanex.Controls.Controls.GarvanexXtraView> view)
         {
             ViewInfos.Add(pageViewType,
                 new ViewInfo

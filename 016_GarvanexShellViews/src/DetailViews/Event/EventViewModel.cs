@@ -23,10 +23,10 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 { EventTypes.None, PageViewType.UnknownEvent },
                 { EventTypes.DatabaseLogInScheduled, PageViewType.ScheduledEvent },
                 { EventTypes.Condition, PageViewType.ConditionEvent },
-                { EventTypes.BolidOrionCameraAlarm, Globals.Features.Contains(Feature.BolidVVN) ? PageViewType.BolidOrionCameraEvent : PageViewType.UnknownEvent },
-                { EventTypes.BolidOrion, Globals.Features.Contains(Feature.BolidVVN) ? PageViewType.BolidOrionEvent : PageViewType.UnknownEvent },
-                { EventTypes.AccessControlDoorOpen, Globals.Features.Contains(Feature.Elberex4834) ? PageViewType.AccessControlDoorEvent : PageViewType.UnknownEvent },
-                { EventTypes.OpcClientEvent, Globals.Features.Contains(Feature.OpcClientSupport) ? PageViewType.OpcClientEvent : PageViewType.UnknownEvent }
+                { EventTypes.BolidOrionCameraAlarm, Globals.Features.Contains(Feature.BolidOrion) ? PageViewType.BolidOrionCameraEvent : PageViewType.UnknownEvent },
+                { EventTypes.BolidOrion, Globals.Features.Contains(Feature.BolidOrion) ? PageViewType.BolidOrionEvent : PageViewType.UnknownEvent },
+                { EventTypes.AccessControlDoorOpen, Globals.Features.Contains(Feature.AccessControl) ? PageViewType.AccessControlDoorEvent : PageViewType.UnknownEvent },
+                { EventTypes.OpcClientEvent, Globals.Features.Contains(Feature.Opc) ? PageViewType.OpcClientEvent : PageViewType.UnknownEvent }
             };
 
             foreach (var type in _pages.Values.Distinct())

@@ -48,11 +48,11 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             // Scalar validation is applied to the view model itself and to each submodel, so every
             // field reports its own errors.
             this.Validation = ValidationType.Scalar;
-            this.AssignSubmodel(x => x.VariableId, new ObjectImageTextProperty { Validation = ValidationType.Scalar });
-            this.AssignSubmodel(x => x.Parameter1, new UiProperty { Validation = ValidationType.Scalar });
-            this.AssignSubmodel(x => x.Parameter2, new UiProperty { Validation = ValidationType.Scalar });
+            AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty { Validation = ValidationType.Scalar });
+            AssignSubmodel(this, x => x.Parameter1, new UiProperty { Validation = ValidationType.Scalar });
+            AssignSubmodel(this, x => x.Parameter2, new UiProperty { Validation = ValidationType.Scalar });
 
-            this.SetCommand(x => x.SelectVariableIdCommand, new HardCommand(this.ExecuteSelectVariableIdCommand, this.CanExecuteSelectVariableIdCommand));
+            SetCommand(this, x => x.SelectVariableIdCommand, new HardCommand(this.ExecuteSelectVariableIdCommand, this.CanExecuteSelectVariableIdCommand));
             this.VariableId.AddValidationRule(() => this.VariableId.Text, () => this, x => this.VariableId.HasValue && !string.IsNullOrWhiteSpace(this.VariableId.Text), x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat));
 
             // The format and value locals are captured by both lambdas of this rule and by the
@@ -99,7 +99,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             {
                 // SetField returns false when the value is unchanged; returning early skips
                 // reconfiguring the parameters and refreshing state.
-                if (!this.SetField(ref this._operator, value))
+                if (!this.SetProperty2(ref this._operator, value))
                 {
                     return;
                 }
@@ -120,13 +120,6 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                     case ConditionData.ConditionOperators.GreaterThanOrEqual:
                     case ConditionData.ConditionOperators.Equal:
                     case ConditionData.ConditionOperators.NotEqual:
-                        this.Parameter1.IsVisible = true;
-                        this.Parameter1.Caption = Resources.OpcClientEventDetailViewModel_Operator_Value;
-                        this.Parameter1.Description = Resources.OpcClientEventDetailViewModel_Operator_Value;
-                        this.Parameter2.IsVisible = false;
-                        break;
-
-                    case ConditionData.ConditionOperators.Equals:
                         this.Parameter1.IsVisible = true;
                         this.Parameter1.Caption = Resources.OpcClientEventDetailViewModel_Operator_Value;
                         this.Parameter1.Description = Resources.OpcClientEventDetailViewModel_Operator_Value;
@@ -206,7 +199,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
             set
             {
-                if (!this.SetField(ref this._valueType, value))
+                if (!this.SetProperty2(ref this._valueType, value))
                 {
                     return;
                 }
@@ -375,7 +368,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                         this.Parameter1.Value = this._data.StringValue;
                         this.Parameter2.Value = null;
                         break;
-                    case ConditionData.ConditionValueTypes.Int32:
+                    case ConditionData.ConditionValueTypes.Integer:
                     case ConditionData.ConditionValueTypes.ZeroNegativePositive:
                         this.Parameter1.Value = this._data.IntValue;
                         this.Parameter2.Value = this._data.IntValue2;
@@ -422,7 +415,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 case ConditionData.ConditionValueTypes.String:
                     data.StringValue = Convert.ToString(this.Parameter1.Value);
                     break;
-                case ConditionData.ConditionValueTypes.Int32:
+                case ConditionData.ConditionValueTypes.Integer:
                     data.IntValue = Convert.ToInt32(this.Parameter1.Value);
                     if (this.Parameter2.IsVisible)
                     {
@@ -485,7 +478,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             switch (valueType)
             {
                 case ConditionData.ConditionValueTypes.Double:
-                case ConditionData.ConditionValueTypes.Int32:
+                case ConditionData.ConditionValueTypes.Integer:
                     return new[]
                     {
                         ConditionData.ConditionOperators.Equal,
@@ -503,7 +496,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                     return new[]
                     {
                         ConditionData.ConditionOperators.Equal,
-                        ConditionData.ConditionOperators.Equals,
+                        ConditionData.ConditionOperators.NotEqual,
                         ConditionData.ConditionOperators.RegularExpression
                     };
                 case ConditionData.ConditionValueTypes.ZeroNegativePositive:
@@ -554,7 +547,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                         value = Convert.ToString(parameter.Value);
                         format = null;
                         return true;
-                    case ConditionData.ConditionValueTypes.Int32:
+                    case ConditionData.ConditionValueTypes.Integer:
                         if (string.IsNullOrEmpty(Convert.ToString(parameter.Value)))
                         {
                             format = Resources.GenericValidation_FieldMustContainValue_ErrorFormat;

@@ -28,7 +28,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             get
             {
-                return SecondsSinceWeekStart.FromServerToUiSeconds(ConversionHelpers.WeekInSeconds).ConvertSecondsToWeekDay();
+                return ConversionHelpers.ConvertSecondsToWeekDay(SecondsSinceWeekStart.FromServerToUiSeconds(ConversionHelpers.SecondsPerWeek));
             }
         }
 
@@ -36,7 +36,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             get
             {
-                return SecondsSinceWeekStart.FromServerToUiSeconds(ConversionHelpers.WeekInSeconds).ConvertSecondsToDateTime();
+                return ConversionHelpers.ConvertSecondsToDateTime(SecondsSinceWeekStart.FromServerToUiSeconds(ConversionHelpers.SecondsPerWeek));
             }
         }
 

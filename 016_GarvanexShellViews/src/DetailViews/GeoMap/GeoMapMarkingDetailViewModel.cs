@@ -72,7 +72,7 @@ namespace  Garvanex.Shell.Views.DetailViews.GeoMap
                 newItem.UpdateCsObject(GeoGeoMapScene);
                 // Every scene item is sent, even an unchanged one. New objects become Create and
                 // all others become Modify.
-                request.UpdateRequestObjects.Add(newItem.CsObject.IsNew() ? new UpdateRequestObject(RequestOperationType.Create, newItem.CsObject) : new UpdateRequestObject(RequestOperationType.Modify, newItem.CsObject));
+                request.UpdateRequestObjects.Add(newItem.CsObject.IsNew() ? new UpdateRequestObject(RequestOperationType.Create, newItem.CsObject) : new UpdateRequestObject(RequestOperationType.Update, newItem.CsObject));
             }
 
             // An original item whose CsObject no longer appears in the scene, compared by Equals,

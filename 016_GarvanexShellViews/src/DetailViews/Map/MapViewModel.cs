@@ -51,7 +51,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map {
         protected override void FillObjectRequestEx(ObjectRequestEx request) {
             base.FillObjectRequestEx(request);
             // Binary objects are requested so the background record arrives with the map.
-            request.ObjectTypes.Add(CSObjectTypes.Binary);
+            request.ObjectTypes.Add(CSObjectTypes.BinaryData);
             request.ObjectTypes.Add(CSObjectTypes.Map);
         }
 
@@ -80,7 +80,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map {
             // The image record is sent only after SetImageData, so an unchanged image is not
             // re-sent.
             if (this._isImageChanged) {
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(this._imageData.IsNew() ? RequestOperationType.Add : RequestOperationType.Modify, this._imageData));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(this._imageData.IsNew() ? RequestOperationType.Create : RequestOperationType.Update, this._imageData));
             }
         }
 

@@ -23,9 +23,9 @@ namespace Garvanex.Shell.Views.DetailViews.OpcClientConfig
 		public OpcClientConfigViewModel()
 		{
 			PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.Details));
-			AssignSubmodel(x => PasswordBlock, new PasswordBlockProperty());
-			AssignSubmodel(x => ServerId, new ResourceIdImageTextProperty());
-			SetCommand(x => SelectServerIdCommand, new HardCommand(ExecuteSelectServerIdCommand, CanExecuteSelectServerIdCommand));
+			AssignSubmodel(this, x => PasswordBlock, new PasswordBlockProperty());
+			AssignSubmodel(this, x => ServerId, new ResourceIdImageTextProperty());
+			SetCommand(this, x => SelectServerIdCommand, new HardCommand(ExecuteSelectServerIdCommand, CanExecuteSelectServerIdCommand));
 			// A server id of 0 counts as no server selected and fails validation.
 			ServerId.AddValidationRule(x => x.Text, () => ServerId, x => !Equals(x.Value, 0), x => string.Format(Resources.GenericValidation_FieldValueIsNotSelected_ErrorFormat));
 			AddValidationRule(() => Title, () => this, x => !string.IsNullOrWhiteSpace(x.Title), x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat));

@@ -50,7 +50,7 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
 
 			// An Id of 0 means no profile, and null then fails the validation rule on save.
 			RecordingProfile = _recordingScheduleItem.RecordingProfileResourceId != 0
-								   ? Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(_recordingScheduleItem.RecordingProfileResourceId)
+								   ? Globals.CurrentSession.DataReader.GetCachedItem<Resource>(_recordingScheduleItem.RecordingProfileResourceId)
 								   : null;
 
 			_weekDayTime.Seconds = _recordingScheduleItem.Time.FromServerToUiSeconds(ServerConstants.SecondsPerWeek);

@@ -97,7 +97,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 		{
 			lock (_lock)
 			{
-				if (_reportState != ReportState.Idle)
+				if (_reportState != ReportState.None)
 				{
 					throw new InvalidOperationException(string.Empty);
 				}
@@ -136,7 +136,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 			lock (_lock)
 			{
 				// This prevents a second start of the same report.
-				if (_reportState != ReportState.Idle)
+				if (_reportState != ReportState.None)
 				{
 					return;
 				}

@@ -97,7 +97,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
             _resource = (CentralServer.Server)((ICloneable)resource).Clone();
             // Reuses the parent's Policies object so every page edits one shared instance.
             // SingleOrDefault throws if the parent holds more than one.
-            Policies policies = (Policies)ParentViewModel.Objects.SingleOrDefault(x => x.ObjectType == ObjectType.Policies);
+            Policies policies = (Policies)ParentViewModel.Objects.SingleOrDefault(x => x.ObjectType == CSObjectTypes.Policies);
 
             if (policies != null)
             {

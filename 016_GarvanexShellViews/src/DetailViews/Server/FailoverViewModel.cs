@@ -132,10 +132,10 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			// across.
 			_resource = (CentralServer.Server)((ICloneable)resource).Clone();
 			if (_resource.FailoverClusterId != 0)
-				_faioverCluster = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>(_resource.FailoverClusterId);
+				_faioverCluster = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>(_resource.FailoverClusterId);
 
 			if (_resource.FailoverServerId != 0)
-				_failoverServer = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>(_resource.FailoverServerId);
+				_failoverServer = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>(_resource.FailoverServerId);
 
 			// The model stores timeouts in milliseconds and the page edits whole seconds, so
 			// integer division drops any remainder: 90500 ms loads as 90 s and is saved back as

@@ -4,7 +4,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
     using System.Linq;
 
     using Infrastructure.Bindings;
-    using Data;
+    using Garvanex.Data;
     using CentralServer;
     using Properties;
 
@@ -19,23 +19,23 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         public SecurityPolicyViewModel()
         {
             // Each character count and the minimum length share the 0 to 64 range.
-            AddValidationRule(() => MinimumPasswordLength, x => x,
+            AddValidationRule(() => MinimumPasswordLength, () => this,
                 x => IsInRange(x.MinimumPasswordLength, 0, 64),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 64));
 
-            AddValidationRule(() => MinimumNumberOfSymbols, x => x,
+            AddValidationRule(() => MinimumNumberOfSymbols, () => this,
                 x => IsInRange(x.MinimumNumberOfSymbols, 0, 64),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 64));
 
-            AddValidationRule(() => MinimumNumberOfUppercaseLetters, x => x,
+            AddValidationRule(() => MinimumNumberOfUppercaseLetters, () => this,
                 x => IsInRange(x.MinimumNumberOfUppercaseLetters, 0, 64),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 64));
 
-            AddValidationRule(() => MinimumNumberOfLowercaseLetters, x => x,
+            AddValidationRule(() => MinimumNumberOfLowercaseLetters, () => this,
                 x => IsInRange(x.MinimumNumberOfLowercaseLetters, 0, 64),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 64));
 
-            AddValidationRule(() => MinimumNumberOfDigits, x => x,
+            AddValidationRule(() => MinimumNumberOfDigits, () => this,
                 x => IsInRange(x.MinimumNumberOfDigits, 0, 64),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 64));
 
@@ -43,7 +43,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
             // For example, 2 symbols, 2 uppercase, 2 lowercase and 2 digits need a minimum length
             // of at least 8. The rule is attached to MinimumPasswordLength, so the error shows on
             // that field even when a count was the value raised.
-            AddValidationRule(() => MinimumPasswordLength, x => x,
+            AddValidationRule(() => MinimumPasswordLength, () => this,
                 x => x.MinimumPasswordLength >= (x.MinimumNumberOfSymbols +
                                                  x.MinimumNumberOfUppercaseLetters +
                                                  x.MinimumNumberOfLowercaseLetters +
@@ -51,17 +51,17 @@ namespace Garvanex.Shell.Views.DetailViews.Server
                 x => "'{FieldName}' value is too small.");
 
             // The expiration period is allowed from 0 to 366.
-            AddValidationRule(() => PasswordExpirationPeriod, x => x,
+            AddValidationRule(() => PasswordExpirationPeriod, () => this,
                 x => IsInRange(x.PasswordExpirationPeriod, 0, 366),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 366));
 
             // Up to 5 previous passwords can be remembered.
-            AddValidationRule(() => NumberOfPreviousPasswordsToRemember, x => x,
+            AddValidationRule(() => NumberOfPreviousPasswordsToRemember, () => this,
                 x => IsInRange(x.NumberOfPreviousPasswordsToRemember, 0, 5),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 5));
 
             // Allowed simultaneous logins range from 0 to 65536.
-            AddValidationRule(() => MaximumNumberOfSimultanousConnectionsPerLogin, x => x,
+            AddValidationRule(() => MaximumNumberOfSimultanousConnectionsPerLogin, () => this,
                 x => IsInRange(x.MaximumNumberOfSimultanousConnectionsPerLogin, 0, 65536),
                 x => String.Format(Resources.Validation_FieldValueMustBeInRangeFormat, 0, 65536));
         }
@@ -133,7 +133,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 
             // Reuses a Policies object already held by the parent. This way all pages edit the
             // same instance, and one save carries every page's changes.
-            Policies policies = (Policies)ParentViewModel.Objects.SingleOrDefault(x => x.ObjectType == CsObjectType.Policies);
+            Policies policies = (Policies)ParentViewModel.Objects.SingleOrDefault(x => x.ObjectType == CSObjectTypes.Policies);
 
             if (policies != null)
             {

@@ -295,8 +295,8 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			{
 				this.NetworkId.Text = CsObjectHelpers.GetDisplayTitle(this._network, Garvanex.Shell.Properties.Resources.ServerConnectionViewModel_NetworkTitle);
 			});
-			CommandViewModel.SetCommand<ServerConnectionViewModel, ICommand>(this, (ServerConnectionViewModel x) => x.ChangeNetworkCommand, new HardCommand(new Action(this.ExecuteChangeNetworkCommand), new Func<bool>(this.CanExecuteChangeNetworkCommand)));
-			CommandViewModel.SetCommand<ServerConnectionViewModel, ICommand>(this, (ServerConnectionViewModel x) => x.SelectSslCertificateCommand, new HardCommand(new Action(this.ExecuteSelectSslCertificateCommand), new Func<bool>(this.CanExecuteSelectSslCertificateCommand)));
+			CommandViewModel.SetCommand<ServerConnectionViewModel, ICommand>(this, (ServerConnectionViewModel x) => x.ChangeNetworkCommand, new HardCommand(new System.Action(this.ExecuteChangeNetworkCommand), new Func<bool>(this.CanExecuteChangeNetworkCommand)));
+			CommandViewModel.SetCommand<ServerConnectionViewModel, ICommand>(this, (ServerConnectionViewModel x) => x.SelectSslCertificateCommand, new HardCommand(new System.Action(this.ExecuteSelectSslCertificateCommand), new Func<bool>(this.CanExecuteSelectSslCertificateCommand)));
 			// The address check is skipped entirely in limited mode. Otherwise an IP address is
 			// always accepted, while a host name is accepted only when no network is selected.
 			base.AddValidationRule<ServerConnectionViewModel, string>(() => this.ServerIp, () => this, (ServerConnectionViewModel x) => this.IsLimited || ValidationHelpers.IsValidIpAddress(x.ServerIp) || (!this.HasNetwork && ValidationHelpers.IsValidHostName(x.ServerIp)), (ServerConnectionViewModel x) => Garvanex.Shell.Properties.Resources.ServerConnectionViewModel_IPAddressField_Error);
@@ -356,7 +356,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			this.DigitalCertificateId.Value = this._connection.CertId;
 			// Policies is shared across pages of the parent view model; reuse the parent's copy
 			// first so several pages edit one object instead of sending two conflicting updates.
-			Policies policies = (Policies)base.ParentViewModel.Objects.SingleOrDefault((ICSObject x) => x.ObjectType == Garvanex.Data.ObjectType.Policies);
+			Policies policies = (Policies)base.ParentViewModel.Objects.SingleOrDefault((ICSObject x) => x.ObjectType == CSObjectTypes.Policies);
 			if (policies != null)
 			{
 				this._policies = policies;

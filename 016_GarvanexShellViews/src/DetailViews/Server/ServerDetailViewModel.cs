@@ -87,7 +87,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         public bool IsCentralServer { get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.CentralServer); } }
 
         [NotifyPropertyChanged(false)]
-        public bool IsMirroring { get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.Mirroring); } }
+        public bool IsMirroring { get { return ServerHelpers.HasRole(_resource, CentralServer.ServerRoles.Mirror); } }
 
         public CentralServer.ServerSyncMode SyncMode
         {

@@ -57,7 +57,7 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
             SourceChannel.Updating += (sender, e) =>
             {
                 SourceChannel.Text = ((int)SourceChannel.Value).FormatWith(Globals.Formatters.ResourceDisplayNameFormatter);
-                SourceChannel.Image = (int)SourceChannel.Value != 0 ? ImageHelper.GetImage16(ImageType.shared_channel) : null;
+                SourceChannel.Image = (int)SourceChannel.Value != 0 ? ImageHelper.GetImage16(ImageType.SharedChannel) : null;
             };
             RegisterCommand(SelectChannelCommand= new HardCommand(ExecuteSelectChannelCommand, CanExecuteSelectChannelCommand));
 

@@ -20,8 +20,8 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
       
         public SharedChannelViewModel()
         {
-            Groups.Add(new NavBarGroupViewModel { Image = Garvanex.Shell.Helpers.ImageHelper.GetImage16(Garvanex.Shell.ImageType.details_16x16), Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.SharedChannel).Name });
-            Items.Add(new NavBarItemViewModel { Image =  Garvanex.Shell.Helpers.ImageHelper.GetImage16(Garvanex.Shell.ImageType.user_16x16), Text = Garvanex.Shell.Properties.Resources.SharedChannelView_Details, Group = Groups[0], Value = 0 });
+            Groups.Add(new NavBarGroupViewModel { Image = Garvanex.Shell.Helpers.ImageHelper.GetImage16(Garvanex.ImageType.details_16x16), Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.SharedChannel).Name });
+            Items.Add(new NavBarItemViewModel { Image =  Garvanex.Shell.Helpers.ImageHelper.GetImage16(Garvanex.ImageType.user_16x16), Text = Garvanex.Shell.Properties.Resources.SharedChannelView_Details, Group = Groups[0], Value = 0 });
             Pages.Add(SharedChannelDetailViewModel = new SharedChannelDetailViewModel(this) { NavBarItem = Items[0] });
             RegisterSubModel(() => SharedChannelDetailViewModel);
             Result = new CsObjectViewDialogResult();

@@ -134,7 +134,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
 				// A StorageId of 0 means no storage; links to storages missing from the cached
 				// list are reset to 0.
 				if (item.Directory.StorageId != 0 &&
-				    !Globals.CurrentSession.DataReader.GetCachedData<ServerStorage>().Any(x => x.Key == item.Directory.StorageId))
+				    !Globals.CurrentSession.DataReader.GetCachedData<CentralServer.ServerStorage>().Any(x => x.Key == item.Directory.StorageId))
 				{
 					var data = item.DirectoryData.Clone();
 					data.Directory.StorageId = 0;

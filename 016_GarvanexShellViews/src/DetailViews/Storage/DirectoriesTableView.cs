@@ -237,7 +237,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             this._delete.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
             this._delete.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Normal;
             this._delete.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._delete.Image = global::Garvanex.Shell.Images.icon_16_delete;
+            this._delete.Image = global::Garvanex.Images.icon_16_delete;
             this._delete.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._delete.Inflate = 0;
             this._delete.IsRounded = false;
@@ -257,7 +257,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             this._new.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Button;
             this._new.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Actions;
             this._new.DropDownArrowStyle = DevExpress.XtraEditors.DropDownArrowStyle.SplitButton;
-            this._new.Image = global::Garvanex.Shell.Images.icon_16_add;
+            this._new.Image = global::Garvanex.Images.icon_16_add;
             this._new.Name = "_new";
             // 
             // _caption
@@ -293,7 +293,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             // 
             this._up.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ExceptionButton;
             this._up.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Actions;
-            this._up.Image = global::Garvanex.Shell.Images.icon_16_move_up;
+            this._up.Image = global::Garvanex.Images.icon_16_move_up;
             this._up.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
             resources.ApplyResources(this._up, "_up");
             this._up.Name = "_up";
@@ -302,7 +302,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             // 
             this._down.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ExceptionButton;
             this._down.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Actions;
-            this._down.Image = global::Garvanex.Shell.Images.icon_16_move_down;
+            this._down.Image = global::Garvanex.Images.icon_16_move_down;
             this._down.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
             resources.ApplyResources(this._down, "_down");
             this._down.Name = "_down";

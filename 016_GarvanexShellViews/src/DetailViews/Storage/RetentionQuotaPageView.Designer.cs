@@ -115,7 +115,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage {
             // 
             // _rentionNote
             // 
-            this._rentionNote.Appearance.Image = global::Images.icon_16_yellow_alert;
+            this._rentionNote.Appearance.Image = global::Garvanex.Images.icon_16_yellow_alert;
             this._rentionNote.Appearance.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
             resources.ApplyResources(this._rentionNote, "_rentionNote");
             this._table.SetColumnSpan(this._rentionNote, 5);

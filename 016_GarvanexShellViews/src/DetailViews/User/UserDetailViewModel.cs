@@ -326,7 +326,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
             _isSetPassword = IsNew;
 
             _organization = user.OrganizationId != 0
-                                ? Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(user.OrganizationId)
+                                ? Globals.CurrentSession.DataReader.GetCachedItem<Resource>(user.OrganizationId)
                                 : null;
 
             IsSetPassword = IsNew;
@@ -398,7 +398,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
                 // Id 0 maps to a placeholder global resource instead of a cache lookup.
                 var newSelectedOrg = selectedOrg.Id == 0
                     ? new DefaultResource(CSObjectTypes.Global, ResourceType.Global, Resources.UserDetailViewModel_OrganizationTitle_Empty)
-                    : Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(selectedOrg.Id);
+                    : Globals.CurrentSession.DataReader.GetCachedItem<Resource>(selectedOrg.Id);
 
                 _organization = newSelectedOrg;
                 UpdateState();

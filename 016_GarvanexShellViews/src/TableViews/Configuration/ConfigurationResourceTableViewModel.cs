@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration
                     return ViewType.Users;
                 case ResourceType.Device:
                     return ViewType.Devices;
-                case ResourceType.Channel:
+                case ResourceType.DeviceChannel:
                     return ViewType.Channels;
                 case ResourceType.VirtualMatrix:
                     return ViewType.VideoWalls;

@@ -18,7 +18,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions
         {
             // The whole table is disabled without the EVENTS_ACTIONS licence feature. This is
             // checked only on construction.
-            IsEnabled = Globals.Features.Contains(Feature.EVENTS_ACTIONS);
+            IsEnabled = Globals.Features.Contains(Feature.EventsActions);
         }
 
         protected override ViewType GetViewTypeForItem(T item)

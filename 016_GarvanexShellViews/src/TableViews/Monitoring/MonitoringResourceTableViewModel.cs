@@ -51,7 +51,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring
                     return ViewType.MonitorServers;
                 case CentralServer.ResourceType.Device:
                     return ViewType.MonitorDevices;
-                case CentralServer.ResourceType.Channel:
+                case CentralServer.ResourceType.DeviceChannel:
                     return ViewType.MonitorChannels;
                 default:
                     return ViewType.None;

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using CentralServer;
-using CentralServer.Commands;
 using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
 using Garvanex.Infrastructure.Utililities;
-using Garvanex.Interface;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
@@ -240,7 +238,7 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 			{
 				return (Server == null || Server.Id == 0)
 					? null
-					: Helpers.ImageHelper.GetImage16(Server, ImageType.NotSet);
+					: Helpers.ImageHelper.GetImage16(Server, ImageType.None);
 			}
 		}
 		#endregion Public Properties
@@ -513,13 +511,9 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 									CSObjectTypes.Event,
 									CSObjectTypes.Action,
 									CSObjectTypes.EventActionRule,
-									CSObjectTypes.LogicalSource,
-									CSObjectTypes.LogicalSourceAttributeValue,
-									CSObjectTypes.AllMapObjects,
-									CSObjectTypes.ActionParameterMapping,
-									CSObjectTypes.TransformationMatrix,
-									CSObjectTypes.DeviceGroup,
-									CSObjectTypes.MapDrawing
+									CSObjectTypes.Resource,
+									CSObjectTypes.Server,
+									CSObjectTypes.DeviceGroup
 								};
 
 			Globals.CurrentSession.DataReader.Refresh(requiredTypes);
@@ -596,13 +590,6 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 					var resourceType = Globals.CurrentSession.ActionTypeMap[action.ActionType][resourceTypeIndex];
 					actionTargets = resources.Where(x => x.Type == resourceType && GetIsOnServer(_entitySet, x.Id));
 
-					// This narrows the targets of the action whose Id is 62 to Output resources
-					// only, across every resource type mapped to its action type.
-					if (action.Id == 62)
-					{
-						actionTargets = actionTargets.Where(x => x.Type == ResourceType.Output);
-					}
-
 					var actionItems = actionTargets.Select(source => new ActionGridItem(action, source.Id));
 					actionGridItems.AddRange(actionItems);
 				}
@@ -670,7 +657,7 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 				var updateResult = Common.Utils.UpdateObjects(updateRequest);
 				// The dialog stays open when the result is null or reports an error; only
 				// exceptions show a message.
-				if (updateResult != null && updateResult.ErrorCode == ErrorCode.NoError)
+				if (updateResult != null && updateResult.ErrorCode == 0)
 				{
 					Close(true);
 				}

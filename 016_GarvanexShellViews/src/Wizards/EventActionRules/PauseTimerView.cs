@@ -9,7 +9,7 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
     using Garvanex.Controls.Controls;
     using Garvanex.Controls.Layouts;
     using Garvanex.Controls.UserControls;
-    using Garvanex.Controls.UiGlobals;
+    using static Garvanex.Controls.UiGlobals;
     using Garvanex.Infrastructure.Bindings;
     using Garvanex.Infrastructure.Bindings.Commands;
 

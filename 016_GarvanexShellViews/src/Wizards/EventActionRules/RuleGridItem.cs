@@ -154,9 +154,9 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 			{
 				text += "  ";
 			}
-			// An enum member without an ImageTypeAttribute falls back to ImageType.Unknown.
+			// An enum member without an ImageTypeAttribute falls back to ImageType.None.
 			var deviceImageType = type.GetEnumAttributes<ImageTypeAttribute>()
-				.FirstOrDefault().Get(x => x.ImageType, ImageType.Unknown);
+				.FirstOrDefault().Get(x => x.ImageType, ImageType.None);
 			var str = type.GetEnumDisplayName()
 				.ToLower();
 			if (UiGlobals.ImageStore16.Contains(deviceImageType))

@@ -6,7 +6,6 @@ using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Views.Common;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Extensions;
-using Garvanex.Shell.Views.Common.Managers;
 using Garvanex.Infrastructure.Utililities.Controls;
 using CentralServer;
 using Garvanex.Data;
@@ -24,7 +23,7 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 			this.RegisterCommand(SetDelayTimerCommand = new HardCommand(ExecuteSetTimerCommand, CanExecuteSetTimerCommand));
 			this.RegisterCommand(ResetCommand = new HardCommand(ExecuteResetCommand, CanExecuteResetCommand));
 			this.RegisterCommand(Param1Command = new HardCommand(ExecuteParam1Command, CanExecuteParam1Command));
-			this.Param1CommandProperty = new ImageTextProperty();
+			this.Param1CommandProperty = new ImageTextProperty(ParamType.None);
 			this.Param1CommandProperty.Updating += Param1CommandProperty_Updating;
 			this.Param1CommandProperty.Reset(ParamType.None);
 		}

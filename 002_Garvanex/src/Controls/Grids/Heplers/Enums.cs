@@ -27,6 +27,9 @@ namespace Garvanex.Controls.Grids.Heplers
         GridLookup,
         BooleanCheckbox,
         Memo,
-        SimpleHtmlText
+        SimpleHtmlText,
+        ReadOnly,
+        Number,
+        TextWithoutAutoFilter
     }
 }

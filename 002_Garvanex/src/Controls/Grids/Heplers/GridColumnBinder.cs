@@ -226,6 +226,18 @@ namespace Garvanex.Controls.Grids.Heplers
                         AllowGlyphSkinning = DefaultBoolean.True
                     };
                     break;
+                case GridColumnType.ReadOnly:
+                    gridColumn.ColumnEdit = new RepositoryItemTextEdit();
+                    gridColumn.OptionsColumn.ReadOnly = true;
+                    break;
+                case GridColumnType.Number:
+                    gridColumn.ColumnEdit = new RepositoryItemTextEdit();
+                    gridColumn.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Far;
+                    break;
+                case GridColumnType.TextWithoutAutoFilter:
+                    gridColumn.ColumnEdit = new RepositoryItemTextEdit();
+                    gridColumn.OptionsFilter.AllowAutoFilter = false;
+                    break;
                 case GridColumnType.Auto:
                     //don't do anything
                     break;
@@ -280,7 +292,7 @@ namespace Garvanex.Controls.Grids.Heplers
         /// SortMode is forced to Custom so the grid calls the comparer; customSortMode picks what
         /// the comparer is given, such as value or display text.
         /// </summary>
-        public GridColumnBinder CompareWith(System.Collections.IComparer comparer, DevExpress.XtraGrid.ColumnSortMode customSortMode)
+        public GridColumnBinder CompareWith(System.Collections.IComparer comparer, DevExpress.XtraGrid.ColumnSortMode customSortMode = DevExpress.XtraGrid.ColumnSortMode.Value)
         {
             GridColumn.CustomComparer = comparer;
             GridColumn.SortMode = DevExpress.XtraGrid.ColumnSortMode.Custom;

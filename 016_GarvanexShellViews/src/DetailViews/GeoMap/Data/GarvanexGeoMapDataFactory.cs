@@ -14,6 +14,7 @@ using Garvanex.Infrastructure.Ui;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Maps.GeoMap;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
 
 namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data

@@ -1,3 +1,4 @@
+using Garvanex.Controls;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

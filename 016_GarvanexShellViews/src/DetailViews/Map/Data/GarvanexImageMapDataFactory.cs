@@ -3,6 +3,7 @@ using Garvanex.D2D;
 using Garvanex.D2D.Maps;
 using Garvanex.D2D.Maps.ImageMap;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 using System.Linq;
 using System.Windows;
 
@@ -108,7 +109,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
                 SceneData = imageMapData
             };
             res.Initialize(imageMapData, mapItem);
-            res.DefaultTitle = string.Format(Resources.GarvanexMapFactory_UserButton_DefaultTitle_Format,imageMapData.GetAllItems().OfType<UserButton>().Count()+1);
+            res.DefaultTitle = string.Format(Resources.GarvanexMapFactory_UserButton_DefaultTitle_Format,imageMapData.GetAllItems().OfType<Garvanex.D2D.Maps.UserButton>().Count()+1);
             return res;
         }
 

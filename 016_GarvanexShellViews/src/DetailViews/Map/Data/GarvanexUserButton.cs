@@ -62,7 +62,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
             MapItem = mapItem;
             // The count includes this button as the next one, so with two buttons already on the
             // map the default title is numbered 3.
-            var userButtonCount = data.GetAllItems().OfType<UserButton>().Count() + 1;
+            var userButtonCount = data.GetAllItems().OfType<Garvanex.D2D.Maps.UserButton>().Count() + 1;
             DefaultTitle = string.Format(Resources.GarvanexMapData_UserButton_DefaultTitle_Format, userButtonCount);
             // MapItem is assigned above, which this call depends on because UpdateTitle reads its
             // LinkedResourceId.

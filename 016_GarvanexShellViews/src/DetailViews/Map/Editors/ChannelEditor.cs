@@ -32,7 +32,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
             get {
                 return _resource != null ? _resource.Id : 0;
             }
-            set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
+            set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
         }
 
         public event EventHandler EditValueChanged;
@@ -52,8 +52,8 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
             var result = Common.Utils.SelectAddableResource(
                 ref _resource, Resources.ChannelEditor_SelectAddableResource_Caption,
                 Resources.ChannelEditor_SelectAddableResource_TableCaption,
-                x => x.Type == ResourceType.Channel, new DefaultResource(CSObjectTypes.SecurityObject,
-                    ResourceType.Channel, Resources.ChannelEditor_DefaultTitle, 0));
+                x => x.Type == ResourceType.DeviceChannel, new DefaultResource(CSObjectTypes.SecurityObject,
+                    ResourceType.DeviceChannel, Resources.ChannelEditor_DefaultTitle, 0));
 
             if (result) {
                 UpdateControl();

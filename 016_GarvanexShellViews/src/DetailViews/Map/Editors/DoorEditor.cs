@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors
         /// <summary>
         /// Reports 0 while no door is selected.
         /// </summary>
-        public Object EditValue { get { return _resource != null ? _resource.Id : 0; } set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); } }
+        public Object EditValue { get { return _resource != null ? _resource.Id : 0; } set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); } }
 
         public event System.EventHandler EditValueChanged;
 
@@ -50,11 +50,11 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors
                 ref _resource,
                 Garvanex.Shell.Properties.Resources.DoorEditor_SelectAddableResource_Caption,
                 Garvanex.Shell.Properties.Resources.DoorEditor_SelectAddableResource_Caption,
-                x => x.Type == CentralServer.ResourceType.Door,
+                x => x.Type == CentralServer.ResourceType.DoorConfig,
                 new DefaultResource
                     (
-                    CentralServer.CSObjectTypes.Door,
-                    CentralServer.ResourceType.Door,
+                    CentralServer.CSObjectTypes.DoorConfig,
+                    CentralServer.ResourceType.DoorConfig,
                     Garvanex.Shell.Properties.Resources.DoorEditor_DefaultTitle,
                     0
                     )

@@ -25,7 +25,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors
         public object EditValue
         {
             get { return this._resource != null ? this._resource.Id : 0; }
-            set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
+            set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
         }
 
         public event System.EventHandler EditValueChanged;

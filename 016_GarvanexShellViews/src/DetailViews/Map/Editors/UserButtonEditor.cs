@@ -29,7 +29,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
 				// resource.
 				return _resource == null ? 0 : _resource.Id;
 			}
-			set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
+			set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
 		}
 
 		public event EventHandler EditValueChanged;

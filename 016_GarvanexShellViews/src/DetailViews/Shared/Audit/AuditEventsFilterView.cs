@@ -436,8 +436,8 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Audit
             switch (eventClass)
             {
                 case EventClass.None: return Properties.Resources.AuditEventsFilterView_GetClassDescription_Uncategorized_events;
-                case EventClass.ServerEvent: return Properties.Resources.AuditEventsFilterView_GetClassDescription_Server_events;
-                case EventClass.UserEvent: return Properties.Resources.AuditEventsFilterView_GetClassDescription_User_events;
+                case EventClass.ServerEvents: return Properties.Resources.AuditEventsFilterView_GetClassDescription_Server_events;
+                case EventClass.User: return Properties.Resources.AuditEventsFilterView_GetClassDescription_User_events;
                 default: return eventClass.FormatWith(Globals.FormaterCollection.EnumDisplayNameFormatter);
             }
         }

@@ -27,7 +27,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Editors
 				// With nothing chosen the value is 0, not null.
 				return _resource != null ? _resource.Id : 0;
 			}
-			set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
+			set { _resource = (value as int? ?? 0) != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>((int)value) : null; if (_resource != null) UpdateControl(); }
 		}
 
 		public event EventHandler EditValueChanged;
@@ -49,7 +49,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Editors
 												Resources.PortalLinkedResourceEditor_SelectAddableResource_Caption,
 												Resources.PortalLinkedResourceEditor_SelectAddableResource_TableCaption,
 												x => x.Type == ResourceType.PORTAL_ITEM,
-												new DefaultResource(CSObjectTypes.RESOURCE, ResourceType.PORTAL_ITEM, Resources.PortalLinkedResourceEditor_DefaultTitle),
+												new DefaultResource(CSObjectTypes.Resource, ResourceType.PORTAL_ITEM, Resources.PortalLinkedResourceEditor_DefaultTitle),
 												null,
 												false))
 			{

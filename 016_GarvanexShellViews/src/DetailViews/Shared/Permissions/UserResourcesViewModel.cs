@@ -45,7 +45,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Permissions
 		/// </returns>
         protected override IEnumerable<IResource> GetResources()
         {
-            var types = Resource.Type.GetVerbs(ResourceType.All).Select(x => x.To);
+            var types = Resource.Type.GetVerbs(ResourceType.Any).Select(x => x.To);
 			// Keeps only resources whose type is a target of some verb defined for
 			// ResourceType.All.
 			return Globals.CurrentSession.DataReader.GetData<Resource>().Values.Where(x => types.Contains(x.Type));

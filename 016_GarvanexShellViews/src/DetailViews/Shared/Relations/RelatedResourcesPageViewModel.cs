@@ -37,7 +37,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Relations
             if (relation.ParentId == resource.Id)
             {
               // A cache miss still lists the child, as an unknown resource.
-              Resource target = Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(relation.ChildId) 
+              Resource target = Globals.CurrentSession.DataReader.GetCachedItem<Resource>(relation.ChildId) 
               ?? new UnknownResource(relation.ChildId);
               items.Add(target);
             }

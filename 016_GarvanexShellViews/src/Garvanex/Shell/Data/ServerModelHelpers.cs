@@ -404,7 +404,7 @@ namespace Garvanex.Shell.Data
 		/// </summary>
 		/// <param name="resourceType">Тип ресурса.</param>
 		/// <returns>Информация о типах ресурсов сервера.</returns>
-		public static CsObjectInfo GetCsObjectInfo(ResourceType resourceType)
+		public static CsObjectInfo GetCsObjectInfo(this ResourceType resourceType)
 		{
 			// The resource type is converted to its CSObjectTypes value first, so a resource type
 			// that has no match in the map throws here.
@@ -428,7 +428,7 @@ namespace Garvanex.Shell.Data
 		/// </summary>
 		/// <param name="resourceType">Тип ресурса.</param>
 		/// <returns><value>true</value>, если группой, или <value>false</value>, если нет.</returns>
-		public static bool GetIsGroup(ResourceType resourceType)
+		public static bool GetIsGroup(this ResourceType resourceType)
 		{
 			// Throws for an unmapped resource type, just as GetCsObjectInfo does.
 			return ServerDataExtensions.CsObjectInfoMapByCsObjectTypes[resourceType.ToCSObjectTypes()].IsGroup;

@@ -8,6 +8,7 @@ using Garvanex.Shell.Views.Common;
 
 using CentralServer.Audit;
 using Garvanex.Shell.Properties;
+using Resources = Garvanex.Shell.Properties.Resources;
 
 namespace Garvanex.Shell.Views.TableViews.Audit.AuditJournalServers
 {
@@ -105,7 +106,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.AuditJournalServers
 
             // If the journal is empty, the current local time stands in as the lower bound offered
             // by the filter editor.
-            var result = _filter.EditAuditFilter( _firstDateTime ?? System.DateTime.Now);
+            var result = (bool)Garvanex.Shell.Views.Common.Utils.EditAuditFilter(_filter, _firstDateTime ?? System.DateTime.Now);
             if (result)
             {
                 // Refresh data.

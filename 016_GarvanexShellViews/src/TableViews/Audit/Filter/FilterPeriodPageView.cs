@@ -38,8 +38,8 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 
 		private void BindViewModel()
 		{
-			ControlBindings.AddTwoWayBinding(_from.DateTimeEdit, vm => vm.DateTime, ViewModel, vm => vm.From);
-			ControlBindings.AddTwoWayBinding(_isFromBeginning.CheckEdit, vm => vm.Checked, ViewModel, vm => vm.IsFromBeginning);
+			ControlBindings.AddBinding(_from.DateTimeEdit, vm => vm.DateTime, ViewModel, vm => vm.From);
+			ControlBindings.AddBinding(_isFromBeginning.CheckEdit, vm => vm.Checked, ViewModel, vm => vm.IsFromBeginning);
 
 			// The date stays bound but is locked while "From beginning" is checked.
 			ControlBindings.AddActionBinding(_from, ViewModel, vm => vm.IsFromBeginning,
@@ -48,8 +48,8 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 					c.Enabled = !m.IsFromBeginning;
 				});
 
-			ControlBindings.AddTwoWayBinding(_to.DateTimeEdit, vm => vm.DateTime, ViewModel, vm => vm.To);
-			ControlBindings.AddTwoWayBinding(_isTillNow.CheckEdit, vm => vm.Checked, ViewModel, vm => vm.IsTillNow);
+			ControlBindings.AddBinding(_to.DateTimeEdit, vm => vm.DateTime, ViewModel, vm => vm.To);
+			ControlBindings.AddBinding(_isTillNow.CheckEdit, vm => vm.Checked, ViewModel, vm => vm.IsTillNow);
 
 			ControlBindings.AddActionBinding(_to, ViewModel, vm => vm.IsTillNow,
 				(c, m) =>

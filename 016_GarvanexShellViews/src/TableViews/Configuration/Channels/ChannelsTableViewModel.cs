@@ -309,10 +309,10 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                 CSObjectTypes.DeviceChannel,
                 CSObjectTypes.DeviceChannelGroup,
                 CSObjectTypes.Device,
-                CSObjectTypes.RecordingConfiguration,
-                CSObjectTypes.Layouts,
+                CSObjectTypes.RecordingConfig,
+                CSObjectTypes.Layout,
                 CSObjectTypes.SoftwareCodec,
-                CSObjectTypes.Template,
+                CSObjectTypes.LayoutTemplate,
                 CSObjectTypes.ImageTriggerChannel,
             });
             // A failed read gives null rather than an empty list, and callers pass that null on.

@@ -72,7 +72,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 				IsDefault = true,
 				Restrictions =
 				{
-					new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.Channel)
+					new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.DeviceChannel)
 				}
 			});
 			Actions.Add(new UserAction(ExecuteCreateGroupCommand)
@@ -92,7 +92,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 					ActionType = UserActionType.Create,
 					Restrictions =
 					{
-						new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.Channel)
+						new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.DeviceChannel)
 					}
 				});
 			}
@@ -103,7 +103,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 				ActionType = UserActionType.Create,
 				Restrictions =
 				{
-					new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.Channel)
+					new ObjectTypesRestriction(CSObjectTypes.Device, CSObjectTypes.DeviceChannel)
 				}
 			});
 

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.ExternalServices
 
         public override IList<ExternalServicesTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.ExternalService, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.ExternalService, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.FailoverClusters
 
         public override IList<FailoverClustersTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.FailoverCluster, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.FailoverCluster, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

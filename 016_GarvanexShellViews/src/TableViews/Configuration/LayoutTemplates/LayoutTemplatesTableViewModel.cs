@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.LayoutTemplates
 
         public override IList<LayoutTemplatesTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.LayoutTemplate, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.LayoutTemplate, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

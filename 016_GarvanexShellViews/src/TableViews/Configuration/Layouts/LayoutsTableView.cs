@@ -27,7 +27,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Layouts
 					.AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
 					.SetFixedWidth()
 					.Search(false)
-					.Do(x => x.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, CentralServer.ResourceType>(i => i.ItemType)))
+					.Do(x => x.GridColumn.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, CentralServer.ResourceType>(i => i.ItemType)))
 				.AddColumn(c => c.NewColumn<LayoutsTableItem, string>(Garvanex.Shell.Properties.Resources.LayoutsTableView_TitleColumn_Caption, 200, x => x.Title).CompareWith(UiGlobals.Comparers.DefaultStringComparer))
 				.AddColumn(c => c.NewColumn<LayoutsTableItem, int>(Garvanex.Shell.Properties.Resources.LayoutsTableView_IdColumn_Caption, 75, x => x.Id).FormatWith(Globals.Formatters.IdFormatter).Do(x => x.GridColumn.Visible = Settings.Default.ShowIds));
 

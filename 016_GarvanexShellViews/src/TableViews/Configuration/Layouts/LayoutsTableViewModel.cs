@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Layouts
 
         public override IList<LayoutsTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.Layout, CSObjectTypes.LayoutGroup, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.Layout, CSObjectTypes.LayoutGroup, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Maps
 
         public override IList<MapsTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.Map, CSObjectTypes.GeoMap, CSObjectTypes.MapGroup, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.Map, CSObjectTypes.GeoMap, CSObjectTypes.MapGroup, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

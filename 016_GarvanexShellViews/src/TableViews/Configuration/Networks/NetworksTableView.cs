@@ -30,7 +30,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Networks
 					.AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
 					.SetFixedWidth()
 					.Search(false)
-					.Do(x => x.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, CentralServer.ResourceType>(i => i.ItemType)))
+					.Do(x => x.GridColumn.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, CentralServer.ResourceType>(i => i.ItemType)))
 				.AddColumn(c => c.NewColumn<NetworksTableItem, string>(Garvanex.Shell.Properties.Resources.NetworksTableView_TitleColumn_Caption, 200, x => x.Title).CompareWith(UiGlobals.Comparers.DefaultStringComparer))
 				.AddColumn(c => c.NewColumn<NetworksTableItem, string>(Garvanex.Shell.Properties.Resources.NetworksTableView_PublicIpColumn_Caption, 200, x => x.PublicIp).CompareWith(UiGlobals.Comparers.NaturalStringComparer, ColumnSortMode.DisplayText))
 				.AddColumn(c => c.NewColumn<NetworksTableItem, string>(Garvanex.Shell.Properties.Resources.NetworksTableView_LocalMaskColumn_Caption, 200, x => x.LocalMask).CompareWith(UiGlobals.Comparers.NaturalStringComparer, ColumnSortMode.DisplayText))

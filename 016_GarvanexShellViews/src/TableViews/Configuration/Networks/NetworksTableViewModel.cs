@@ -52,7 +52,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Networks
 
 		public override IList<NetworksTableItem> GetResourceData()
 		{
-			EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> {CSObjectTypes.Network, CSObjectTypes.MappedItem});
+			EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> {CSObjectTypes.Network, CSObjectTypes.MapItem});
 
 			if (entitySet == null)
 			{

@@ -60,7 +60,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Organizations
 
         protected void ExecuteCreateOrganizationCommand()
         {
-            var dialogResult = Utils.CreateResource<Organization>();
+            var dialogResult = Utils.CreateResource<Organization>(new ResourceContext());
             ProcessResult(dialogResult);
         }
 

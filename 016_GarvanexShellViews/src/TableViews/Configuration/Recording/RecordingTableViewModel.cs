@@ -78,19 +78,19 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Recording
         /// </summary>
         protected void ExecuteCreateRecordingConfigCommand()
         {
-            var dialogResult = Utils.CreateResource<CentralServer.RecordingConfig>();
+            var dialogResult = Utils.CreateResource<CentralServer.RecordingConfig>(new ResourceContext());
             ProcessResult(dialogResult);
         }
 
         protected void ExecuteCreateRecordingProfileCommand()
         {
-            var dialogResult = Utils.CreateResource<CentralServer.RecordingProfile>();
+            var dialogResult = Utils.CreateResource<CentralServer.RecordingProfile>(new ResourceContext());
             ProcessResult(dialogResult);
         }
 
         protected void ExecuteCreateRecordingScheduleCommand()
         {
-            var dialogResult = Utils.CreateResource<CentralServer.RecordingSchedule>();
+            var dialogResult = Utils.CreateResource<CentralServer.RecordingSchedule>(new ResourceContext());
             ProcessResult(dialogResult);
         }
 

@@ -41,10 +41,10 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
             // follows the permissions for that type.
             Actions.Add(new UserAction(ExecuteCreateUserButtonCommand)
             {
-                Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.Report).NewItemCommandTitle,
+                Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.ReportConfig).NewItemCommandTitle,
                 ActionType = UserActionType.Create,
                 IsDefault = true,
-                Restrictions = {new ObjectTypesRestriction(CSObjectTypes.Report)}
+                Restrictions = {new ObjectTypesRestriction(CSObjectTypes.ReportConfig)}
             });
 
             AddDefaultDeleteAction();
@@ -99,7 +99,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
             // each report config. A null reply yields null rather than an empty list.
             var entities = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                         {
-                                                                           CSObjectTypes.Report,
+                                                                           CSObjectTypes.ReportConfig,
                                                                            CSObjectTypes.ReportConfigSchedule
                                                                         });
 

@@ -96,7 +96,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
             // the grid shows the new state only after the refresh below.
             var objects = this.Items
                 .Where(x => x.ObjectType == CSObjectTypes.SharedChannel && x.IsSelected && !x.SharedChannel.Enabled)
-                .Select(x => x.SharedChannel.__Clone())
+                .Select(x => x.SharedChannel.CloneEx())
                 .ToList();
 
             // A false result stops here and the list is not reloaded.
@@ -119,7 +119,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
             // sent.
             var objects = this.Items
                 .Where(x => x.ObjectType == CSObjectTypes.SharedChannel && x.IsSelected && x.SharedChannel.Enabled)
-                .Select(x => x.SharedChannel.__Clone())
+                .Select(x => x.SharedChannel.CloneEx())
                 .ToList();
 
             if (!objects.UpdateEnabled(false))

@@ -71,7 +71,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.UserButtons
 		{
 			// MappedItem is requested alongside buttons and groups but is never turned into a
 			// table row here.
-			EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> {CSObjectTypes.UserButton, CSObjectTypes.UserButtonGroup, CSObjectTypes.MappedItem});
+			EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> {CSObjectTypes.UserButton, CSObjectTypes.UserButtonGroup, CSObjectTypes.MapItem});
 			if (entitySet == null)
 			{
 				// A null entity set is passed on as null rather than as an empty list.

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.VideoWalls
 
         public override IList<VideoWallsTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.VideoWall, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.VideoWall, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.VisualGroups
 
         public override IList<VisualGroupsTableItem> GetResourceData()
         {
-            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.VisualGroup, CSObjectTypes.MappedItem });
+            EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.VisualGroup, CSObjectTypes.MapItem });
             if (entitySet == null)
             {
                 return null;

@@ -52,7 +52,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Actions
         {
             // Folders are loaded along with actions, so the resource map can resolve the targets
             // and parents the rows refer to.
-            var dataSet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>() { CSObjectTypes.Action, CSObjectTypes.Folder });
+            var dataSet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>() { CSObjectTypes.Action, CSObjectTypes.Resource });
             // A null data set means nothing could be read; null is passed on instead of an empty
             // list.
             if (dataSet == null)

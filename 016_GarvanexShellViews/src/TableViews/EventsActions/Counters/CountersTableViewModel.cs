@@ -26,10 +26,10 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Counters
             Actions.Add(
                 new UserAction(ExecuteCreateCounterCommand)
                 {
-                    Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.COUNTER).NewItemCommandTitle,
+                    Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.SoftwareCounter).NewItemCommandTitle,
                     ActionType = UserActionType.Create,
                     IsDefault = true,
-                    Restrictions = { new ObjectTypesRestriction(CSObjectTypes.COUNTER) }
+                    Restrictions = { new ObjectTypesRestriction(CSObjectTypes.SoftwareCounter) }
                 }
             );
 
@@ -51,8 +51,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Counters
             // rows.
             var data = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
             {
-                CSObjectTypes.COUNTER,
-                CSObjectTypes.COUNTER_STATE
+                CSObjectTypes.SoftwareCounter
             });
 
             // Returns null, not an empty list, when the reader gives no data.

@@ -46,7 +46,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventConditions
         {
             // Folders are requested too, so the resource map passed to each row has the server
             // entries that row constructor looks up.
-            var dataSet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>() { CSObjectTypes.EventCondition, CSObjectTypes.Folder });
+            var dataSet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>() { CSObjectTypes.EventCondition, CSObjectTypes.Resource });
             // A failed read is passed on as null, not as an empty list.
             if (dataSet == null)
                 return null;

@@ -62,7 +62,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules
                 Text = ServerModelHelpers.GetCsObjectInfo(CentralServer.CSObjectTypes.EventSchedule).NewItemCommandTitle,
                 ActionType = UserActionType.Create,
                 IsDefault = true,
-                Restrictions = { new ObjectTypesRestriction(CentralServer.CSObjectTypes.EventSchedule, CentralServer.CSObjectTypes.EventScheduleReplication) }
+                Restrictions = { new ObjectTypesRestriction(CentralServer.CSObjectTypes.EventSchedule) }
             });
 
             AddDefaultEditAction();
@@ -83,7 +83,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules
         /// </summary>
         public override System.Collections.Generic.IList<EventSchedulesTableItem> GetResourceData()
         {
-            var collection = Globals.CurrentSession.DataReader.GetData(new[] { CentralServer.CSObjectTypes.EventSchedule, CentralServer.CSObjectTypes.EventScheduleReplication });
+            var collection = Globals.CurrentSession.DataReader.GetData(new[] { CentralServer.CSObjectTypes.EventSchedule });
             if (collection == null) return null;
 
             // Only the entries that map to EventSchedule end up in the table.

@@ -153,8 +153,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Opc
             // here.
             EntitySet entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			                                                                {
-			                                                                    CSObjectTypes.OpcClientConfig,
-			                                                                    CSObjectTypes.OpcClientState
+			                                                                    CSObjectTypes.OpcClientConfig
 			                                                                });
             // A null entity set propagates as null, which the relation lookup also treats as no
             // data.

@@ -41,7 +41,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.AccessControl
                 doorStatus.OpenState == DoorOpenStates.Offline ||
                 doorStatus.OpenState == DoorOpenStates.OpenForced
                 ? TableItemStatus.Critical
-                : TableItemStatus.Good);
+                : TableItemStatus.Success);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.AccessControl
         public AccessControlTableViewModel()
         {
             // The view is only enabled when the Door feature is present.
-            IsEnabled = Globals.Features.Contains(Feature.Door);
+            IsEnabled = Globals.Features.Contains(Feature.AccessControl);
             // Filters are refreshed here because the base constructor has already added the
             // critical filter.
             UpdateFilters();
@@ -22,8 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.AccessControl
         {
             var dataset = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
             {
-                CSObjectTypes.Door,
-                CSObjectTypes.DoorList
+                CSObjectTypes.DoorConfig
             });
             // A null dataset is passed back as null rather than an empty list.
             if (dataset == null)

@@ -99,10 +99,8 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats {
         {
             EntitySet blockData = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>()
             {
-                CSObjectTypes.Channel,
-                CSObjectTypes.Instrument,
-                CSObjectTypes.Server,
-                CSObjectTypes.Platform
+                CSObjectTypes.DeviceChannel,
+                CSObjectTypes.Server
             });
             if (blockData == null)
             {

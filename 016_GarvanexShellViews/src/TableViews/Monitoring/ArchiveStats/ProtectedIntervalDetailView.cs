@@ -229,7 +229,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
             this._refresh.Appearance.PressedImage = ((System.Drawing.Image)(resources.GetObject("_refresh.Appearance.PressedImage")));
             this._refresh.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this._refresh.DialogResult = System.Windows.Forms.DialogResult.None;
-            this._refresh.Image = global::Garvanex.Shell.Views.Images.icon_16_refresh;
+            this._refresh.Image = global::Garvanex.Images.icon_16_refresh;
             this._refresh.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._refresh.Inflate = 2;
             this._refresh.IsRounded = true;

@@ -57,7 +57,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Channels
                     this.VideoLostDurationString = Shell.Properties.Resources.ChannelsTableItem_Duration_No_video;
                 }
 
-                this.TableItemStatus = channelStatus.ConfigurationUpdateResult == 0 ? TableItemStatus.Ok : TableItemStatus.Error;
+                this.TableItemStatus = channelStatus.ConfigurationUpdateResult == 0 ? TableItemStatus.Success : TableItemStatus.Critical;
 
                 // Recording counts as activated if any stream has a nonzero recording status. The
                 // error shown is the first stream error that converts to a value.
@@ -85,7 +85,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Channels
                 }
                 else
                 {
-                    this.TableItemStatus = (channel.ParentId == 0) ? TableItemStatus.Unknown : TableItemStatus.Warning;
+                    this.TableItemStatus = (channel.ParentId == 0) ? TableItemStatus.Unknown : TableItemStatus.Critical;
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Opc
 			if (opcClientStatus != null)
 			{
 				IsConnected = opcClientStatus.Connected;
-				TableItemStatus = opcClientStatus.Connected ? TableItemStatus.Good : TableItemStatus.Bad;
+				TableItemStatus = opcClientStatus.Connected ? TableItemStatus.Success : TableItemStatus.Critical;
 				// An invalid or zero update time becomes null instead of a bogus date.
 				StatusTime = opcClientStatus.UpdateTime.ConvertToNullIfInvalidOrZero().FromServerToUiTime();
 				LastError = opcClientStatus.LastError.ConvertToNullableResult();

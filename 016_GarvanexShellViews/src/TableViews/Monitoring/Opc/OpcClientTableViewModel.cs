@@ -18,7 +18,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Opc
         {
             // When the OPC client feature is not licensed, the view model is disabled. Filters are
             // still set up either way.
-            IsEnabled = Globals.Features.Contains(Feature.OpcClient);
+            IsEnabled = Globals.Features.Contains(Feature.Opc);
             UpdateFilters();
         }
 
@@ -26,7 +26,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Opc
         public override IList<OpcClientResourceTableItem> GetResourceData()
         {
             // Requests OPC client configurations together with the All object type.
-            var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.OpcClientConfig, CSObjectTypes.All });
+            var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes> { CSObjectTypes.OpcClientConfig, CSObjectTypes.Server });
 
             // A null entity set means no data could be read; null is returned instead of an empty
             // list so callers can tell the two apart.

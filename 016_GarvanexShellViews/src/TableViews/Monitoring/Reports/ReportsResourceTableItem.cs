@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Reports
                     : null;
                 ReportStatus = reportStatus.Status;
                 // The row's status follows the error code alone, not the report status value.
-                TableItemStatus = reportStatus.ErrorCode.IsError() ? TableItemStatus.Error : TableItemStatus.Ok;
+                TableItemStatus = reportStatus.ErrorCode.IsError() ? TableItemStatus.Critical : TableItemStatus.Success;
             }
             else
             {

@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Reports
         public ReportsTableViewModel()
         {
             // The view is enabled only when the session features include report status.
-            IsEnabled = Globals.Features.Contains(Feature.ReportStatus);
+            IsEnabled = Globals.Features.Contains(Feature.Reports);
             UpdateFilters();
         }
 
@@ -36,8 +36,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Reports
             // means no data was available.
             var reportsEntitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                        {
-                                                                               CSObjectTypes.ReportConfig,
-                                                                               CSObjectTypes.ReportCollection
+                                                                               CSObjectTypes.ReportConfig
                                                                            });
 
             if (reportsEntitySet == null)

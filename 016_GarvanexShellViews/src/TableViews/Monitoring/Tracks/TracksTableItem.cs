@@ -56,13 +56,13 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Tracks
                 // The row is an error when the configuration update result is nonzero, when the
                 // stream type has no status, or when a recording error is present; otherwise it is
                 // up to date.
-                TableItemStatus = channelStatus.ConfigurationUpdateResult != 0 || recordingStreamStatus == null || RecordingError.HasValue ? TableItemStatus.Error : TableItemStatus.UpToDate;
+                TableItemStatus = channelStatus.ConfigurationUpdateResult != 0 || recordingStreamStatus == null || RecordingError.HasValue ? TableItemStatus.Critical : TableItemStatus.Success;
             }
             else
             {
                 // Without a channel status, a channel with a parent id of 0 is not relevant; any
                 // other channel's status is unknown.
-                TableItemStatus = channel.ParentId != 0 ? TableItemStatus.Unknown : TableItemStatus.NotRelevant;
+                TableItemStatus = channel.ParentId != 0 ? TableItemStatus.Unknown : TableItemStatus.None;
             }
         }
 

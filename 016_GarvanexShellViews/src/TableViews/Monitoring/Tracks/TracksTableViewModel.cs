@@ -36,7 +36,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Tracks
         protected override IList<TracksTableItem> GetData()
         {
             var data = Globals.CurrentSession.DataReader.GetData(new List<CsObjectTypes>() {
-                CsObjectTypes.Server, CsObjectTypes.DeviceChannel, CsObjectTypes.DeviceCamera, CsObjectTypes.DeviceIpio, CsObjectTypes.DeviceEncoder, CsObjectTypes.Storage, CsObjectTypes.StorageAssignment
+                CsObjectTypes.Server, CsObjectTypes.DeviceChannel, CsObjectTypes.Device, CsObjectTypes.ServerStorage
             });
             // A null result from the reader is passed on as null, not as an empty list.
             if (data == null)

@@ -5,6 +5,8 @@ using Garvanex.Data;
 using Garvanex.Data.Local;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
+using Garvanex.Infrastructure.Bindings.Commands.Generic;
+using Garvanex.Infrastructure.Utililities;
 
 namespace Garvanex.Shell.Views.Wizards.InitialSetup.EventsActions
 {
@@ -151,9 +153,8 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.EventsActions
 
         private void ExecuteOkCommand()
         {
-            var result = EventActionsWizardViewDialogResult;
+            EventActionsWizardViewDialogResult.IsOpenConfigurator = IsOpenConfigurator;
             Close(true);
-            result.IsOpenConfigurator = IsOpenConfigurator;
         }
     }
 }

@@ -33,6 +33,18 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
         /// <summary>The groups made in this wizard; the pages share this list.</summary>
         public BindingList<UserGroupTableItem> UserGroups { get; private set; }
 
+        /// <summary>
+        /// Rows deleted from the list after they were saved leave the data set as well.
+        /// </summary>
+        public override void Save()
+        {
+            base.Save();
+            foreach (var row in DataSet.UserGroups.OfType<UserGroupTableItem>().Where(x => !UserGroups.Contains(x)).ToList())
+            {
+                DataSet.UserGroups.Remove(row);
+            }
+        }
+
         private void AddPage(PageViewModel page, ImageType image, string text)
         {
             var item = new NavBarItemViewModel { Text = text, Image = UiGlobals.ImageStore16[image], Group = Groups[0], Value = Items.Count };

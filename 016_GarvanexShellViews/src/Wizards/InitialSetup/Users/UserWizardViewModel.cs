@@ -32,6 +32,18 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         /// <summary>The users made in this wizard; the pages share this list.</summary>
         public BindingList<UserTableItem> Users { get; private set; }
 
+        /// <summary>
+        /// Rows deleted from the list after they were saved leave the data set as well.
+        /// </summary>
+        public override void Save()
+        {
+            base.Save();
+            foreach (var row in DataSet.Users.OfType<UserTableItem>().Where(x => !Users.Contains(x)).ToList())
+            {
+                DataSet.Users.Remove(row);
+            }
+        }
+
         private void AddPage(PageViewModel page, ImageType image, string text)
         {
             var item = new NavBarItemViewModel { Text = text, Image = UiGlobals.ImageStore16[image], Group = Groups[0], Value = Items.Count };

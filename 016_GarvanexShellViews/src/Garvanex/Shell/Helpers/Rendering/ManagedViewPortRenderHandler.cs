@@ -5,6 +5,7 @@ using Garvanex.D2D;
 using Garvanex.Infrastructure.Annotations;
 using SharpDX.Direct2D1;
 using SharpDX.DirectWrite;
+using Factory = SharpDX.DirectWrite.Factory;
 using ViewPortRendering;
 
 namespace Garvanex.Shell.Helpers.Rendering

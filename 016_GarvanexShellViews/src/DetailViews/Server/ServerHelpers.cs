@@ -1,0 +1,27 @@
+using CentralServer;
+
+namespace Garvanex.Shell
+{
+    /// <summary>
+    /// Reads and changes the roles of a server object.
+    /// </summary>
+    public static class ServerHelpers
+    {
+        public static bool HasRole(Server server, ServerRoles role)
+        {
+            return server != null && (server.Roles & role) == role;
+        }
+
+        /// <summary>
+        /// Adds or removes the role; true when the roles changed.
+        /// </summary>
+        public static bool SetRole(Server server, ServerRoles role, bool value)
+        {
+            var roles = value ? server.Roles | role : server.Roles & ~role;
+            if (roles == server.Roles)
+                return false;
+            server.Roles = roles;
+            return true;
+        }
+    }
+}
