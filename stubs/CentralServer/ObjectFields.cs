@@ -56,6 +56,8 @@ namespace CentralServer
         public TimeSpan MaximalDuration { get; set; }
         public int FallbackStorageActivationTimeout { get; set; }
         public ServerSyncMode SyncMode { get; set; }
+        public bool IsWatchdogEnabled { get; set; }
+        public int WatchdogTimeout { get; set; }
         public bool IsFailoverNode() { return Roles.HasFlag(ServerRoles.Failover); }
         public bool IsCentral() { return Roles.HasFlag(ServerRoles.CentralServer); }
         public Server CloneEx() { return (Server)Clone(); }
@@ -139,6 +141,12 @@ namespace CentralServer
         public int MDMinimalFrameInterval { get; set; }
         public int Index { get; set; }
         public Guid SourceGuid { get; set; }
+        public int VideoLostTime { get; set; }
+        public bool IsDewarpEnabled { get; set; }
+        public MountTypes DewarpMountType { get; set; }
+        public float DewarpCenterX { get; set; }
+        public float DewarpCenterY { get; set; }
+        public float DewarpDiameter { get; set; }
         public int MDSensitivity { get; set; }
         public bool MDUseLowResolutionStream { get; set; }
         public int EdgeStreamStorageId { get; set; }
@@ -318,6 +326,7 @@ namespace CentralServer
     public partial class Network
     {
         public string PublicIp { get; set; }
+        public string LocalMask { get; set; }
     }
 
     public partial class StorageDirectory

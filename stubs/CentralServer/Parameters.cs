@@ -300,6 +300,7 @@ namespace CentralServer
             public PosConfigRuleFlags Flags { get; set; }
             public string Text { get; set; }
             public string Pattern { get; set; }
+            public string VariableName { get; set; }
         }
 
         public DataSourceProfilePosConfig()

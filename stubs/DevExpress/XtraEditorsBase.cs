@@ -1080,6 +1080,15 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Raised while the splitter is dragged; CurrentPosition is where it would go, Cancel keeps it where it is.</summary>
+    public class SplitMovingEventArgs : CancelEventArgs
+    {
+        public SplitMovingEventArgs(int currentPosition) { CurrentPosition = currentPosition; }
+        public int CurrentPosition { get; private set; }
+    }
+
+    public delegate void SplitMovingEventHandler(object sender, SplitMovingEventArgs e);
+
     public class SplitContainerControl : BaseControl
     {
         private readonly SplitContainer _split;
@@ -1095,7 +1104,12 @@ namespace DevExpress.XtraEditors
             _split.Panel1.Controls.Add(Panel1);
             _split.Panel2.Controls.Add(Panel2);
             _split.SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
-            _split.SplitterMoving += (s, e) => SplitterMoving?.Invoke(this, EventArgs.Empty);
+            _split.SplitterMoving += (s, e) =>
+            {
+                var args = new SplitMovingEventArgs(_split.Orientation == Orientation.Vertical ? e.SplitX : e.SplitY);
+                SplitterMoving?.Invoke(this, args);
+                if (args.Cancel) e.Cancel = true;
+            };
             Controls.Add(_split);
             Panel1.MinSizeChanged = p => { if (p.MinSize > 0) _split.Panel1MinSize = p.MinSize; };
             Panel2.MinSizeChanged = p => { if (p.MinSize > 0) _split.Panel2MinSize = p.MinSize; };
@@ -1104,7 +1118,7 @@ namespace DevExpress.XtraEditors
         }
 
         public event EventHandler SplitterPositionChanged;
-        public event EventHandler SplitterMoving;
+        public event SplitMovingEventHandler SplitterMoving;
         public event EventHandler SplitGroupPanelCollapsed;
 
         public SplitGroupPanel Panel1 { get; }

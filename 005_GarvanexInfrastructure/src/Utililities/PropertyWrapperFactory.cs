@@ -5,7 +5,7 @@ using System.Reflection;
 namespace Garvanex.Infrastructure.Utililities
 {
     /// <summary>Reads and writes one property of an object, chosen by a selector expression.</summary>
-    public interface IPropertyWrapper<TObject, TProperty>
+    public interface IPropertyWrapper<TObject, TProperty> : IPropertyWrapper
     {
         string Name { get; }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Garvanex.Controls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Data;
@@ -9,6 +10,26 @@ namespace Garvanex.Shell.Views.Common
     public class AddToGroupSelectorViewModel : MultipleGridSelectorViewModel<IResource>
     {
 		private readonly IList<IResource> _targets;
+
+        /// <summary>
+        /// Offers the groups that objects of resourceType may belong to; OK puts every target into
+        /// each selected group.
+        /// </summary>
+        public AddToGroupSelectorViewModel(CSObjectTypes resourceType, IList<IResource> targets)
+        {
+            _targets = targets;
+
+            var isContainer = ServerModelHelpers.GetMembershipFunction(resourceType);
+            if (isContainer == null)
+            {
+                return;
+            }
+
+            foreach (var resource in Globals.CurrentSession.DataReader.GetData<Resource>().Values.Where<IResource>(isContainer).OrderBy(x => x.Title))
+            {
+                Items.Add(resource);
+            }
+        }
 
         public override void ExecuteOkCommand()
         {
@@ -21,7 +42,7 @@ namespace Garvanex.Shell.Views.Common
                 foreach (var parent in _targets)
                 {
                     var rel = new Relation { ChildId = parent.Id, ParentId = item.Id };
-                    var uro = new UpdateRequestObject(RequestOperationType.Insert, rel);
+                    var uro = new UpdateRequestObject(RequestOperationType.Create, rel);
 
                     updateRequest.UpdateRequestObjects.Add(uro);
                 }

@@ -13,7 +13,7 @@ namespace Garvanex.Views.Grids
     /// View model of a grid or tree: its rows, the current and selected rows, the rows the search
     /// leaves visible, and validation of the rows.
     /// </summary>
-    public class GridViewModel<T> : CommandViewModel, IGridViewModel where T : class
+    public class GridViewModel<T> : CommandViewModel, IGridViewModel
     {
         private readonly List<T> _selectedItems = new List<T>();
         private T _current;
@@ -39,12 +39,12 @@ namespace Garvanex.Views.Grids
 
         public BindingSource ItemsSource { get; private set; }
 
-        public T Current
+        public virtual T Current
         {
             get { return _current; }
             set
             {
-                if (ReferenceEquals(_current, value))
+                if (EqualityComparer<T>.Default.Equals(_current, value))
                     return;
 
                 _current = value;
@@ -56,7 +56,7 @@ namespace Garvanex.Views.Grids
         object ICurrent.Current
         {
             get { return Current; }
-            set { Current = value as T; }
+            set { Current = value is T ? (T)value : default(T); }
         }
 
         public bool IsValid
@@ -119,6 +119,14 @@ namespace Garvanex.Views.Grids
             var item = Items[index];
             IList<string> columns = _searchDelegates == null ? null : _searchDelegates.Select(x => x(item)).ToList();
             return SearchHelpers.GetIsVisibleAll(columns, _searchItems);
+        }
+
+        /// <summary>
+        /// A row that is not in the list counts as visible.
+        /// </summary>
+        public bool GetIsItemVisible(T item)
+        {
+            return GetIsItemVisible(Items.IndexOf(item));
         }
 
         public bool Validate()

@@ -14,7 +14,7 @@ using Garvanex.Shell.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Properties;
-using Garvanex.CentralServer;
+using CentralServer;
 
 namespace Garvanex.Shell.Views.Common
 {

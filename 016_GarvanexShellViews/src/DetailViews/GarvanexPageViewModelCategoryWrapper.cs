@@ -17,7 +17,7 @@ namespace Garvanex.Shell.Views.DetailViews
             RegisterGetIsChangedDelegate(() => this.ParentViewModel != null && ParentViewModel.GetHasChanges(category), null);
         }
 
-        protected override void OnParent(Infrastructure.Bindings.IGarvanexObjectViewModel viewModel)
+        protected override void OnParent(IGarvanexObjectViewModel viewModel)
         {
             // Every parent state change re-runs change detection here, so the flag follows the
             // parent.

@@ -8996,5 +8996,122 @@ namespace Garvanex.Shell.Properties {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Configure rules.
+        /// </summary>
+        public static string EventActionRulesTableViewModel_Actions_OpenConfigurator_Text {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableViewModel_Actions_OpenConfigurator_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set pause.
+        /// </summary>
+        public static string EventActionRulesTableViewModel_Actions_Pause_Text {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableViewModel_Actions_Pause_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enabled.
+        /// </summary>
+        public static string EventActionRulesTableView_EnabledColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_EnabledColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event.
+        /// </summary>
+        public static string EventActionRulesTableView_EventColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_EventColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Source.
+        /// </summary>
+        public static string EventActionRulesTableView_SourceColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_SourceColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Action.
+        /// </summary>
+        public static string EventActionRulesTableView_ActionColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_ActionColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Schedule.
+        /// </summary>
+        public static string EventActionRulesTableView_ScheduleColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_ScheduleColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pause.
+        /// </summary>
+        public static string EventActionRulesTableView_PauseColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventActionRulesTableView_PauseColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Event type.
+        /// </summary>
+        public static string EventsTableView_EventTypeColumn_Caption {
+            get {
+                return ResourceManager.GetString("EventsTableView_EventTypeColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Host.
+        /// </summary>
+        public static string MailServersTableView_HostColumn_Caption {
+            get {
+                return ResourceManager.GetString("MailServersTableView_HostColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Port.
+        /// </summary>
+        public static string MailServersTableView_PortColumn_Caption {
+            get {
+                return ResourceManager.GetString("MailServersTableView_PortColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sender.
+        /// </summary>
+        public static string MailServersTableView_SenderColumn_Caption {
+            get {
+                return ResourceManager.GetString("MailServersTableView_SenderColumn_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Access control codes.
+        /// </summary>
+        public static string AccessControlDoorEventDetailViewModel_ExecuteSelectAccessControlCodeCommand_TableCation {
+            get {
+                return ResourceManager.GetString("AccessControlDoorEventDetailViewModel_ExecuteSelectAccessControlCodeCommand_TableCation", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -15,6 +15,7 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Menu;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 
 namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile

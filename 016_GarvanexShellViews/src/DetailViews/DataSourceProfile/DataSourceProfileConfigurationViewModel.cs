@@ -158,7 +158,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile {
 
 		private void ExecuteLoadFromDataProfileCommand() {
 			IResource result = new Resource { Id = 0 };
-			if (!Garvanex.Shell.Views.Common.Utils.SelectDataSource(ref result))
+			if (!Garvanex.Shell.Views.Common.Utils.SelectDataSource(ref result, false, true, null))
 				return;
 
 			// Only the one selected source is tracked per session.
@@ -294,7 +294,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile {
 
 			// List-changed events are held back while the table is rebuilt, so the clear and the
 			// adds are not reported one row at a time.
-			using(Helpers.SuspendListChangedEvents(DataProfileEditor.MappingsViewModel.TableViewModel.Items, true)) {
+			using(Garvanex.Infrastructure.Bindings.Helpers.SuspendListChangedEvents(DataProfileEditor.MappingsViewModel.TableViewModel.Items, true)) {
 				DataProfileEditor.MappingsViewModel.TableViewModel.Items.Clear();
 
 				// The rule-order, ignore-errors and static-header rows are always added, in that

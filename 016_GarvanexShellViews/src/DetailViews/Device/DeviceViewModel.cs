@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;

@@ -44,7 +44,7 @@ namespace Garvanex.Shell.Views.DetailViews.DigitalCertificate {
             // A null, empty or whitespace-only title fails, and a null title is shown as "null" in
             // the message.
             this.AddValidationRule(() => Title, () => this, x => !string.IsNullOrWhiteSpace(x.Title),
-                x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat, ObjectAttributesStrings.Disk_Name_Caption, x.Title ?? "null"));
+                x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat, Resources.TableView_TitleColumn_Caption, x.Title ?? "null"));
             // This rule holds only while _certMessage is null, and the message text itself becomes
             // the error shown.
             this.AddValidationRule(() => this, x => _certMessage == null, x => _certMessage);

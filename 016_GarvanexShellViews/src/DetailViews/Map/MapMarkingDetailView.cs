@@ -27,7 +27,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map
 
             // The editor must be initialized before its controller is read; the cast assumes this
             // factory yields an image-map controller.
-            _mapEditor.Initialize(Globals.ImageMapDataFactory, new MapEditorFactory());
+            _mapEditor.Initialize(Globals.ImageMapDataFactory, new Garvanex.D2D.Maps.ImageMap.MapEditorFactory());
             _controller = (ImageMapMapEditorController)_mapEditor.MapWfHost.Controller;
 
             _controller.Touched += Controller_Touched;

@@ -179,9 +179,9 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
 
 		private void ExecuteChangeControllerCommand()
 		{
-			IResource recordingProfile;
+			IResource recordingProfile = RecordingProfile;
 
-			if (Common.Utils.SelectRecordingProfile(out recordingProfile))
+			if (Common.Utils.SelectRecordingProfile(ref recordingProfile))
 			{
 				RecordingProfile = recordingProfile;
 			}

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 		{
 			// Starts as a placeholder resource with Id 0, so the cluster image stays empty and
 			// Save writes cluster id 0 unless a cluster is chosen.
-			_faioverCluster = new DefaultResource(CSObjectTypes.Null, CentralServer.ResourceType.Null, Resources.Utils_AssignServer_Title_None, 0);
+			_faioverCluster = new DefaultResource(CSObjectTypes.None, CentralServer.ResourceType.None, Resources.Utils_AssignServer_Title_None, 0);
 			_resource = new CentralServer.Server();
 
 			AddValidationRule<FailoverViewModel, int>(

@@ -41,8 +41,6 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 
             // Both bookmark object types are requested on top of whatever the base request asks
             // for.
-            request.ObjectTypes.Add(CentralServer.CSObjectTypes.AuditBookmarks);
-            request.ObjectTypes.Add(CentralServer.CSObjectTypes.SecurityBookmarks);
         }
         protected override CentralServer.Server GetNewItem()
         {

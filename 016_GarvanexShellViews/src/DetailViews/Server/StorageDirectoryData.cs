@@ -57,8 +57,8 @@ namespace Garvanex.Shell.Views.DetailViews.Server
 			// A path starting with a backslash, such as a UNC share, counts as remote; a null or
 			// any other path counts as local.
 			var type = storageDirectory.Path == null
-					   ? Storage.StorageDriveType.LocalStorage
-					   : (storageDirectory.Path.StartsWith(@"\") ? Storage.StorageDriveType.RemoteStorage : Storage.StorageDriveType.LocalStorage);
+					   ? Storage.StorageDriveType.Local
+					   : (storageDirectory.Path.StartsWith(@"\") ? Storage.StorageDriveType.Shared : Storage.StorageDriveType.Local);
 
 			// The copy is edited while the passed-in directory is kept as OriginalDirectory for
 			// comparison.

@@ -51,7 +51,7 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
             _parent = parent;
 
 		    SourceChannel= new ImageTextProperty(0);
-            RegisterSubModel<object>(() => SourceChannel);
+            RegisterSubModel(() => SourceChannel);
             // Text and icon are derived from Value each time the property updates. For example, a
             // Value of 0 gives no image.
             SourceChannel.Updating += (sender, e) =>

@@ -484,7 +484,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage {
 				// directories. Otherwise nothing is preselected.
 				LocalDirectoryInfo current = available2.FirstOrDefault(x => x.Path == Path.ValueT);
 
-				var dialogViewModel = new SingleItemSelectorViewModel<LocalDirectoryInfo>(available2) { Current = current };
+				var dialogViewModel = new SingleItemSelectorViewModel<LocalDirectoryInfo>(() => available2) { Current = current };
 
 				var dialogView = new LocalDirectorySelectorView { 
 					ViewModel = dialogViewModel,

@@ -397,7 +397,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
             {
                 // Id 0 maps to a placeholder global resource instead of a cache lookup.
                 var newSelectedOrg = selectedOrg.Id == 0
-                    ? new DefaultResource(CSObjectTypes.Global, ResourceType.Global, Resources.UserDetailViewModel_OrganizationTitle_Empty)
+                    ? (IResource)new DefaultResource(CSObjectTypes.None, ResourceType.None, Resources.UserDetailViewModel_OrganizationTitle_Empty)
                     : Globals.CurrentSession.DataReader.GetCachedItem<Resource>(selectedOrg.Id);
 
                 _organization = newSelectedOrg;

@@ -24,9 +24,9 @@ namespace Garvanex.Shell.Views.TableViews.Configuration
                     return ViewType.Devices;
                 case ResourceType.DeviceChannel:
                     return ViewType.Channels;
-                case ResourceType.VirtualMatrix:
+                case ResourceType.VideoWall:
                     return ViewType.VideoWalls;
-                case ResourceType.InputButton:
+                case ResourceType.UserButton:
                     return ViewType.UserButtons;
                 default:
                     return ViewType.None;

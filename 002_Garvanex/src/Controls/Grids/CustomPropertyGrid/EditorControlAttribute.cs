@@ -22,6 +22,17 @@ namespace Garvanex.Controls.Grids.CustomPropertyGrid {
             _instantUpdate = instantUpdate;
         }
 
+        /// <summary>
+        /// showInDialog marks an editor that opens in its own dialog rather than in the grid cell.
+        /// </summary>
+        public EditorControlAttribute(Type type, bool instantUpdate = false, bool showInDialog = false) {
+            _type = type;
+            _instantUpdate = instantUpdate;
+            ShowInDialog = showInDialog;
+        }
+
+        public bool ShowInDialog { get; private set; }
+
         public Type EditorType {
             get {
                 return _type;

@@ -210,7 +210,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors {
             ((DevExpress.XtraEditors.LabelControl)this._delete).Appearance.HoverImage = ((System.Drawing.Image)(resources.GetObject("_delete.Appearance.HoverImage")));
             ((DevExpress.XtraEditors.LabelControl)this._delete).Appearance.Image = ((System.Drawing.Image)(resources.GetObject("_delete.Appearance.Image")));
             ((DevExpress.XtraEditors.LabelControl)this._delete).Appearance.PressedImage = ((System.Drawing.Image)(resources.GetObject("_delete.Appearance.PressedImage")));
-            this._delete.Image = global::Garvanex.Resources.Images.icon_16_delete;
+            this._delete.Image = global::Garvanex.Images.icon_16_delete;
             ((DevExpress.XtraEditors.LabelControl)this._delete).ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.RightCenter;
             this._delete.Inflate = 0;
             this._delete.IsRounded = false;

@@ -5,6 +5,7 @@ using System.Linq;
 using Garvanex.Infrastructure.Ui;
 using Garvanex.Infrastructure.Utililities;
 using CentralServer;
+using Clt.DomainResources;
 using SharpDX;
 using Garvanex.Controls.Grids.CustomPropertyGrid;
 using Garvanex.Controls.CustomRepositoryItem.Generic;

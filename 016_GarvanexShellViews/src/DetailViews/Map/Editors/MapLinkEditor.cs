@@ -66,7 +66,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
 		}
 
 		private void UpdateControl() {
-			IconTextEdit.Properties.Image = ImageHelper.GetImage16(_resource, ImageType.Normal);
+			IconTextEdit.Properties.Image = ImageHelper.GetImage16(_resource, ImageType.None);
 			IconTextEdit.Text = _resource.GetDisplayTitle();
 		}
 	}

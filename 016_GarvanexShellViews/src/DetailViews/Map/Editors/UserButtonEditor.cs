@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
 		public event EventHandler EditValueChanged;
 
 		private void UpdateControl() {
-			IconTextEdit.Properties.Image = ImageHelper.GetImage16(_resource, ImageType.Normal);
+			IconTextEdit.Properties.Image = ImageHelper.GetImage16(_resource, ImageType.None);
 			IconTextEdit.Text = _resource.GetDisplayTitle();
 		}
 

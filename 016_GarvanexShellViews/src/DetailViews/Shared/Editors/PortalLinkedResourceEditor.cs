@@ -61,7 +61,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Editors
 		private void UpdateControl()
 		{
 			// Called only after a successful pick, so _resource is set here.
-			IconTextEdit.Properties.Image = _resource.GetImage16(ImageType.False);
+			IconTextEdit.Properties.Image = _resource.GetImage16(ImageType.None);
 			IconTextEdit.Text = _resource.GetDisplayTitle();
 		}
 

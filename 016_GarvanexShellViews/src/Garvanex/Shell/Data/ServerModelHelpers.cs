@@ -5,7 +5,7 @@ using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 
 using Garvanex.Data;
-using Garvanex.Migration.Common;
+using Garvanex.Data.Designer;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews.Action;
 using Garvanex.Shell.Views.DetailViews.BolidOrionConfig;

@@ -6,6 +6,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Shell.Properties;
+using Garvanex.Shell.Views.DetailViews.Action;
 
 
 namespace Garvanex.Shell.ViewModels

@@ -4,6 +4,7 @@ using Garvanex.Data;
 using Garvanex.Data.Localization;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Shell.Properties;
+using Garvanex.Shell.Views.DetailViews.Action;
 
 
 namespace Garvanex.Shell.ViewModels

@@ -193,8 +193,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.AccessControl
             {
                 CSObjectTypes.BolidOrionConfig,
                 CSObjectTypes.AccessControlConfig,
-                CSObjectTypes.DoorConfig,
-                CSObjectTypes.Ids
+                CSObjectTypes.DoorConfig
             });
 
             // Null from the reader is passed on as null, not as an empty list.

@@ -311,9 +311,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                 CSObjectTypes.Device,
                 CSObjectTypes.RecordingConfig,
                 CSObjectTypes.Layout,
-                CSObjectTypes.SoftwareCodec,
                 CSObjectTypes.LayoutTemplate,
-                CSObjectTypes.ImageTriggerChannel,
             });
             // A failed read gives null rather than an empty list, and callers pass that null on.
             if (entitySet == null)

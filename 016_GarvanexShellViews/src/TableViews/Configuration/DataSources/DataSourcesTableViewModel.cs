@@ -90,7 +90,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.DataSources
             var dataAccessor = Globals.CurrentSession.DataReader;
             // System types are requested along with sources and profiles, although only the source
             // and profile maps are turned into rows.
-            var entitySet = dataAccessor.GetData(new List<CSObjectTypes>() { CSObjectTypes.DataSourceProfile, CSObjectTypes.DataSource, CSObjectTypes.System, CSObjectTypes.SystemFull });
+            var entitySet = dataAccessor.GetData(new List<CSObjectTypes>() { CSObjectTypes.DataSourceProfile, CSObjectTypes.DataSource });
             // A null entity set gives a null list, not an empty one.
             if (entitySet == null)
                 return null;

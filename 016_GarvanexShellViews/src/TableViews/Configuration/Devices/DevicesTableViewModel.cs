@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 		{
 			Filters.Add(new TableFilter<DevicesTableItem>
 			{
-				GetIsVisible = x => x.ItemType == ResourceType.Group,
+				GetIsVisible = x => x.ItemType == ResourceType.DeviceGroup,
 				ComposeText = count => string.Format(Garvanex.Shell.Properties.Resources.DevicesTableViewModel_Filters_DeviceGroup_Format, count)
 			});
 			Filters.Add(new TableFilter<DevicesTableItem>
@@ -77,11 +77,11 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 			});
 			Actions.Add(new UserAction(ExecuteCreateGroupCommand)
 			{
-				Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.Group).NewItemCommandTitle,
+				Text = ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.DeviceGroup).NewItemCommandTitle,
 				ActionType = UserActionType.Create,
 				Restrictions =
 				{
-					new ObjectTypesRestriction(CSObjectTypes.Group)
+					new ObjectTypesRestriction(CSObjectTypes.DeviceGroup)
 				}
 			});
 			if (Globals.Features.Contains(Feature.CreateMultipleIpDevices))
@@ -141,9 +141,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 			EntitySet data = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			{
 				CSObjectTypes.Device,
-				CSObjectTypes.Group,
-				CSObjectTypes.Module,
-				CSObjectTypes.AdmGroup
+				CSObjectTypes.DeviceGroup
 			});
 
 			// Passes null through when the reader returns no data, so callers must handle a null

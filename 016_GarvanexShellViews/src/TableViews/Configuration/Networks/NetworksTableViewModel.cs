@@ -90,7 +90,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Networks
 			if (item == null) return;
 
 			// The selected network is passed along, presumably so the server view can use it.
-			ChangeView(ViewType.Servers, item);
+			ChangeView(ViewType.Servers, new[] { item });
 		}
 
 		#endregion

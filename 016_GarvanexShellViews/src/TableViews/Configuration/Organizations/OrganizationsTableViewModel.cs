@@ -73,8 +73,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Organizations
         {
             var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                           {
-                                                                              CSObjectTypes.Organization,
-                                                                              CSObjectTypes.UnknownResource
+                                                                              CSObjectTypes.Organization
                                                                           });
 
             if (entitySet == null)

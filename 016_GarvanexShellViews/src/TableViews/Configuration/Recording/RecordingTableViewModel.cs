@@ -104,8 +104,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Recording
                                                                           {
                                                                               CSObjectTypes.RecordingConfig,
                                                                               CSObjectTypes.RecordingProfile,
-                                                                              CSObjectTypes.RecordingSchedule,
-                                                                              CSObjectTypes.UnknownResource
+                                                                              CSObjectTypes.RecordingSchedule
                                                                           });
             if (entitySet == null)
                 return null;

@@ -99,8 +99,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
             // each report config. A null reply yields null rather than an empty list.
             var entities = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                         {
-                                                                           CSObjectTypes.ReportConfig,
-                                                                           CSObjectTypes.ReportConfigSchedule
+                                                                           CSObjectTypes.ReportConfig
                                                                         });
 
             if (entities == null) return null;

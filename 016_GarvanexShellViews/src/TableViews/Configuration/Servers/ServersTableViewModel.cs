@@ -120,7 +120,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Servers {
     }
 
     public override IList<ServersTableItem> GetResourceData() {
-      var set = Globals.CurrentSession.DataReader.GetData(new[] { CentralServer.CSObjectTypes.Server, CentralServer.CSObjectTypes.ServerGroup, CentralServer.CSObjectTypes.VmsFailoverCluster, CentralServer.CSObjectTypes.Network });
+      var set = Globals.CurrentSession.DataReader.GetData(new[] { CentralServer.CSObjectTypes.Server, CentralServer.CSObjectTypes.ServerGroup, CentralServer.CSObjectTypes.FailoverCluster, CentralServer.CSObjectTypes.Network });
 
       // Null means the read failed, and the caller gets null rather than an empty list.
       if (set == null)
@@ -144,7 +144,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Servers {
       foreach (var server in serverMap) {
         // Only the first connection per server is used; a server with none still gets a row.
         var connection = result.GetCsObjects<CentralServer.Connection>().FirstOrDefault(x => x.ResourceId == server.Key);
-        CentralServer.Network network;
+        CentralServer.Network network = null;
 
         // A network id missing from the map is treated as no network.
         if ((connection == null) || !networkMap.TryGetValue(connection.NetworkId, out network))

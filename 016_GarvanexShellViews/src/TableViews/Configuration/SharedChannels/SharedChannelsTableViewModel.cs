@@ -200,7 +200,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
             // become rows.
             var dataEntities = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                     {
-                        CSObjectTypes.SharedChannel, CSObjectTypes.ResourceGroup, CSObjectTypes.Resource
+                        CSObjectTypes.SharedChannel, CSObjectTypes.Resource
                     });
 
             // A null read returns null instead of an empty list.

@@ -1,6 +1,7 @@
 namespace Garvanex.Shell.Views.TableViews.Configuration.Users {
   using Garvanex.Controls.Grids.Heplers;
   using static Garvanex.Controls.UiGlobals;
+  using Garvanex.Controls;
   using Garvanex.Data;
   using Garvanex.Infrastructure.Utililities;
   using Garvanex.Shell.Properties;

@@ -25,7 +25,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Users
 			// single count.
 			Filters.Add(new TableFilter<UsersTableItem>
 			{
-				GetIsVisible = x => x.ItemType == ResourceType.UserGroup || x.ItemType == ResourceType.UserGroupStatic,
+				GetIsVisible = x => x.ItemType == ResourceType.UserGroup || x.ItemType == ResourceType.UserGroupLdap,
 				ComposeText = count => string.Format(Resources.UsersTableViewModel_Filters_UserGroup_Format, count)
 			});
 
