@@ -33,5 +33,6 @@ public enum Feature {
 	AccessControlConfigTemp = 25,
 	Opc = 26,
 	AddMultipleDevices = 27,
-	Audio = 28
+	Audio = 28,
+	CameraDoorGeoMap = 29
 }

@@ -333,6 +333,36 @@ namespace Garvanex {
         details_16x16 = 157,
 
         user_16x16 = 158,
+
+        AuditPolicy = 159,
+
+        ChannelAudio = 160,
+
+        ChannelBehaviour = 161,
+
+        ChannelDataSource = 162,
+
+        ChannelDewarp = 163,
+
+        ChannelManagerMinimized = 164,
+
+        DeviceIP = 165,
+
+        EventLog = 166,
+
+        Failovers = 167,
+
+        GroupMembers = 168,
+
+        MarkMapMinimized = 169,
+
+        ObjectAccess = 170,
+
+        ResourceAccess = 171,
+
+        ResourceAdministrationProfile = 172,
+
+        RoleMembers = 173,
     }
 
 }

@@ -203,8 +203,14 @@ namespace CentralServer
     [Serializable]
     public class License
     {
+        /// <summary>The channels a server nobody activated or paid for may have enabled.</summary>
+        internal const int FreeChannelCount = 16;
+
         public LicenseTypes Type { get; set; }
         public LicenseFeatures FeatureFlags { get; set; }
+
+        /// <summary>The most channels the server may have enabled.</summary>
+        public int ChannelCount { get; set; }
     }
 
     /// <summary>What the session's user may administer.</summary>

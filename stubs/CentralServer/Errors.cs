@@ -49,6 +49,15 @@ namespace CentralServer
         };
     }
 
+    /// <summary>
+    /// The outcome of a server check: <see cref="Empty"/> when there is no error, otherwise the
+    /// error code (one of the codes <see cref="CSException.GetErrorMessage"/> describes).
+    /// </summary>
+    public enum ErrorType
+    {
+        Empty = ErrorCodes.Ok
+    }
+
     [Serializable]
     public class CSException : Exception
     {

@@ -33,7 +33,7 @@ namespace CentralServer
         private Store _store;
         private DateTime _storeTime;
         private long _storeLength;
-        private License _license = new License { Type = LicenseTypes.Free, FeatureFlags = LicenseFeatures.None };
+        private License _license = new License { Type = LicenseTypes.Free, FeatureFlags = LicenseFeatures.None, ChannelCount = License.FreeChannelCount };
         private long _nextSessionId = 1;
 
         private LocalServer(string path)
@@ -74,15 +74,16 @@ namespace CentralServer
 
         /// <summary>
         /// Sets the licence this process's server answers with. The server starts with the licence
-        /// of a server nobody activated (<see cref="LicenseTypes.Free"/>, no features); nothing but
-        /// this call changes it, and it is not stored.
+        /// of a server nobody activated (<see cref="LicenseTypes.Free"/>, no features,
+        /// <see cref="License.FreeChannelCount"/> channels); nothing but this call changes it, and it
+        /// is not stored.
         /// </summary>
-        public static void SetLicense(LicenseTypes type, LicenseFeatures features)
+        public static void SetLicense(LicenseTypes type, LicenseFeatures features, int channelCount = License.FreeChannelCount)
         {
             var server = Instance;
             lock (server._lock)
             {
-                server._license = new License { Type = type, FeatureFlags = features };
+                server._license = new License { Type = type, FeatureFlags = features, ChannelCount = channelCount };
             }
         }
 
@@ -90,7 +91,7 @@ namespace CentralServer
         {
             lock (_lock)
             {
-                return new License { Type = _license.Type, FeatureFlags = _license.FeatureFlags };
+                return new License { Type = _license.Type, FeatureFlags = _license.FeatureFlags, ChannelCount = _license.ChannelCount };
             }
         }
 

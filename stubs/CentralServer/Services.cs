@@ -169,8 +169,8 @@ namespace CentralServer
             Keys = new List<DirectoryKey>();
         }
 
-        /// <summary>0 when the directory can be used, otherwise the error code.</summary>
-        public int Result { get; set; }
+        /// <summary><see cref="ErrorType.Empty"/> when the directory can be used, otherwise the error code.</summary>
+        public ErrorType Result { get; set; }
         public bool IsPasswordReqired { get; set; }
         public string Hint { get; set; }
         /// <summary>The directory's settings as stored for the archive found there.</summary>
@@ -621,7 +621,7 @@ namespace CentralServer
             var result = new DirectoryInfoResult();
             if (directory == null || string.IsNullOrWhiteSpace(directory.Path))
             {
-                result.Result = ErrorCodes.InvalidPath;
+                result.Result = (ErrorType)ErrorCodes.InvalidPath;
                 return result;
             }
             string fullPath;
@@ -631,12 +631,12 @@ namespace CentralServer
             }
             catch (Exception exception) when (exception is ArgumentException || exception is NotSupportedException || exception is PathTooLongException)
             {
-                result.Result = ErrorCodes.InvalidPath;
+                result.Result = (ErrorType)ErrorCodes.InvalidPath;
                 return result;
             }
             if (!Directory.Exists(fullPath))
             {
-                result.Result = ErrorCodes.FileNotFound;
+                result.Result = (ErrorType)ErrorCodes.FileNotFound;
                 return result;
             }
             var existing = All<StorageDirectory>(CSObjectTypes.StorageDirectory)

@@ -397,7 +397,7 @@ namespace Garvanex.Shell.Views.Common
                 entitySet[typeof(Device)].AddObject(replicationDevice.Id, replicationDevice);
                 // Device and channel are both added as New in one request, device first, so the
                 // parent exists before its child in request order.
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.New, replicationDevice));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, replicationDevice));
 
                 // The channel title starts from the device title, giving each replication pair
                 // matching names where uniqueness allows.
@@ -411,7 +411,7 @@ namespace Garvanex.Shell.Views.Common
                 replicationChannelCopy.Title = channelTitle;
                 replicationChannelCopy.OrganizationId = replicationChannel.OrganizationId;
                 entitySet[typeof(DeviceChannel)].AddObject(replicationChannelCopy.Id, replicationChannelCopy);
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.New, replicationChannelCopy));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, replicationChannelCopy));
             }
             var result = UpdateObjects(request);
             return result != null && result.ErrorCode == 0;
@@ -831,9 +831,9 @@ namespace Garvanex.Shell.Views.Common
             return SelectAddableResource(ref resource, 
                 Resources.Utils_SelectBolidOrion_Select, 
                 Resources.Utils_SelectBolidOrion_Available_items,
-                x => x.Type == ResourceType.BolidOrion, 
+                x => x.Type == ResourceType.BolidOrionConfig, 
                  null,
-                new List<ResourceType> { ResourceType.BolidOrion },
+                new List<ResourceType> { ResourceType.BolidOrionConfig },
                  true, null, null);
         }
 
@@ -1115,15 +1115,15 @@ namespace Garvanex.Shell.Views.Common
         public static bool SelectMailServer(ref IResource resource, bool allowNone)
         {
             return SelectAddableResource(ref resource, Resources.Utils_SelectMailServer_Caption, Resources.Utils_SelectMailServer_TableCaption,
-                x => x.Type == ResourceType.Mail, allowNone ? new DefaultResource(CSObjectTypes.Resource, ResourceType.Resource, Resources.Utils_SelectMailServer_Title_None) : null,
-                new List<ResourceType> { ResourceType.Mail }, true, null, null);
+                x => x.Type == ResourceType.MailServer, allowNone ? new DefaultResource(CSObjectTypes.Resource, ResourceType.Resource, Resources.Utils_SelectMailServer_Title_None) : null,
+                new List<ResourceType> { ResourceType.MailServer }, true, null, null);
         }
 
         public static bool SelectMapForHighlighOnMapAction(ref IResource resource, IResource defaultResource)
         {
             return SelectAddableResource(ref resource, Resources.Utils_SelectMapForHighlighOnMapAction_Select_map, Resources.Utils_SelectMapForHighlighOnMapAction_Available_maps,
-                 x => x.Type == ResourceType.Map || x.Type == ResourceType.Graph, defaultResource,
-                new List<ResourceType> { ResourceType.Map, ResourceType.Graph }, true, null, null);
+                 x => x.Type == ResourceType.Map || x.Type == ResourceType.GeoMap, defaultResource,
+                new List<ResourceType> { ResourceType.Map, ResourceType.GeoMap }, true, null, null);
         }
 
         public static bool SelectNetwork(ref IResource resource)
@@ -1430,7 +1430,7 @@ namespace Garvanex.Shell.Views.Common
                         var commonResource = csObject as IResource;
                         // Objects that are new have no server id yet, so only their type and title
                         // are shown; existing objects also show their id.
-                        var csObjectInfo = requestObject.OperationType == RequestOperationType.New
+                        var csObjectInfo = requestObject.OperationType == RequestOperationType.Create
                             ? commonResource != null
                                 ? string.Format(Resources.Utils_UpdateObjects_RequestOperationType_IsNew_Resource_Format, commonResource.Type, commonResource.Title)
                                 : string.Format(Resources.Utils_UpdateObjects_RequestOperationType_IsNew_NoResource_Format, csObject.ObjectType)
@@ -1445,7 +1445,7 @@ namespace Garvanex.Shell.Views.Common
                             case RequestOperationType.Delete:
                                 title = string.Format(Resources.Utils_UpdateObjects_OperationType_Delete, csObjectInfo);
                                 break;
-                            case RequestOperationType.New:
+                            case RequestOperationType.Create:
                                 title = string.Format(Resources.Utils_UpdateObjects_OperationType_New, csObjectInfo);
                                 break;
                             default:

@@ -24,14 +24,14 @@ namespace Garvanex.Shell.Views.DetailViews
       {
         PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.Members));
       }
-      // Verbs where T acts on any resource type; ResourceType.MaxValue is passed as the other side
+      // Verbs where T acts on any resource type; ResourceType.Any is passed as the other side
       // of the pair.
-      if (ServerModelHelpers.GetVerbs(csObjectInfo.CsObjectType, ResourceType.MaxValue).Any())
+      if (ServerModelHelpers.GetVerbs(csObjectInfo.CsObjectType, ResourceType.Any).Any())
       {
         PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.UserResources) { IsVisibleDelegate = () => !CsObject.IsSystemObject });
       }
       // The reverse pair: verbs that any type can hold on T.
-      if (ServerModelHelpers.GetVerbs(ResourceType.MaxValue, csObjectInfo.CsObjectType).Any())
+      if (ServerModelHelpers.GetVerbs(ResourceType.Any, csObjectInfo.CsObjectType).Any())
       {
         PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.ResourceUsers));
       }

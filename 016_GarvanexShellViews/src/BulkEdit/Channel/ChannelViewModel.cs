@@ -30,7 +30,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Channel
             });
             Items.Add(new NavBarItemViewModel
             {
-                Text = Resources.MotionDetectorUpdateMode_None,
+                Text = "Motion detection",
                 Image = UiGlobals.ImageStore16[ImageType.MotionDetector],
                 Group = Groups[0],
                 Value = 0,

@@ -29,7 +29,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Device
             });
             Items.Add(new NavBarItemViewModel
             {
-                Text = Resources.DevicesTableViewModel_SelectedItemsChanged_BulkEdit,
+                Text = "Network",
                 Image = UiGlobals.ImageStore16[ImageType.Network],
                 Group = Groups[0],
                 Value = 0,

@@ -141,7 +141,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
             this._source.EditMaximumSize = new System.Drawing.Size(380, 0);
             this._source.IconTextEditButtonMaximumSize = new System.Drawing.Size(0, 0);
             this._source.IconTextEditProperties.Image = null;
-            this._source.IconTextEditProperties.ImageHorizontalAlignment = Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.RightToLeft;
+            this._source.IconTextEditProperties.ImageHorizontalAlignment = Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.Right;
             this._source.IconTextEditProperties.ReadOnly = true;
             this._source.IsButtonVisible = true;
             this._source.Name = "_source";

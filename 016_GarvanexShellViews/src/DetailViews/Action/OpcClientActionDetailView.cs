@@ -87,13 +87,13 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 
             ControlBindings.AddOneWayBinding(_target.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, vm, x => x.TargetTitle, false);
             ControlBindings.AddOneWayBinding(_target.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, vm, x => x.TargetImage, false);
-            ControlBindings.AddCommandBinding(_target.GarvanexIconTextEditButton.SimpleButton, vm.ChangeTargetCommand, BindingOptions.BindEnabled, null);
+            ControlBindings.AddCommandBinding(_target.GarvanexIconTextEditButton.SimpleButton, vm.ChangeTargetCommand, BindingOptions.Enabled, null);
 
             // Text and image come from the VariableId object, not the view model itself, so
             // replacing vm.VariableId after binding is not tracked here.
             ControlBindings.AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, vm.VariableId, x => x.Text, false);
             ControlBindings.AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, vm.VariableId, x => x.Image, false);
-            ControlBindings.AddCommandBinding(_variable.GarvanexIconTextEditButton.SimpleButton, vm, x => x.SelectVariableIdCommand, BindingOptions.TrackChanges, BindingOptions.BindEnabled);
+            ControlBindings.AddCommandBinding(_variable.GarvanexIconTextEditButton.SimpleButton, vm, x => x.SelectVariableIdCommand, BindingOptions.TrackChanges, BindingOptions.Enabled);
 
             // The data source is set before EditValue is bound so the bound ValueType can be
             // resolved to a lookup entry.

@@ -100,7 +100,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
       // 
       this._target.IconTextEditProperties.Image = null;
       this._target.IconTextEditProperties.ImageHorizontalAlignment =
-        Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.Default;
+        Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.Left;
       this._target.IconTextEditProperties.ReadOnly = true;
       this._target.IsButtonVisible = true;
       this._target.Name = "_target";

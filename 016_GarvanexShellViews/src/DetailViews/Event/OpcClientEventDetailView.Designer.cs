@@ -191,7 +191,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             this._source.EditMaximumSize = new System.Drawing.Size(380, 0);
             this._source.IconTextEditButtonMaximumSize = new System.Drawing.Size(0, 0);
             this._source.IconTextEditProperties.Image = null;
-            this._source.IconTextEditProperties.ImageHorizontalAlignment = ImageHorizontalAlignment.Near;
+            this._source.IconTextEditProperties.ImageHorizontalAlignment = ImageHorizontalAlignment.Left;
             this._source.IconTextEditProperties.ReadOnly = true;
             this._source.IsButtonVisible = true;
             this._source.Name = "_source";
@@ -248,7 +248,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             this._variable.EditMaximumSize = new System.Drawing.Size(380, 0);
             this._variable.IconTextEditButtonMaximumSize = new System.Drawing.Size(0, 0);
             this._variable.IconTextEditProperties.Image = null;
-            this._variable.IconTextEditProperties.ImageHorizontalAlignment = ImageHorizontalAlignment.Near;
+            this._variable.IconTextEditProperties.ImageHorizontalAlignment = ImageHorizontalAlignment.Left;
             this._variable.IconTextEditProperties.ReadOnly = true;
             this._variable.IsButtonVisible = true;
             this._variable.Name = "_variable";

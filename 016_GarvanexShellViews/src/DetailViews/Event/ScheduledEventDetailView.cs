@@ -46,7 +46,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             _gridView.DefaultUi();
 
             _gridViewBinder = new GridViewBinder(_gridView);
-            _gridViewBinder.AddColumn(c => c.NewColumn<ScheduledEventItem, DayOfWeek>(GridColumnType.Combo,
+            _gridViewBinder.AddColumn(c => c.NewColumn<ScheduledEventItem, DayOfWeek>(GridColumnType.Lookup,
                                                                                       Resources.
                                                                                           RecordingScheduleDetailView_DayColumn_Caption,
                                                                                       100, x => x.Day)

@@ -97,7 +97,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 			// 
 			// _progress
 			// 
-			this._progress.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ProgressBar;
+			this._progress.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Progressbar;
 			this._progress.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Report;
 			resources.ApplyResources(this._progress, "_progress");
 			this._progress.Name = "_progress";

@@ -86,6 +86,16 @@ namespace Garvanex.Shell.Data
 					// These kinds get neither a view type nor a caption; the empty case only keeps
 					// them from reaching the default and throwing.
 					case CSObjectTypes.None:
+					case CSObjectTypes.Resource:
+					case CSObjectTypes.Relation:
+					case CSObjectTypes.Permission:
+					case CSObjectTypes.Connection:
+					case CSObjectTypes.MapItem:
+					case CSObjectTypes.BinaryData:
+					case CSObjectTypes.Policies:
+					case CSObjectTypes.UserProfile:
+					case CSObjectTypes.StorageDirectory:
+					case CSObjectTypes.DeviceModel:
 						break;
 
 					case CSObjectTypes.Server:
@@ -146,19 +156,19 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_recording_profile;
 						break;
 
-					case CSObjectTypes.RecorderConfig:
+					case CSObjectTypes.RecordingConfig:
 						csObjectInfo.DefaultViewType = typeof (RecordingConfigView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_recording_configuration;
 						break;
 
-					case CSObjectTypes.Schedule:
+					case CSObjectTypes.RecordingSchedule:
 						csObjectInfo.DefaultViewType = typeof (RecordingScheduleView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_recording_schedule;
 						break;
 
 					// Schedule items get a view but no caption, so they have no "create new"
 					// command of their own.
-					case CSObjectTypes.ScheduleItem:
+					case CSObjectTypes.RecordingScheduleItem:
 						csObjectInfo.DefaultViewType = typeof (RecordingScheduleItemView);
 						break;
 
@@ -177,7 +187,7 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_map;
 						break;
 
-					case CSObjectTypes.GeographicalMap:
+					case CSObjectTypes.GeoMap:
 						csObjectInfo.DefaultViewType = typeof (GeoMapView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_geomap;
 						break;
@@ -199,7 +209,7 @@ namespace Garvanex.Shell.Data
 
 					// A rule gets a caption but no view type, so any code that opens
 					// DefaultViewType for a rule must handle a missing view.
-					case CSObjectTypes.Rule:
+					case CSObjectTypes.EventActionRule:
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_rule;
 						break;
 
@@ -237,7 +247,7 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_layout_group;
 						break;
 
-					case CSObjectTypes.Domain:
+					case CSObjectTypes.Network:
 						csObjectInfo.DefaultViewType = typeof (NetworkView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_network;
 						break;
@@ -274,11 +284,7 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.DefaultViewType = typeof(ServerStorageView);
 						break;
 
-					case CSObjectTypes.DynamicDiskStorage:
-						break;
 
-					case CSObjectTypes.SynchronizedStorage:
-						break;
 
 					case CSObjectTypes.ExternalService:
 						csObjectInfo.DefaultViewType = typeof (ExternalServiceView);
@@ -290,31 +296,17 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_external_service_group;
 						break;
 
-					case CSObjectTypes.ServiceProvider:
-						break;
 
-					case CSObjectTypes.ServiceProviderGroup:
-						break;
 
 					case CSObjectTypes.SharedChannel:
 						csObjectInfo.DefaultViewType = typeof (SharedChannelView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_shared_channel;
 						break;
 
-					case CSObjectTypes.Pool:
-						break;
 
-					case CSObjectTypes.Cluster:
-						break;
 
-					case CSObjectTypes.Statistics:
-						break;
 
-					case CSObjectTypes.SharedChannelAccessGroup:
-						break;
 
-					case CSObjectTypes.SharedChannelAccessVerifier:
-						break;
 
 					case CSObjectTypes.DataSource:
 						csObjectInfo.DefaultViewType = typeof (DataSourceView);
@@ -326,36 +318,31 @@ namespace Garvanex.Shell.Data
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_data_source_profile;
 						break;
 
-					case CSObjectTypes.DataSourceProfileGroup:
-						// The profile group reuses the single-profile view and caption.
-						csObjectInfo.DefaultViewType = typeof (DataSourceProfileView);
-                        csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_data_source_profile;
-						break;
 
-					case CSObjectTypes.SystemCounter:
+					case CSObjectTypes.SoftwareCounter:
                         csObjectInfo.DefaultViewType = typeof(CounterView);
                         csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_Counter;
 						break;
 
-					case CSObjectTypes.Report:
+					case CSObjectTypes.ReportConfig:
 						csObjectInfo.DefaultViewType = typeof (ReportView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_report;
 						break;
 
-					case CSObjectTypes.Door:
+					case CSObjectTypes.DoorConfig:
 						csObjectInfo.DefaultViewType = typeof (DoorConfigView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_door;
 						break;
-					case CSObjectTypes.AccessControl:
+					case CSObjectTypes.AccessControlConfig:
 						csObjectInfo.DefaultViewType = typeof(AccessControlConfigView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_access_control;
 						break;
 
-                    case CSObjectTypes.BolidOrion:
+                    case CSObjectTypes.BolidOrionConfig:
                         csObjectInfo.DefaultViewType = typeof (BolidOrionConfigView);
                         csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_bolid_orion;
                         break;
-                    case CSObjectTypes.OpcClient:
+                    case CSObjectTypes.OpcClientConfig:
                         csObjectInfo.DefaultViewType = typeof (OpcClientConfigView);
 						csObjectInfo.NewItemCommandTitle = Resources.ServerModelHelpers_CsObjectInfos_New_OpcClient;
 						break;

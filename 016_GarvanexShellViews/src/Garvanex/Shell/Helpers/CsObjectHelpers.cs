@@ -252,7 +252,7 @@ namespace Garvanex.Shell.Helpers
 			foreach ( var item in removed )
 			{
 				var obj = getter( item );
-				var op = new UpdateRequestObject( RequestOperationType.Remove, obj );
+				var op = new UpdateRequestObject( RequestOperationType.Delete, obj );
 				request.UpdateRequestObjects.Add( op );
 			}
 
@@ -264,7 +264,7 @@ namespace Garvanex.Shell.Helpers
 				if ( updater != null )
 					updater( item, obj );
 
-				var op = new UpdateRequestObject( RequestOperationType.Insert, obj );
+				var op = new UpdateRequestObject( RequestOperationType.Create, obj );
 				request.UpdateRequestObjects.Add( op );
 			}
 
@@ -290,7 +290,7 @@ namespace Garvanex.Shell.Helpers
 			foreach ( var item in removed )
 			{
 				var obj = getter( item );
-				var op = new UpdateRequestObject( RequestOperationType.Remove, obj );
+				var op = new UpdateRequestObject( RequestOperationType.Delete, obj );
 				request.UpdateRequestObjects.Add( op );
 			}
 
@@ -300,7 +300,7 @@ namespace Garvanex.Shell.Helpers
 				if ( updater != null )
 					updater( item, obj );
 
-				var op = new UpdateRequestObject( RequestOperationType.Insert, obj );
+				var op = new UpdateRequestObject( RequestOperationType.Create, obj );
 				request.UpdateRequestObjects.Add( op );
 			}
 

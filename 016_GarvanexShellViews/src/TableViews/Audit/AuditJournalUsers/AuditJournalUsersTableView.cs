@@ -24,7 +24,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.AuditJournalUsers
             // Column order here is the on-screen order. The first column is an unbound string
             // row-number column, excluded from printing so printed output starts at the ID.
             GridViewBinder
-                .AddColumn(c => c.NewColumn(GridColumnType.Integer, Garvanex.Shell.Properties.Resources.AuditJournalTableView_UnboundStringColumn_Caption,
+                .AddColumn(c => c.NewColumn(GridColumnType.Number, Garvanex.Shell.Properties.Resources.AuditJournalTableView_UnboundStringColumn_Caption,
                         30, DevExpress.Data.UnboundColumnType.String).Do(x => x.GridColumn.OptionsColumn.Printable = DevExpress.Utils.DefaultBoolean.False))
                 .AddColumn(c => c.NewColumn(x => x.Id, Garvanex.Shell.Properties.Resources.AuditJournalTableView_IdColumn_Caption, 75).FormatWith(Globals.Formatters.IdFormatter).Do(x => x.GridColumn.Visible = Properties.Settings.Default.ShowIds))
                 .AddColumn(c => c.NewTextColumn(x => x.DateTime, Garvanex.Shell.Properties.Resources.AuditJournalTableView_TimeColumn_Caption, 200).FormatWith(Globals.Formatters.GeneralDateTimeFormatter).Do(x => x.GridColumn.ColumnEdit.ExportMode = ExportMode.Value))

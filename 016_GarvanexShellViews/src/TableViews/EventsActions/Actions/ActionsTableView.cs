@@ -24,7 +24,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Actions
             // Column order here is the grid's display order: type icon, title, ID, action type,
             // target icon, target title.
             GridViewBinder
-                .AddColumn(c => c.NewColumn(GridColumnType.ResourceImage, null, 30, (ActionsTableItem x) => x.ImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (ActionsTableItem x) => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()
@@ -37,7 +37,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Actions
                                  .Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
                 .AddColumn(c => c.NewColumn<ActionsTableItem>(Resources.ActionsTableView_ActionTypeDisplayNameColumn_Caption, 200, x => x.ActionTypeDisplayName)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer))
-                .AddColumn(c => c.NewColumn(GridColumnType.ResourceImage, null, 30, (ActionsTableItem x) => x.TargetImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (ActionsTableItem x) => x.TargetImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

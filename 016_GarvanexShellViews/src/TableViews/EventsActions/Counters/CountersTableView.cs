@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Counters
         {
             // Fixed 30-pixel icon column drawn as HTML from the 16-pixel image store and left out
             // of search. It sorts and groups by ItemType rather than by the icon markup.
-            GridViewBinder.AddColumn(c => c.NewColumn<CountersTableItem, ImageType>(GridColumnType.IconWithoutAutoFilter, null, 30,
+            GridViewBinder.AddColumn(c => c.NewColumn<CountersTableItem, ImageType>(GridColumnType.Image, null, 30,
                 x => x.ImageType)
                 .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                 .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)

@@ -13,7 +13,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventActionRules
         public EventActionRulesTableView()
         {
             GridViewBinder
-                .AddColumn(c => c.NewColumn<EventActionRulesTableItem, ImageType>(GridColumnType.ResourceImage, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<EventActionRulesTableItem, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

@@ -24,7 +24,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventConditions
             // Same layout as the actions table, but the second icon and title describe the
             // condition's server instead of an action target.
             GridViewBinder
-                .AddColumn(c => c.NewColumn(GridColumnType.ResourceImage, null, 30, (EventConditionsTableItem x) => x.ImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (EventConditionsTableItem x) => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()
@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventConditions
                 .AddColumn(c => c.NewColumn<EventConditionsTableItem>(Resources.EventConditionsTableView_IdColumn_Caption, 75, x => x.Id)
                                  .FormatWith(Globals.Formatters.IdFormatter)
                                  .Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
-                .AddColumn(c => c.NewColumn(GridColumnType.ResourceImage, null, 30, (EventConditionsTableItem x) => x.ServerImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (EventConditionsTableItem x) => x.ServerImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

@@ -27,7 +27,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventSchedules
                 .Do(x => x.GridColumn.Visible = Shell.Properties.Settings.Default.ShowIds))
                 .AddColumn(c => c.NewColumn<EventSchedulesTableItem, string>(Properties.Resources.EventSchedulesTableView_TitleColumn_Caption, 200, x => x.Title)
                 .CompareWith(UiGlobals.Comparers.DefaultStringComparer))
-                .AddColumn(c => c.NewColumn(GridColumnType.Icon, null, 30, (EventSchedulesTableItem x) => x.ImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (EventSchedulesTableItem x) => x.ImageType)
                 .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                 .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                 .SetFixedWidth()

@@ -9,6 +9,7 @@ using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
+using Garvanex.Shell.Views.DetailViews;
 using Settings = Garvanex.Shell.Properties.Settings;
 
 namespace Garvanex.Shell.Views.TableViews.EventsActions.Events
@@ -56,7 +57,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Events
         public EventsTableView()
         {
             GridViewBinder
-                .AddColumn(c => c.NewColumn<EventsTableItem, ImageType>(GridColumnType.ResourceImage, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<EventsTableItem, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()
@@ -69,7 +70,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Events
                     .Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
                 .AddColumn(c => c.NewColumn<EventsTableItem, string>(Resources.EventsTableView_EventTypeColumn_Caption, 200, x => x.EventTypeDisplayName)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer, DevExpress.XtraGrid.ColumnSortMode.DisplayText))
-                .AddColumn(c => c.NewColumn<EventsTableItem, ImageType>(GridColumnType.ResourceImage, null, 30, x => x.SourceImageType)
+                .AddColumn(c => c.NewColumn<EventsTableItem, ImageType>(GridColumnType.Image, null, 30, x => x.SourceImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

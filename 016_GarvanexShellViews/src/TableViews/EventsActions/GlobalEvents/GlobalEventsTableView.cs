@@ -9,6 +9,7 @@ using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
+using Garvanex.Shell.Views.DetailViews;
 using Settings = Garvanex.Shell.Properties.Settings;
 
 namespace Garvanex.Shell.Views.TableViews.EventsActions.GlobalEvents
@@ -60,7 +61,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.GlobalEvents
         public GlobalEventsTableView()
         {
             GridViewBinder
-                .AddColumn(c => c.NewColumn<GlobalEventsTableItem, ImageType>(GridColumnType.ResourceImage, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<GlobalEventsTableItem, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Annotations;
@@ -9,6 +10,7 @@ using Garvanex.Infrastructure.Utililities.Controls;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.Common;
+using Garvanex.Shell.Views.DetailViews;
 using Settings = Garvanex.Shell.Properties.Settings;
 
 namespace Garvanex.Shell.Views.TableViews.EventsActions.MailServers
@@ -71,7 +73,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.MailServers
         public MailServersTableView()
         {
             GridViewBinder
-                .AddColumn(c => c.NewColumn<MailServersTableItem, ImageType>(GridColumnType.ResourceImage, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<MailServersTableItem, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

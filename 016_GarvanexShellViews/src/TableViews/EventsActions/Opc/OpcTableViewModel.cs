@@ -107,7 +107,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Opc
                 // call throws.
                 using (csconn.UseRef())
                 {
-                    result = await csconn.DataManager.DoAsync(x => x.TestOpcClient(opcClient.Id));
+                    result = await csconn.DataManager.DoAsync(x => x.TestOpcClient(opcClient.Id), System.Threading.CancellationToken.None);
                 }
                 // Zero means the test passed; any other code is shown both as a number and as
                 // formatted result text.

@@ -21,7 +21,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.AccessControl
             // formatted text, so the CSV carries the same captions the grid shows.
             GridViewBinder
                 .AddColumn(c => c.NewColumn<AccessControlResourceTableItem, ImageType>(
-                                    GridColumnType.ImageOnly,
+                                    GridColumnType.Image,
                                     null,
                                     30,
                                     x => x.ImageType)

@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
             // with the string comparer, so rows order by the shown name or message rather than by
             // number. The image column is fixed at 30 pixels, excluded from search and drawn as
             // HTML from the 16-pixel image collection. The byte-size columns are left-aligned.
-            GridViewBinder.AddColumn(c => c.NewColumn<ArchiveStatsEntryGridItem, ImageType>(GridColumnType.ImageNameColumn, null, 30, x => x.ImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).
+            GridViewBinder.AddColumn(c => c.NewColumn<ArchiveStatsEntryGridItem, ImageType>(GridColumnType.Image, null, 30, x => x.ImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).
                 AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false)).
                 AddColumn(c => c.NewTextColumn<ArchiveStatsEntryGridItem, string>(Resources.ArchiveStatsTableView_Channel_FieldName, 200, x => x.ChannelTitle).CompareWith(UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText)).
                 AddColumn(c => c.NewTextColumn<ArchiveStatsEntryGridItem, int>(Resources.ArchiveStatsEntryDetailView_Server_FieldCaption, 200, x => x.ServerId).FormatWith(Globals.Formatters.ResourceDisplayNameFormatter).CompareWith(UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText)).

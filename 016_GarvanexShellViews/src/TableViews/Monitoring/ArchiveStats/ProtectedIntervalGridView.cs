@@ -25,7 +25,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
                 .AddColumn(c => c.NewColumn<
                     ProtectedIntervalGridItem, ImageType>(
 
-                    colType: GridColumnType.ReadOnlyImageColumn,
+                    colType: GridColumnType.Image,
                     fieldName: null,
                     width: 30,
                     expression: x => x.ImageType)

@@ -25,7 +25,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.UserSessions
             // Columns appear in the grid in the order they are added here, so reordering these
             // calls reorders the visible columns and the export layout.
             GridViewBinder
-                .AddColumn(c => c.NewColumn(GridColumnType.GridViewIcon, width: 30, data: x => x.ImageType)
+                .AddColumn(c => c.NewColumn(GridColumnType.Image, width: 30, data: x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(Garvanex.Controls.UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()

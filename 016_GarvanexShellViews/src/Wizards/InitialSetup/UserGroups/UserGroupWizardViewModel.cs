@@ -24,8 +24,8 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
 
             Groups.Add(new NavBarGroupViewModel { Text = Resources.EnterpriseWizardViewModel_User_Caption });
             AddPage(new UserGroupDetailPageViewModel(this), ImageType.UserGroup, Resources.UserGroupTableView_TitleColumn_Caption);
-            AddPage(new UserGroupResourcesPageViewModel(this), ImageType.Resources, ImageType.Resources.ToString());
-            AddPage(new UserGroupAdminPermissionsPageViewModel(this), ImageType.AdministrationProfile, ImageType.AdministrationProfile.ToString());
+            AddPage(new UserGroupResourcesPageViewModel(this), ImageType.Resources, "Resources");
+            AddPage(new UserGroupAdminPermissionsPageViewModel(this), ImageType.AdministrationProfile, "Administration permissions");
         }
 
         public CsObjectDataSet DataSet { get; private set; }

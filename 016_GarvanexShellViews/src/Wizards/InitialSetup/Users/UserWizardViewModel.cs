@@ -22,9 +22,9 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
 
             Groups.Add(new NavBarGroupViewModel { Text = Resources.EnterpriseWizardViewModel_User_Caption });
             AddPage(new UserDetailPageViewModel(this), ImageType.User, Resources.EnterpriseWizardViewModel_User_Caption);
-            AddPage(new UserRelationsPageViewModel(this), ImageType.Membership, ImageType.Membership.ToString());
-            AddPage(new UserResourcesPageViewModel(this), ImageType.Resources, ImageType.Resources.ToString());
-            AddPage(new UserAdminPermissionsPageViewModel(this), ImageType.AdministrationProfile, ImageType.AdministrationProfile.ToString());
+            AddPage(new UserRelationsPageViewModel(this), ImageType.Membership, "User groups");
+            AddPage(new UserResourcesPageViewModel(this), ImageType.Resources, "Resources");
+            AddPage(new UserAdminPermissionsPageViewModel(this), ImageType.AdministrationProfile, "Administration permissions");
         }
 
         public CsObjectDataSet DataSet { get; private set; }
