@@ -114,8 +114,16 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A popup menu of bar items, shown as a context menu strip.</summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public PopupMenu()
         {
             LinksPersistInfo = new List<LinkPersistInfo>();

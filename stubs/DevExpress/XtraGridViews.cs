@@ -622,7 +622,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private string GetDisplayText(GridColumn column, object value)
         {
             string text;
-            if (column.ColumnEdit != null) text = column.ColumnEdit.GetDisplayText(column.DisplayFormat.FormatString.Length > 0 ? column.DisplayFormat : null, value);
+            if (column.ColumnEdit != null) text = column.ColumnEdit.GetDisplayText(!string.IsNullOrEmpty(column.DisplayFormat.FormatString) ? column.DisplayFormat : null, value);
             else text = column.DisplayFormat.GetDisplayText(value);
             return text ?? string.Empty;
         }
@@ -1154,6 +1154,8 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool _columnAutoWidth = true;
         private bool _showColumnHeaders = true;
         private bool _rowAutoHeight;
+
+        public bool AllowGlyphSkinning { get; set; }
 
         public ColumnViewOptionsView(ColumnView view)
         {

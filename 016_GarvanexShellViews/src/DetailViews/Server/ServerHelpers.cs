@@ -7,6 +7,12 @@ namespace Garvanex.Shell
     /// </summary>
     public static class ServerHelpers
     {
+        /// <summary>The file name (without extension) of a package's installer.</summary>
+        public static string GetPackageName(InstallationPackages package)
+        {
+            return package.ToString();
+        }
+
         public static bool HasRole(Server server, ServerRoles role)
         {
             return server != null && (server.Roles & role) == role;

@@ -13,6 +13,13 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.AdministrationProfile
 {
     public class AdministrationProfilePageView : DetailPageView
     {
+        [System.ComponentModel.DefaultValue(true)]
+        public bool IsHeaderVisible
+        {
+            get { return Header.Visible; }
+            set { Header.Visible = value; }
+        }
+
         private System.ComponentModel.IContainer components;
         private Garvanex.Controls.Controls.GarvanexScrollableControl _container;
         private Garvanex.Controls.UserControls.GarvanexHeading2 _tableHeading;
