@@ -242,7 +242,7 @@ namespace Garvanex.Data
             return CsObjectInfoMapByCsObjectTypes[types];
         }
 
-        public static CsObjectInfo GetCsObjectInfo(Type type)
+        public static CsObjectInfo GetCsObjectInfo(this Type type)
         {
             return CsObjectInfoMapByType[type];
         }

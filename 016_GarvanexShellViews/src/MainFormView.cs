@@ -55,7 +55,7 @@ namespace Garvanex.Shell.Views
 
         private void MainFormView_Load(object sender, EventArgs e)
         {
-            ControlBindings.AddBinding(
+            ControlBindings.AddBinding<MainFormView, string, MainFormViewModel, string>(
                 this, x => x.Text, 
                 (MainFormViewModel)ViewModel, x => x.Text, 
                 null, null, DataSourceUpdateMode.OnPropertyChanged);

@@ -126,7 +126,11 @@ namespace Garvanex.Wizards.BackupRestore
     /// </summary>
     internal static class PageLayout
     {
-        public static TableLayoutPanel CreateTable()
+        /// <summary>
+        /// A table of label, editor and button columns; its rows take their controls' height, but
+        /// <paramref name="fillRow"/> (or the space under the last row) takes what is left.
+        /// </summary>
+        public static TableLayoutPanel CreateTable(int fillRow = -1)
         {
             var table = new TableLayoutPanel
             {
@@ -139,6 +143,10 @@ namespace Garvanex.Wizards.BackupRestore
             table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            for (var row = 0; row < 8; row++)
+                table.RowStyles.Add(row == fillRow ? new RowStyle(SizeType.Percent, 100F) : new RowStyle(SizeType.AutoSize));
+            if (fillRow < 0)
+                table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             return table;
         }
 

@@ -12,7 +12,7 @@ namespace Garvanex.Wizards.BackupRestore
     /// </summary>
     public class RestorePointView : BackupRestorePageView
     {
-        private readonly TableLayoutPanel _table = PageLayout.CreateTable();
+        private readonly TableLayoutPanel _table = PageLayout.CreateTable(2);
         private readonly GarvanexLabel _caption = PageLayout.CreateLabel("Choose the restore point.");
         private readonly RadioButton _fromFolder = new RadioButton { Name = "_fromFolder", Text = "From the folder:", AutoSize = true };
         private readonly TextBox _folder = new TextBox { Name = "_folder", Dock = DockStyle.Fill, ReadOnly = true };
@@ -34,9 +34,6 @@ namespace Garvanex.Wizards.BackupRestore
             _points.Columns.Add("Status", 110);
             _points.Columns.Add("Description", 200);
 
-            _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            _table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             _table.Controls.Add(_caption, 0, 0);
             _table.SetColumnSpan(_caption, 3);
             _table.Controls.Add(_fromFolder, 0, 1);

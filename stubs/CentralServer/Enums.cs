@@ -66,6 +66,8 @@ namespace CentralServer
         HttpsCertificate = 56,
         StorageDirectory = 57,
         DirectoryKey = 58,
+        /// <summary>In a request by resources: the relations in which the requested resources are the parent.</summary>
+        ResourceRelations = 59,
         DeviceModel = 10006
     }
 
@@ -137,7 +139,8 @@ namespace CentralServer
         BOLID_ORION_DEVICE = 107,
         GENERIC_DEVICE = 108,
         MEDIA_FILE = 109,
-        VIRTUAL_POINT = 110
+        VIRTUAL_POINT = 110,
+        PORTAL_ITEM = 111
     }
 
     /// <summary>What an <see cref="UpdateRequestObject"/> does with its object.</summary>

@@ -22,6 +22,7 @@ namespace CentralServer
         public const int InvalidFile = -2130313162;
         public const int DuplicateName = -2130313161;
         public const int InvalidPath = -2130313160;
+        public const int ConsoleNotAvailable = -2130313159;
         public const int ConfigurationFormatOutdated = -2127167461;
         public const int Aborted = -2147467260;
         public const int FileNotFound = -2147024894;
@@ -43,6 +44,7 @@ namespace CentralServer
             { InvalidFile, "The file is not a configuration file." },
             { DuplicateName, "An object with this name already exists." },
             { InvalidPath, "The path is not valid." },
+            { ConsoleNotAvailable, "The server's configuration window is not available on this machine." },
             { ConfigurationFormatOutdated, "The configuration file has an outdated format." },
             { Aborted, "The operation was aborted." },
             { FileNotFound, "The file was not found." }

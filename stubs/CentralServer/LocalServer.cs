@@ -525,6 +525,15 @@ namespace CentralServer
                 var result = new ObjectResult { Version = store.Version };
                 foreach (var type in request.ObjectTypes.Distinct())
                 {
+                    if (type == CSObjectTypes.ResourceRelations)
+                    {
+                        var parents = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
+                        var relations = NewList(CSObjectTypes.Relation);
+                        foreach (var entry in store.Kind(CSObjectTypes.Relation).Values.Where(x => parents.Contains(((Relation)x.Object).ParentId)).OrderBy(x => x.Object.Id))
+                            relations.Add(CopyForClient(entry.Object));
+                        result.ListDictionary[CSObjectTypes.Relation] = relations;
+                        continue;
+                    }
                     var single = new ObjectRequest { OrganizationId = request.OrganizationId };
                     single.Add(type, 0);
                     var part = GetObjects(single);

@@ -21,9 +21,9 @@ namespace CentralServer
             DataArray = new bool[width * height];
         }
 
-        public int Width { get; private set; }
-        public int Height { get; private set; }
-        public bool[] DataArray { get; private set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public bool[] DataArray { get; set; }
 
         public bool this[int column, int row]
         {

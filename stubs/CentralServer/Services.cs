@@ -378,7 +378,8 @@ namespace CentralServer
                             DoorId = door.Id,
                             OpenState = connected ? Clt.DomainResources.DoorOpenStates.Normal : Clt.DomainResources.DoorOpenStates.Offline,
                             LockState = connected ? Clt.DomainResources.DoorLockStates.Normal : Clt.DomainResources.DoorLockStates.Unknown,
-                            AlertFlags = Clt.DomainResources.DoorAlertFlags.None
+                            AlertFlags = Clt.DomainResources.DoorAlertFlags.None,
+                            Time = DateTime.UtcNow
                         });
                     }
                 }
@@ -872,6 +873,8 @@ namespace Clt.DomainResources
         public DoorOpenStates OpenState { get; set; }
         public DoorLockStates LockState { get; set; }
         public DoorAlertFlags AlertFlags { get; set; }
+        /// <summary>When the server took the status (UTC).</summary>
+        public DateTime Time { get; set; }
     }
 }
 

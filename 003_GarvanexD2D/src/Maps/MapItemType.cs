@@ -11,5 +11,13 @@ namespace Garvanex.D2D.Maps
         UserButton,
         SharedLayout,
         Door,
+        CameraMarker,
+        EventMarker,
+        GpioEvent,
+        MapImage,
+        MapLabelArea,
+        MapLabelPoint,
+        PolygonGeoPoint,
+        PtzMarker,
     }
 }

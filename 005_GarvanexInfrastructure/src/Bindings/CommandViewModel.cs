@@ -77,6 +77,34 @@ namespace Garvanex.Infrastructure.Bindings
             this.ResumeUpdates(false);
         }
 
+        /// <summary>
+        /// BeginInit now and EndInit when the returned scope is disposed.
+        /// </summary>
+        public IDisposable Initializer()
+        {
+            this.BeginInit();
+            return new InitializerScope(this);
+        }
+
+        private sealed class InitializerScope : IDisposable
+        {
+            private CommandViewModel _owner;
+
+            public InitializerScope(CommandViewModel owner)
+            {
+                _owner = owner;
+            }
+
+            public void Dispose()
+            {
+                if (_owner != null)
+                {
+                    _owner.EndInit();
+                    _owner = null;
+                }
+            }
+        }
+
         public void UpdateState()
         {
             if (this._suspendUpdates > 0)

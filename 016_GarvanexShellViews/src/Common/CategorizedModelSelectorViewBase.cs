@@ -43,7 +43,7 @@ namespace Garvanex.Shell.Views.Common
         /// </summary>
         void _gridView_FocusedRowChanged( object sender, FocusedRowChangedEventArgs e )
         {
-            var count = _gridView.GridViewInfo.RowsInfo.Count;
+            var count = _gridView.RowCount;
             for(var i = 0; i < count; ++i)
                 _gridView.RefreshRow(_gridView.GetVisibleRowHandle(i));
         }

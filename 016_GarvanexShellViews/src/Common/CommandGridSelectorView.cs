@@ -4,6 +4,7 @@ using CentralServer;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Data;
+using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using CentralServer;
 using Garvanex.Controls;
 using Garvanex.Data;
+using Garvanex.Infrastructure.Bindings.Commands;
 
 namespace Garvanex.Shell.Views.Common
 {
@@ -20,6 +21,27 @@ namespace Garvanex.Shell.Views.Common
                 .ThenBy(x => x.ObjectType)
                 .ThenBy(x => x.Title, UiGlobals.Comparers.DefaultStringComparer))
         {
+        }
+
+        /// <summary>
+        /// With isEditable the selector can also edit and delete the listed objects; a create
+        /// action is offered for each of newObjectTypes.
+        /// </summary>
+        public EditableResourceSelectorViewModel(bool isEditable, Func<IEnumerable<IResource>> getObjectsDelegate, IEnumerable<CSObjectTypes> newObjectTypes)
+            : this(getObjectsDelegate)
+        {
+            if (isEditable)
+            {
+                EditCommand = new HardCommand(ExecuteEditCommand, CanExecuteEditCommand);
+                RegisterCommand(EditCommand);
+                DeleteCommand = new HardCommand(ExecuteDeleteCommand, CanExecuteDeleteCommand);
+                RegisterCommand(DeleteCommand);
+            }
+
+            foreach (var objectType in newObjectTypes)
+            {
+                AddCreateAction(objectType);
+            }
         }
 
         Boolean CanExecuteEditCommand()

@@ -47,7 +47,7 @@ namespace Garvanex.Shell.Views.Common
             _gridViewHandler = new GridViewHandler(GridView);
 
             //Image column
-            _imageColumn = _gridViewBinder.NewColumn(GridColumnType.View, null, 30, DevExpress.Data.UnboundColumnType.Integer)
+            _imageColumn = _gridViewBinder.NewColumn(GridColumnType.SimpleHtmlText, null, 30, DevExpress.Data.UnboundColumnType.Integer)
                 .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                 .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                 .SetFixedWidth()

@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.Common
              if (resourceId == 0)
                  return Helpers.ImageHelper.GetImage16(ImageType.None);
 
-             var resource = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>(resourceId);
+             var resource = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>(resourceId);
              return Helpers.ImageHelper.GetImage16(resource.GetImageType());
          };
       }

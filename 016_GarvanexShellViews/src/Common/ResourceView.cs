@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.Common
                                     .NewColumn<IResource, string>(GridColumnType.Text,
                                                                   Resources.ResourceView_TitleColumn_Caption, 200,
                                                                   x => x.Title)
-                                    .CompareWith(Controls.UiGlobals.Comparers.DefaultStringComparer))
+                                    .CompareWith(Garvanex.Controls.UiGlobals.Comparers.DefaultStringComparer))
                 .AddColumn(_idColumn)
                 .AddColumn(_typeColumn);
         }

@@ -340,7 +340,7 @@ namespace Garvanex.Shell.Views.Common
                 var editor = typedView.CsObjectEditor;
                 editor.Context = context;
                 editor.CreateObject();
-                CsObjectViewDialogResult result = (CsObjectViewDialogResult)DialogUtils.ShowDialogView(v);
+                CsObjectViewDialogResult result = (CsObjectViewDialogResult)DialogUtils.ShowDialogView((System.Windows.Forms.Control)v);
                 return result;
             }
 
@@ -372,7 +372,7 @@ namespace Garvanex.Shell.Views.Common
                 entityMap.CreateIndices();
             }
 
-            var entitySet = cachedEntitySet.CreateEntitySet(new[] { CSObjectTypes.DeviceChannel, CSObjectTypes.Device });
+            var entitySet = ServerDataExtensions.CreateEntitySet(new[] { CSObjectTypes.DeviceChannel, CSObjectTypes.Device });
             foreach (var entityMap in entitySet.Values)
             {
                 entityMap.CreateIndices();
@@ -465,7 +465,7 @@ namespace Garvanex.Shell.Views.Common
                 var typedView = (ICsObjectEditorProvider)v.ViewModel;
                 var editor = typedView.CsObjectEditor;
                 editor.LoadObject(csObject);
-                CsObjectViewDialogResult result = (CsObjectViewDialogResult)DialogUtils.ShowDialogView(v, dialogOptions);
+                CsObjectViewDialogResult result = (CsObjectViewDialogResult)DialogUtils.ShowDialogView((System.Windows.Forms.Control)v, dialogOptions);
                 return result;
             }
 
@@ -493,7 +493,7 @@ namespace Garvanex.Shell.Views.Common
 
                 var viewModel = new StorageDialogViewModel
                 {
-                    MultiPageViewModel = new StorageViewModel(
+                    MultiPageViewModel = new Garvanex.Shell.Views.DetailViews.Storage.StorageViewModel(
                         connection,
                         new ResourceContext { Server = server },
                         server,
@@ -626,9 +626,9 @@ namespace Garvanex.Shell.Views.Common
             return SelectAddableResource(ref resource,
                 Resources.Utils_SelectAccessControlConfig_Select,
                 Resources.Utils_SelectAccessControl_Available_items,
-                x => x.Type == ResourceType.VirtualController,
+                x => x.Type == ResourceType.AccessControlConfig,
                  null,
-                new List<ResourceType> { ResourceType.VirtualController },
+                new List<ResourceType> { ResourceType.AccessControlConfig },
                  true, null, null);
         }
 
@@ -703,7 +703,7 @@ namespace Garvanex.Shell.Views.Common
         /// is read, so new objects show up; otherwise the data is read without that refresh.
         /// </summary>
         public static bool SelectAddableResource(ref IResource resource, string caption, string tableCaption,
-            Func<IResource, bool> resourcePredicate, IResource defaultResource, List<ResourceType> newResourceTypes, bool isNewAvailable, IList<CSObjectTypes> getTypes, ResourceContext context)
+            Func<IResource, bool> resourcePredicate, IResource defaultResource, List<ResourceType> newResourceTypes = null, bool isNewAvailable = false, IList<CSObjectTypes> getTypes = null, ResourceContext context = null)
         {
             if (getTypes != null)
             {
@@ -1015,7 +1015,7 @@ namespace Garvanex.Shell.Views.Common
                 {
                     Globals.CurrentSession.DataReader.Refresh<HttpsCertificate>();
                     Globals.CurrentSession.DataReader.Refresh<Resource>();
-                    certificate = Globals.CurrentSession.DataReader.GetCachedEntity<HttpsCertificate>(csObjectResult2.Id);
+                    certificate = Globals.CurrentSession.DataReader.GetCachedItem<HttpsCertificate>(csObjectResult2.Id);
                     return true;
                 }
                 return false;

@@ -468,7 +468,7 @@ namespace Garvanex.Shell.Views.DetailViews
 							                                                                                                 },
 							                                                                                     Image =
 								                                                                                     ImageHelper.GetImage16(ImageType.
-								                                                                                                            ServerConnections),
+								                                                                                                            ServerConnctions),
 							                                                                                     Text =
 								                                                                                     Resources.
 								                                                                                     GarvanexObjectView_GetDefaultViewInfo_Connections

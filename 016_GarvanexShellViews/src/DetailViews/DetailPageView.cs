@@ -13,7 +13,7 @@ namespace Garvanex.Shell.Views
     /// </summary>
     public class DetailPageView : GarvanexXtraView, IView
     {
-        protected GarvanexViewHeaderControl Header;
+        protected internal GarvanexViewHeaderControl Header;
         protected GarvanexScrollableControl ScrollableControl;
         protected GarvanexPanel Panel;
 

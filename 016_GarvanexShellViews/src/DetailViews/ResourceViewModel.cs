@@ -26,12 +26,12 @@ namespace Garvanex.Shell.Views.DetailViews
       }
       // Verbs where T acts on any resource type; ResourceType.Any is passed as the other side
       // of the pair.
-      if (ServerModelHelpers.GetVerbs(csObjectInfo.CsObjectType, ResourceType.Any).Any())
+      if (ServerModelHelpers.GetVerbs((ResourceType)csObjectInfo.CsObjectType, ResourceType.Any).Any())
       {
         PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.UserResources) { IsVisibleDelegate = () => !CsObject.IsSystemObject });
       }
       // The reverse pair: verbs that any type can hold on T.
-      if (ServerModelHelpers.GetVerbs(ResourceType.Any, csObjectInfo.CsObjectType).Any())
+      if (ServerModelHelpers.GetVerbs(ResourceType.Any, (ResourceType)csObjectInfo.CsObjectType).Any())
       {
         PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.ResourceUsers));
       }

@@ -169,7 +169,7 @@ namespace Garvanex.Shell.Views.MainView
             this._searchControl.Name = "_searchControl";
             this._searchControl.Properties.AutoHeight = ((bool)(resources.GetObject("_searchControl.Properties.AutoHeight")));
             this._searchControl.Properties.Image = this._searchControl.ImageInactive;
-            this._searchControl.Properties.ImageHorizontalAlignment = Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.Far;
+            this._searchControl.Properties.ImageHorizontalAlignment = Garvanex.Controls.Editors.CustomIconTextEdit.ImageHorizontalAlignment.Right;
             this._searchControl.Properties.NullValuePrompt = resources.GetString("_searchControl.Properties.NullValuePrompt");
             this._searchControl.Properties.NullValuePromptShowForEmptyValue = ((bool)(resources.GetObject("_searchControl.Properties.NullValuePromptShowForEmptyValue")));
             // 

@@ -486,7 +486,7 @@ namespace Garvanex.Shell.Views.MainView
                 Globals.CurrentSession.DataManager.CentralServerClient, out password);
             if (iChangePassword)
             {
-                ((Connection) Globals.CurrentSession.Connection).Password = password;
+                ((CentralServer.ServerConnection.Connection) Globals.CurrentSession.Connection).Password = password;
             }
         }
 

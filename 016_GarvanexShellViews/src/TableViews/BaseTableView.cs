@@ -34,7 +34,7 @@ namespace Garvanex.Shell.Views.TableViews
 		private readonly Timer _loadingTimer;
 		private readonly Timer _showTimer;
 		private readonly List<UserActionGroupHandler> _userActionGroupHandlers = new List<UserActionGroupHandler>();
-		protected readonly GridViewBinder GridViewBinder;
+		protected readonly GridViewBinder<T> GridViewBinder;
 		[UsedImplicitly]
 		protected readonly GridViewHandler GridViewHandler;
 		private IView _banner;
@@ -64,7 +64,7 @@ namespace Garvanex.Shell.Views.TableViews
 			_gridView.DefaultUi();
 			// GridViewBinder binds the grid's gridview and datasource for adding columns to the grid.
 			// Rows are created for each ITableItem instance. The row visibility is taken from the item's IsVisible property.
-			GridViewBinder = new GridViewBinder(_gridView);
+			GridViewBinder = new GridViewBinder<T>(_gridView);
 			// Hidden items stay in the list but produce no rows; ViewModel_FilterChanged refreshes
 			// the grid so this is re-evaluated.
 			GridViewBinder.SetRowVisibility(x => ((ITableItem)x).IsVisible)

@@ -59,7 +59,7 @@ namespace Garvanex.Shell.Views.TableViews
             // it as parent and a visible resource as child.
             var request = new ObjectRequestEx();
             request.Resources.Add(resource);
-            request.ObjectTypes.Add(CSObjectTypes.ResourceRelations);
+            request.ObjectTypes.Add(CSObjectTypes.Relation);
 
             ObjectResult result = Globals.CurrentSession.DataManager.GetObjects(request);
             // A relation whose child is not in the visible data yields null and is dropped, so

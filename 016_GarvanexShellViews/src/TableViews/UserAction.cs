@@ -49,5 +49,10 @@ namespace Garvanex.Shell.Views.TableViews
         /// Gets or sets action group.
         /// </summary>
         public int Group { get; set; }
+
+        /// <summary>
+        /// Gets or sets the style of the button that shows this action.
+        /// </summary>
+        public Garvanex.Controls.Helpers.ControlStyleKind ControlStyle { get; set; }
 	}
 }

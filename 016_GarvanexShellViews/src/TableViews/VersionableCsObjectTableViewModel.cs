@@ -332,7 +332,7 @@ namespace Garvanex.Shell.Views.TableViews
 						cb,
 						MessageBoxButtons.YesNo,
 						MessageBoxIcon.Question,
-						GarvanexMessageBoxViewModel.MessageBoxMode.RightToLeft,
+						GarvanexMessageBoxViewModel.MessageBoxMode.None,
 						null,
 						false,
 						false,

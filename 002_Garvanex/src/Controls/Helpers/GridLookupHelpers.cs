@@ -78,7 +78,7 @@ namespace Garvanex.Controls.Helpers
                 return this;
             }
 
-            public RepositoryItemGridLookUpEditManager HandleEmpty(object empty, string emptyText)
+            public RepositoryItemGridLookUpEditManager HandleEmpty(object empty, string emptyText = "")
             {
                 _empty = empty;
                 _emptyText = emptyText;

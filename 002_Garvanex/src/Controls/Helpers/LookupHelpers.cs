@@ -151,7 +151,7 @@ namespace Garvanex.Controls.Helpers
                 }
             }
 
-            public RepositoryItemLookUpEditManager HandleEmpty(object empty, string emptyText)
+            public RepositoryItemLookUpEditManager HandleEmpty(object empty, string emptyText = "")
             {
                 _empty = empty;
                 _emptyText = emptyText;

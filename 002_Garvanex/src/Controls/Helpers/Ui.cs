@@ -83,6 +83,25 @@ namespace Garvanex.Controls.Helpers
 			ApplyControlStyle((Control)control, controlStyle);
 		}
 
+		/// <summary>
+		/// Applies the style the control names and returns the control, so that a control can be
+		/// made and styled in one expression.
+		/// </summary>
+		public static T ApplyControlStyle<T>(this T control) where T : Control
+		{
+			var baseControl = control as IGarvanexBaseControl;
+			if (baseControl != null)
+			{
+				ApplyControlStyle(baseControl);
+				return control;
+			}
+
+			var garvanexControl = control as Controls.IGarvanexControl;
+			if (garvanexControl != null)
+				ApplyControlStyle(garvanexControl);
+			return control;
+		}
+
 		public static void ApplyUiStyle(this GarvanexGridView view, GridStyle style)
 		{
 			// Only the properties the style sets are applied. A null value keeps the view's
@@ -296,10 +315,11 @@ namespace Garvanex.Controls.Helpers
 		}
 
 
-		public static void ScaleToContainer(this Control control, ContainerControl container)
+		public static T ScaleToContainer<T>(this T control, ContainerControl container) where T : Control
 		{
 			SizeF factor = control.GetScaleFactor(container);
 			control.Scale(factor);
+			return control;
 		}
 
 		/// <summary>

@@ -45,6 +45,26 @@ namespace Garvanex.Controls.UserControls
             get { return _dropDown; }
         }
 
+        /// <summary>
+        /// Whether the main button takes the focus when clicked.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool AllowFocus
+        {
+            get { return _button.AllowFocus; }
+            set { _button.AllowFocus = value; }
+        }
+
+        /// <summary>
+        /// The image shown on the main button.
+        /// </summary>
+        [DefaultValue(null)]
+        public System.Drawing.Image Image
+        {
+            get { return _button.Image; }
+            set { _button.Image = value; }
+        }
+
         [UsedImplicitly]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [System.ComponentModel.Category("Appearance")]

@@ -725,7 +725,8 @@ namespace Garvanex.Views.Wizards
         OnExit = 0x00000008,
         OnEnter = 0x00000010,
         StepIndex = 0x00000020,
-        Close = 0x00000040
+        Close = 0x00000040,
+        AfterExceptionTraping = 0x00000080
     }
 
     public class StepErrorEventArgs

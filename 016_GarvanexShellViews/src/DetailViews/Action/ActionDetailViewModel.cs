@@ -115,7 +115,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 
             // A target id of zero means no target; an id missing from the cache still gets a
             // placeholder resource so the page can show it.
-            _target = action.TargetId == 0 ? null : (Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(action.TargetId) ?? Globals.CurrentSession.ObjectFactory.GetUnknownResource(action.TargetId));
+            _target = action.TargetId == 0 ? null : (Globals.CurrentSession.DataReader.GetCachedItem<Resource>(action.TargetId) ?? Globals.CurrentSession.ObjectFactory.GetUnknownResource(action.TargetId));
             ViewTitle = action.Title;
 
             TrackChanges(() => _target);

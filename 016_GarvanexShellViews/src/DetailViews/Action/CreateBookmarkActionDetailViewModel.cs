@@ -96,7 +96,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
             // Text and image are derived from the id on every update, so only Value needs setting
             // elsewhere.
             SendToProperty.Text = SendToProperty.Value.FormatWith(Globals.Formatters.ResourceDisplayNameFormatter);
-            SendToProperty.Image = Globals.CurrentSession.DataReader.GetCachedEntity<Resource>((int)SendToProperty.Value).GetImage16();
+            SendToProperty.Image = Globals.CurrentSession.DataReader.GetCachedItem<Resource>((int)SendToProperty.Value).GetImage16();
         }
 
         /// <summary>

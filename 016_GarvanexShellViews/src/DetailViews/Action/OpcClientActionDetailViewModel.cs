@@ -12,6 +12,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 	using Garvanex.Infrastructure.Bindings;
 	using Garvanex.Infrastructure.Bindings.Commands;
 	using Garvanex.Infrastructure.Utililities;
+	using Garvanex.Infrastructure.Validation;
 	using Garvanex.Shell.Properties;
 	using Garvanex.Shell.Views.Common;
 	using Garvanex.Shell.Views.DetailViews.Shared.Opc;
@@ -40,11 +41,11 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 		{
 			// Model validation is used so the rules added below decide whether the view can be
 			// saved.
-			Validation = ValidationType.Model;
+			Validation = ValidationType.ValidateOnUpdate;
 
-			AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty(null) { Validation = ValidationType.Model });
+			AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty(null) { Validation = ValidationType.ValidateOnUpdate });
 
-			AssignSubmodel(this, x => x.Parameter1, new UiProperty(null) {Validation = ValidationType.Model});
+			AssignSubmodel(this, x => x.Parameter1, new UiProperty(null) {Validation = ValidationType.ValidateOnUpdate});
 
 			SetCommand(this, x => x.SelectVariableIdCommand, new HardCommand(ExecuteSelectVariableIdCommand, CanExecuteSelectVariableIdCommand));
 

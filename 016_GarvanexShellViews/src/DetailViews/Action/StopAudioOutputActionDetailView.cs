@@ -81,7 +81,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
     protected override void BindViewModel()
     {
       // Populate combobox with all available action types.
-      var types = MyViewModel.IsNew ? MyViewModel.ParentViewModel.KnownNewActionTypes : MyViewModel.ParentViewModel.KnownActionTypes;
+      var types = MyViewModel.IsNew ? ((ActionViewModel)MyViewModel.ParentViewModel).KnownNewActionTypes : ((ActionViewModel)MyViewModel.ParentViewModel).KnownActionTypes;
       // New actions get the list of types allowed for creation, while existing ones get all known
       // types. The items are cleared in UnbindViewModel so rebinding does not duplicate them.
       foreach (var actionType in types)

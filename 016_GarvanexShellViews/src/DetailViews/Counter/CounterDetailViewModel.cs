@@ -100,7 +100,7 @@ namespace Garvanex.Shell.Views.DetailViews.Counter
             IResource r = rr;
 
             // Value changes only when the selection returns true.
-            if (Utils.SelectServerForDevice(ref r, true))
+            if (Utils.SelectServerForDevice(ref r, true, true))
             {
                 ServerId.Value = r.Id;
             }

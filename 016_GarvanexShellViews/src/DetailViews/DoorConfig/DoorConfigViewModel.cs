@@ -92,7 +92,7 @@ namespace Garvanex.Shell.Views.DetailViews.DoorConfig
             UpdateState();
             try
             {
-                List<DoorRaw> list = await Globals.CurrentSession.DataManager.DoAsync(x => x.GetDoors(accessControlId));
+                List<DoorRaw> list = await Globals.CurrentSession.DataManager.DoAsync(x => x.GetDoors(accessControlId), System.Threading.CancellationToken.None);
                 var doorRows = list;
                 // With no door chosen yet the selector opens with nothing highlighted; an id that
                 // is not in the returned list also gives null.

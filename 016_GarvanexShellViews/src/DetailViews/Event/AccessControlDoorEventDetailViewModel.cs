@@ -79,11 +79,11 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 var doorConfig = result.GetCsObjects<CentralServer.DoorConfig>().Single();
                 var accessControlId = doorConfig.AccessControlId;
 
-                var list = await Globals.CurrentSession.DataManager.DoAsync(x => x.GetAccessControlEvents(accessControlId));
+                var list = await Globals.CurrentSession.DataManager.DoAsync(x => x.GetAccessControlEvents(accessControlId), System.Threading.CancellationToken.None);
                 // Preselects the saved code only when the controller still lists it; otherwise
                 // nothing is highlighted.
                 var current = code == null ? null : list.FirstOrDefault(x => x.Code == code);
-                var crtl = new SingleItemSelectorViewModel<AccessControlEventRaw>(list)
+                var crtl = new SingleItemSelectorViewModel<AccessControlEventRaw>(() => list)
                 {
                     Current = current
                 };

@@ -10,6 +10,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 	using Garvanex.Controls.Controls;
 	using Garvanex.Controls.Helpers;
 	using Garvanex.Data.Localization;
+	using Utils = Garvanex.Data.Localization.Utils;
 	using Garvanex.Infrastructure.Extensions;
 	using Garvanex.Infrastructure.Utililities;
 	using Garvanex.Shell.Properties;

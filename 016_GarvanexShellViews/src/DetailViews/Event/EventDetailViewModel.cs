@@ -130,7 +130,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
 			// A SourceId of 0 means no source; Save writes 0 back when _source is null, keeping
 			// the two in step.
-			_source				=	eventT.SourceId != 0 ? Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(eventT.SourceId) : null;
+			_source				=	eventT.SourceId != 0 ? Globals.CurrentSession.DataReader.GetCachedItem<Resource>(eventT.SourceId) : null;
 
 
 			ViewTitle			= eventT.Title;

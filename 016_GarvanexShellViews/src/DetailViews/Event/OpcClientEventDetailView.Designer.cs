@@ -256,7 +256,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
             // garvanexLabel4
             // 
             this.garvanexLabel4.GarvanexControlProperties.ControlStyle = ControlStyleKind.LabelSubtitle;
-            this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Subtitle;
+            this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Caption;
             resources.ApplyResources(this.garvanexLabel4, "garvanexLabel4");
             this.garvanexLabel4.Name = "garvanexLabel4";
             // 

@@ -47,10 +47,10 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             // Scalar validation is applied to the view model itself and to each submodel, so every
             // field reports its own errors.
-            this.Validation = ValidationType.Scalar;
-            AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty { Validation = ValidationType.Scalar });
-            AssignSubmodel(this, x => x.Parameter1, new UiProperty { Validation = ValidationType.Scalar });
-            AssignSubmodel(this, x => x.Parameter2, new UiProperty { Validation = ValidationType.Scalar });
+            this.Validation = ValidationType.ValidateOnUpdate;
+            AssignSubmodel(this, x => x.VariableId, new ObjectImageTextProperty { Validation = ValidationType.ValidateOnUpdate });
+            AssignSubmodel(this, x => x.Parameter1, new UiProperty(null) { Validation = ValidationType.ValidateOnUpdate });
+            AssignSubmodel(this, x => x.Parameter2, new UiProperty(null) { Validation = ValidationType.ValidateOnUpdate });
 
             SetCommand(this, x => x.SelectVariableIdCommand, new HardCommand(this.ExecuteSelectVariableIdCommand, this.CanExecuteSelectVariableIdCommand));
             this.VariableId.AddValidationRule(() => this.VariableId.Text, () => this, x => this.VariableId.HasValue && !string.IsNullOrWhiteSpace(this.VariableId.Text), x => string.Format(Resources.GenericValidation_FieldCannotBeEmptyOrSpaces_ErrorFormat));

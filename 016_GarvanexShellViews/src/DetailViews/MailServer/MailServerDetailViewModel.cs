@@ -29,12 +29,12 @@ namespace Garvanex.Shell.Views.DetailViews.MailServer
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_TitleField_Error);
             AddValidationRule(() => Host, () => this, x => !String.IsNullOrWhiteSpace(x.Host),
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_HostField_Error);
-            AddValidationRule(() => Port, () => this, x => x.Port.IsValidPort(),
+            AddValidationRule(() => Port, () => this, x => ValidationHelpers.IsValidPort(x.Port),
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_PortField_Error);
             AddValidationRule(() => Sender, () => this, x => !String.IsNullOrWhiteSpace(x.Sender),
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_SenderField_Error);
             // Runs alongside the non-empty rule above, so a malformed sender gets its own message.
-            AddValidationRule(() => Sender, () => this, x => x.Sender.IsValidEmailRequireDomain(),
+            AddValidationRule(() => Sender, () => this, x => ValidationHelpers.IsValidEmail(x.Sender),
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_SenderField_Invalid_Error);
             AddValidationRule(() => AggregationCount, () => this, x => x.AggregationCount >= 0,
                               x => Garvanex.Shell.Properties.Resources.MailServerDetailViewModel_AggregationCountField_Error);

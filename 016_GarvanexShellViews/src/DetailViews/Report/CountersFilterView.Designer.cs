@@ -125,7 +125,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
             // 
             _selectAll.AutoSize = true;
             _selectAll.GarvanexControlProperties.ControlStyle = ControlStyleKind.WindowsProcessChecked;
-            _selectAll.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Dutch;
+            _selectAll.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Default;
             _selectAll.Location = new System.Drawing.Point(15, 10);
             _selectAll.Margin = new Padding(5);
             _selectAll.MinimumSize = new System.Drawing.Size(100, 30);
@@ -140,7 +140,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
             // 
             _clear.AutoSize = true;
             _clear.GarvanexControlProperties.ControlStyle = ControlStyleKind.WindowsProcessChecked;
-            _clear.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Dutch;
+            _clear.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Default;
             _clear.Location = new System.Drawing.Point(125, 10);
             _clear.Margin = new Padding(5);
             _clear.MinimumSize = new System.Drawing.Size(100, 30);

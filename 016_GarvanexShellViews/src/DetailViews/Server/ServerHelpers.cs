@@ -29,5 +29,17 @@ namespace Garvanex.Shell
             server.Roles = roles;
             return true;
         }
+
+        /// <summary>Runs a call on the configuration windows of the server with the given id.</summary>
+        public static void Execute(int serverId, System.Action<ServerConsole> action)
+        {
+            Globals.CurrentSession.DataManager.Do(x => action(x.GetServerConsole(serverId)));
+        }
+
+        /// <summary>Runs a call on the configuration windows of the server with the given id and returns its answer.</summary>
+        public static T Execute<T>(int serverId, System.Func<ServerConsole, T> function)
+        {
+            return Globals.CurrentSession.DataManager.Do(x => function(x.GetServerConsole(serverId)));
+        }
     }
 }

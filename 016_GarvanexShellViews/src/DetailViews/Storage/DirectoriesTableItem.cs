@@ -77,7 +77,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             get
             {
                 // Negative storage ids get no icon.
-                return Directory.StorageId >= 0 ? ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.CacheServerStorage).ImageType : ImageType.None;
+                return Directory.StorageId >= 0 ? ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.ServerStorage).ImageType : ImageType.None;
             }
         }
 

@@ -171,7 +171,7 @@ namespace Garvanex.Shell
                                          string.Format(
                                              Garvanex.Shell.Properties.Resources.ConsoleApplication_CheckForUpdates_UpdateAvailableHeaderFormat,
                                              currentVersion, latestVersion), moreInfo, MessageBoxButtons.AbortRetryIgnore,
-                                         MessageBoxIcon.Information, MessageBoxDefaultButton.Button2, null, checkboxes: checkboxes);
+                                         MessageBoxIcon.Information, MessageBoxDefaultButton.Button2, null, buttonCaptions: checkboxes);
                 if (result == remindMeLater)
                     return;
                 if (result == skipThisVersion)
@@ -288,7 +288,7 @@ namespace Garvanex.Shell
             {
                 if (_viewDialog.IsHandleCreated)
                 {
-                    _viewDialog.BeginInvoke(new Action(() => _viewDialog.Close()));
+                    _viewDialog.BeginInvoke(new System.Action(() => _viewDialog.Close()));
                 }
             }
             catch { }
@@ -320,7 +320,7 @@ namespace Garvanex.Shell
                 else if (!_isDebug)
                 {
                     if (!Globals.CurrentSession.DataReader.GetData<Resource>().Values.Any(
-                        x => x.Type == ResourceType.Archive || x.Type == ResourceType.VideoServer))
+                        x => x.Type == ResourceType.ServerStorage || x.Type == ResourceType.Server))
                     {
                         run = StartQuickSetupWizard();
                     }
@@ -331,8 +331,8 @@ namespace Garvanex.Shell
                 if (run)
                 {
                     var session = Globals.CurrentSession;
-                    Helpers.Post(Globals.SynchronizationContext, () => CheckForUpdates(session));
-                    Helpers.Post(Globals.SynchronizationContext, () =>
+                    Globals.PostOnUi(() => CheckForUpdates(session));
+                    Globals.PostOnUi(() =>
                     {
                         try
                         {
@@ -362,12 +362,12 @@ namespace Garvanex.Shell
 
         private void CurrentSession_Connected(object sender, EventArgs e)
         {
-            Helpers.Post(Globals.SynchronizationContext, this.HideReconnecting);
+            Globals.PostOnUi(this.HideReconnecting);
         }
 
         private void CurrentSession_Disconnected(object sender, EventArgs e)
         {
-            Helpers.Post(Globals.SynchronizationContext, this.ShowReconnecting);
+            Globals.PostOnUi(this.ShowReconnecting);
         }
 
         private void HideReconnecting()

@@ -121,8 +121,8 @@ namespace Garvanex.Shell
                 // ParentId 0 means no host server; a placeholder resource with Id 0 stands in, so
                 // ServerImage shows no icon and Save writes ParentId 0 again.
                 _server = _resource.ParentId == 0
-                    ? new DefaultResource(CSObjectTypes.FilterServer, ResourceType.FilterServer, Properties.Resources.DeviceDetailViewModel_ServerTitle_Empty)
-                    : Globals.CurrentSession.DataReader.GetCachedEntity<Resource>(_resource.ParentId);
+                    ? new DefaultResource(CSObjectTypes.Server, ResourceType.Server, Properties.Resources.DeviceDetailViewModel_ServerTitle_Empty)
+                    : Globals.CurrentSession.DataReader.GetCachedItem<Resource>(_resource.ParentId);
                 _title = _resource.Title;
                 // Devices whose flags include FixedTitle keep their title read-only.
                 IsTitleEditable = !_resource.ConfigFlags.HasFlag(DeviceModelCapabilities.FixedTitle);

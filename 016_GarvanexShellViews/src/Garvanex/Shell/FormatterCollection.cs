@@ -106,7 +106,7 @@ namespace Garvanex.Shell
             // "as int?" yields null for any non-int value, which then falls back to 0 rather than
             // throwing.
             var resourceId = arg as int? ?? 0;
-            var resource = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Resource>(resourceId);
+            var resource = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Resource>(resourceId);
             return resource.GetDisplayTitle(resourceId, Garvanex.Shell.Properties.Resources.ResourceDisplayNameFormatter_Default, Garvanex.Shell.Properties.Resources.ResourceDisplayNameFormatter_Missing);
         }
 
@@ -117,7 +117,7 @@ namespace Garvanex.Shell
                 return null;
             }
             var resourceId = arg as int? ?? 0;
-            var resource = Globals.CurrentSession.DataReader.GetCachedEntity<DeviceModelWrapper>(resourceId);
+            var resource = Globals.CurrentSession.DataReader.GetCachedItem<DeviceModelWrapper>(resourceId);
             return resource.GetDisplayTitle(resourceId, Properties.Resources.ResourceDisplayNameFormatter_Default, Garvanex.Shell.Properties.Resources.DeviceModelisplayNameFormatter_Missing);
         }
         
@@ -139,7 +139,7 @@ namespace Garvanex.Shell
                 return null;
             }
             var resourceId = arg as int? ?? 0;
-            var resource = Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.ServerStorage>(resourceId);
+            var resource = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.ServerStorage>(resourceId);
             return resource.GetDisplayTitle(resourceId, Garvanex.Data.Properties.Resources.ServerStorage_Default, Properties.Resources.DisplayName_Unknown_ServerStorage);
         }
         

@@ -114,8 +114,8 @@ namespace Garvanex.Shell
             switch (csObjectType)
             {
                 // Special case: devices will use the restriction to edit device types
-                case CSObjectTypes.DeviceType:
-                    return new ObjectTypesRestriction(CSObjectTypes.DeviceType,CSObjectTypes.Device);
+                case CSObjectTypes.DeviceModel:
+                    return new ObjectTypesRestriction(CSObjectTypes.DeviceModel,CSObjectTypes.Device);
                 default:
                 {
                     return new ObjectTypesRestriction(csObjectType);

@@ -7,7 +7,6 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Helpers.Rendering;
 using Garvanex.Shell.Properties;
 using CentralServer;
 using Clt;
@@ -289,21 +288,21 @@ namespace Garvanex.Shell
                 bool isAlertOnMotion = false;
                 
                 var recordingConfig =
-                    Globals.CurrentSession.DataReader.GetCachedItem<RecordingConfig>(e.Resource.Id);
+                    Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.RecordingConfig>(e.Resource.Id);
 
                 // A single recording profile takes precedence; otherwise each profile in the
                 // schedule's items is checked until one alerts on motion.
                 if (recordingConfig.RecordingProfileId != 0)
                 {
                     var recordingProfile =
-                        Globals.CurrentSession.DataReader.GetCachedItem<RecordingProfile>(recordingConfig.RecordingProfileId);
+                        Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.RecordingProfile>(recordingConfig.RecordingProfileId);
 
                     isAlertOnMotion = recordingProfile.AlertOnMotion;
                 }
                 else if (recordingConfig.ScheduleId != 0)
                 {
                     var schedule =
-                        Globals.CurrentSession.DataReader.GetCachedItem<RecordingSchedule>(recordingConfig.ScheduleId);
+                        Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.RecordingSchedule>(recordingConfig.ScheduleId);
 
                     var request = new ObjectRequestEx
                     {
@@ -318,14 +317,14 @@ namespace Garvanex.Shell
                     Globals.CurrentSession.DataReader.Refresh(new[]
                     {
                         CSObjectTypes.RecordingProfile, 
-                        CSObjectTypes.FilterServer
+                        CSObjectTypes.Server
                     });
 
                     var items = response.GetCsObjects<RecordingScheduleItem>();
 
                     foreach (var scheduleItem in items)
                     {
-                        var recordingProfile = Globals.CurrentSession.DataReader.GetCachedItem<RecordingProfile>(scheduleItem.RecordingProfileResourceId);
+                        var recordingProfile = Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.RecordingProfile>(scheduleItem.RecordingProfileResourceId);
                         isAlertOnMotion = recordingProfile.AlertOnMotion;
 
                         if (isAlertOnMotion)

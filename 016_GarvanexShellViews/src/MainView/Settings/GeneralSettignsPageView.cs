@@ -164,7 +164,7 @@ namespace Garvanex.Shell.Views.MainView.Settings
       ShowIds = Garvanex.Shell.Properties.Settings.Default.ShowIds;
       // The language comes from the culture configuration, not Settings.Default, and is saved back
       // the same way.
-      Lcid = Garvanex.Infrastructure.Contexts.CultureInfoConfiguration.GetPreferredCultureInfo().LCID;
+      Lcid = CultureInfoConfiguration.GetPreferredCultureInfo().LCID;
       // Marks loaded values unchanged; otherwise loading counts as an edit and the restart warning
       // always shows.
       ResetChanges();

@@ -169,7 +169,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit
             // _ok
             // 
             _ok.GarvanexControlProperties.ControlStyle = ControlStyleKind.FooterButton;
-            _ok.GarvanexControlProperties.UiStyleConrtollerStyle = Style.DialogButton;
+            _ok.GarvanexControlProperties.UiStyleConrtollerStyle = Style.FormButton;
             resources.ApplyResources(_ok, "_ok");
             _ok.Name = "_ok";
             // 

@@ -21,7 +21,7 @@ namespace Garvanex.Controls.Grids.Heplers
 	/// Хелпер для работы с уже созданной таблицей
 	/// Используется при работе с настраиваеными таблицами
 	/// </summary>
-	public sealed class GridViewBinder
+	public class GridViewBinder
 	{
 		#region Fields
 

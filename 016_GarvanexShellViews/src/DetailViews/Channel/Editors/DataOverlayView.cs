@@ -451,7 +451,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 				}
 			}
 			// The out value is meaningless when false is returned.
-			mapItemType = VideoOverlayItemType.Device;
+			mapItemType = VideoOverlayItemType.Unknown;
 			return false;
 		}
 

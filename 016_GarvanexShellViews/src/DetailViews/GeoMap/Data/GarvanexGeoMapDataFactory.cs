@@ -41,7 +41,7 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data
             {
                 case MapItemType.Camera:
                     return CreateCamera((GeoMapData)data);
-                case MapItemType.Link:
+                case MapItemType.MapLink:
                     return CreateMapLink((GeoMapData)data);
                 case MapItemType.UserButton:
                     return CreateUserButton((GeoMapData)data);
@@ -133,7 +133,7 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data
                 throw new Exception("Unexpected type");
             }
 
-            var mapItem = CreateMapItem(MapItemType.Link, geoGarvanexGeoMapData.Id);
+            var mapItem = CreateMapItem(MapItemType.MapLink, geoGarvanexGeoMapData.Id);
 
             var link = new GarvanexGeoGeoMapLink { SceneData = geoMapData };
             link.Initialize(geoMapData, mapItem);

@@ -132,11 +132,11 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
                 get {
                     // An unset icon id, or one missing from the bitmap cache, shows the type's
                     // built-in icon key: "_" plus the MapLink type number.
-                    return !string.IsNullOrWhiteSpace(Owner.IconId) && UiGlobals.BitmapCache.ContainsKey(Owner.IconId) ? Owner.IconId : "_" + (int) CSObjectTypes.MapLink;
+                    return !string.IsNullOrWhiteSpace(Owner.IconId) && UiGlobals.BitmapCache.ContainsKey(Owner.IconId) ? Owner.IconId : "_" + (int) CSObjectTypes.Map;
                 }
                 set {
                     // Choosing the built-in key stores null, so only custom icons are persisted.
-                    if (value == "_" + (int) CSObjectTypes.MapLink) value = null;
+                    if (value == "_" + (int) CSObjectTypes.Map) value = null;
                     Owner.IconId = value;
                     OnUpdated();
                 }

@@ -52,7 +52,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
             var result = Common.Utils.SelectAddableResource(
                 ref _resource, Resources.ChannelEditor_SelectAddableResource_Caption,
                 Resources.ChannelEditor_SelectAddableResource_TableCaption,
-                x => x.Type == ResourceType.DeviceChannel, new DefaultResource(CSObjectTypes.SecurityObject,
+                x => x.Type == ResourceType.DeviceChannel, new DefaultResource(CSObjectTypes.DeviceChannel,
                     ResourceType.DeviceChannel, Resources.ChannelEditor_DefaultTitle, 0));
 
             if (result) {

@@ -54,11 +54,11 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors
                 ref _resource,
                 Garvanex.Shell.Properties.Resources.SharedLayoutEditor_SelectAddableResource_Caption,
                 Garvanex.Shell.Properties.Resources.SharedLayoutEditor_SelectAddableResource_Caption,
-                x => x.Type == CentralServer.ResourceType.IPEyeBox,
+                x => x.Type == CentralServer.ResourceType.Layout,
                 new DefaultResource
                     (
-                    CentralServer.CSObjectTypes.IPEyeBox,
-                    CentralServer.ResourceType.IPEyeBox,
+                    CentralServer.CSObjectTypes.Layout,
+                    CentralServer.ResourceType.Layout,
                     Garvanex.Shell.Properties.Resources.SharedLayoutEditor_DefaultTitle,
                     0
                     )

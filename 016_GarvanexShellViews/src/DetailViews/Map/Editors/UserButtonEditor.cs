@@ -15,7 +15,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
 		/// <summary>
 		/// Only resources of type UserAction are offered for selection.
 		/// </summary>
-		private static readonly Func<IResource, bool> RoomFilter = x => x.Type == ResourceType.UserAction;
+		private static readonly Func<IResource, bool> RoomFilter = x => x.Type == ResourceType.UserButton;
 		private IResource _resource;
 
 		public UserButtonEditor() {
@@ -45,7 +45,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
 		}
 
 		private void SimpleButton_Click(object sender, EventArgs e) {
-			var resource = new DefaultResource(CSObjectTypes.UserAction, ResourceType.UserAction, Resources.UserButtonEditor_DefaultTitle);
+			var resource = new DefaultResource(CSObjectTypes.UserButton, ResourceType.UserButton, Resources.UserButtonEditor_DefaultTitle);
 			// The control refreshes and the change is raised only when the selection dialog
 			// reports a choice.
 			if (Utils.SelectAddableResource(ref _resource, Resources.UserButtonEditor_SelectAddableResource_Caption, Resources.UserButtonEditor_SelectAddableResource_TableCaption, RoomFilter, resource)) {

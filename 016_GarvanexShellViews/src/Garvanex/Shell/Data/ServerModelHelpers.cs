@@ -496,7 +496,7 @@ namespace Garvanex.Shell.Data
 		/// <param name="from">Тип объекта источника перетаскивания.</param>
 		/// <param name="to">Тип объекта-цели перетаскивания.</param>
 		/// <returns>Глаголы для перетаскивания.</returns>
-		public static IEnumerable<Verb> GetVerbs(ResourceType from, ResourceType to)
+		public static IEnumerable<Verb> GetVerbs(this ResourceType from, ResourceType to)
 		{
 			// _resourcesPermissions must be assigned before this runs; it is only enumerated here,
 			// when the caller iterates, because of yield.

@@ -122,7 +122,7 @@ namespace Garvanex.Shell.Helpers
 		}
 
 		//--------------------------------------------------------------------------
-		public static string GetResourceDisplayTitleNoId<T>( IDictionary<int, T> resources, int id, string @default, string missing ) where T : IResource
+		public static string GetResourceDisplayTitleNoId<T>( this IDictionary<int, T> resources, int id, string @default, string missing ) where T : IResource
 		{
 			if ( id == 0 )
 				return @default;
@@ -181,7 +181,7 @@ namespace Garvanex.Shell.Helpers
 
 			var csObjectInfo = Garvanex.Shell.Data.ServerModelHelpers.GetCsObjectInfo( csObject.ObjectType );
 
-			if ( csObject.ObjectType == CsObjectType.EventActionRule )
+			if ( csObject.ObjectType == CSObjectTypes.EventActionRule )
 			{
                 var rule = (EventActionRule)csObject;
                 // Rule text is the type name, then source and event, then " > ", then target and
@@ -191,7 +191,7 @@ namespace Garvanex.Shell.Helpers
 					GetResourceDisplayString( rule.TargetId, set, html ) + GetResourceDisplayString( rule.ActionId, set, html );
 				return description;
 			}
-            if ( csObject.ObjectType == CsObjectType.SharedChannel )
+            if ( csObject.ObjectType == CSObjectTypes.SharedChannel )
             {
                 var rule = (SharedChannel)csObject;
                 // Shared channels show the type name, the source resource and the enum display
@@ -213,7 +213,7 @@ namespace Garvanex.Shell.Helpers
 			if ( !itemImage )
 				return resource.Title;
 
-			string imageTag = DxHtmlTools.AppendImageTag( null, resource.GetImageType(), DxHtmlTools.ImageVerticalAlignment.Middle );
+			string imageTag = DxHtmlTools.AppendImageTag( null, resource.GetImageType(), DxHtmlTools.ImageVerticalAlignment.Center );
 
 			return imageTag + resource.Title;
 		}
@@ -235,7 +235,7 @@ namespace Garvanex.Shell.Helpers
 			if ( !html )
 				return title;
 
-			string imageTag = DxHtmlTools.AppendImageTag( null, resource.GetImageType(), DxHtmlTools.ImageVerticalAlignment.Middle );
+			string imageTag = DxHtmlTools.AppendImageTag( null, resource.GetImageType(), DxHtmlTools.ImageVerticalAlignment.Center );
 
 			return imageTag + title;
 		}

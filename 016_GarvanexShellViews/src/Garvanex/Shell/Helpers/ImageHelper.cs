@@ -41,7 +41,7 @@ namespace Garvanex.Shell.Helpers
             return GetImage16(imageType);
         }
 
-        public static Image GetImage32(ImageType imageType)
+        public static Image GetImage32(this ImageType imageType)
         {
             if (!UiGlobals.ImageStore32.Contains(imageType))
             {

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.ViewModels
     }
 
     protected StartAudioOutputActionDetailViewModel(ActionTypes actionTypes)
-      : base(actionTypes, UseOption.OverrideAndSave)
+      : base(actionTypes, UseOption.Required)
     {
       _data = new StartAudioOutput();
 
@@ -83,8 +83,8 @@ namespace Garvanex.Shell.ViewModels
       // Writes the backing fields directly, skipping the setters, so loading raises no change
       // notifications before ResetChanges.
       _path = _data.FilePath;
-      _repeatCount = _data.Loops;
-      _duration = _data.SecondsToPlay;
+      _repeatCount = (uint)_data.Loops;
+      _duration = (uint)_data.SecondsToPlay;
 
       ResetChanges();
       UpdateState();
@@ -99,8 +99,8 @@ namespace Garvanex.Shell.ViewModels
       base.Save(resource, request);
       var action = (CentralServer.Action) resource;
       _data.FilePath = _path;
-      _data.Loops = _repeatCount;
-      _data.SecondsToPlay = _duration;
+      _data.Loops = (int)_repeatCount;
+      _data.SecondsToPlay = (int)_duration;
       ParameterHelper.Encode(_data, action);
     }
 

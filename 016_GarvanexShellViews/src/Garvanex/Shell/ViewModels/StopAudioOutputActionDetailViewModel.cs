@@ -17,7 +17,7 @@ namespace Garvanex.Shell.ViewModels
     }
 
     protected StopAudioOutputActionDetailViewModel(ActionTypes actionTypes)
-      : base(actionTypes, UseOption.OverrideAndSave)
+      : base(actionTypes, UseOption.Required)
     {
     }
 

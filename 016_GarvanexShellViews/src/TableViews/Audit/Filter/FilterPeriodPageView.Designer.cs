@@ -170,7 +170,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 			// 
 			this._lastMonth.AutoSize = true;
 			this._lastMonth.GarvanexControlProperties.ControlStyle = ControlStyleKind.Button;
-			this._lastMonth.GarvanexControlProperties.UiStyleConrtollerStyle = Style.LinkButton;
+			this._lastMonth.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Linklabel;
 			this._lastMonth.Dock = DockStyle.Top;
 			this._lastMonth.Location = new Point(20, 170);
 			this._lastMonth.Margin = new Padding(10);
@@ -186,7 +186,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 			// 
 			this._lastWeek.AutoSize = true;
 			this._lastWeek.GarvanexControlProperties.ControlStyle = ControlStyleKind.Button;
-			this._lastWeek.GarvanexControlProperties.UiStyleConrtollerStyle = Style.LinkButton;
+			this._lastWeek.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Linklabel;
 			this._lastWeek.Dock = DockStyle.Top;
 			this._lastWeek.Location = new Point(20, 120);
 			this._lastWeek.Margin = new Padding(10);
@@ -202,7 +202,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 			// 
 			this._lastDay.AutoSize = true;
 			this._lastDay.GarvanexControlProperties.ControlStyle = ControlStyleKind.Button;
-			this._lastDay.GarvanexControlProperties.UiStyleConrtollerStyle = Style.LinkButton;
+			this._lastDay.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Linklabel;
 			this._lastDay.Dock = DockStyle.Top;
 			this._lastDay.Location = new Point(20, 70);
 			this._lastDay.Margin = new Padding(10);
@@ -218,7 +218,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 			// 
 			this._allTime.AutoSize = true;
 			this._allTime.GarvanexControlProperties.ControlStyle = ControlStyleKind.Button;
-			this._allTime.GarvanexControlProperties.UiStyleConrtollerStyle = Style.LinkButton;
+			this._allTime.GarvanexControlProperties.UiStyleConrtollerStyle = Style.Linklabel;
 			this._allTime.Dock = DockStyle.Top;
 			this._allTime.Location = new Point(20, 20);
 			this._allTime.Margin = new Padding(10);

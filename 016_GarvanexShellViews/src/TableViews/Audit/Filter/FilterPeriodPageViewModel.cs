@@ -68,10 +68,10 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 		    
 			// An open bound is saved as ZeroTime, which Load reads back as open; a fixed From is
 			// rounded with Floor before conversion to server time.
-			filter.Since = IsFromBeginning ? ConversionHelpers.ZeroTime : ConversionHelpers.FromUiToServerTime(From.Floor());
+			filter.Since = IsFromBeginning ? ConversionHelpers.ZeroTime : ConversionHelpers.FromUiToServerTime(ConversionHelpers.Floor(From));
             // A fixed To is rounded with Ceil, so with Floor on From the saved range covers both
             // chosen edges.
-            filter.Till = IsTillNow ? ConversionHelpers.ZeroTime : ConversionHelpers.FromUiToServerTime(To.Ceil());
+            filter.Till = IsTillNow ? ConversionHelpers.ZeroTime : ConversionHelpers.FromUiToServerTime(ConversionHelpers.Ceil(To));
 		}
 
 		#region Commands

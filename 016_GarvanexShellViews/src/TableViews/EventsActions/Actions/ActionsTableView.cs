@@ -30,12 +30,12 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Actions
                     .SetFixedWidth()
                     .Search(false)
                     .Do(x => x.GridColumn.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, ResourceType>(i => i.ItemType)))
-                .AddColumn(c => c.NewColumn<ActionsTableItem>(Resources.ActionsTableView_TitleColumn_Caption, 200, x => x.Title)
+                .AddColumn(c => c.NewColumn<ActionsTableItem, string>(Resources.ActionsTableView_TitleColumn_Caption, 200, x => x.Title)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer))
-                .AddColumn(c => c.NewColumn<ActionsTableItem>(Resources.ActionsTableView_IdColumn_Caption, 75, x => x.Id)
+                .AddColumn(c => c.NewColumn<ActionsTableItem, int>(Resources.ActionsTableView_IdColumn_Caption, 75, x => x.Id)
                                  .FormatWith(Globals.Formatters.IdFormatter)
                                  .Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
-                .AddColumn(c => c.NewColumn<ActionsTableItem>(Resources.ActionsTableView_ActionTypeDisplayNameColumn_Caption, 200, x => x.ActionTypeDisplayName)
+                .AddColumn(c => c.NewColumn<ActionsTableItem, string>(Resources.ActionsTableView_ActionTypeDisplayNameColumn_Caption, 200, x => x.ActionTypeDisplayName)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer))
                 .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (ActionsTableItem x) => x.TargetImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
@@ -43,7 +43,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Actions
                     .SetFixedWidth()
                     .Search(false)
                     .Sort(false))
-                .AddColumn(c => c.NewColumn<ActionsTableItem>(Resources.ActionsTableView_TargetTitleColumn_Caption, 200, x => x.TargetTitle)
+                .AddColumn(c => c.NewColumn<ActionsTableItem, string>(Resources.ActionsTableView_TargetTitleColumn_Caption, 200, x => x.TargetTitle)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer));
 
 

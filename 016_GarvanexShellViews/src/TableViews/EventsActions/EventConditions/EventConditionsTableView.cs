@@ -30,9 +30,9 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventConditions
                     .SetFixedWidth()
                     .Search(false)
                     .Do(x => x.GridColumn.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, ResourceType>(i => i.ItemType)))
-                .AddColumn(c => c.NewColumn<EventConditionsTableItem>(Resources.EventConditionsTableView_TitleColumn_Caption, 200, x => x.Title)
+                .AddColumn(c => c.NewColumn<EventConditionsTableItem, string>(Resources.EventConditionsTableView_TitleColumn_Caption, 200, x => x.Title)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer))
-                .AddColumn(c => c.NewColumn<EventConditionsTableItem>(Resources.EventConditionsTableView_IdColumn_Caption, 75, x => x.Id)
+                .AddColumn(c => c.NewColumn<EventConditionsTableItem, int>(Resources.EventConditionsTableView_IdColumn_Caption, 75, x => x.Id)
                                  .FormatWith(Globals.Formatters.IdFormatter)
                                  .Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
                 .AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (EventConditionsTableItem x) => x.ServerImageType)
@@ -41,7 +41,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.EventConditions
                     .SetFixedWidth()
                     .Search(false)
                     .Sort(false))
-                .AddColumn(c => c.NewColumn<EventConditionsTableItem>(Resources.EventConditionsTableView_ServerTitleColumn_Caption, 200, x => x.ServerTitle)
+                .AddColumn(c => c.NewColumn<EventConditionsTableItem, string>(Resources.EventConditionsTableView_ServerTitleColumn_Caption, 200, x => x.ServerTitle)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer));
 
 

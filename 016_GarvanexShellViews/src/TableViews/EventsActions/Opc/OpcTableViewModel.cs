@@ -63,7 +63,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Opc
                 BindingOption = BindingOptions.SelectionChanged | BindingOptions.ThisTypeChanged
             });
             // The whole view is enabled only when the external plugins feature is present.
-            IsEnabled = Globals.Features.Contains(Feature.ExternalPlugins);
+            IsEnabled = Globals.Features.Contains(Feature.Opc);
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using CentralServer;
+using Clt.DomainResources;
 using Garvanex.Controls;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Infrastructure.Bindings;

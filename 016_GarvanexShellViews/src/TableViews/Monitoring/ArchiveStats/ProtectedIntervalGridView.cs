@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Garvanex.Controls.Helpers;
+using Garvanex.Controls;
 using static Garvanex.Controls.UiGlobals;
 using Garvanex.Controls.Grids;
 using Garvanex.Controls.Grids.Heplers;

@@ -1,3 +1,4 @@
+using Garvanex.Controls;
 using System;
 using System.Linq.Expressions;
 using CentralServer;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Shell.Properties;
 
 namespace Garvanex.Shell.Views.TableViews.Monitoring.Servers
@@ -56,8 +57,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Servers
             var data = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
             {
                 CSObjectTypes.Resource,
-                CSObjectTypes.Server,
-                (CSObjectTypes)CSObjectTypeExtended.ResourceGroupMemberSet
+                CSObjectTypes.Server
             });
 
             // A null result is passed straight through. Callers must treat it as "no data" rather

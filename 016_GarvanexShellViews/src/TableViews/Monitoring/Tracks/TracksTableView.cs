@@ -1,3 +1,4 @@
+using DevExpress.XtraGrid;
 using System;
 
 using static Garvanex.Controls.UiGlobals;

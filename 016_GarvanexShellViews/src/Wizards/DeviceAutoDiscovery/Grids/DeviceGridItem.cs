@@ -14,6 +14,7 @@ using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Properties;
 using Garvanex.Views.Grids;
 using DevExpress.XtraEditors.DXErrorProvider;
+using ErrorType = DevExpress.XtraEditors.DXErrorProvider.ErrorType;
 
 namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery.Grids
 {
