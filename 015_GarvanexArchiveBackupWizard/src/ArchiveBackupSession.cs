@@ -498,6 +498,7 @@ namespace Garvanex.ArchiveBackupWizard
                 // Each save overwrites the single task file in the configuration directory. Only
                 // one unfinished task is ever kept.
                 var path = Path.Combine(ConfigurationDirectory.GetDir(), _file);
+                Directory.CreateDirectory(ConfigurationDirectory.GetDir());
                 System.IO.File.WriteAllText(path, serializedBackupTask);
                 return true;
             }
@@ -586,7 +587,7 @@ namespace Garvanex.ArchiveBackupWizard
                 // bare LocalApplicationData folder.
                 if (String.IsNullOrEmpty(_dir))
                 {
-                    _versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
+                    _versionInfo = FileVersionInfo.GetVersionInfo((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location);
                     _dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
                     if (!String.IsNullOrEmpty(_versionInfo.CompanyName))

@@ -202,11 +202,17 @@ namespace Garvanex.Infrastructure.Bindings
 
         /// <summary>
         /// Registers a property that each update re-announces when its value changed since the
-        /// last update, as [NotifyPropertyChanged] properties are.
+        /// last update, as [NotifyPropertyChanged] properties are; with notify false it is not
+        /// registered.
         /// </summary>
-        protected void RegisterProperty<TObject, TProperty>(Expression<Func<TObject, TProperty>> selector)
+        protected void RegisterProperty<TObject, TProperty>(Expression<Func<TObject, TProperty>> selector, bool notify = true)
             where TObject : CommandViewModel
         {
+            if (!notify)
+            {
+                return;
+            }
+
             var propertyWrapper = PropertyWrapperFactory.CreatePropertyWrapper(selector, true);
             this._registeredProperties[propertyWrapper.Name] = () => propertyWrapper.Get((TObject)this);
         }

@@ -299,6 +299,14 @@ namespace Garvanex.Controls.UserControls
             get { return false; }
         }
 
+        /// <summary>Whether the panel that hosts the extra controls (buttons) shows.</summary>
+        [DefaultValue(true)]
+        public bool IsButtonPanelVisible
+        {
+            get { return _controlPanel.Visible; }
+            set { _controlPanel.Visible = value; }
+        }
+
         #endregion
 
         #region Event Handlers

@@ -10,6 +10,15 @@ namespace Garvanex.Infrastructure.Validation.Generic
     {
         private readonly List<ValidationRule<T>> _rules = new List<ValidationRule<T>>();
 
+        public Validator()
+        {
+        }
+
+        public Validator(params ValidationRule<T>[] rules)
+        {
+            _rules.AddRange(rules);
+        }
+
         public IList<ValidationRule<T>> Rules
         {
             get { return _rules; }

@@ -294,7 +294,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(User.UserView));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ActionView));
             this.SuspendLayout();
             // 
             // $this

@@ -68,20 +68,20 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
             //Event Types
             ControlBindings
-                .AddBinding(this._eventType.ImageComboBoxEdit, x => x.EditValue, viewModel, x => x.EventType)
-                .AddBinding(this._eventType.ImageComboBoxEdit, x => x.Enabled, viewModel, x => x.IsNew);
+                .AddBinding(this._eventType.ImageComboBoxEdit, x => x.EditValue, viewModel, x => x.EventType);
+                ControlBindings.AddBinding(this._eventType.ImageComboBoxEdit, x => x.Enabled, viewModel, x => x.IsNew);
             this._eventType.ImageComboBoxEdit.Properties.NullValuePrompt = Resources.EventDetailView_BindViewModel_NullValuePrompt;
 
             ControlBindings.AddBinding(this._title.TextEdit, x => x.Text, viewModel, x => x.Title);
 
             //Source
-            this.ControlBindings.AddOneWayBinding(_source.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, viewModel, x => x.SourceTitle)
-                .AddOneWayBinding(_source.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, viewModel, x => x.SourceImage);
+            this.ControlBindings.AddOneWayBinding(_source.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, viewModel, x => x.SourceTitle);
+                ControlBindings.AddOneWayBinding(_source.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, viewModel, x => x.SourceImage);
             ControlBindings.AddCommandBinding(this._source.GarvanexIconTextEditButton.SimpleButton, viewModel.ChangeTargetCommand);
 
             //Variable
-            this.ControlBindings.AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, viewModel.VariableId, x => x.Text)
-                .AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, viewModel.VariableId, x => x.Image);
+            this.ControlBindings.AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, viewModel.VariableId, x => x.Text);
+                ControlBindings.AddOneWayBinding(_variable.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, viewModel.VariableId, x => x.Image);
             ControlBindings.AddCommandBinding(_variable.GarvanexIconTextEditButton.SimpleButton, viewModel, x => x.SelectVariableIdCommand);
 
             //Value Type
@@ -94,18 +94,18 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
             //Parameter1
             ControlBindings
-                .AddBinding(_parameter1.TextEdit, x => x.EditValue, viewModel.Parameter1, x => x.Value)
-                .AddBinding(_parameter1.CaptionLabel, x => x.Text, viewModel.Parameter1, x => x.Caption)
-                .AddBinding(_parameter1.DescriptionLabel, x => x.Text, viewModel.Parameter1, x => x.Description)
-                .AddBinding(_parameter1, x => x.Visible, viewModel.Parameter1, x => x.IsVisible);
+                .AddBinding(_parameter1.TextEdit, x => x.EditValue, viewModel.Parameter1, x => x.Value);
+                ControlBindings.AddBinding(_parameter1.CaptionLabel, x => x.Text, viewModel.Parameter1, x => x.Caption);
+                ControlBindings.AddBinding(_parameter1.DescriptionLabel, x => x.Text, viewModel.Parameter1, x => x.Description);
+                ControlBindings.AddBinding(_parameter1, x => x.Visible, viewModel.Parameter1, x => x.IsVisible);
 
             //Parameter2
             ControlBindings
-                .AddBinding(_parameter2.TextEdit, x => x.EditValue, viewModel.Parameter2, x => x.Value)
-                .AddBinding(_parameter2.CaptionLabel, x => x.Text, viewModel.Parameter2, x => x.Caption)
-                .AddBinding(_parameter2.DescriptionLabel, x => x.Text, viewModel.Parameter2, x => x.Description)
-                .AddBinding(_parameter2, x => x.Visible, viewModel.Parameter2, x => x.IsVisible)
-                .Register(new DxPropertyErrorManager(this) { DataSource = ViewModel });
+                .AddBinding(_parameter2.TextEdit, x => x.EditValue, viewModel.Parameter2, x => x.Value);
+                ControlBindings.AddBinding(_parameter2.CaptionLabel, x => x.Text, viewModel.Parameter2, x => x.Caption);
+                ControlBindings.AddBinding(_parameter2.DescriptionLabel, x => x.Text, viewModel.Parameter2, x => x.Description);
+                ControlBindings.AddBinding(_parameter2, x => x.Visible, viewModel.Parameter2, x => x.IsVisible);
+                ControlBindings.Register(new DxPropertyErrorManager(this) { DataSource = ViewModel });
         }
 
         private void OpcClientEventDetailView_ViewModelUnbinding(object sender, System.EventArgs e)

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.DetailViews.MailServer
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Views.DetailViews.User.UserView));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MailServerView));
             this.SuspendLayout();
             // 
             // MailServerView

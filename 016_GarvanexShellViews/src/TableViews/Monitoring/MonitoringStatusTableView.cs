@@ -30,7 +30,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring
             if (serverStatus == null)
                 return;
 
-            StatusTime = ConversionHelpers.FromServerToUiTime(ConversionHelpers.ConvertToNullIfInvalidOrZero(serverStatus.StatusTime));
+            StatusTime = ConversionHelpers.FromServerToUiTime(ConversionHelpers.ConvertToNullIfInvalidOrZero(ConversionHelpers.FromAODate(serverStatus.StatusTime)));
             if (serverStatus.IsConnected && serverStatus.ErrorCode == 0)
             {
                 TableItemStatus = TableItemStatus.Success;

@@ -74,9 +74,9 @@ namespace Garvanex.Controls.Grids.Heplers
 		/// </summary>
 		/// <param name="minWidth">Минимальная ширина колонки</param>
 		/// <param name="propertyName">Имя привязанного свойства</param>
-		public GridColumnBinder NewFillerColumn(int minWidth, [Localizable(false)] string propertyName)
+		public GridColumnBinder NewFillerColumn(int minWidth = 0, [Localizable(false)] string propertyName = null)
 		{
-			return GridColumnBinder.NewFillerColumn(minWidth, propertyName);
+			return GridColumnBinder.NewFillerColumn(minWidth, propertyName ?? GetDefaultColumnName());
 		}
 
 		/// <summary>
@@ -187,6 +187,14 @@ namespace Garvanex.Controls.Grids.Heplers
 			GridColumnBinder nameColumn = UseColumn(gridColumn, gridColumnType, fieldName);
 
 			return nameColumn;
+		}
+
+		/// <summary>
+		/// A text column captioned with the property's name, 200 wide.
+		/// </summary>
+		public GridColumnBinder NewTextColumn<T, TProperty>(Expression<Func<T, TProperty>> propertySelector)
+		{
+			return NewTextColumn(ReflectionHelpers.GetPropertyName(propertySelector), 200, propertySelector);
 		}
 
 		public GridColumnBinder NewTextColumn<T, TProperty>(string caption, int width,

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Servers
                 Connection = IsConnected
                     ? Resources.ServersTableItem_Connected
                     : string.Format(Resources.ServersTableItem_Disconnected_Format, CSException.GetErrorMessage(status.ErrorCode), status.ErrorCode.FormatWith(Globals.Formatters.HexFormatter));
-                StatusTime = ConversionHelpers.FromServerToUiTime(ConversionHelpers.ConvertToNullIfInvalidOrZero(status.StatusTime));
+                StatusTime = ConversionHelpers.FromServerToUiTime(ConversionHelpers.ConvertToNullIfInvalidOrZero(ConversionHelpers.FromAODate(status.StatusTime)));
 
                 Version version;
                 if (!string.IsNullOrEmpty(status.Version) && System.Version.TryParse(status.Version, out version))
