@@ -16,7 +16,7 @@ namespace CentralServer.ArchiveStatistic
         /// <summary>Start of the recordings, as an OLE automation date.</summary>
         public double BeginTime { get; set; }
         public double EndTime { get; set; }
-        public long SampleCount { get; set; }
+        public int SampleCount { get; set; }
         /// <summary>Kilobytes recorded.</summary>
         public double DataSize { get; set; }
         public double ProtectedDataSize { get; set; }

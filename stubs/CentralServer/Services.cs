@@ -91,10 +91,10 @@ namespace CentralServer
         public Dictionary<RecordingStreamTypes, RecordingStreamStatus> RecordingStreamStatuses { get; set; }
         public int MainStreamBitrate { get; set; }
         public double? MainStreamFps { get; set; }
-        public string MainStreamVideoResolution { get; set; }
+        public System.Windows.Size? MainStreamVideoResolution { get; set; }
         public int SubStreamBitrate { get; set; }
         public double? SubStreamFps { get; set; }
-        public string SubStreamVideoResolution { get; set; }
+        public System.Windows.Size? SubStreamVideoResolution { get; set; }
         public double? SliMainStreamVideoOnline { get; set; }
     }
 
@@ -140,7 +140,7 @@ namespace CentralServer
         }
 
         public int ResourceId { get; set; }
-        public DateTime StatusTime { get; set; }
+        public double StatusTime { get; set; }
         public bool IsConnected { get; set; }
         public int ErrorCode { get; set; }
         public string Version { get; set; }
@@ -330,7 +330,7 @@ namespace CentralServer
                 var status = new ServerStatus
                 {
                     ResourceId = server.Id,
-                    StatusTime = DateTime.UtcNow,
+                    StatusTime = DateTime.UtcNow.ToOADate(),
                     IsConnected = reachable,
                     ErrorCode = reachable ? 0 : ErrorCodes.HostUnreachable,
                     Version = reachable ? typeof(AdminSession).Assembly.GetName().Version.ToString() : null

@@ -26,10 +26,10 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
                 .AddColumn(c => c.NewColumn<
                     ProtectedIntervalGridItem, ImageType>(
 
-                    colType: GridColumnType.Image,
-                    fieldName: null,
+                    columnType: GridColumnType.Image,
+                    caption: null,
                     width: 30,
-                    expression: x => x.ImageType)
+                    propertySelector: x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()
