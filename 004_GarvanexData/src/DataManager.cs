@@ -162,7 +162,7 @@ namespace Garvanex.Data
         /// <param name="request">Extended object request</param>
         /// <param name="cancellationToken">Defines whther to continue working.</param>
         /// <returns>Task.</returns>
-        public Task<ObjectResult> GetObjectsAsync(ObjectRequestEx request, CancellationToken cancellationToken)
+        public Task<ObjectResult> GetObjectsAsync(ObjectRequestEx request, CancellationToken cancellationToken = default(CancellationToken))
         {
             return Task<ObjectResult>.Factory.StartNew(() => GetObjects(request), cancellationToken);
         }

@@ -327,7 +327,7 @@ namespace Garvanex.Data
             return GetCsObjectInfo(resource.Type.ToCSObjectTypes()).ImageType;
         }
         
-        public static ImageType GetImageType(ResourceType resourceType)
+        public static ImageType GetImageType(this ResourceType resourceType)
         {
             return GetCsObjectInfo(resourceType.ToCSObjectTypes()).ImageType;
         }

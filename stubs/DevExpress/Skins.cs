@@ -146,13 +146,16 @@ namespace DevExpress.Skins
 
         public Skin GetSkin(string product)
         {
-            Skin s;
-            if (!_products.TryGetValue(product, out s))
+            lock (_products)
             {
-                s = new Skin(SkinName);
-                _products[product] = s;
+                Skin s;
+                if (!_products.TryGetValue(product, out s))
+                {
+                    s = new Skin(SkinName);
+                    _products[product] = s;
+                }
+                return s;
             }
-            return s;
         }
     }
 
@@ -180,13 +183,16 @@ namespace DevExpress.Skins
         public SkinContainer GetSkin(string skinName)
         {
             skinName = skinName ?? DefaultSkinName;
-            SkinContainer c;
-            if (!_skins.TryGetValue(skinName, out c))
+            lock (_skins)
             {
-                c = new SkinContainer(skinName);
-                _skins[skinName] = c;
+                SkinContainer c;
+                if (!_skins.TryGetValue(skinName, out c))
+                {
+                    c = new SkinContainer(skinName);
+                    _skins[skinName] = c;
+                }
+                return c;
             }
-            return c;
         }
 
         public Skin GetSkin(string product, ISkinProvider provider)

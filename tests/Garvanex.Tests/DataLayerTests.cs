@@ -205,7 +205,7 @@ namespace Garvanex.Tests
     /// <summary>
     /// The dialogs of 002, shown under the test display and answered by clicking their buttons.
     /// </summary>
-    [Collection("Dialogs")]
+    [Collection("Central server")]
     public class DialogTests
     {
         /// <summary>Runs the action on a thread of its own that can show windows.</summary>

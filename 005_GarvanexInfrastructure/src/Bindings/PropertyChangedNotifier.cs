@@ -42,6 +42,12 @@ namespace Garvanex.Infrastructure.Bindings
             return true;
         }
 
+        /// <summary>As above, with the changed property named by a selector.</summary>
+        protected bool SetProperty<T>(Func<T> getter, Action<T> setter, T value, Expression<Func<T>> propertySelector)
+        {
+            return SetProperty(getter, setter, value, ReflectionHelpers.GetPropertyName(propertySelector));
+        }
+
         [NotifyPropertyChangedInvocator]
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {

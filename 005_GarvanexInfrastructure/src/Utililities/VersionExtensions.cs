@@ -8,6 +8,12 @@ namespace Garvanex.Infrastructure.Utililities
         /// The version cut to its first fieldCount parts (1 to 4), e.g. 5.2.1.840 with 3 gives
         /// 5.2.1. Parts the version lacks count as 0.
         /// </summary>
+        /// <summary>No version, or 0.0.</summary>
+        public static bool IsEmpty(this Version version)
+        {
+            return version == null || version == new Version(0, 0);
+        }
+
         public static Version NewVersion(this Version version, int fieldCount)
         {
             var parts = new[] { version.Major, version.Minor, Math.Max(version.Build, 0), Math.Max(version.Revision, 0) };

@@ -13,7 +13,7 @@ namespace Garvanex.Views
 
         public MarqueeProgressViewModel()
         {
-            var cancelCommand = new HardCommand(ExecuteCancelCommand);
+            var cancelCommand = new HardCommand(ExecuteCancelCommand, () => IsCancellable);
             CancelCommand = cancelCommand;
             RegisterCommand(cancelCommand);
         }
@@ -27,6 +27,11 @@ namespace Garvanex.Views
         }
 
         public bool IsCancelled { get; private set; }
+
+        /// <summary>
+        /// Whether Cancel may end the wait; work that must not be stopped halfway turns it off.
+        /// </summary>
+        public bool IsCancellable { get; set; } = true;
 
         private void ExecuteCancelCommand()
         {

@@ -9,13 +9,18 @@ namespace Garvanex.Views.Grids
     /// A grid row that reports the errors its validator finds to the grid, per property and for
     /// the whole row. Without a validator the row is always valid.
     /// </summary>
-    public abstract class ValidatableGridItem : PropertyChangedNotifier, IValidatableGridItem
+    public abstract class ValidatableGridItem : CommandViewModel, IValidatableGridItem
     {
         private readonly IValidator _validator;
 
         protected ValidatableGridItem(IValidator validator)
         {
             _validator = validator;
+        }
+
+        protected IValidator Validator
+        {
+            get { return _validator; }
         }
 
         public virtual bool Validate()

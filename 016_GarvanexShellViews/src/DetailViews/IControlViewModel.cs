@@ -78,6 +78,11 @@ namespace Garvanex.Shell.Views.DetailViews
         PageViewType ActiveViewType { get; }
 
         /// <summary>
+        /// Whether any page holds edits not yet applied.
+        /// </summary>
+        bool IsChanged { get; }
+
+        /// <summary>
         /// Инициализирует страницы
         /// </summary>
         /// <param name="pages"></param>

@@ -169,6 +169,15 @@ namespace Garvanex.Controls.Helpers
             });
             #endregion
 
+            // Kinds without settings of their own take the default look.
+            foreach (ControlStyleKind kind in System.Enum.GetValues(typeof(ControlStyleKind)))
+            {
+                if (!_styles.ContainsKey(kind))
+                {
+                    _styles.Add(kind, new ControlStyle(_styles[ControlStyleKind.Default]));
+                }
+            }
+
             // The grid styles and several control styles share the DefaultFont instance rather
             // than copies, so disposing it affects all of them.
             GridStyle = new GridStyle ()

@@ -259,7 +259,8 @@ namespace Garvanex.Controls.Helpers
 			WarningNote,
 			main_caption,
 			medieum_medieum_gradient,
-			timelog_caption
+			timelog_caption,
+			TextEdit
 		}
 
 		#endregion Nested types

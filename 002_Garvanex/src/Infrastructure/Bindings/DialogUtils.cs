@@ -133,7 +133,7 @@ namespace Garvanex.Infrastructure.Bindings
             return activeForm == null ? IntPtr.Zero : activeForm.Handle;
         }
 
-        public static ViewDialogResult ShowDialogView(System.Windows.Forms.Control view, DialogOptions dialogOptions = null)
+        public static ViewDialogResult ShowDialogView(this System.Windows.Forms.Control view, DialogOptions dialogOptions = null)
         {
             // The dialog is disposed here, so the result is read before leaving the using block.
             using (var viewDialog = CreateDialog(view, dialogOptions))

@@ -560,7 +560,7 @@ namespace Garvanex.Shell.Data
 		/// <param name="id">Идентификатор.</param>
 		/// <param name="serverId">Идентификатор сервера.</param>
 		/// <returns><value>true</value>, если идентификатор сервера найден.</returns>
-		public static bool TryGetServerId(EntitySet entitySet, int id, out int serverId)
+		public static bool TryGetServerId(this EntitySet entitySet, int id, out int serverId)
 		{
 			Resource resource;
 			// Unknown ids fail with serverId set to 0, so a caller must test the return value and

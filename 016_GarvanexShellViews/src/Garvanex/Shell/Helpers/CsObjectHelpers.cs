@@ -78,7 +78,7 @@ namespace Garvanex.Shell.Helpers
 		}
 
 		//--------------------------------------------------------------------------
-		public static string GetResourceDisplayTitle<T>( IDictionary<int, T> resources, int id, string @default, string missing ) where T : IResource
+		public static string GetResourceDisplayTitle<T>( this IDictionary<int, T> resources, int id, string @default, string missing ) where T : IResource
 		{
 			// Id 0 means "not assigned" and returns the caller's default without a lookup.
 			if ( id == 0 )
