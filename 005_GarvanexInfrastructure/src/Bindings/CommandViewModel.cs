@@ -244,6 +244,13 @@ namespace Garvanex.Infrastructure.Bindings
         /// Unregisters the old command and registers whatever the property holds after the set, so
         /// NotifyCommands reaches it.
         /// </summary>
+        internal static void AssignCommand<TObject, TProperty>(TObject model, Expression<Func<TObject, TProperty>> selectorExpression, TProperty command)
+            where TObject : CommandViewModel
+            where TProperty : ICommand
+        {
+            SetCommand(model, selectorExpression, command);
+        }
+
         protected static void SetCommand<TObject, TProperty>(TObject model, Expression<Func<TObject, TProperty>> selectorExpression, TProperty command)
             where TObject : CommandViewModel
             where TProperty : ICommand

@@ -237,6 +237,13 @@ namespace Garvanex.Infrastructure.Bindings
       return result;
     }
 
+    internal static void AssignSubmodelOf<TObject, TProperty>(TObject model, Expression<Func<TObject, TProperty>> selectorExpression, TProperty submodel)
+      where TObject : ValidatableViewModel
+      where TProperty : ValidatableViewModel
+    {
+      AssignSubmodel(model, selectorExpression, submodel);
+    }
+
     protected static void AssignSubmodel<TObject, TProperty>(TObject model, Expression<Func<TObject, TProperty>> selectorExpression, TProperty submodel)
       where TObject : ValidatableViewModel
       where TProperty : ValidatableViewModel

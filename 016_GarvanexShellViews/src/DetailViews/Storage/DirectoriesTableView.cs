@@ -102,14 +102,14 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             // it to null.
             GridViewHandler.DataSource = DirectoriesTableViewModel;
 
-            ControlBindings.AddCommandBinding(_delete, DirectoriesTableViewModel.DeleteCommand, BindingOptions.DisableOnly);
-            ControlBindings.AddCommandBinding(_up, DirectoriesTableViewModel.MoveUpCommand, BindingOptions.DisableOnly);
-            ControlBindings.AddCommandBinding(_down, DirectoriesTableViewModel.MoveDownCommand, BindingOptions.DisableOnly);
+            ControlBindings.AddCommandBinding(_delete, DirectoriesTableViewModel.DeleteCommand, BindingOptions.Enabled);
+            ControlBindings.AddCommandBinding(_up, DirectoriesTableViewModel.MoveUpCommand, BindingOptions.Enabled);
+            ControlBindings.AddCommandBinding(_down, DirectoriesTableViewModel.MoveDownCommand, BindingOptions.Enabled);
 
             var actions = new List<UserAction>
             {
-                new UserAction(DirectoriesTableViewModel.CreateLocalDirectoryCommand){Text = "New local directory", BindingOption = BindingOptions.VisibilityOnly},
-                new UserAction(DirectoriesTableViewModel.CreateSharedDirectoryCommand){Text = "New shared directory", BindingOption = BindingOptions.VisibilityOnly},
+                new UserAction(DirectoriesTableViewModel.CreateLocalDirectoryCommand){Text = "New local directory", BindingOption = BindingOptions.Visible},
+                new UserAction(DirectoriesTableViewModel.CreateSharedDirectoryCommand){Text = "New shared directory", BindingOption = BindingOptions.Visible},
             };
             // Both create actions share the New split button. The handler is registered with
             // ControlBindings so the Clear in UnbindViewModel covers it too.

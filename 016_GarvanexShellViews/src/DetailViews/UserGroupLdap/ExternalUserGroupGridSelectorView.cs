@@ -16,7 +16,7 @@ namespace Garvanex.Shell.Views.DetailViews.UserGroupLdap {
     public class ExternalUserGroupGridSelectorView : GridSelectorViewBase<CentralServer.ExternalUserGroup> {
 
         public ExternalUserGroupGridSelectorView() {
-            GridViewBinder.AddColumn(c => c.NewColumn<ExternalUserGroup, String>(GridColumnType.Default, "Title", 200, x => x.Title));
+            GridViewBinder.AddColumn(c => c.NewColumn<ExternalUserGroup, String>(GridColumnType.Auto, "Title", 200, x => x.Title));
             // Single selection, so exactly one group is chosen at a time.
             _gridView.SingleSelect();
         }

@@ -26,7 +26,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.AccessControl
         {
             // Filters are added in a fixed order, orion configs first, then controllers, then
             // doors; UpdateFilters below sees only the ones added before it.
-            if (Globals.CurrentSession.Features.Contains(Feature.BolidOrionSubsystem))
+            if (Globals.CurrentSession.Features.Contains(Feature.BolidOrion))
             {
                 Filters.Add(new TableFilter<AccessControlTableItem>
                 {
@@ -59,7 +59,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.AccessControl
 
             // Every create action is flagged IsDefault; with several features on, more than one
             // default create action is added.
-            if (Globals.CurrentSession.Features.Contains(Feature.BolidOrionSubsystem))
+            if (Globals.CurrentSession.Features.Contains(Feature.BolidOrion))
             {
                 Actions.Add(new UserAction(ExecuteCreateBolidOrionCommand)
                 {

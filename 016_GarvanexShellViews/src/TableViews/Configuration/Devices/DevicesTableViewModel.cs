@@ -45,7 +45,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 			});
 			// The replication and ParentId filters exist only when those features are enabled, so
 			// the set of filters depends on the feature flags.
-			if (Globals.Features.Contains(Feature.IsReplication))
+			if (Globals.Features.Contains(Feature.Replication))
 			{
 				Filters.Add(new TableFilter<DevicesTableItem>
 				{
@@ -84,7 +84,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 					new ObjectTypesRestriction(CSObjectTypes.DeviceGroup)
 				}
 			});
-			if (Globals.Features.Contains(Feature.CreateMultipleIpDevices))
+			if (Globals.Features.Contains(Feature.AddMultipleDevices))
 			{
 				Actions.Add(new UserAction(ExecuteCreateMultipleIpDevicesCommand)
 				{

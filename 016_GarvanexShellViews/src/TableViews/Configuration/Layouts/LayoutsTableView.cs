@@ -19,7 +19,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Layouts
 			// apart when sorted.
 			this.GridViewBinder
 				.AddColumn(c => c.NewColumn<LayoutsTableItem, ImageType>(
-					GridColumnType.ImageType,
+					GridColumnType.Image,
 					null,
 					30,
 					x => x.ImageType)

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Networks
 			this.AddDefaultEditAction();
 			this.AddDefaultDeleteAction();
 
-			this.IsEnabled = Globals.Features.Contains(Feature.Network);
+			this.IsEnabled = Globals.Features.Contains(Feature.Networks);
 
 			// Navigating to servers needs the VMSAdminControl permission, and this is checked
 			// separately from the feature flag above.

@@ -69,7 +69,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
 
             // The whole view stays disabled unless the session's feature set contains the report
             // feature.
-            IsEnabled = Globals.Features.Contains(Feature.Report);
+            IsEnabled = Globals.Features.Contains(Feature.Reports);
         }
         #endregion Constructors 
 

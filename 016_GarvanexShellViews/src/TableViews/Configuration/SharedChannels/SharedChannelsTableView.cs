@@ -39,7 +39,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                     c =>
                     c.NewColumn<SharedChannelsTableItem, ImageType>(
                         x => x.ImageType,
-                        GridColumnType.ImageType,
+                        GridColumnType.Image,
                         null,
                         30)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)

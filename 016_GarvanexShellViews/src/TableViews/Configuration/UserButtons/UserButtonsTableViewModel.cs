@@ -50,7 +50,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.UserButtons
 			this.AddRemoveFromGroupAction();
 			this.AddDefaultEditAction();
 			// The table is enabled only when the UserButtonManagement feature is present.
-			this.IsEnabled = Globals.Features.Contains(Feature.UserButtonManagement);
+			this.IsEnabled = Globals.Features.Contains(Feature.UserButtons);
 		}
 
 		public void ExecuteCreateUserButtonCommand()
