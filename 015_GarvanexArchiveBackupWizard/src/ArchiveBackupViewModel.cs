@@ -200,7 +200,7 @@ namespace Garvanex.ArchiveBackupWizard
             // Exceptions thrown while a step is being entered are swallowed here and never reach
             // the failure page; exceptions from any other stage switch the wizard to the Failed
             // flow.
-            if(e.Stage.HasFlag(Stage.Enter))
+            if(e.Stage.HasFlag(Stage.OnEnter))
             {
                 //catch exceptions during enter and do not show them
                 e.Handled = true;

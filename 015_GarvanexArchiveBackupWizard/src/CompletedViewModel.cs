@@ -17,7 +17,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public CompletedViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Specified;
+            Validation = ValidationType.None;
 
             _wizard = wizard;
             _data = new Data();

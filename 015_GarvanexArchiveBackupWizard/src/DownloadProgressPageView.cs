@@ -28,11 +28,11 @@ namespace Garvanex.ArchiveBackupWizard {
       // Turned on again at every bind because unbinding switches it off.
       _progress.ShowProgressInTaskBar = true;
 
-      ControlBindings.AddCommandBinding(_previous, ArchiveBackupViewModel, x => x.PreviousCommand, BindingOptions.OneTime, BindingOptions.ByVisibility);
-      ControlBindings.AddCommandBinding(_next, ArchiveBackupViewModel, x => x.NextCommand, BindingOptions.OneTime, BindingOptions.ByVisibility);
+      ControlBindings.AddCommandBinding(_previous, ArchiveBackupViewModel, x => x.PreviousCommand, BindingOptions.OneTime, BindingOptions.Visible);
+      ControlBindings.AddCommandBinding(_next, ArchiveBackupViewModel, x => x.NextCommand, BindingOptions.OneTime, BindingOptions.Visible);
       // Cancel is the only button whose command binding is not one-time.
-      ControlBindings.AddCommandBinding(_cancel, ArchiveBackupViewModel, x => x.CancelCommand, BindingOptions.ByVisibility, BindingOptions.ByVisibility);
-      ControlBindings.AddCommandBinding(_finish, ArchiveBackupViewModel, x => x.ExitCommand, BindingOptions.OneTime, BindingOptions.ByVisibility);
+      ControlBindings.AddCommandBinding(_cancel, ArchiveBackupViewModel, x => x.CancelCommand, BindingOptions.Visible, BindingOptions.Visible);
+      ControlBindings.AddCommandBinding(_finish, ArchiveBackupViewModel, x => x.ExitCommand, BindingOptions.OneTime, BindingOptions.Visible);
 
       // ProgressText feeds both the marquee title and the progress bar text.
       ControlBindings.AddOneWayBinding(_marque, x => x.EditValue, viewModel, x => x.DownloadProgress.ProgressText, false);

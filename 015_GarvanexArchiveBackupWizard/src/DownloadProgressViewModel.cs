@@ -28,7 +28,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public DownloadProgressViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Specified;
+            Validation = ValidationType.None;
 
             _wizard = wizard;
             _data = new Data();

@@ -47,10 +47,10 @@ namespace Garvanex.ArchiveBackupWizard
             base.BindViewModel();
             // Each button is disabled and hidden while its command cannot execute, so only the
             // commands that apply to a failed backup are offered.
-            ControlBindings.AddCommandBinding(_previous, ArchiveBackupViewModel, x => x.PreviousCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.DisableOnNotExecutable, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.HideOnNotExecutable);
-            ControlBindings.AddCommandBinding(_next, ArchiveBackupViewModel, x => x.NextCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.DisableOnNotExecutable, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.HideOnNotExecutable);
-            ControlBindings.AddCommandBinding(_cancel, ArchiveBackupViewModel, x => x.CancelCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.DisableOnNotExecutable, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.HideOnNotExecutable);
-            ControlBindings.AddCommandBinding(_finish, ArchiveBackupViewModel, x => x.ExitCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.DisableOnNotExecutable, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.HideOnNotExecutable);
+            ControlBindings.AddCommandBinding(_previous, ArchiveBackupViewModel, x => x.PreviousCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
+            ControlBindings.AddCommandBinding(_next, ArchiveBackupViewModel, x => x.NextCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
+            ControlBindings.AddCommandBinding(_cancel, ArchiveBackupViewModel, x => x.CancelCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
+            ControlBindings.AddCommandBinding(_finish, ArchiveBackupViewModel, x => x.ExitCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
 
             // ErrorCode is turned into hex text before it is placed into the resource string. That
             // string must take it as {0}; a higher placeholder index makes string.Format throw.

@@ -13,7 +13,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public FinishOptionViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Specified;
+            Validation = ValidationType.None;
 
             _wizard = wizard;
 

@@ -20,13 +20,13 @@ namespace Garvanex.ArchiveBackupWizard
         public abstract string Title { get; }
         public abstract ItemType ItemType { get; }
 
-        protected BaseTableItem(IUpdate owner, DataObject dataObject)
+        protected BaseTableItem(IUpdate owner, DataObject dataObject) : base(null)
         {
             _dataObject = dataObject;
             Owner = owner;
         }
 
-        public virtual ImageType ImageType => ImageType.Undefined;
+        public virtual ImageType ImageType => ImageType.None;
 
         public virtual string Server => null;
 

@@ -17,7 +17,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public StatisticProgressViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Delayed;
+            Validation = ValidationType.Cached;
 
             _wizard = wizard;
             _data = new Data();

@@ -27,7 +27,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public TrackSelectionViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Delayed;
+            Validation = ValidationType.Cached;
 
             _wizard = wizard;
             _data = new Data();

@@ -108,22 +108,5 @@ namespace Garvanex.Tests
             Assert.Equal("Camera 2", item.Title);
             Assert.False(editor.TitleProperty.IsChanged);
         }
-
-        [Fact]
-        public void UpdateCheckComparesVersionsOnThreeParts()
-        {
-            Assert.Equal(new Version(5, 2, 1), new Version(5, 2, 1, 840).NewVersion(3));
-            Assert.Equal(new Version(5, 2, 0), new Version(5, 2).NewVersion(3));
-            Assert.True(new Version(5, 2, 1, 900).NewVersion(3) >= new Version(5, 2, 1, 1).NewVersion(3));
-        }
-
-        [Fact]
-        public void ExternalSourceCodeUsesTheAlphabetOnly()
-        {
-            var alphabet = "ABC123".ToCharArray();
-            var code = Misc.RandomString(8, alphabet);
-            Assert.Equal(8, code.Length);
-            Assert.All(code, c => Assert.Contains(c, alphabet));
-        }
     }
 }

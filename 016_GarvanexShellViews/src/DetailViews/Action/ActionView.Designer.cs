@@ -1,4 +1,5 @@
 using Garvanex.Views;
+using Garvanex.Shell.ViewModels;
 
 namespace Garvanex.Shell.Views.DetailViews.Action
 {

@@ -43,7 +43,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             this.PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.ChannelAudio) { IsVisibleDelegate = () => CsObject.ReplicationChannelId == 0 });
 
             // This page also needs the DataSource feature licensed.
-            this.PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.DataSourceConfiguration) { IsVisibleDelegate = () => CsObject.ReplicationChannelId == 0 && Globals.Features.Contains(Feature.DataSource) });
+            this.PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.DataSourceConfiguration) { IsVisibleDelegate = () => CsObject.ReplicationChannelId == 0 && Globals.Features.Contains(Feature.ExternalData) });
             this.PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.ChannelConfiguration) { IsVisibleDelegate = () => CsObject.ReplicationChannelId == 0 });
             this.PageViewModelInfos.Register(new PageViewModelInfo(PageViewType.DewarpConfiguration) { IsVisibleDelegate = () => CsObject.ReplicationChannelId == 0 });
 

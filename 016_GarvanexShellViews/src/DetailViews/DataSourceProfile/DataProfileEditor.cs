@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
         {
             AssignSubmodel(this, x => x.MappingsViewModel, new MappingsViewModel(this));
 
-            Validation = ValidationType.Explicit;
+            Validation = ValidationType.None;
 
             LineEndings = new List<ILookupEntry>
             {

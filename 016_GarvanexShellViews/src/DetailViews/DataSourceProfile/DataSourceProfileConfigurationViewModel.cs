@@ -30,7 +30,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile {
 		#region Constructors (1) 
 
 		public DataSourceProfileConfigurationViewModel(DataSourceProfileViewModel parent) {
-			Validation = ValidationType.Data;
+			Validation = ValidationType.ValidateOnUpdate;
 
 			_dataReceiverHandler = new DataSourceDataReceiverHandler();
 			_dataReceiverHandler.DataReceived += DataReceiverHandlerDataReceived;

@@ -30,10 +30,10 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             // The submodels must exist before TableItem is set further down, because its setter
             // calls Read, which fills them.
             this.AssignSubmodel(x => x.TypeProperty, new BaseProperty<PosConfigRuleFlags>());
-            this.AssignSubmodel(x => x.NameProperty, new BaseProperty<string> { Validation = ValidationType.Absolute });
+            this.AssignSubmodel(x => x.NameProperty, new BaseProperty<string> { Validation = ValidationType.ValidateOnUpdate });
             this.AssignSubmodel(
                 x => x.ExpressionProperty, 
-                new BaseProperty<string> { Validation = ValidationType.Absolute });
+                new BaseProperty<string> { Validation = ValidationType.ValidateOnUpdate });
             this.AssignSubmodel(x => x.IsCaseSensitiveProperty, new BaseProperty<bool>());
             this.AssignSubmodel(x => x.IsRegExpProperty, new BaseProperty<bool>());
 
@@ -46,7 +46,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             this.RegisterCommand(cancelCommand);
 
             this.ValidateOnStateChange = true;
-            this.Validation = ValidationType.Absolute;
+            this.Validation = ValidationType.ValidateOnUpdate;
 
             // Passing null puts a new empty mapping item in place, so _tableItem is never null
             // once the constructor ends. The validation rules below rely on this when they

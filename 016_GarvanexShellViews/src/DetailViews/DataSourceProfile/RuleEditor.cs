@@ -20,7 +20,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             // Pattern matching starts at the constructor's default. The default is kept separately
             // in _isRegExpDefault.
             _isRegExp = _isRegExpDefault;
-            Validation = ValidationType.Implicit;
+            Validation = ValidationType.ValidateOnUpdate;
         }
 
         readonly bool _isRegExpDefault;

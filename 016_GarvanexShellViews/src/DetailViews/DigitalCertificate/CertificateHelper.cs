@@ -355,7 +355,7 @@ namespace Garvanex.Shell.Views.DetailViews.DigitalCertificate
                 }
                 else
                 {
-                    var length = BitConverter.GetBytes(content.Length).Reverse().SkipWhile(x => x == 0).ToArray();
+                    var length = Enumerable.Reverse(BitConverter.GetBytes(content.Length)).SkipWhile(x => x == 0).ToArray();
                     result.Add((byte)(0x80 | length.Length));
                     result.AddRange(length);
                 }

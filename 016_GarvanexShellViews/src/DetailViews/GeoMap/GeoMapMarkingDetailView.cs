@@ -164,7 +164,7 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap
 
             // Bitmaps are rebuilt from the current data each time, so images added to the scene
             // are loaded too.
-            var bitmaps = Garvanex.Maps.Utils.GetBitmapSources(data, e.Resources, null, Garvanex.Controls.UiGlobals.BitmapCache);
+            var bitmaps = Garvanex.Maps.Utils.GetBitmapSources(data, (MapResources)e.Resources, null, Garvanex.Controls.UiGlobals.BitmapCache);
             var resources = (MapResources)e.Resources;
             resources.UpdateBitmaps(e.RenderTarget, bitmaps);
             resources.SlippyMapData = _controller.OsmData;

@@ -105,7 +105,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map
             // A null list means there is no background image to load, which happens when the image
             // data is empty.
             var list = _backgroundBinaryData != null ? new[] {_backgroundBinaryData}.ToList() : null;
-            var bitmaps = scene.GetBitmapSources((MapResources) e.Resources, list, UiGlobals.BitmapCache);
+            var bitmaps = Garvanex.Maps.Utils.GetBitmapSources(scene, (MapResources) e.Resources, list, UiGlobals.BitmapCache);
             ((MapResources) e.Resources).UpdateBitmaps(e.RenderTarget, bitmaps);
         }
 

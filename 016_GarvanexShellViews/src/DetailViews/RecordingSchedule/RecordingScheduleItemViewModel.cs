@@ -53,7 +53,7 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
 								   ? Globals.CurrentSession.DataReader.GetCachedItem<Resource>(_recordingScheduleItem.RecordingProfileResourceId)
 								   : null;
 
-			_weekDayTime.Seconds = _recordingScheduleItem.Time.FromServerToUiSeconds(ServerConstants.SecondsPerWeek);
+			_weekDayTime.Seconds = _recordingScheduleItem.Time.FromServerToUiSeconds(ConversionHelpers.SecondsPerWeek);
 
 			Caption = Resources.RecordingScheduleItemViewModel_Caption;
 			Result  = new CsObjectViewDialogResult();
@@ -202,7 +202,7 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
 			_recordingScheduleItem.RecordingProfileResourceId = _recordingProfile.Id;
 			// Converted back from UI seconds to server seconds within one week, the reverse of the
 			// conversion in the constructor.
-			_recordingScheduleItem.Time = _weekDayTime.Seconds.FromUiToServerSeconds(ServerConstants.SecondsPerWeek);
+			_recordingScheduleItem.Time = _weekDayTime.Seconds.FromUiToServerSeconds(ConversionHelpers.SecondsPerWeek);
 			Close(true);
 		}
 

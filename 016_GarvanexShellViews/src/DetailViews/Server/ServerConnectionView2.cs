@@ -177,7 +177,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
                     _internetIp.TextEdit.Enabled = false;
                     // Multicast is offered only with a network and the MulticastCommunicator
                     // licence feature.
-                    _serverEnableMulticastMode.Visible = Globals.Features.Contains(Data.Feature.MulticastCommunicator);
+                    _serverEnableMulticastMode.Visible = Globals.Features.Contains(Garvanex.Data.Feature.Multicast);
                 }
                 else
                 {

@@ -66,11 +66,11 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
             // PriorityIndex. Each item's IsVisible decides whether its row is shown.
             GridViewBinder = new GridViewBinder(_gridView)
                 .SetRowVisibility(x => ((DirectoriesTableItem)x).IsVisible)
-                .AddColumn(c => c.NewFillerColumn(visibleIndex:0, name:"_dummy"))
+                .AddColumn(c => c.NewFillerColumn(0, "_dummy"))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, int>(null, 30, x => x.Directory.PriorityIndex))
-                .AddColumn(c => c.NewColumn<DirectoriesTableItem, string>(Resources.DirectoriesTableView_PathColumn_Caption, width: 200, value: x => x.Directory.Path))
-                .AddColumn(c => c.NewColumn<DirectoriesTableItem, ImageType>(index: 30, value: p => p.ServerStorageImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
-                .AddColumn(c => c.NewColumn<DirectoriesTableItem, int>(GridColumnType.Custom, "Storage", 100, x => x.Directory.StorageId).AlignText(DevExpress.Utils.HorzAlignment.Near).FormatWith(Globals.Formatters.ServerStorageDisplayNameFormatter))
+                .AddColumn(c => c.NewColumn<DirectoriesTableItem, string>(Resources.DirectoriesTableView_PathColumn_Caption, 200, x => x.Directory.Path))
+                .AddColumn(c => c.NewColumn<DirectoriesTableItem, ImageType>(null, 30, p => p.ServerStorageImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
+                .AddColumn(c => c.NewColumn<DirectoriesTableItem, int>(GridColumnType.Auto, "Storage", 100, x => x.Directory.StorageId).AlignText(DevExpress.Utils.HorzAlignment.Near).FormatWith(Globals.Formatters.ServerStorageDisplayNameFormatter))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, long>(Resources.DirectoriesTableView_QuotaColumn_Caption, 100, x => x.Quota).FormatWith(Globals.Formatters.BytesFormatter).AlignText(DevExpress.Utils.HorzAlignment.Near))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, long?>(Resources.DirectoriesTableView_FreeSpaceColumn_Caption, 100, x => x.FreeSpace).FormatWith(Globals.Formatters.BytesFormatter).AlignText(DevExpress.Utils.HorzAlignment.Near))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, long?>(Resources.DirectoriesTableView_TotalSizeColumn_Caption, 100, x => x.TotalSpace).FormatWith(Globals.Formatters.BytesFormatter).AlignText(DevExpress.Utils.HorzAlignment.Near));

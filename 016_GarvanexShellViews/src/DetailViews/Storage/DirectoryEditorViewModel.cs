@@ -39,23 +39,23 @@ namespace Garvanex.Shell.Views.DetailViews.Storage {
 		///     Constructs a new instance of <see cref="DirectoryEditorViewModel" />.
 		/// </summary>
 		public DirectoryEditorViewModel(DirectoriesPageViewModel parent) {
-			Validation = ValidationType.DataAnnotations;
+			Validation = ValidationType.ValidateOnUpdate;
 			AssignSubmodel(this, x => x.Path, new BaseProperty<string>(null) {
-				Validation = ValidationType.DataAnnotations
+				Validation = ValidationType.ValidateOnUpdate
 			});
 			AssignSubmodel(this, x => x.Username, new BaseProperty<string>(null) {
-				Validation = ValidationType.DataAnnotations
+				Validation = ValidationType.ValidateOnUpdate
 			});
 			AssignSubmodel(this, x => x.QuotaGB, new BaseProperty<double>(0) {
-				Validation = ValidationType.DataAnnotations
+				Validation = ValidationType.ValidateOnUpdate
 			});
 			AssignSubmodel(this, x => x.Password, new PasswordBlockProperty() {
-				Validation = ValidationType.DataAnnotations
+				Validation = ValidationType.ValidateOnUpdate
 			});
 			AssignSubmodel(this, x => x.ServerStorage, new ObjectImageTextProperty(null) {
 					TextFormatter = Globals.Formatters.ServerStorageDisplayNameFormatter,
 					GetImage = x => (int?)x == null ? null : GetStorageImage((int)x),
-					Validation = ValidationType.DataAnnotations
+					Validation = ValidationType.ValidateOnUpdate
 				});
 			AssignSubmodel(this, x => x.IsEncryptionEnabled, new BaseProperty<bool>(false));
 

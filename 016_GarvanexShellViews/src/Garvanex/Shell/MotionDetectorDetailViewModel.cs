@@ -7,6 +7,7 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Helpers;
+using Garvanex.Shell.Helpers.Rendering;
 using Garvanex.Shell.Properties;
 using CentralServer;
 using Clt;

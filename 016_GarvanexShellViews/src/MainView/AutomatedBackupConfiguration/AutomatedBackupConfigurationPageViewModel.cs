@@ -55,7 +55,7 @@ namespace Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration
 
 			AddValidationRule(() => HistryDepth,
 			                  () => this,
-			                  x => x.HistryDepth.IsInRange(0, 1024),
+			                  x => ValidationHelpers.IsInRange(x.HistryDepth, 0, 1024),
 			                  x => string.Format(Resources.AutomatedBackupConfigurationPageViewModel_HistoryDepthValidationRule_Range_Format, 0, 1024));
 		}
 

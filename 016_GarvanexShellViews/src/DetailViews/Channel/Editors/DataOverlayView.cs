@@ -9,6 +9,7 @@ using Garvanex.Controls;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Editors;
 using Garvanex.Controls.Helpers;
+using Garvanex.Controls.UserControls;
 using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.D2D;
 using Garvanex.D2D.VideoOverlay;

@@ -7,6 +7,7 @@ using Garvanex.Controls.Grids.CustomPropertyGrid;
 using Garvanex.D2D;
 using Garvanex.D2D.Maps;
 using Garvanex.D2D.Maps.ImageMap;
+using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Views.DetailViews.Map.Editors;
 using DevExpress.XtraEditors.Repository;
 using DColor = System.Drawing.Color;

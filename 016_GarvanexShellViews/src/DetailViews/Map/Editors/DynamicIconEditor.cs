@@ -122,7 +122,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Editors {
             // read-only.
             _garvanexSimpleButton.Visible = ShowButton;
             _garvanexSimpleButton.Enabled = !_isReadOnly;
-            _label.Text = DxHtmlTools.AppendImageTag(null, _iconId, DxHtmlTools.ImageVerticalAlignment.Middle);
+            _label.Text = DxHtmlTools.AppendImageTag(null, _iconId, DxHtmlTools.ImageVerticalAlignment.Center);
         }
         #endregion //Event Handlers
     }

@@ -90,7 +90,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Audit
                     return compareResult;
 
                 // Natural order puts "Camera 2" before "Camera 10".
-                return Globals.Comparers.NaturalStringComparer.Compare(a.FormatWith(Globals.Formatters.EnumDisplayNameFormatter), b.FormatWith(Globals.Formatters.EnumDisplayNameFormatter));
+                return Garvanex.Controls.UiGlobals.Comparers.NaturalStringComparer.Compare(a.FormatWith(Globals.Formatters.EnumDisplayNameFormatter), b.FormatWith(Globals.Formatters.EnumDisplayNameFormatter));
             }
         }
 
@@ -175,7 +175,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Audit
                 return;
             }
 
-            e.Result = Globals.Comparers.NaturalStringComparer.Compare(treeListItem1.Text, treeListItem2.Text);
+            e.Result = Garvanex.Controls.UiGlobals.Comparers.NaturalStringComparer.Compare(treeListItem1.Text, treeListItem2.Text);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Audit
                 case EventClass.None: return Properties.Resources.AuditEventsFilterView_GetClassDescription_Uncategorized_events;
                 case EventClass.ServerEvents: return Properties.Resources.AuditEventsFilterView_GetClassDescription_Server_events;
                 case EventClass.User: return Properties.Resources.AuditEventsFilterView_GetClassDescription_User_events;
-                default: return eventClass.FormatWith(Globals.FormaterCollection.EnumDisplayNameFormatter);
+                default: return eventClass.FormatWith(Globals.Formatters.EnumDisplayNameFormatter);
             }
         }
 

@@ -93,7 +93,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Editors {
                                        ? Color.FromArgb(110, 113, 114)
                                        : Color.White;
                 _label.ForeColor = _value.IconColor;
-                _label.Text = DxHtmlTools.AppendImageTag(null, _value.IconId, DxHtmlTools.ImageVerticalAlignment.Middle);
+                _label.Text = DxHtmlTools.AppendImageTag(null, _value.IconId, DxHtmlTools.ImageVerticalAlignment.Center);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Opc
             _id = id;
             GetIsValidFunc = getIsValidFunc;
 
-            this.AssignSubmodel(x => x.OpcItemTable, new OpcItemTable());
+            OpcItemTable = new OpcItemTable();
             this.SetCommand(x => x.OkCommand, new HardCommand(this.ExecuteOkCommand, this.CanExecuteOkCommand));
             this.SetCommand(x => x.CancelCommand, new HardCommand(this.ExecuteCancelCommand, this.CanExecuteCancelCommand));
 

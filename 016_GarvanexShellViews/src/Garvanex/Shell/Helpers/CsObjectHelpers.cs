@@ -23,7 +23,7 @@ namespace Garvanex.Shell.Helpers
 	public static class CsObjectHelpers
 	{
 		//--------------------------------------------------------------------------
-		public static string ComposeDeviceChannelTitle( string modelTitle, string deviceTitle, int index, bool addIndex )
+		public static string ComposeDeviceChannelTitle( this string modelTitle, string deviceTitle, int index, bool addIndex )
 		{
 			// Without an index, the device title is used when it has text, otherwise the model
 			// title stands in; the indexed format below applies the same fallback.
@@ -35,7 +35,7 @@ namespace Garvanex.Shell.Helpers
 		}
 
 		//--------------------------------------------------------------------------
-		public static string ComposeDeviceTitle( string model, int index )
+		public static string ComposeDeviceTitle( this string model, int index )
 		{
 			// Both the model and the index go into a resource format string, so their order and
 			// rendering follow that resource.
@@ -157,7 +157,7 @@ namespace Garvanex.Shell.Helpers
 		}
 
 		//--------------------------------------------------------------------------
-		public static string GetDisplayTitle( this DeviceModelWrapper model )
+		public static string GetDisplayTitle( DeviceModelWrapper model )
 		{
 			return model != null
 				? String.Format( Properties.Resources.CsObjectHelpers_GetDisplayTitle_Format, model.Vendor, model.Title )

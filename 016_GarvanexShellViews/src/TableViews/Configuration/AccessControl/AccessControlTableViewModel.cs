@@ -278,7 +278,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.AccessControl
 
             // When UpdateEnabled returns false the refresh is skipped and the rows keep their old
             // state.
-            if (!selectedConfigs.UpdateEnabled(false)) return;
+            if (!Utils.UpdateEnabled(selectedConfigs, false)) return;
 
             await RefreshDataAsync();
         }
@@ -290,7 +290,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.AccessControl
                 .Select(x => (IEnableableCsObject)x.Enableable.Clone())
                 .ToList();
 
-            if (!selectedConfigs.UpdateEnabled(true)) return;
+            if (!Utils.UpdateEnabled(selectedConfigs, true)) return;
 
             await RefreshDataAsync();
         }

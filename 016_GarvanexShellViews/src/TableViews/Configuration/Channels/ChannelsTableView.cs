@@ -34,7 +34,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                                                 .Do(x => x.GridColumn.Visible = Globals.Features.Contains(Garvanex.Data.Feature.DeviceControlByServer)))
                 .AddColumn(c => c.NewColumn<ChannelsTableItem, string>(Garvanex.Shell.Properties.Resources.ChannelsTableView_HostColumn_Caption, 200, o => o.Host).CompareWith(UiGlobals.Comparers.NaturalStringComparer))
                 .AddColumn(c => c.NewColumn<ChannelsTableItem, string>(Garvanex.Shell.Properties.Resources.ChannelsTableView_PortColumn_Caption, 100, o => o.Port).AlignText(DevExpress.Utils.HorzAlignment.Far))
-                .AddColumn(c => c.NewColumn<ChannelsTableItem, bool?>(GridColumnType.CheckBox, Garvanex.Shell.Properties.Resources.ChannelsTableView_IsEnabledColumn_Caption, 75, o => o.IsEnabled).AlignText(DevExpress.Utils.HorzAlignment.Near).FormatWith(Globals.Formatters.EnabledDisabledFormatter))
+                .AddColumn(c => c.NewColumn<ChannelsTableItem, bool?>(GridColumnType.BooleanCheckbox, Garvanex.Shell.Properties.Resources.ChannelsTableView_IsEnabledColumn_Caption, 75, o => o.IsEnabled).AlignText(DevExpress.Utils.HorzAlignment.Near).FormatWith(Globals.Formatters.EnabledDisabledFormatter))
                 // Репликация
                 .AddColumn(c => c.NewTextColumn<ChannelsTableItem, int?>(Garvanex.Shell.Properties.Resources.ChannelsTableView_ReplicationSourceTitleColumn_Caption, 200, o => o.ReplicationSourceId).FormatWith(Globals.Formatters.ResourceDisplayNameFormatter).CompareWith(UiGlobals.Comparers.DefaultStringComparer)
                                                 .Do(x=> x.GridColumn.Visible = Globals.Features.Contains(Garvanex.Data.Feature.Replication)))

@@ -35,9 +35,9 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Reports
                 .AddColumn(c => c
                                .NewColumn<ReportsTableItem, ImageType>(
                                GridColumnType.Image,
-                               Caption: null,
-                               Width: (int)ImageSize.Small + 14,
-                               Expression: x => x.ImageType)
+                               null,
+                               (int)ImageSize.Small + 14,
+                               x => x.ImageType)
                                .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                                .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                                .SetFixedWidth()

@@ -38,10 +38,10 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                 .AddColumn(
                     c =>
                     c.NewColumn<SharedChannelsTableItem, ImageType>(
-                        x => x.ImageType,
                         GridColumnType.Image,
                         null,
-                        30)
+                        30,
+                        x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                     .SetFixedWidth()
@@ -51,32 +51,32 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                              ReflectionHelpers.GetPropertyName<VersionableCsObjectTableItem, CSObjectTypes>(
                                  i => i.ObjectType)))
                 .AddColumn(c => c.NewColumn<SharedChannelsTableItem, bool>(
-                                      x => x.SharedChannel.Enabled,
-                        GridColumnType.ActiveComboBox,
+                                      GridColumnType.Lookup,
                         PropertiesResources.SharedChannelsTableView_IsEnabledColumn_Caption,
-                        75)
+                        75,
+                        x => x.SharedChannel.Enabled)
                 .AlignText(HorzAlignment.Near, true)
                 .FormatWith(Globals.Formatters.EnabledDisabledFormatter))
                 .AddColumn(c => c.NewTextColumn<SharedChannelsTableItem, StreamType>(
-                        x => x.StreamType,
                         PropertiesResources.SharedChannelsTableView_StreamTypeColumn_Caption,
-                        100)
+                        100,
+                        x => x.StreamType)
                 .FormatWith(Globals.Formatters.EnumDisplayNameFormatter))
                 .AddColumn(c => c.NewTextColumn<SharedChannelsTableItem, SharedChannelTypes>(
-                        x => x.SharedChannel.Type,
                         PropertiesResources.SharedChannelsTableView_TypeColumn_Caption,
-                        100)
+                        100,
+                        x => x.SharedChannel.Type)
                 .FormatWith(Globals.Formatters.EnumDisplayNameFormatter))
                 .AddColumn(c => c.NewColumn<VersionableCsObjectTableItem, int>(
-                        x => x.Id,
                         PropertiesResources.SharedChannelsTableView_IdColumn_Caption,
-                        75)
+                        75,
+                        x => x.Id)
                 .FormatWith(Globals.Formatters.IdFormatter)
                 .Do(x => ((GridColumn)x.GridColumn).Visible = Settings.Default.ShowIds))
                 .AddColumn(c => c.NewTextColumn<SharedChannelsTableItem, int>(
-                        x => x.SharedChannel.SourceId,
                         PropertiesResources.SharedChannelsTableView_SourceColumn_Caption,
-                200)
+                        200,
+                x => x.SharedChannel.SourceId)
                 .FormatWith(Globals.Formatters.ResourceDisplayNameFormatter)
                 .CompareWith(UiGlobals.Comparers.DefaultStringComparer, ColumnSortMode.DisplayText));
             // Styling is applied per row at draw time, so a refreshed Enabled value shows without

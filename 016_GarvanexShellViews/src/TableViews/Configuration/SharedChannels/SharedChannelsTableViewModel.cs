@@ -100,7 +100,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                 .ToList();
 
             // A false result stops here and the list is not reloaded.
-            if (!objects.UpdateEnabled(true))
+            if (!Utils.UpdateEnabled(objects, true))
             {
                 return;
             }
@@ -122,7 +122,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                 .Select(x => x.SharedChannel.CloneEx())
                 .ToList();
 
-            if (!objects.UpdateEnabled(false))
+            if (!Utils.UpdateEnabled(objects, false))
             {
                 return;
             }

@@ -48,8 +48,8 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Users {
                                             Globals.Features.Contains(Feature.Organizations))
         )
         .AddColumn(c =>
-          c.NewColumn<UsersTableItem, bool?>(GridColumnType.Boolean, Resources.UsersTableView_IsEnabledColumn_Caption, 50, x => x.IsEnabled)
-            .AlignText(HorzAlignment.Near, allowOverride: true)
+          c.NewColumn<UsersTableItem, bool?>(GridColumnType.BooleanCheckbox, Resources.UsersTableView_IsEnabledColumn_Caption, 50, x => x.IsEnabled)
+            .AlignText(HorzAlignment.Near, true)
             .FormatWith(Globals.Formatters.YesNoFormatter)
         )
         .AddColumn(c =>

@@ -298,7 +298,7 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery.Grids
                     // Zero means no server; ServerName then falls back to the default server
                     // title.
                     Server = value != 0
-                                 ? Globals.CurrentSession.DataReader.GetCachedEntity<CentralServer.Server>(value)
+                                 ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Server>(value)
                                  : null;
                     OnPropertyChanged(() => Server);
                     OnPropertyChanged(() => ServerName);

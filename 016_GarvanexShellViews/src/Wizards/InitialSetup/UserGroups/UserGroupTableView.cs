@@ -30,7 +30,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
             GridViewBinder = new GridViewBinder(_gridView);
             GridViewBinder
 				.AddColumn(c => c.NewFillerColumn(0, "_dummy"))
-				.AddColumn(c => c.NewColumn<UserGroupTableItem, ImageType>(GridColumnType.ImageType, null, 30 , x => x.ImageType )
+				.AddColumn(c => c.NewColumn<UserGroupTableItem, ImageType>(GridColumnType.Image, null, 30 , x => x.ImageType )
 				    .FormatWith(Garvanex.Shell.Globals.Formatters.ImageTypeToHtmlStringFormatter)
                     .AllowHtmlDraw(ImageStore16.ImageCollection)
 					.SetFixedWidth()
