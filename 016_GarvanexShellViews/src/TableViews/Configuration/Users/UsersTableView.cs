@@ -14,7 +14,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Users {
   public class UsersTableView : TableView<UsersTableItem, UsersTableViewModel> {
     public UsersTableView() {
       this.GridViewBinder
-        .AddColumn(c => c.NewColumn<UsersTableItem, ImageType>(GridColumnType.Auto, null, 30, x => x.ImageType)
+        .AddColumn(c => c.NewColumn<UsersTableItem, ImageType>(GridColumnType.SimpleHtmlText, null, 30, x => x.ImageType)
           .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
           .AllowHtmlDraw(ImageStore16.ImageCollection)
           .SetFixedWidth()

@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.EventsActions.Opc
                     .FormatWith(Globals.Formatters.IdFormatter).Do(x => x.GridColumn.Visible = Settings.Default.ShowIds))
                 .AddColumn(c => c.NewColumn<OpcTableItem, string>(Resources.ReportsTableView_TitleColumn_Caption, 200, x => x.Title)
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer, DevExpress.XtraGrid.ColumnSortMode.DisplayText))
-                .AddColumn(c => c.NewColumn<OpcTableItem, ImageType>(GridColumnType.Auto, null, 30, x => x.ImageType)
+                .AddColumn(c => c.NewColumn<OpcTableItem, ImageType>(GridColumnType.SimpleHtmlText, null, 30, x => x.ImageType)
                     .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false)
                     .Do(x => x.GridColumn.FieldNameSortGroup = ReflectionHelpers.GetPropertyName<ResourceTableItem, ResourceType>(i => i.ItemType)));
 
