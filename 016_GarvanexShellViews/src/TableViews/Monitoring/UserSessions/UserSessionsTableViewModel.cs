@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.UserSessions
         public override IList<UserSessionsResourceTableItem> GetResourceData()
         {
             var entityMap = Globals.CurrentSession.DataReader.GetData(
-                new List<CSObjectTypes>() {CSObjectTypes.User});
+                new List<CSObjectTypes>() {CSObjectTypes.User, CSObjectTypes.Resource});
             if (entityMap == null)
             {
                 // When the entity map cannot be read, this returns null rather than an empty list.
