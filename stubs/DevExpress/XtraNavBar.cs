@@ -214,7 +214,7 @@ namespace DevExpress.XtraNavBar
             base.OnPaint(e);
             Arrange();
             var cache = new GraphicsCache(e.Graphics);
-            e.Graphics.Clear(BackColor);
+            e.Graphics.Clear(BackColor.A == 255 ? BackColor : SystemColors.Control);
             NavBarGroup active = ActiveGroup;
             if (active != null)
             {

@@ -142,7 +142,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Users
 			                                                         		CSObjectTypes.User,
 			                                                         		CSObjectTypes.UserGroup,
 			                                                         		CSObjectTypes.UserGroupLdap,
-																			CSObjectTypes.User
+																			CSObjectTypes.Relation
 																		});
 
 			// A failed read yields null, not an empty list, so callers must handle null.
