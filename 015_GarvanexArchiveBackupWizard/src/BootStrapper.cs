@@ -335,10 +335,9 @@ namespace Garvanex.ArchiveBackupWizard
 						}
 						finally
 						{
-							// Only ends the loop if it is running, so ExitThread is not called
-							// once the loop has already stopped.
-							if (Application.MessageLoop)
-								Application.ExitThread();
+							// Ends the loop this action runs in. Under Mono, MessageLoop reads false
+							// once a modal dialog's own loop has ended, so it is not asked first.
+							Application.ExitThread();
 						}
 					});
 

@@ -15,7 +15,7 @@ namespace Garvanex.ArchiveBackupWizard {
     #region Constructors
 
     public ChannelSelectionViewModel(ArchiveBackupViewModel wizard) {
-      Validation = ValidationType.None;
+      Validation = ValidationType.ValidateOnUpdate;
       _wizard = wizard;
 
       RegisterSubModel(StartDateTime = new DateTimeProperty(), () => StartDateTime);

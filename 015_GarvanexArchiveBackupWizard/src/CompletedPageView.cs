@@ -27,7 +27,7 @@ namespace Garvanex.ArchiveBackupWizard
             ControlBindings.AddActionBinding(this, viewModel.Completed, (control, model) =>
             {
                 _header.Text = model.Header;
-                _caption.Text = PlainText(model.Caption);
+                _caption.Text = PlainText(string.Format(model.Caption ?? string.Empty, viewModel.Session.ExportFolder));
                 _description.Text = PlainText(model.Description);
             });
         }

@@ -27,7 +27,7 @@ namespace Garvanex.ArchiveBackupWizard
 
         public TrackSelectionViewModel(ArchiveBackupViewModel wizard)
         {
-            Validation = ValidationType.Cached;
+            Validation = ValidationType.Cached | ValidationType.ValidateOnUpdate;
 
             _wizard = wizard;
             _data = new Data();

@@ -43,7 +43,7 @@ namespace Garvanex.Wizards.BackupRestore
 
             // The text follows ErrorCode, so each new code rewrites it: the code goes through the
             // result formatter and then into the failure format string.
-            ControlBindings.AddBinding(
+            ControlBindings.AddOneWayBinding(
                 _description,
                 x => x.Text,
                 BackupRestoreViewModel,

@@ -133,8 +133,7 @@ namespace Garvanex.Wizards.BackupRestore
             if (_filling || !IsBound || _points.SelectedItems.Count == 0)
                 return;
 
-            var items = Restore.RestorePointsViewModel.Items;
-            Restore.RestorePointsViewModel.ItemsSource.Position = items.IndexOf((RestorePointGridItem)_points.SelectedItems[0].Tag);
+            Restore.RestorePointsViewModel.Current = (RestorePointGridItem)_points.SelectedItems[0].Tag;
             Restore.RestorePointSelectionKind = RestorePointSelectionKind.Folder;
             Restore.UpdateState();
         }

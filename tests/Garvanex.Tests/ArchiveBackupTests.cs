@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.ArchiveBackupWizard;
 using Garvanex.Wizards.BackupRestore;
 using Xunit;
@@ -111,22 +113,154 @@ namespace Garvanex.Tests
             return task.Progress;
         }
 
-        /// <summary>Runs the wizard's work on this thread's message loop until <paramref name="done"/> holds.</summary>
-        private static void Pump(Func<bool> done)
+        [Fact]
+        public void Archive_backup_pages_go_forward_only_with_a_track_a_valid_range_and_a_local_folder()
+        {
+            var wizard = new ArchiveBackupViewModel(new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(Tracks(), "admin", "", "localhost"));
+            var channels = wizard.ChannelSelection;
+            Assert.False(wizard.NextCommand.CanExecute(null));
+
+            channels.ItemTable.Items.First(x => x.ItemType == ItemType.Track).IsSelected = true;
+            Assert.True(wizard.NextCommand.CanExecute(null));
+
+            channels.EndDateTime.Value = channels.StartDateTime.Value.AddHours(-1);
+            channels.UpdateState();
+            Assert.False(wizard.NextCommand.CanExecute(null));
+
+            var tracks = wizard.TrackSelection;
+            tracks.DestinationFolder = "export";
+            Assert.False(tracks.IsValid);
+            tracks.DestinationFolder = _folder;
+            Assert.True(tracks.IsValid);
+        }
+
+        /// <summary>
+        /// The wizard's thread as the tests run it: what the wizard posts to its thread waits here until
+        /// <see cref="Pump"/> runs it. (Mono's Windows Forms context sends every post to the thread that
+        /// made the first one, which in the test host is another test's thread that nobody pumps.)
+        /// </summary>
+        private sealed class WizardThreadContext : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<System.Action> _queue = new ConcurrentQueue<System.Action>();
+            private readonly int _thread = Thread.CurrentThread.ManagedThreadId;
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _queue.Enqueue(() => d(state));
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (Thread.CurrentThread.ManagedThreadId == _thread)
+                {
+                    d(state);
+                    return;
+                }
+                using (var done = new ManualResetEventSlim())
+                {
+                    _queue.Enqueue(() => { try { d(state); } finally { done.Set(); } });
+                    done.Wait();
+                }
+            }
+
+            public void Run()
+            {
+                System.Action action;
+                while (_queue.TryDequeue(out action))
+                    action();
+            }
+        }
+
+        private WizardThreadContext _wizardThread;
+
+        /// <summary>Runs the wizard's work on this thread until <paramref name="done"/> holds.</summary>
+        private void Pump(Func<bool> done)
         {
             var watch = Stopwatch.StartNew();
             while (!done())
             {
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "The wizard did not finish.");
+                _wizardThread.Run();
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
         }
 
-        private static BackupRestoreViewModel NewWizard(FlowKind flowKind)
+        private BackupRestoreViewModel NewWizard(FlowKind flowKind)
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(_wizardThread = new WizardThreadContext());
             return new BackupRestoreViewModel(flowKind);
+        }
+
+        private static int UserCount(string title)
+        {
+            using (var connection = GarvanexConnection.CreateConnection("localhost", "admin", "", false))
+            {
+                connection.ConnectSynchronously();
+                var request = new ObjectRequest();
+                request.Add(CSObjectTypes.User, 0);
+                return connection.DataManager.GetObjects(request).GetCsObjects<User>().Count(x => x.Title == title);
+            }
+        }
+
+        [Fact]
+        public void Backup_then_restore_through_the_wizard()
+        {
+            var backupFile = Path.Combine(InformationHelper.GetBackupDirectory(), "test-" + Guid.NewGuid().ToString("N") + ".lxb");
+            var title = "after backup " + Guid.NewGuid().ToString("N");
+
+            var wizard = NewWizard(FlowKind.Backup);
+            wizard.Backup.Filename = backupFile;
+            wizard.ExecuteNextCommand();
+            Pump(() => wizard.CurrentStepIndex == 2 || wizard.FlowKind != FlowKind.Backup);
+            Assert.Equal(FlowKind.Backup, wizard.FlowKind);
+            Assert.True(System.IO.File.Exists(backupFile));
+
+            using (var connection = GarvanexConnection.CreateConnection("localhost", "admin", "", false))
+            {
+                connection.ConnectSynchronously();
+                var request = new UpdateRequest();
+                request.Add(new User { Id = -1, Title = title, Enabled = true }.ToUpdateRequestObject());
+                Assert.Equal(0, connection.DataManager.UpdateObjects(request).ErrorCode);
+            }
+            Assert.Equal(1, UserCount(title));
+
+            // The restore point is the one the user focuses in the folder's list.
+            wizard.Restart(FlowKind.Restore);
+            var points = wizard.Restore.RestorePointsViewModel;
+            var point = points.Items.Single(x => x.Path == backupFile);
+            Assert.Equal(RestorePointStatus.Ok, point.Status);
+            points.Current = point;
+
+            wizard.ExecuteNextCommand();
+            Assert.True(wizard.Restore.CanRestore2());
+            wizard.ExecuteNextCommand();
+            Pump(() => wizard.CurrentStepIndex == 3 || wizard.FlowKind != FlowKind.Restore);
+            Assert.Equal(FlowKind.Restore, wizard.FlowKind);
+            Assert.Equal(0, UserCount(title));
+        }
+
+        [Fact]
+        public void Failed_backup_shows_the_failure_page()
+        {
+            var notAFolder = Path.Combine(_folder, "file");
+            System.IO.File.WriteAllText(notAFolder, "x");
+
+            var wizard = NewWizard(FlowKind.Backup);
+            var view = new Garvanex.Views.Wizards.WizardDialogView { ViewModel = wizard, Dock = DockStyle.Fill };
+            using (var form = new Form { Controls = { view } })
+            {
+                form.Show();
+                // Making a form puts Windows Forms' own context on this thread again.
+                SynchronizationContext.SetSynchronizationContext(_wizardThread);
+                wizard.Backup.Filename = Path.Combine(notAFolder, "backup.lxb");
+                wizard.ExecuteNextCommand();
+                Pump(() => wizard.FlowKind == FlowKind.BackupFailed || wizard.CurrentStepIndex == 2);
+
+                Assert.Equal(FlowKind.BackupFailed, wizard.FlowKind);
+                Assert.NotEqual(0, wizard.ErrorCode);
+                Assert.IsType<BackupFailedView>(Assert.Single(view.Controls.OfType<BackupRestorePageView>()));
+            }
         }
 
         [Fact]

@@ -89,7 +89,7 @@ namespace Garvanex.Infrastructure.Validation
         {
             if (string.IsNullOrEmpty(path) || path.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
                 return false;
-            return Regex.IsMatch(path, @"^[A-Za-z]:\\([^\\/:*?""<>|]+\\?)*$");
+            return Regex.IsMatch(path, @"^[A-Za-z]:\\([^\\/:*?""<>|]+\\?)*$") || (Path.DirectorySeparatorChar == '/' && path.StartsWith("/"));
         }
 
         /// <summary>A network path "\\server\share", optionally with further folders.</summary>
