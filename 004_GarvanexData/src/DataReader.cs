@@ -177,19 +177,19 @@ namespace Garvanex.Data
                 // Start reading of objects.
                 foreach (var csType in csObjectTypes)
                 {
-                    // Check whether the task already exists.
-                    if (_tasks.ContainsKey(csType))
-                        tasks.Add(_tasks[csType]);
+                    // A read still running is joined. A finished one may still be listed, since its
+                    // removal runs after waiters wake, and joining it would return the old data.
+                    Task<bool> running;
+                    if (_tasks.TryGetValue(csType, out running) && !running.IsCompleted)
+                        tasks.Add(running);
                     else
                     {
                         var type = csType;
                         // The loop variable is copied to a local so that each lambda captures its
                         // own type rather than the shared iteration variable.
                         var task = Task<bool>.Factory.StartNew(() => ReadDataInParallel(type));
-                        // ExecuteSynchronously removes the entry right after the task finishes, so
-                        // the next Refresh starts a fresh read instead of reusing a finished task.
                         task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
-                        _tasks.Add(csType, task);
+                        _tasks[csType] = task;
                         tasks.Add(task);
                     }
                 }

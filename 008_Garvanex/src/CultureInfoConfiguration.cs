@@ -98,7 +98,7 @@ namespace Garvanex {
             // Registry.SetValue needs a full path that starts with the hive name; the DWord kind
             // matches the int read back by GetPreferredCultureInfo.
             Registry.SetValue(
-                System.IO.Path.Combine(Registry.CurrentUser.Name, registryPath),
+                Registry.CurrentUser.Name + "\\" + registryPath,
                 "Default",
                 lcid,
                 RegistryValueKind.DWord);

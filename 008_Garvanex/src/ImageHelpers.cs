@@ -96,6 +96,7 @@ namespace Garvanex {
             imageStore.Add(ImageType.Opc, Images.icon_16_opc);
             imageStore.Add(ImageType.OpcClient, Images.icon_16_opc_client);
             imageStore.Add(ImageType.DigitalCertificate, Images.icon_16_digital_certificate);
+            imageStore.Add(ImageType.Settings, Images.icon_16_blank);
         }
 
         public static void LoadImages32(IDictionary<ImageType, Bitmap> imageStore) {

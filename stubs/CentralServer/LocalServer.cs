@@ -496,9 +496,13 @@ namespace CentralServer
                     if (type == CSObjectTypes.Resource)
                     {
                         var list = NewList(type);
+                        // The built-in storages' ids (0-3) repeat those of users and groups; a resource id
+                        // names one object, so a storage whose id another resource holds is not listed.
+                        var otherIds = new HashSet<int>(store.Objects.Where(x => ObjectClasses.IsResource(x.Key) && x.Key != CSObjectTypes.ServerStorage).SelectMany(x => x.Value.Keys));
                         foreach (var kind in store.Objects.Where(x => ObjectClasses.IsResource(x.Key)))
                             foreach (var entry in kind.Value.Values.Where(x => x.Version > since && InOrganization(x.Object, request.OrganizationId)).OrderBy(x => x.Object.Id))
-                                list.Add(ToResource(entry.Object));
+                                if (kind.Key != CSObjectTypes.ServerStorage || !otherIds.Contains(entry.Object.Id))
+                                    list.Add(ToResource(entry.Object));
                         result.ListDictionary[type] = list;
                         foreach (var removed in store.Removed.Where(x => x.Version > since && x.IsResource))
                             result.RemovedObjects.Add(new RemovedObject(CSObjectTypes.Resource, removed.Id));

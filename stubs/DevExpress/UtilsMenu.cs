@@ -168,12 +168,9 @@ namespace DevExpress.Utils.Menu
             RaiseBeforePopup();
             _strip = new ContextMenuStrip();
             AddItems(_strip.Items, Items);
-            _strip.Closed += (s, e) =>
-            {
-                CloseUp?.Invoke(this, EventArgs.Empty);
-                var strip = (ContextMenuStrip)s;
-                if (control.IsHandleCreated) control.BeginInvoke(new Action(strip.Dispose));
-            };
+            // The closed strip is left to the collector: an item's click may open a modal dialog
+            // whose message loop still refers to the strip, and a disposed strip breaks that loop.
+            _strip.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             _strip.Show(control, pos);
         }
 

@@ -890,12 +890,14 @@ namespace DevExpress.XtraEditors
             else action();
         }
 
+        /// <summary>
+        /// The closed drop-down is left to the collector: Mono's message loop keeps the last shown
+        /// drop-down as its keyboard capture and fails on the next click if it was disposed.
+        /// </summary>
         private void DisposePopup()
         {
-            var dd = _dropDown;
             _dropDown = null;
             _popupControl = null;
-            if (dd != null && !dd.IsDisposed) dd.Dispose();
         }
 
         protected virtual Control CreatePopupControl()

@@ -161,6 +161,7 @@ namespace Garvanex.Shell.Views
             RightCommandPanel.Controls.Add(_cancelButton);
             RightCommandPanel.Controls.Add(_applyButton);
             RightCommandPanel.AutoSize = true;
+            RightCommandPanel.WrapContents = false;
             RightCommandPanel.Dock = DockStyle.Right;
             RightCommandPanel.Name = "RightCommandPanel";
 

@@ -233,6 +233,8 @@ namespace Garvanex.Shell
                 {
                     _viewDialog.MaximizeBox = false;
                     _stateChanged = false;
+                    // A state change that comes before the dialog has a window cannot close it.
+                    _viewDialog.Shown += (s, e) => { if (_stateChanged) _viewDialog.Close(); };
                     connection.StateChanged += connection_StateChanged;
                     connection.Connect();
                     Application.DoEvents();
