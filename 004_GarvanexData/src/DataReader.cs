@@ -188,8 +188,8 @@ namespace Garvanex.Data
                         var task = Task<bool>.Factory.StartNew(() => ReadDataInParallel(type));
                         // ExecuteSynchronously removes the entry right after the task finishes, so
                         // the next Refresh starts a fresh read instead of reusing a finished task.
-                        task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
                         _tasks.Add(csType, task);
+                        task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
                         tasks.Add(task);
                     }
                 }

@@ -561,7 +561,31 @@ namespace CentralServer
                     if (!list.Cast<ICSObject>().Any(x => x.Id == resource.Id))
                         list.Add(CopyForClient(entry.Object));
                 }
+                // Asked by resources, the answer also holds what belongs to them and goes with
+                // them: objects that name one of them as their resource, parent, child or recipient.
+                if (request.RequestType == ObjectRequestEx.Type.ByResources)
+                {
+                    var ids = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
+                    foreach (var kind in store.Objects)
+                        foreach (var entry in kind.Value.Values.Where(x => !ids.Contains(x.Object.Id) && OwnerIds(x.Object).Any(ids.Contains)).OrderBy(x => x.Object.Id))
+                        {
+                            object listObject;
+                            if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
+                                result.ListDictionary[kind.Key] = listObject = NewList(kind.Key);
+                            ((IList)listObject).Add(CopyForClient(entry.Object));
+                        }
+                }
                 return result;
+            }
+        }
+
+        private static IEnumerable<int> OwnerIds(CSObject obj)
+        {
+            foreach (var name in new[] { "ResourceId", "ParentId", "ChildId", "RecipientId" })
+            {
+                var property = obj.GetType().GetProperty(name);
+                if (property != null && property.PropertyType == typeof(int))
+                    yield return (int)property.GetValue(obj);
             }
         }
 

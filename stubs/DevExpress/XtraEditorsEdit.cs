@@ -169,7 +169,7 @@ namespace DevExpress.XtraEditors
         protected virtual void SetEditValue(object value, bool fromUser)
         {
             value = Properties.ConvertEditValue(value);
-            if (Equals(_editValue, value)) return;
+            if (Equals(_editValue, value) || (_editValue == null && value is DBNull)) return;
             if (_lockEditValue > 0)
             {
                 _editValue = value;

@@ -6325,6 +6325,33 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Center.
+        /// </summary>
+        public static string UiProperties_Center {
+            get {
+                return ResourceManager.GetString("UiProperties_Center", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Locked.
+        /// </summary>
+        public static string UiProperties_Locked {
+            get {
+                return ResourceManager.GetString("UiProperties_Locked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zoom.
+        /// </summary>
+        public static string UiProperties_Zoom {
+            get {
+                return ResourceManager.GetString("UiProperties_Zoom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Coordinate.
         /// </summary>
         public static string UiProperties_Coordinate {

@@ -68,9 +68,9 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
 
         private void ExecuteCreateCommnd()
         {
-            // New rules default to Text type with pattern matching on, and the pattern flag is
-            // locked.
-            EditorViewModel.TableItem = new MappingsTableItem(new RuleEditor(PosConfigRuleFlags.Text, true, false))
+            // New rules are field mappings, the kind Load reads back into this table, with pattern
+            // matching on and the pattern flag locked.
+            EditorViewModel.TableItem = new MappingsTableItem(new RuleEditor(PosConfigRuleFlags.FieldMapping, true, false))
             {
                 IsNew = true,
             };

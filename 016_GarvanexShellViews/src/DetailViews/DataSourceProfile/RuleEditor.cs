@@ -56,8 +56,8 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
         [NotifyPropertyChanged(false)]
         public bool IsNameVisible
         {
-            // Only Text rules carry a variable name.
-            get { return _type == PosConfigRuleFlags.Text; }
+            // Only field mappings carry a variable name.
+            get { return _type == PosConfigRuleFlags.FieldMapping; }
         }
 
         public bool IsRegExp

@@ -15,7 +15,7 @@ using Garvanex.Infrastructure.Utililities;
 using Garvanex.Shell.Views.DetailViews.Shared.Groups;
 
 namespace Garvanex.Shell.Views.DetailViews.Shared.AdministrationProfile {
-	public class AdministrationProfilePageViewModel : GarvanexPageViewModel, IAdministrationProfilePageViewModel {
+	public class AdministrationProfilePageViewModel : GarvanexPageViewModel, ICSObjectPageViewModel, IAdministrationProfilePageViewModel {
 		public AdministrationProfilePageViewModel() {
 			_permissions = new BindingList<AdministrationPermissionViewModel>();
 			foreach (Enum permission in EnumerateAllPermissions()) {
