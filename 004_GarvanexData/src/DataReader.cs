@@ -188,8 +188,8 @@ namespace Garvanex.Data
                         // The loop variable is copied to a local so that each lambda captures its
                         // own type rather than the shared iteration variable.
                         var task = Task<bool>.Factory.StartNew(() => ReadDataInParallel(type));
-                        task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
                         _tasks[csType] = task;
+                        task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
                         tasks.Add(task);
                     }
                 }
