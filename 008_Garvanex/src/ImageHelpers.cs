@@ -33,6 +33,10 @@ namespace Garvanex {
             imageStore.Add(ImageType.LayoutTemplate, Images.icon_16_layout_templates);
             imageStore.Add(ImageType.VisualGroup, Images.icon_16_visual_group);
             imageStore.Add(ImageType.Configuration, Images.icon_16_configuration);
+            imageStore.Add(ImageType.Settings, Images.icon_16_configuration);
+            imageStore.Add(ImageType.TableConfiguration, Images.icon_16_configuration);
+            imageStore.Add(ImageType.FileExplorer, Images.icon_16_file);
+            imageStore.Add(ImageType.Notes, Images.icon_16_details);
             imageStore.Add(ImageType.Monitoring, Images.icon_16_monitoring);
             imageStore.Add(ImageType.EventsActions, Images.icon_16_events);
             imageStore.Add(ImageType.Resources, Images.icon_16_resources);

@@ -689,7 +689,7 @@ namespace CentralServer
                     ObjectId = server.Id,
                     ConnectionResult = reachable ? 0 : ErrorCodes.HostUnreachable,
                     InstalationState = reachable ? InstallationStates.Installed : InstallationStates.NotInstalled,
-                    ProductArchitecture = Environment.Is64BitOperatingSystem ? 1 : 0,
+                    ProductArchitecture = Environment.Is64BitOperatingSystem ? 64 : 32,
                     ProductVersion = reachable ? typeof(AdminSession).Assembly.GetName().Version : null
                 };
                 InstallationTaskRequest task;

@@ -1897,7 +1897,14 @@ namespace DevExpress.XtraTreeList.Data
         internal void SetDataSource(object dataSource)
         {
             _list = dataSource == null ? new object[0] : (ListBindingHelper.GetList(dataSource) as IList ?? new object[0]);
-            _properties = dataSource == null ? new PropertyDescriptorCollection(new PropertyDescriptor[0]) : ListBindingHelper.GetListItemProperties(_list);
+            _properties = dataSource == null ? new PropertyDescriptorCollection(new PropertyDescriptor[0]) : _list is ITypedList ? ListBindingHelper.GetListItemProperties(_list) : TypeDescriptor.GetProperties(GetItemType(_list));
+        }
+
+        /// <summary>The record type the list declares (its typed indexer), so records of derived types share one set of properties.</summary>
+        private static Type GetItemType(IList list)
+        {
+            var indexer = list.GetType().GetProperty("Item", new[] { typeof(int) });
+            return indexer != null && indexer.PropertyType != typeof(object) ? indexer.PropertyType : ListBindingHelper.GetListItemType(list);
         }
 
         internal PropertyDescriptor GetProperty(string name)

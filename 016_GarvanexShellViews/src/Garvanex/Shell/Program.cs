@@ -49,7 +49,7 @@ namespace Garvanex.Shell
                     DialogSettings = new DialogSettings(),
                     UpdateNotificationSettings = new UpdateNotificationSettings(),
                     // Nothing has been logged in to yet: the login offers localhost and admin.
-                    IsFirstRun = string.IsNullOrEmpty(Settings.Default.LoginServer)
+                    IsFirstRun = Settings.Default.LoginServerMruList == null || Settings.Default.LoginServerMruList.Count == 0
                 };
                 Globals.ConsoleApplication = application;
                 application.Start();

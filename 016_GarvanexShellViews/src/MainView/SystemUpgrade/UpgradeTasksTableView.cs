@@ -22,13 +22,13 @@ namespace Garvanex.Shell.Views.MainView.SystemUpgrade
             InitializeCommands();
             ViewModelType = typeof(UpgradeTasksTableViewModel);
 
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Server", 160, x => x.Title);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Connection", 120, x => x.Connection);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, System.Version>("Version", 90, x => x.ProductVersion);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, System.Version>("Target version", 90, x => x.TargetVersion);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, InstallationStates?>("State", 100, x => x.InstalationState);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, int?>("Progress", 70, x => x.Progress);
-            GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Message", 200, x => x.Message);
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Server", 160, x => x.Title));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Connection", 120, x => x.Connection));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, System.Version>("Version", 90, x => x.ProductVersion));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, System.Version>("Target version", 90, x => x.TargetVersion));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, InstallationStates?>("State", 100, x => x.InstalationState));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, int?>("Progress", 70, x => x.Progress));
+            GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UpgradeTaskGridItem, string>("Message", 200, x => x.Message));
         }
 
         private UpgradeTasksTableViewModel UpgradeTasksTableViewModel

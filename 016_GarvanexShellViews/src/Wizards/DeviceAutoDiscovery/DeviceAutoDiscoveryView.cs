@@ -95,13 +95,13 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery
         {
             public FoundDevicesTableView()
             {
-                GridViewBinder.NewColumn("Add", 50, "IsSelected");
-                GridViewBinder.NewTextColumn<DeviceGridItem, string>("Title", 200, x => x.DeviceTitle);
-                GridViewBinder.NewTextColumn<DeviceGridItem, string>("Model", 160, x => x.ModelDisplayTitle);
-                GridViewBinder.NewTextColumn<DeviceGridItem, string>("Address", 120, x => x.Host);
-                GridViewBinder.NewTextColumn<DeviceGridItem, int>("Port", 60, x => x.Port);
-                GridViewBinder.NewTextColumn<DeviceGridItem, string>("User", 90, x => x.Username);
-                GridViewBinder.NewTextColumn<DeviceGridItem, int>("Channels", 70, x => x.ChannelCount);
+                GridViewBinder.AddColumn(GridViewBinder.NewColumn("Add", 50, "IsSelected"));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, string>("Title", 200, x => x.DeviceTitle));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, string>("Model", 160, x => x.ModelDisplayTitle));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, string>("Address", 120, x => x.Host));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, int>("Port", 60, x => x.Port));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, string>("User", 90, x => x.Username));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<DeviceGridItem, int>("Channels", 70, x => x.ChannelCount));
             }
         }
     }

@@ -38,6 +38,9 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery
             var types = new[] { CSObjectTypes.Device, CSObjectTypes.DeviceChannel };
             PersistedSet = session.DataReader.CopyFromCache(types);
             LocalSet = ServerDataExtensions.CreateEntitySet(types);
+            // Titles are counted through the sets' indices, so both sets are indexed.
+            foreach (var map in PersistedSet.Values.Concat(LocalSet.Values))
+                map.CreateIndices();
             Devices = PersistedSet.GetEntityMap<CentralServer.Device>().Values.ToList();
 
             Items = new BindingList<DeviceGridItem>();

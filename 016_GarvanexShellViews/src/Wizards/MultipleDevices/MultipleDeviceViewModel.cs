@@ -31,6 +31,9 @@ namespace Garvanex.Shell.Views.Wizards.MultipleDevices
             var types = new[] { CSObjectTypes.Device, CSObjectTypes.DeviceChannel };
             PersistedSet = Globals.CurrentSession.DataReader.CopyFromCache(types);
             LocalSet = ServerDataExtensions.CreateEntitySet(types);
+            // Titles are counted through the sets' indices, so both sets are indexed.
+            foreach (var map in PersistedSet.Values.Concat(LocalSet.Values))
+                map.CreateIndices();
             AddDevicesViewModel = new AddDevicesViewModel(this);
 
             var saveCommand = new HardCommand(ExecuteSaveCommand, () => Devices.Count > 0 && IsValidStartAddress);

@@ -98,10 +98,10 @@ namespace Garvanex.Shell.Views.Wizards.ServerAutoDiscovery
         {
             public FoundServersTableView()
             {
-                GridViewBinder.NewColumn("Add", 50, "IsSelected");
-                GridViewBinder.NewTextColumn<FoundServerGridItem, string>("Host", 200, x => x.Host);
-                GridViewBinder.NewTextColumn<FoundServerGridItem, int>("Port", 80, x => x.Port);
-                GridViewBinder.NewColumn("Known", 60, "IsKnown");
+                GridViewBinder.AddColumn(GridViewBinder.NewColumn("Add", 50, "IsSelected"));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<FoundServerGridItem, string>("Host", 200, x => x.Host));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<FoundServerGridItem, int>("Port", 80, x => x.Port));
+                GridViewBinder.AddColumn(GridViewBinder.NewColumn("Known", 60, "IsKnown"));
             }
         }
     }

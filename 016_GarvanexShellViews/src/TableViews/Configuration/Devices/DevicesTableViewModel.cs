@@ -141,7 +141,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 			EntitySet data = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			{
 				CSObjectTypes.Device,
-				CSObjectTypes.DeviceGroup
+				CSObjectTypes.DeviceGroup, CSObjectTypes.Resource
 			});
 
 			// Passes null through when the reader returns no data, so callers must handle a null

@@ -31,7 +31,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Organizations
         {
             var viewModel = PageViewModel;
             _listView.ViewModel = viewModel.ListViewModel;
-            ControlBindings.AddBinding(_newTitle, x => x.EditValue, viewModel, x => x.NewTitle, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_newTitle, x => x.Text, viewModel, x => x.NewTitle, DataSourceUpdateMode.OnPropertyChanged);
             ControlBindings.AddCommandBinding(_add, viewModel.AddCommand);
             ControlBindings.AddCommandBinding(_remove, viewModel.RemoveCommand);
         }

@@ -8,6 +8,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Organizations
         public OrganizationWizardView()
         {
             ViewModelType = typeof(OrganizationWizardDialogViewModel);
+            Size = new System.Drawing.Size(860, 540);
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
         public UserGroupWizardView()
         {
             ViewModelType = typeof(UserGroupWizardDialogViewModel);
+            Size = new System.Drawing.Size(860, 540);
         }
     }
 }

@@ -21,6 +21,12 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
             DataSet = dataSet;
             UserGroups = new BindingList<UserGroupTableItem>(
                 dataSet.UserGroups.OfType<UserGroupTableItem>().ToList());
+            // Rows saved on the first page join the data set; the shared list follows it.
+            dataSet.UserGroups.CollectionChanged += (sender, e) =>
+            {
+                foreach (var row in (e.NewItems ?? new object[0]).OfType<UserGroupTableItem>().Where(x => !UserGroups.Contains(x)).ToList())
+                    UserGroups.Add(row);
+            };
 
             Groups.Add(new NavBarGroupViewModel { Text = Resources.EnterpriseWizardViewModel_User_Caption });
             AddPage(new UserGroupDetailPageViewModel(this), ImageType.UserGroup, Resources.UserGroupTableView_TitleColumn_Caption);

@@ -64,8 +64,8 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         {
             public UsersTableView()
             {
-                GridViewBinder.NewTextColumn<UserTableItem, string>("Login", 120, x => x.Title);
-                GridViewBinder.NewTextColumn<UserTableItem, string>("Full name", 160, x => x.FullName);
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UserTableItem, string>("Login", 120, x => x.Title));
+                GridViewBinder.AddColumn(GridViewBinder.NewTextColumn<UserTableItem, string>("Full name", 160, x => x.FullName));
             }
         }
     }

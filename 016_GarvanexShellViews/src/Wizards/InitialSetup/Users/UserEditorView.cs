@@ -36,13 +36,13 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         protected override void BindViewModel()
         {
             var viewModel = EditorViewModel;
-            ControlBindings.AddBinding(_login, x => x.EditValue, viewModel, x => x.Login, DataSourceUpdateMode.OnPropertyChanged);
-            ControlBindings.AddBinding(_fullName, x => x.EditValue, viewModel, x => x.FullName, DataSourceUpdateMode.OnPropertyChanged);
-            ControlBindings.AddBinding(_email, x => x.EditValue, viewModel, x => x.Email, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_login, x => x.Text, viewModel, x => x.Login, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_fullName, x => x.Text, viewModel, x => x.FullName, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_email, x => x.Text, viewModel, x => x.Email, DataSourceUpdateMode.OnPropertyChanged);
             ControlBindings.AddBinding(_isEnabled, x => x.Checked, viewModel, x => x.IsEnabled, DataSourceUpdateMode.OnPropertyChanged);
             ControlBindings.AddBinding(_isSetPassword, x => x.Checked, viewModel, x => x.IsSetPassword, DataSourceUpdateMode.OnPropertyChanged);
-            ControlBindings.AddBinding(_password, x => x.EditValue, viewModel, x => x.Password, DataSourceUpdateMode.OnPropertyChanged);
-            ControlBindings.AddBinding(_password2, x => x.EditValue, viewModel, x => x.Password2, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_password, x => x.Text, viewModel, x => x.Password, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddBinding(_password2, x => x.Text, viewModel, x => x.Password2, DataSourceUpdateMode.OnPropertyChanged);
             ControlBindings.AddCommandBinding(_apply, viewModel.ApplyCommand);
             ControlBindings.AddCommandBinding(_cancel, viewModel.CanceCommand);
         }

@@ -42,7 +42,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
             RemoveCommand = command2 = new HardCommand(ExecuteRemoveCommand, CanExecuteRemoveCommand);
             RegisterCommand(command2);
 
-            _resourcePredicate = ServerModelHelpers.GetMembershipFunction(CSObjectTypes.Resource);
+            _resourcePredicate = ServerModelHelpers.GetMembershipFunction(CSObjectTypes.User);
             // The lookup delegates and _newRelationDelegate must agree: child is the user and
             // parent is the resource.
             _relationIdDelegate = r => r.ChildId;

@@ -8,6 +8,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         public UserWizardView()
         {
             ViewModelType = typeof(UserWizardDialogViewModel);
+            Size = new System.Drawing.Size(860, 540);
         }
     }
 }

@@ -19,6 +19,12 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
         {
             DataSet = dataSet;
             Users = new BindingList<UserTableItem>(dataSet.Users.OfType<UserTableItem>().ToList());
+            // Rows saved on the first page join the data set; the shared list follows it.
+            dataSet.Users.CollectionChanged += (sender, e) =>
+            {
+                foreach (var row in (e.NewItems ?? new object[0]).OfType<UserTableItem>().Where(x => !Users.Contains(x)).ToList())
+                    Users.Add(row);
+            };
 
             Groups.Add(new NavBarGroupViewModel { Text = Resources.EnterpriseWizardViewModel_User_Caption });
             AddPage(new UserDetailPageViewModel(this), ImageType.User, Resources.EnterpriseWizardViewModel_User_Caption);
