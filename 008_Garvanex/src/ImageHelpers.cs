@@ -33,6 +33,10 @@ namespace Garvanex {
             imageStore.Add(ImageType.LayoutTemplate, Images.icon_16_layout_templates);
             imageStore.Add(ImageType.VisualGroup, Images.icon_16_visual_group);
             imageStore.Add(ImageType.Configuration, Images.icon_16_configuration);
+            imageStore.Add(ImageType.Settings, Images.icon_16_configuration);
+            imageStore.Add(ImageType.TableConfiguration, Images.icon_16_configuration);
+            imageStore.Add(ImageType.FileExplorer, Images.icon_16_file);
+            imageStore.Add(ImageType.Notes, Images.icon_16_details);
             imageStore.Add(ImageType.Monitoring, Images.icon_16_monitoring);
             imageStore.Add(ImageType.EventsActions, Images.icon_16_events);
             imageStore.Add(ImageType.Resources, Images.icon_16_resources);
@@ -96,7 +100,6 @@ namespace Garvanex {
             imageStore.Add(ImageType.Opc, Images.icon_16_opc);
             imageStore.Add(ImageType.OpcClient, Images.icon_16_opc_client);
             imageStore.Add(ImageType.DigitalCertificate, Images.icon_16_digital_certificate);
-            imageStore.Add(ImageType.Settings, Images.icon_16_blank);
         }
 
         public static void LoadImages32(IDictionary<ImageType, Bitmap> imageStore) {
