@@ -178,7 +178,7 @@ namespace Garvanex.Data
                 foreach (var csType in csObjectTypes)
                 {
                     // Check whether the task already exists.
-                    if (_tasks.ContainsKey(csType))
+                    if (_tasks.ContainsKey(csType) && !_tasks[csType].IsCompleted)
                         tasks.Add(_tasks[csType]);
                     else
                     {
@@ -189,7 +189,7 @@ namespace Garvanex.Data
                         // ExecuteSynchronously removes the entry right after the task finishes, so
                         // the next Refresh starts a fresh read instead of reusing a finished task.
                         task.ContinueWith(x => RemoveTask(type), TaskContinuationOptions.ExecuteSynchronously);
-                        _tasks.Add(csType, task);
+                        _tasks[csType] = task;
                         tasks.Add(task);
                     }
                 }

@@ -116,6 +116,7 @@ namespace CentralServer
     public partial class AdminSession
     {
         private const string ProtectedIntervalsSetting = "ProtectedIntervals";
+        private const int RoundTripMilliseconds = 100;
 
         /// <summary>The archives of the servers (all for 0): their storage directories and the channels recorded there.</summary>
         public List<ArchiveStatistic.Server> GetArhiveStatistic(int serverId)
@@ -123,21 +124,68 @@ namespace CentralServer
             _session.CheckFull();
             var result = new List<ArchiveStatistic.Server>();
             var directories = All<StorageDirectory>(CSObjectTypes.StorageDirectory);
+            var devices = All<Device>(CSObjectTypes.Device).ToDictionary(x => x.Id);
+            var channels = All<DeviceChannel>(CSObjectTypes.DeviceChannel);
+            var protectedIntervals = Server.GetSetting(ProtectedIntervalsSetting, new Dictionary<string, List<KeyValuePair<DateTime, DateTime>>>());
             foreach (var server in All<CentralServer.Server>(CSObjectTypes.Server).Where(x => serverId == 0 || x.Id == serverId))
             {
                 var reachable = server.Id == BuiltIn.CentralServerId || LocalServer.IsThisMachine(server.Host);
                 var entry = new ArchiveStatistic.Server { Id = server.Id, UpdateTime = DateTime.UtcNow };
+                var recorded = new HashSet<int>();
                 foreach (var directory in directories.Where(x => x.ServerId == server.Id || (x.ServerId == 0 && server.Id == BuiltIn.CentralServerId)))
                 {
                     var exists = reachable && !string.IsNullOrEmpty(directory.Path) && Directory.Exists(directory.Path);
-                    entry.Storages.Add(new ArchiveStatistic.Storage
+                    var storage = new ArchiveStatistic.Storage
                     {
                         Path = directory.Path,
                         ErrorCode = !reachable ? ErrorCodes.HostUnreachable : exists ? 0 : ErrorCodes.FileNotFound
-                    });
+                    };
+                    // A channel of this server whose device answers has recorded into the first
+                    // existing directory of its main storage since it was created.
+                    foreach (var channel in channels.Where(x => exists && x.Enabled && x.MainStorageId == directory.StorageId
+                                                                && GetChannelServerId(x, devices) == server.Id && !recorded.Contains(x.Id)))
+                    {
+                        Device device;
+                        if (!devices.TryGetValue(channel.ParentId, out device) || !LocalServer.IsThisMachine(device.Host))
+                            continue;
+                        recorded.Add(channel.Id);
+                        storage.Channels.Add(RecordedChannel(server.Id, channel, protectedIntervals));
+                    }
+                    entry.Storages.Add(storage);
                 }
                 result.Add(entry);
             }
+            return result;
+        }
+
+        /// <summary>Kilobytes one second of recording takes (one frame a second).</summary>
+        private const double RecordedKilobytesPerSecond = 1;
+
+        /// <summary>The main stream a channel recorded from its creation (its first audit record) until now.</summary>
+        private ArchiveStatistic.Channel RecordedChannel(int serverId, DeviceChannel channel, Dictionary<string, List<KeyValuePair<DateTime, DateTime>>> protectedIntervals)
+        {
+            var id = channel.SourceGuid.ToString("D");
+            var filter = new CentralServer.Audit.AuditJournalFilter { Limit = 1 };
+            filter.Resources.Add(channel.Id);
+            bool isLimitExceeded;
+            var created = Server.GetAuditRecords(filter, out isLimitExceeded).Select(x => x.Time).DefaultIfEmpty(DateTime.Now).First();
+            var now = DateTime.Now;
+            List<KeyValuePair<DateTime, DateTime>> intervals;
+            var protectedSeconds = protectedIntervals.TryGetValue(serverId + "/" + id, out intervals)
+                ? intervals.Sum(x => Math.Max(0, ((x.Value < now ? x.Value : now) - (x.Key > created ? x.Key : created)).TotalSeconds))
+                : 0;
+            var seconds = (now - created).TotalSeconds;
+            var result = new ArchiveStatistic.Channel { Id = id, Title = channel.Title };
+            result.Streams.Add(new ArchiveStatistic.Stream
+            {
+                Type = RecordingStreamTypes.Main,
+                BeginTime = created.ToOADate(),
+                EndTime = now.ToOADate(),
+                SampleCount = (int)seconds,
+                DataSize = seconds * RecordedKilobytesPerSecond,
+                ProtectedDataSize = protectedSeconds * RecordedKilobytesPerSecond,
+                ProtectedInterval = protectedSeconds / 86400
+            });
             return result;
         }
 
@@ -174,8 +222,10 @@ namespace CentralServer
                     Server.SetSetting(ProtectedIntervalsSetting, all);
                     break;
             }
+            // The answer comes back after the round trip to the recording server, not before the
+            // caller has the accepted request in hand.
             if (handler != null)
-                ThreadPool.QueueUserWorkItem(_ => handler.OnManageArchiveProgress(args));
+                ThreadPool.QueueUserWorkItem(_ => { Thread.Sleep(RoundTripMilliseconds); handler.OnManageArchiveProgress(args); });
             return 0;
         }
 

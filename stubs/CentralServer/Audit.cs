@@ -42,7 +42,7 @@ namespace CentralServer.Audit
         public int ResourceId2 { get; set; }
         public string ResourceTitle2 { get; set; }
         public long ConnectionId { get; set; }
-        public int ConnectionType { get; set; }
+        public UserConnectionTypes ConnectionType { get; set; }
         public int Result { get; set; }
         public string RemoteAddress { get; set; }
         /// <summary>The object the record is about.</summary>
@@ -53,7 +53,7 @@ namespace CentralServer.Audit
 
     /// <summary>
     /// Chooses audit records: between <see cref="Since"/> and <see cref="Till"/> (a default time
-    /// leaves that end open), of the given events or classes, touching the given resources or
+    /// or any time up to the OLE automation zero date leaves that end open), of the given events or classes, touching the given resources or
     /// users (empty lists choose all), at most <see cref="Limit"/> of them (0 for no limit).
     /// </summary>
     [Serializable]
@@ -75,11 +75,14 @@ namespace CentralServer.Audit
         public List<int> Users { get; private set; }
         public int Limit { get; set; }
 
+        /// <summary>Times up to the OLE automation zero date (and the default time) leave their end open.</summary>
+        private static readonly DateTime OpenEnd = DateTime.FromOADate(0);
+
         internal bool Matches(AuditRecord record)
         {
-            if (Since != default(DateTime) && record.Time < Since)
+            if (Since > OpenEnd && record.Time < Since)
                 return false;
-            if (Till != default(DateTime) && record.Time > Till)
+            if (Till > OpenEnd && record.Time > Till)
                 return false;
             if (Events.Count > 0 && !Events.Contains(record.Event))
                 return false;

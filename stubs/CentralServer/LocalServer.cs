@@ -148,6 +148,7 @@ namespace CentralServer
                     if (_store == null)
                     {
                         _store = CreateFreshStore();
+                        AddAudit(_store, EventType.CentralServerStartup, EventClass.Info, 0, null, null, null, 0);
                         Save();
                     }
                 }
@@ -834,7 +835,8 @@ namespace CentralServer
                 UserId = userId,
                 UserName = userName,
                 RemoteAddress = remoteAddress,
-                Result = result
+                Result = result,
+                ServerId = BuiltIn.CentralServerId
             };
             if (resource != null)
             {

@@ -988,7 +988,45 @@ namespace DevExpress.XtraGrid.Views.Base
         internal PropertyDescriptor GetProperty(string fieldName)
         {
             if (string.IsNullOrEmpty(fieldName)) return null;
-            return _properties.Find(fieldName, false);
+            var dot = fieldName.IndexOf('.');
+            if (dot < 0) return _properties.Find(fieldName, false);
+            // A path such as "Record.Name" reads the nested member of the row's member.
+            var owner = _properties.Find(fieldName.Substring(0, dot), false);
+            if (owner == null) return null;
+            var nested = TypeDescriptor.GetProperties(owner.PropertyType).Find(fieldName.Substring(dot + 1), false);
+            return nested == null ? null : new NestedPropertyDescriptor(fieldName, owner, nested);
+        }
+
+        /// <summary>A member of a member of the row, named by its path.</summary>
+        private sealed class NestedPropertyDescriptor : PropertyDescriptor
+        {
+            private readonly PropertyDescriptor _owner;
+            private readonly PropertyDescriptor _nested;
+
+            public NestedPropertyDescriptor(string path, PropertyDescriptor owner, PropertyDescriptor nested) : base(path, null)
+            {
+                _owner = owner;
+                _nested = nested;
+            }
+
+            public override Type ComponentType { get { return _owner.ComponentType; } }
+            public override bool IsReadOnly { get { return _nested.IsReadOnly; } }
+            public override Type PropertyType { get { return _nested.PropertyType; } }
+            public override bool CanResetValue(object component) { return false; }
+            public override void ResetValue(object component) { }
+            public override bool ShouldSerializeValue(object component) { return false; }
+
+            public override object GetValue(object component)
+            {
+                var value = component == null ? null : _owner.GetValue(component);
+                return value == null ? null : _nested.GetValue(value);
+            }
+
+            public override void SetValue(object component, object value)
+            {
+                var target = _owner.GetValue(component);
+                if (target != null) _nested.SetValue(target, value);
+            }
         }
 
         internal void SetDataSource(object dataSource, string dataMember)

@@ -48,7 +48,7 @@ namespace Garvanex.Shell.Views.TableViews
 
             // IsUpdating is registered for property tracking even though it is marked
             // NotifyPropertyChanged(false).
-            RegisterProperty((TableViewModel<T> x) => x.IsUpdating);
+            RegisterProperty((BaseTableViewModel<T> x) => x.IsUpdating);
 
             _itemDefaultCommand = new HardCommand(ExecuteNavigateToItemCommand, CanExecuteNavigateToItemCommand);
 

@@ -36,7 +36,8 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.Reports
             // means no data was available.
             var reportsEntitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
                                                                        {
-                                                                               CSObjectTypes.ReportConfig
+                                                                               CSObjectTypes.ReportConfig,
+                                                                               CSObjectTypes.Resource
                                                                            });
 
             if (reportsEntitySet == null)
