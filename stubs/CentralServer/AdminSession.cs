@@ -99,9 +99,10 @@ namespace CentralServer
 
         public static readonly DeviceModel[] All =
         {
-            new DeviceModel { Id = 1, Title = "RTSP camera", Vendor = "Generic", ChannelCount = 1, DriverData = "rtsp", Capabilities = DeviceModelCapabilities.None },
-            new DeviceModel { Id = 2, Title = "ONVIF camera", Vendor = "Generic", ChannelCount = 1, DriverData = "onvif", Capabilities = DeviceModelCapabilities.None },
-            new DeviceModel { Id = 3, Title = "ONVIF video encoder", Vendor = "Generic", ChannelCount = 4, DriverData = "onvif", Capabilities = DeviceModelCapabilities.None },
+            new DeviceModel { Id = 1, Title = "RTSP camera", Vendor = "Generic", ChannelCount = 1, DriverData = "rtsp", Capabilities = DeviceModelCapabilities.Network | DeviceModelCapabilities.SupportsNetwork | DeviceModelCapabilities.HostAndPort | DeviceModelCapabilities.MDConfigurable },
+            new DeviceModel { Id = 2, Title = "ONVIF camera", Vendor = "Generic", ChannelCount = 1, DriverData = "onvif", Capabilities = DeviceModelCapabilities.Network | DeviceModelCapabilities.SupportsNetwork | DeviceModelCapabilities.HostAndPort | DeviceModelCapabilities.MDConfigurable | DeviceModelCapabilities.WebConfiguring },
+            new DeviceModel { Id = 3, Title = "ONVIF video encoder", Vendor = "Generic", ChannelCount = 4, DriverData = "onvif", Capabilities = DeviceModelCapabilities.Network | DeviceModelCapabilities.SupportsNetwork | DeviceModelCapabilities.HostAndPort | DeviceModelCapabilities.MDConfigurable | DeviceModelCapabilities.WebConfiguring },
+            new DeviceModel { Id = 5, Title = "Replication", Vendor = "Generic", ChannelCount = 1, DriverData = "replication", Capabilities = DeviceModelCapabilities.Replication | DeviceModelCapabilities.Internal },
             new DeviceModel { Id = ExternalSourceModelId, Title = "External source", Vendor = "Generic", ChannelCount = 1, DriverData = "external", Capabilities = DeviceModelCapabilities.None }
         };
     }

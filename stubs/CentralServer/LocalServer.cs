@@ -561,8 +561,39 @@ namespace CentralServer
                     if (!list.Cast<ICSObject>().Any(x => x.Id == resource.Id))
                         list.Add(CopyForClient(entry.Object));
                 }
+                if (request.RequestType == ObjectRequestEx.Type.ByResources)
+                    AddDependents(store, result, new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id)));
                 return result;
             }
+        }
+
+        /// <summary>The objects that belong to the given resources (their ParentId names one), which go when they go.</summary>
+        private void AddDependents(Store store, ObjectResult result, HashSet<int> parents)
+        {
+            var children = new HashSet<int>();
+            foreach (var kind in store.Objects.Where(x => ObjectClasses.IsResource(x.Key)))
+            {
+                foreach (var entry in kind.Value.Values.OrderBy(x => x.Object.Id))
+                {
+                    var parentId = entry.Object.GetType().GetProperty("ParentId");
+                    if (parentId == null || parentId.PropertyType != typeof(int) || !parents.Contains((int)parentId.GetValue(entry.Object)))
+                        continue;
+                    object listObject;
+                    if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
+                    {
+                        listObject = NewList(kind.Key);
+                        result.ListDictionary[kind.Key] = listObject;
+                    }
+                    var list = (IList)listObject;
+                    if (!list.Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
+                    {
+                        list.Add(CopyForClient(entry.Object));
+                        children.Add(entry.Object.Id);
+                    }
+                }
+            }
+            if (children.Count > 0)
+                AddDependents(store, result, children);
         }
 
         internal IList<CSObject> GetAll(CSObjectTypes type)
@@ -637,6 +668,8 @@ namespace CentralServer
                     operations.Add(new KeyValuePair<RequestOperationType, CSObject>(requestObject.OperationType, obj));
                 }
 
+                var deleted = new HashSet<KeyValuePair<CSObjectTypes, int>>(operations.Where(x => x.Key == RequestOperationType.Delete)
+                    .Select(x => new KeyValuePair<CSObjectTypes, int>(x.Value.ObjectType, x.Value.Id)));
                 foreach (var operation in operations)
                 {
                     var obj = operation.Value;
@@ -650,6 +683,9 @@ namespace CentralServer
                             Remove(store, session, old.Object);
                         continue;
                     }
+                    // An object that the same request deletes is not written again.
+                    if (deleted.Contains(new KeyValuePair<CSObjectTypes, int>(obj.ObjectType, obj.Id)))
+                        continue;
                     var permission = obj as Permission;
                     if (permission != null)
                     {
@@ -686,11 +722,41 @@ namespace CentralServer
                     kind[obj.Id] = new Entry { Object = obj, Version = store.Version };
                     store.Removed.RemoveAll(x => x.Type == obj.ObjectType && x.Id == obj.Id);
                     AddChangeAudit(store, session, obj, old == null ? ChangeKind.Created : ChangeKind.Updated);
+                    var device = obj as Device;
+                    if (device != null && old == null)
+                        AddDeviceChannels(store, session, device);
                 }
 
                 result.Cookie = 0;
                 Save();
                 return result;
+            }
+        }
+
+        /// <summary>A new device gets the channels of its model, as the recording server reports them.</summary>
+        private void AddDeviceChannels(Store store, SessionState session, Device device)
+        {
+            var model = DeviceModels.All.FirstOrDefault(x => x.Id == device.ModelId);
+            if (model == null)
+                return;
+            var channels = store.Kind(CSObjectTypes.DeviceChannel);
+            for (var index = 0; index < model.ChannelCount; index++)
+            {
+                if (channels.Values.Any(x => ((DeviceChannel)x.Object).ParentId == device.Id && ((DeviceChannel)x.Object).Index == index))
+                    continue;
+                var channel = new DeviceChannel
+                {
+                    Id = store.NextId++,
+                    ParentId = device.Id,
+                    Index = index,
+                    Title = model.ChannelCount == 1 ? device.Title : device.Title + " " + (index + 1),
+                    Enabled = true,
+                    OrganizationId = device.OrganizationId,
+                };
+                channel.ResourceVersion = 1;
+                store.Version++;
+                channels[channel.Id] = new Entry { Object = channel, Version = store.Version };
+                AddChangeAudit(store, session, channel, ChangeKind.Created);
             }
         }
 

@@ -169,6 +169,9 @@ namespace DevExpress.XtraEditors
         protected virtual void SetEditValue(object value, bool fromUser)
         {
             value = Properties.ConvertEditValue(value);
+            // A bound empty value (DBNull from WinForms data binding) is held as null, so that the
+            // binding does not write DBNull back to its source.
+            if (value is DBNull && !fromUser) value = null;
             if (Equals(_editValue, value)) return;
             if (_lockEditValue > 0)
             {

@@ -59,7 +59,7 @@ namespace Garvanex.Infrastructure.Validation
 
         public static bool IsValidPort(int port)
         {
-            return port > 0 && port <= 65535;
+            return port >= 0 && port <= 65535;
         }
 
         public static bool IsValidEmail(string email)

@@ -25,8 +25,8 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             var vm = (ChannelLinkPageViewModel)ViewModel;
             Header.Text = vm.Title;
             Header.Visible = !string.IsNullOrEmpty(vm.Title);
-            ControlBindings.AddBinding(_linked.GarvanexIconTextEditButton.IconTextEdit, x => x.EditValue, vm, x => x.LinkedId.Text, DataSourceUpdateMode.OnPropertyChanged);
-            ControlBindings.AddBinding(_linked.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, vm, x => x.LinkedId.Image, DataSourceUpdateMode.OnPropertyChanged);
+            ControlBindings.AddOneWayBinding(_linked.GarvanexIconTextEditButton.IconTextEdit, x => x.Text, vm, x => x.LinkedId.Text);
+            ControlBindings.AddOneWayBinding(_linked.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, vm, x => x.LinkedId.Image);
             ControlBindings.AddCommandBinding(_linked.GarvanexIconTextEditButton.SimpleButton, vm.SelectCommand);
             ControlBindings.AddCommandBinding(_clear, vm.ClearCommand);
         }

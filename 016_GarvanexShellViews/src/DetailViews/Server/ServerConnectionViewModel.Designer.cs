@@ -108,6 +108,9 @@ namespace Garvanex.Shell.Views.DetailViews.Server
             this._table.Controls.Add(this._internetCaption, 1, 1);
             this._table.Controls.Add(this._serverCaption, 0, 1);
             this._table.Name = "_table";
+            this._table.ColumnCount = 2;
+            this._table.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this._table.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             // 
             // _serverHttpsPort
             // 

@@ -39,8 +39,9 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         {
             base.FillObjectRequestEx(request);
 
-            // Both bookmark object types are requested on top of whatever the base request asks
-            // for.
+            // The policies (security and audit) are requested on top of whatever the base request
+            // asks for.
+            request.ObjectTypes.Add(CentralServer.CSObjectTypes.Policies);
         }
         protected override CentralServer.Server GetNewItem()
         {

@@ -69,7 +69,7 @@ namespace Garvanex.Shell.Views.DetailViews.Storage
                 .AddColumn(c => c.NewFillerColumn(0, "_dummy"))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, int>(null, 30, x => x.Directory.PriorityIndex))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, string>(Resources.DirectoriesTableView_PathColumn_Caption, 200, x => x.Directory.Path))
-                .AddColumn(c => c.NewColumn<DirectoriesTableItem, ImageType>(null, 30, p => p.ServerStorageImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
+                .AddColumn(c => c.NewColumn<DirectoriesTableItem, ImageType>(GridColumnType.SimpleHtmlText, null, 30, p => p.ServerStorageImageType).FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, int>(GridColumnType.Auto, "Storage", 100, x => x.Directory.StorageId).AlignText(DevExpress.Utils.HorzAlignment.Near).FormatWith(Globals.Formatters.ServerStorageDisplayNameFormatter))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, long>(Resources.DirectoriesTableView_QuotaColumn_Caption, 100, x => x.Quota).FormatWith(Globals.Formatters.BytesFormatter).AlignText(DevExpress.Utils.HorzAlignment.Near))
                 .AddColumn(c => c.NewColumn<DirectoriesTableItem, long?>(Resources.DirectoriesTableView_FreeSpaceColumn_Caption, 100, x => x.FreeSpace).FormatWith(Globals.Formatters.BytesFormatter).AlignText(DevExpress.Utils.HorzAlignment.Near))

@@ -16,7 +16,7 @@ namespace Garvanex.Shell
 {
     namespace Views.DetailViews.Device
     {
-        public class DeviceDetailViewModel : GarvanexPageViewModel
+        public class DeviceDetailViewModel : GarvanexPageViewModel, ICSObjectPageViewModel
         {
             private Garvanex.Data.DeviceModelWrapper _deviceModel;
             private string _hardwareId;

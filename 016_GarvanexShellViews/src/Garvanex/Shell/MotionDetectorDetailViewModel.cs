@@ -17,7 +17,7 @@ namespace Garvanex.Shell
 {
     namespace Views.DetailViews.Channel
     {
-        public class MotionDetectorDetailViewModel : GarvanexPageViewModel
+        public class MotionDetectorDetailViewModel : GarvanexPageViewModel, ICSObjectPageViewModel
         {
             private readonly BindingList<ILookupEntry> _applicableModes;
             private int _interval;

@@ -17,7 +17,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
             // Columns appear in the order they are added. A hidden column can still be searched
             // and sorted where the grid allows it, as with SourceGuid below.
             GridViewBinder
-                .AddColumn(c => c.NewColumn<ChannelsTableItem, ImageType>(GridColumnType.BooleanCheckbox, null, 30, o => o.ImageType)
+                .AddColumn(c => c.NewColumn<ChannelsTableItem, ImageType>(GridColumnType.SimpleHtmlText, null, 30, o => o.ImageType)
                                                 .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                                                 .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)
                                                 .SetFixedWidth()

@@ -312,6 +312,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                 CSObjectTypes.RecordingConfig,
                 CSObjectTypes.Layout,
                 CSObjectTypes.LayoutTemplate,
+                CSObjectTypes.Resource,
             });
             // A failed read gives null rather than an empty list, and callers pass that null on.
             if (entitySet == null)

@@ -21,7 +21,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
             // is left out of search.
             GridViewBinder
             .AddColumn(c => c
-                .NewColumn(GridColumnType.Image, caption: null, width: 30,
+                .NewColumn(GridColumnType.SimpleHtmlText, caption: null, width: 30,
                     expression: x => x.ImageType)
                 .FormatWith(Globals.Formatters.ImageTypeToHtmlStringFormatter)
                 .AllowHtmlDraw(UiGlobals.ImageStore16.ImageCollection)

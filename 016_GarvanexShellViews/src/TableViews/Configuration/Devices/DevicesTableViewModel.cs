@@ -113,6 +113,12 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 
 			AddAssignGroupAction(ResourceType.Device);
 
+			Actions.Add(new UserAction(ExecuteAssignServerCommand, CanExecuteAssignServerCommand)
+			{
+				Text = Garvanex.Shell.Properties.Resources.Utils_AssignServer_TableCaption,
+				ActionType = UserActionType.Other
+			});
+
 			AddRemoveFromGroupAction();
 
 			Actions.Add(new UserAction(ExecuteNavigateToChannelsCommand, CanExecuteNavigateToChannelsCommand)
@@ -141,7 +147,8 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 			EntitySet data = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			{
 				CSObjectTypes.Device,
-				CSObjectTypes.DeviceGroup
+				CSObjectTypes.DeviceGroup,
+				CSObjectTypes.Resource
 			});
 
 			// Passes null through when the reader returns no data, so callers must handle a null

@@ -22,7 +22,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Networks
 			// ItemType, so the icon column orders rows the same way the item type does.
 			this.GridViewBinder
 				.AddColumn(c => c.NewColumn<NetworksTableItem, ImageType>(
-					GridColumnType.Image,
+					GridColumnType.SimpleHtmlText,
 					null,
 					30,
 					x => x.ImageType)

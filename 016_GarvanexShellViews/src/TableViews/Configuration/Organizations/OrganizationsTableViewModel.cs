@@ -38,8 +38,8 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Organizations
             });
 			AddDefaultDeleteAction();
 			AddDefaultEditAction();
-			// The whole table is disabled unless the Multitenancy feature is present.
-			IsEnabled = Globals.Features.Contains(Feature.Multitenancy);
+			// The whole table is disabled unless the licence has the Organizations feature.
+			IsEnabled = Globals.Features.Contains(Feature.Organizations);
 		}
 
 

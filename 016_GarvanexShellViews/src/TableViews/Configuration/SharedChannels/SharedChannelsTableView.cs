@@ -38,7 +38,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                 .AddColumn(
                     c =>
                     c.NewColumn<SharedChannelsTableItem, ImageType>(
-                        GridColumnType.Image,
+                        GridColumnType.SimpleHtmlText,
                         null,
                         30,
                         x => x.ImageType)
