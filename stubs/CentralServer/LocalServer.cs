@@ -566,6 +566,8 @@ namespace CentralServer
                     if (!list.Cast<ICSObject>().Any(x => x.Id == resource.Id))
                         list.Add(CopyForClient(entry.Object));
                 }
+                if (request.RequestType == ObjectRequestEx.Type.ByResources)
+                    AddDependents(store, result, new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id)));
                 // Asked by resources, the answer also holds what belongs to them and goes with
                 // them: objects that name one of them as their resource, parent, child or recipient.
                 if (request.RequestType == ObjectRequestEx.Type.ByResources)
@@ -577,7 +579,8 @@ namespace CentralServer
                             object listObject;
                             if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
                                 result.ListDictionary[kind.Key] = listObject = NewList(kind.Key);
-                            ((IList)listObject).Add(CopyForClient(entry.Object));
+                            if (!((IList)listObject).Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
+                                ((IList)listObject).Add(CopyForClient(entry.Object));
                         }
                 }
                 return result;
@@ -592,6 +595,35 @@ namespace CentralServer
                 if (property != null && property.PropertyType == typeof(int))
                     yield return (int)property.GetValue(obj);
             }
+        }
+
+        /// <summary>The objects that belong to the given resources (their ParentId names one), which go when they go.</summary>
+        private void AddDependents(Store store, ObjectResult result, HashSet<int> parents)
+        {
+            var children = new HashSet<int>();
+            foreach (var kind in store.Objects.Where(x => ObjectClasses.IsResource(x.Key)))
+            {
+                foreach (var entry in kind.Value.Values.OrderBy(x => x.Object.Id))
+                {
+                    var parentId = entry.Object.GetType().GetProperty("ParentId");
+                    if (parentId == null || parentId.PropertyType != typeof(int) || !parents.Contains((int)parentId.GetValue(entry.Object)))
+                        continue;
+                    object listObject;
+                    if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
+                    {
+                        listObject = NewList(kind.Key);
+                        result.ListDictionary[kind.Key] = listObject;
+                    }
+                    var list = (IList)listObject;
+                    if (!list.Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
+                    {
+                        list.Add(CopyForClient(entry.Object));
+                        children.Add(entry.Object.Id);
+                    }
+                }
+            }
+            if (children.Count > 0)
+                AddDependents(store, result, children);
         }
 
         internal IList<CSObject> GetAll(CSObjectTypes type)
@@ -666,6 +698,11 @@ namespace CentralServer
                     operations.Add(new KeyValuePair<RequestOperationType, CSObject>(requestObject.OperationType, obj));
                 }
 
+                var deleted = new HashSet<KeyValuePair<CSObjectTypes, int>>(operations.Where(x => x.Key == RequestOperationType.Delete)
+                    .Select(x => new KeyValuePair<CSObjectTypes, int>(x.Value.ObjectType, x.Value.Id)));
+                // A new device whose channels come in the same request gets those, not its model's.
+                var devicesWithChannels = new HashSet<int>(operations.Select(x => x.Value).OfType<DeviceChannel>()
+                    .Select(x => result.Map.ContainsKey(x.ParentId) ? result.Map[x.ParentId] : x.ParentId));
                 foreach (var operation in operations)
                 {
                     var obj = operation.Value;
@@ -679,6 +716,9 @@ namespace CentralServer
                             Remove(store, session, old.Object);
                         continue;
                     }
+                    // An object that the same request deletes is not written again.
+                    if (deleted.Contains(new KeyValuePair<CSObjectTypes, int>(obj.ObjectType, obj.Id)))
+                        continue;
                     var permission = obj as Permission;
                     if (permission != null)
                     {
@@ -715,11 +755,41 @@ namespace CentralServer
                     kind[obj.Id] = new Entry { Object = obj, Version = store.Version };
                     store.Removed.RemoveAll(x => x.Type == obj.ObjectType && x.Id == obj.Id);
                     AddChangeAudit(store, session, obj, old == null ? ChangeKind.Created : ChangeKind.Updated);
+                    var device = obj as Device;
+                    if (device != null && old == null && !devicesWithChannels.Contains(device.Id))
+                        AddDeviceChannels(store, session, device);
                 }
 
                 result.Cookie = 0;
                 Save();
                 return result;
+            }
+        }
+
+        /// <summary>A new device gets the channels of its model, as the recording server reports them.</summary>
+        private void AddDeviceChannels(Store store, SessionState session, Device device)
+        {
+            var model = DeviceModels.All.FirstOrDefault(x => x.Id == device.ModelId);
+            if (model == null)
+                return;
+            var channels = store.Kind(CSObjectTypes.DeviceChannel);
+            for (var index = 0; index < model.ChannelCount; index++)
+            {
+                if (channels.Values.Any(x => ((DeviceChannel)x.Object).ParentId == device.Id && ((DeviceChannel)x.Object).Index == index))
+                    continue;
+                var channel = new DeviceChannel
+                {
+                    Id = store.NextId++,
+                    ParentId = device.Id,
+                    Index = index,
+                    Title = model.ChannelCount == 1 ? device.Title : device.Title + " " + (index + 1),
+                    Enabled = true,
+                    OrganizationId = device.OrganizationId,
+                };
+                channel.ResourceVersion = 1;
+                store.Version++;
+                channels[channel.Id] = new Entry { Object = channel, Version = store.Version };
+                AddChangeAudit(store, session, channel, ChangeKind.Created);
             }
         }
 

@@ -169,7 +169,10 @@ namespace DevExpress.XtraEditors
         protected virtual void SetEditValue(object value, bool fromUser)
         {
             value = Properties.ConvertEditValue(value);
-            if (Equals(_editValue, value) || (_editValue == null && value is DBNull)) return;
+            // A bound empty value (DBNull from WinForms data binding) is held as null, so that the
+            // binding does not write DBNull back to its source.
+            if (value is DBNull && !fromUser) value = null;
+            if (Equals(_editValue, value)) return;
             if (_lockEditValue > 0)
             {
                 _editValue = value;

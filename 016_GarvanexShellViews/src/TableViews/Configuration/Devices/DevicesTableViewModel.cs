@@ -113,6 +113,12 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Devices
 
 			AddAssignGroupAction(ResourceType.Device);
 
+			Actions.Add(new UserAction(ExecuteAssignServerCommand, CanExecuteAssignServerCommand)
+			{
+				Text = Garvanex.Shell.Properties.Resources.Utils_AssignServer_TableCaption,
+				ActionType = UserActionType.Other
+			});
+
 			AddRemoveFromGroupAction();
 
 			Actions.Add(new UserAction(ExecuteNavigateToChannelsCommand, CanExecuteNavigateToChannelsCommand)
