@@ -265,7 +265,7 @@ namespace CentralServer
 
     public enum ActionTypes
     {
-        None = 0,
+        UnknownAction = 0,
         ADDLIVEMARKER = 1,
         ADDRECORDINGMARKER = 2,
         ADD_BOOKMARK = 3,
@@ -327,8 +327,6 @@ namespace CentralServer
         StartAudioOutput = 59,
         StopAudioOutput = 60,
         UNSET_CONDITION = 61,
-        UnknownAction = 62,
-        WriteMessageToLog = 63,
         WriteToApplicationLog = 64,
         WriteToAuditLog = 65
     }

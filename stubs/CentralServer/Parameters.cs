@@ -169,7 +169,6 @@ namespace CentralServer
         public enum ConditionValueTypes
         {
             None = 0,
-            Unknown = 1,
             Boolean = 2,
             Integer = 3,
             Double = 4,

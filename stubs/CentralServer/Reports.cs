@@ -50,7 +50,7 @@ namespace CentralServer
                 case 8:
                     return ConditionData.ConditionValueTypes.String;
                 default:
-                    return ConditionData.ConditionValueTypes.Unknown;
+                    return ConditionData.ConditionValueTypes.None;
             }
         }
 

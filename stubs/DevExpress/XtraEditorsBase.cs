@@ -1100,7 +1100,7 @@ namespace DevExpress.XtraEditors
             SetStyle(ControlStyles.UserPaint, false);
             Panel1 = new SplitGroupPanel { Dock = DockStyle.Fill };
             Panel2 = new SplitGroupPanel { Dock = DockStyle.Fill };
-            _split = new SplitContainer { Dock = DockStyle.Fill };
+            _split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = System.Windows.Forms.FixedPanel.Panel1 };
             _split.Panel1.Controls.Add(Panel1);
             _split.Panel2.Controls.Add(Panel2);
             _split.SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);

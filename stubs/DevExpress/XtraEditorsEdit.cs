@@ -168,6 +168,9 @@ namespace DevExpress.XtraEditors
 
         protected virtual void SetEditValue(object value, bool fromUser)
         {
+            // An empty value arrives as DBNull from Mono's data binding; it is kept as null, so an
+            // empty editor neither counts as changed nor hands DBNull back to the bound property.
+            if (value is DBNull) value = null;
             value = Properties.ConvertEditValue(value);
             if (Equals(_editValue, value)) return;
             if (_lockEditValue > 0)
@@ -895,7 +898,12 @@ namespace DevExpress.XtraEditors
             var dd = _dropDown;
             _dropDown = null;
             _popupControl = null;
-            if (dd != null && !dd.IsDisposed) dd.Dispose();
+            if (dd == null || dd.IsDisposed) return;
+            // Mono's WinForms keeps a closed drop-down that has no owner item as the keyboard
+            // capture; it is released first, or the message loop would reach the disposed one.
+            var keyboardActive = typeof(ToolStrip).GetProperty("KeyboardActive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (keyboardActive != null) keyboardActive.SetValue(dd, false, null);
+            dd.Dispose();
         }
 
         protected virtual Control CreatePopupControl()

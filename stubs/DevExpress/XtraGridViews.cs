@@ -575,7 +575,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 CustomUnboundColumnData?.Invoke(this, args);
                 return args.Value;
             }
-            return _dataController.GetProperty(column.FieldName).GetValue(row);
+            var property = _dataController.GetProperty(column.FieldName);
+            // Rows of another class than the first (a "none" entry before real resources) are read
+            // through their own property.
+            if (row != null && !property.ComponentType.IsInstanceOfType(row))
+                property = TypeDescriptor.GetProperties(row)[column.FieldName] ?? property;
+            return property.ComponentType.IsInstanceOfType(row) ? property.GetValue(row) : null;
         }
 
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)

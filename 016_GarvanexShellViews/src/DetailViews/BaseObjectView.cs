@@ -117,9 +117,10 @@ namespace Garvanex.Shell.Views.DetailViews
 
             {
                 // Выделяет первый доступный элемент навигации
-                var firstItem = _navigatableViewsControl.NavBarManager.NavigationItems.FirstOrDefault(x => x.IsEnabled && x.IsVisible);
-                // Every item was just added visible and enabled, so this picks the first page
-                // unless there are no pages, in which case nothing is selected or activated.
+                var firstItem = _navigatableViewsControl.NavBarManager.NavigationItems.FirstOrDefault(x => x.IsEnabled && x.IsVisible && GarvanexObjectViewModel.PageViewModelInfos[(PageViewType)x.Value].IsVisible);
+                // Every item was just added visible and enabled, so this picks the first page the
+                // view model shows (an object loaded before binding may hide the first pages);
+                // with no such page nothing is selected or activated.
                 if (firstItem != null)
                 {
                     _navigatableViewsControl.NavBarManager.SelectedItem = firstItem;

@@ -14,6 +14,7 @@ namespace Garvanex.Shell.Views.DetailViews
     {
         private readonly List<KeyValuePair<Control, string[]>> _fields = new List<KeyValuePair<Control, string[]>>();
         private readonly List<KeyValuePair<Control, string>> _commands = new List<KeyValuePair<Control, string>>();
+        private readonly HashSet<Control> _unformatted = new HashSet<Control>();
 
         public FieldTable(Control parent)
         {
@@ -66,6 +67,15 @@ namespace Garvanex.Shell.Views.DetailViews
             return combo;
         }
 
+        /// <summary>A drop-down whose items the page adds, its chosen item's value bound to the property.</summary>
+        public ImageComboBoxEdit AddImageChoice(string caption, string propertyName)
+        {
+            var combo = AddField(new ImageComboBoxEdit(), caption, "EditValue", propertyName);
+            // The item values are passed as they are, not formatted.
+            _unformatted.Add(combo);
+            return combo;
+        }
+
         public CheckEdit AddCheck(string caption, string propertyName)
         {
             var check = new CheckEdit { Text = caption, Name = "_" + propertyName.Replace(".", "_"), AutoSize = true };
@@ -113,7 +123,7 @@ namespace Garvanex.Shell.Views.DetailViews
             foreach (var field in _fields)
             {
                 var mode = field.Key is LabelControl ? DataSourceUpdateMode.Never : DataSourceUpdateMode.OnPropertyChanged;
-                bindings.AddBinding(field.Key, new Binding(field.Value[0], viewModel, field.Value[1], true, mode));
+                bindings.AddBinding(field.Key, new Binding(field.Value[0], viewModel, field.Value[1], !_unformatted.Contains(field.Key), mode));
             }
 
             foreach (var command in _commands)

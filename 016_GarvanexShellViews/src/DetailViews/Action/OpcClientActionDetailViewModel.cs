@@ -25,9 +25,9 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 	{
 		private readonly BindingList<OpcClientActionData.ActionOperators> _operators = new BindingList<OpcClientActionData.ActionOperators>();
 		/// <summary>
-		/// Unknown is left out so the user can only pick a concrete type.
+		/// None is left out so the user can only pick a concrete type.
 		/// </summary>
-		private readonly BindingList<ConditionData.ConditionValueTypes> _valueTypes = new BindingList<ConditionData.ConditionValueTypes>((from ConditionData.ConditionValueTypes x in Enum.GetValues(typeof(ConditionData.ConditionValueTypes)) where x != ConditionData.ConditionValueTypes.Unknown select x).ToList());
+		private readonly BindingList<ConditionData.ConditionValueTypes> _valueTypes = new BindingList<ConditionData.ConditionValueTypes>((from ConditionData.ConditionValueTypes x in Enum.GetValues(typeof(ConditionData.ConditionValueTypes)) where x != ConditionData.ConditionValueTypes.None select x).ToList());
 
 		private bool _busy;
 
@@ -209,7 +209,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 
 			base.Load(resource, response);
 
-			// A new resource of another type starts with empty data, and Unknown is then shown as
+			// A new resource of another type starts with empty data, and None is then shown as
 			// an empty string.
 			_data = action.ActionType == _actionType
 				? ParameterHelper.DecodeAsOpcClientActionData(action)
@@ -225,7 +225,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 			// Boolean is stored in the integer field, the same as Integer.
 			switch (_valueType)
 			{
-				case ConditionData.ConditionValueTypes.Unknown:
+				case ConditionData.ConditionValueTypes.None:
 					{
 						Parameter1.Value = string.Empty;
 						break;
@@ -267,7 +267,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 				           VariableName = (string)VariableId.Value,
 				           ValueType = ValueType
 			           };
-			// Unknown writes no value field, so only the name and the type are encoded.
+			// None writes no value field, so only the name and the type are encoded.
 			switch (ValueType)
 			{
 				case ConditionData.ConditionValueTypes.Double:
@@ -322,8 +322,8 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 				return false;
 			}
 
-			// The HasValue test is redundant after the check above; Unknown types are rejected.
-			if (item.DataType == ConditionData.ConditionValueTypes.Unknown && item.DataType.HasValue)
+			// The HasValue test is redundant after the check above; None types are rejected.
+			if (item.DataType == ConditionData.ConditionValueTypes.None && item.DataType.HasValue)
 			{
 				return false;
 			}
@@ -342,7 +342,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 		{
 			switch (valueType)
 			{
-				case ConditionData.ConditionValueTypes.Unknown:
+				case ConditionData.ConditionValueTypes.None:
 					return new OpcClientActionData.ActionOperators[0];
 
 				case ConditionData.ConditionValueTypes.Double:
@@ -450,7 +450,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
 							return true;
 						}
 
-					case ConditionData.ConditionValueTypes.Unknown:
+					case ConditionData.ConditionValueTypes.None:
 						{
 							format = null;
 							value = null;

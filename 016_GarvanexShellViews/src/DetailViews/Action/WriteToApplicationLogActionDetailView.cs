@@ -62,7 +62,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
         /// <para>Initializes a new instance of the <see cref="WriteToApplicationLogActionDetailViewModel"/> class.</para>
         /// </summary>
         public WriteToApplicationLogActionDetailViewModel()
-            : base(CentralServer.ActionTypes.WriteMessageToLog, UseOption.None)
+            : base(CentralServer.ActionTypes.WriteToApplicationLog, UseOption.None)
         {
             // Null, empty or whitespace-only messages fail validation; the action cannot be
             // configured without a real message.

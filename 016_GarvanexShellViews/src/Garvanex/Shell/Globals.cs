@@ -235,6 +235,8 @@ namespace Garvanex.Shell
             }
 
             var newSession = new Session();
+            // The session holds its connection: a caller's UseRef on it no longer disposes it.
+            Garvanex.Infrastructure.Utililities.DisposableExtensions.AddRef(connection);
             lock(connection.SyncRoot)
             {
                 newSession.Initialize(connection);
