@@ -168,10 +168,10 @@ namespace DevExpress.XtraEditors
 
         protected virtual void SetEditValue(object value, bool fromUser)
         {
+            // An empty value arrives as DBNull from Mono's data binding; it is kept as null, so an
+            // empty editor neither counts as changed nor hands DBNull back to the bound property.
+            if (value is DBNull) value = null;
             value = Properties.ConvertEditValue(value);
-            // A bound empty value (DBNull from WinForms data binding) is held as null, so that the
-            // binding does not write DBNull back to its source.
-            if (value is DBNull && !fromUser) value = null;
             if (Equals(_editValue, value)) return;
             if (_lockEditValue > 0)
             {
