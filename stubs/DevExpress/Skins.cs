@@ -127,10 +127,22 @@ namespace DevExpress.Skins
                 if (!_elements.TryGetValue(elementName, out e))
                 {
                     e = new SkinElement(elementName);
+                    // The drop-down button element carries the arrow glyph that split buttons show.
+                    if (string.Equals(elementName, CommonSkins.SkinDropDownButton2, StringComparison.OrdinalIgnoreCase))
+                        e.Glyph.Image = CreateDropDownArrowGlyph();
                     _elements[elementName] = e;
                 }
                 return e;
             }
+        }
+
+        private static Image CreateDropDownArrowGlyph()
+        {
+            var glyph = new Bitmap(9, 9);
+            using (var g = Graphics.FromImage(glyph))
+            using (var brush = new SolidBrush(SystemColors.ControlText))
+                g.FillPolygon(brush, new[] { new Point(0, 2), new Point(9, 2), new Point(4, 7) });
+            return glyph;
         }
 
         public Color GetSystemColor(Color color) { return color; }

@@ -73,6 +73,7 @@ namespace Garvanex.Shell.Views
             Panel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             Panel.Dock = DockStyle.Fill;
             Panel.Margin = new Padding(0);
+            Panel.AutoScroll = true;
             Panel.Name = "Panel";
 
             Controls.Add(ScrollableControl);

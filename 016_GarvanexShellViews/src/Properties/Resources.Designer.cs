@@ -4696,6 +4696,15 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Delete.
+        /// </summary>
+        public static string ResourceTableViewModel_Actions_Delete {
+            get {
+                return ResourceManager.GetString("ResourceTableViewModel_Actions_Delete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Edit.
         /// </summary>
         public static string ResourceTableViewModel_Actions_Edit {
@@ -8471,6 +8480,15 @@ namespace Garvanex.Shell.Properties {
         public static string UserDetailView_ConnectionLimit_Caption {
             get {
                 return ResourceManager.GetString("UserDetailView_ConnectionLimit_Caption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Confirm password.
+        /// </summary>
+        public static string UserDetailView_Password2_Caption {
+            get {
+                return ResourceManager.GetString("UserDetailView_Password2_Caption", resourceCulture);
             }
         }
         

@@ -341,6 +341,7 @@ namespace Garvanex.Shell.Views.TableViews
 				var deleteButton = new GarvanexSimpleButton()
 				{
 					AllowFocus = true,
+					Text = deleteAction.Text,
 					Image = Images.icon_16_delete,
 					ImageLocation = ImageLocation.MiddleLeft,
 					Visible = false,

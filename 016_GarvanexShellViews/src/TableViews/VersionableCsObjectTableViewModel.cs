@@ -45,7 +45,7 @@ namespace Garvanex.Shell.Views.TableViews
 
 		protected void AddDefaultDeleteAction()
 		{
-			this.Actions.Add(new UserAction(ExecuteDeleteSelectedCommand, CanExecuteDeleteSelectedCommand) { ActionType = UserActionType.Delete });
+			this.Actions.Add(new UserAction(ExecuteDeleteSelectedCommand, CanExecuteDeleteSelectedCommand) { ActionType = UserActionType.Delete, Text = Properties.Resources.ResourceTableViewModel_Actions_Delete });
 		}
 
 		protected UserAction AddDefaultEditAction()

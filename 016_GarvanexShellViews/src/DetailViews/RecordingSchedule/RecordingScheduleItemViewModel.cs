@@ -101,7 +101,7 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
 			get { return _recordingProfile; }
 			set
 			{
-				if (!SetProperty(ref _recordingProfile, value)) { return; }
+				if (!SetProperty2(ref _recordingProfile, value)) { return; }
 
 				// Title and image are derived from the profile, so their change is raised too, and
 				// only when the value actually changed.

@@ -15,6 +15,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
         private readonly GarvanexTextBox _email;
         private readonly GarvanexCheckBox _isEnabled;
         private readonly GarvanexTextBox _password;
+        private readonly GarvanexTextBox _password2;
         private readonly GarvanexCheckBox _userCannotChangePassword;
         private readonly GarvanexCheckBox _userMustChangePassword;
         private readonly GarvanexCheckBox _passwordNeverExpires;
@@ -29,6 +30,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
             _email = AddTextBox(Resources.UserDetailView_Email_Caption);
             _isEnabled = AddCheckBox(Resources.UserDetailView_IsEnabled_Caption);
             _password = AddPasswordBox(Resources.SharedChannelDetailPageView_Password_Caption);
+            _password2 = AddPasswordBox(Resources.UserDetailView_Password2_Caption);
             _userCannotChangePassword = AddCheckBox(Resources.UserDetailView_UserCannotChangePassword_Caption);
             _userMustChangePassword = AddCheckBox(Resources.UserDetailView_UserMustChangePassword_Caption);
             _passwordNeverExpires = AddCheckBox(Resources.UserDetailView_PasswordNeverExpires_Caption);
@@ -46,6 +48,7 @@ namespace Garvanex.Shell.Views.DetailViews.User
             ControlBindings.AddBinding(_email.TextEdit, x => x.Text, vm, x => x.Email);
             ControlBindings.AddBinding(_isEnabled.CheckEdit, x => x.Checked, vm, x => x.IsEnabled);
             ControlBindings.AddBinding(_password.TextEdit, x => x.Text, vm, x => x.Password);
+            ControlBindings.AddBinding(_password2.TextEdit, x => x.Text, vm, x => x.Password2);
             ControlBindings.AddBinding(_userCannotChangePassword.CheckEdit, x => x.Checked, vm, x => x.UserCannotChangePassword);
             ControlBindings.AddBinding(_userMustChangePassword.CheckEdit, x => x.Checked, vm, x => x.UserMustChangePassword);
             ControlBindings.AddBinding(_passwordNeverExpires.CheckEdit, x => x.Checked, vm, x => x.PasswordNeverExpires);

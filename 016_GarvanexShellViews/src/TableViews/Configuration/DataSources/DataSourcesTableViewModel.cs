@@ -52,7 +52,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.DataSources
                 BindingOption = BindingOptions.OneTime,
                 Restrictions = { new ObjectTypesRestriction(CSObjectTypes.DataSource) }
             });
-            Actions.Add(new UserAction(ExecuteDeleteSelectedCommand, CanExecuteDeleteSelectedCommand) { ActionType = UserActionType.Delete });
+            Actions.Add(new UserAction(ExecuteDeleteSelectedCommand, CanExecuteDeleteSelectedCommand) { ActionType = UserActionType.Delete, Text = Properties.Resources.ResourceTableViewModel_Actions_Delete });
             Filters.Add(new TableFilter<DataSourcesTableItem>()
             {
                 GetIsVisible = (x) => x.ItemType == ResourceType.DataSource,

@@ -42,6 +42,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.SharedChannels
                 new UserAction(this.ExecuteDeleteSelectedCommand, this.CanExecuteDeleteSelectedCommand)
                 {
                     ActionType = UserActionType.Delete,
+                    Text = Properties.Resources.ResourceTableViewModel_Actions_Delete,
                     Restrictions = { new ObjectTypesRestriction(CSObjectTypes.SharedChannel) }
                 });
 
