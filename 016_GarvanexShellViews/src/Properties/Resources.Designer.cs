@@ -1609,7 +1609,7 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Format: {0}.
+        ///   Looks up a localized string similar to Matches {0} device(s) already added.
         /// </summary>
         public static string DeviceGridItem_DeviceMatching_Error_Format {
             get {
@@ -4723,7 +4723,7 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Format: {0}.
+        ///   Looks up a localized string similar to Delete {0} selected object(s)?.
         /// </summary>
         public static string ResourceTableViewModel_Delete_Question_Format {
             get {
@@ -7990,7 +7990,7 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Format: {0}.
+        ///   Looks up a localized string similar to The step {0} was not completed. Skip it?.
         /// </summary>
         public static string WizardStepViewModel_Run_Question_Format {
             get {

@@ -69,6 +69,24 @@ namespace Garvanex.Shell.Views.Common
     /// </summary>
     public class CsObjectTreeListView : TreeListView
     {
+        public CsObjectTreeListView()
+        {
+            // Rows are keyed by type and id, since ids of different types may be equal.
+            _tree.KeyFieldName = "ID";
+            _tree.ParentFieldName = "ParentID";
+            var index = 0;
+            foreach (var field in new[] { "Title", "Type", "Id" })
+            {
+                _tree.Columns.Add(new Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeListColumn
+                {
+                    Caption = field.ToUpperInvariant(),
+                    FieldName = field,
+                    Visible = true,
+                    VisibleIndex = index++
+                });
+            }
+        }
+
         /// <summary>
         /// The header above the tree, as the designer sets it up.
         /// </summary>
