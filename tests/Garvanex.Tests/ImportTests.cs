@@ -37,6 +37,7 @@ namespace Garvanex.Tests
         public void Dispose()
         {
             DialogUtils.DialogShowing -= Confirm;
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Globals.ConsoleApplication = null;
             if (_session != null)
                 _session.Dispose();
@@ -62,6 +63,50 @@ namespace Garvanex.Tests
                 else if (viewModel is MigrationObjectsViewModel)
                     ((MigrationObjectsViewModel)viewModel).OkCommand.Execute(null);
             };
+        }
+
+        /// <summary>
+        /// The session, with the UI posts run on this thread: Mono's WinForms context hands every post
+        /// to the thread that first made one, which in a full test run is another test's thread.
+        /// </summary>
+        private static ConsoleTestSession StartSession()
+        {
+            var session = new ConsoleTestSession();
+            var control = new Control();
+            control.CreateControl();
+            var context = new ControlContext(control);
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            typeof(Globals).GetProperty("SynchronizationContext").GetSetMethod(true).Invoke(null, new object[] { context });
+            return session;
+        }
+
+        private sealed class ControlContext : System.Threading.SynchronizationContext
+        {
+            private readonly Control _control;
+
+            public ControlContext(Control control)
+            {
+                _control = control;
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, state);
+            }
+
+            public override void Send(System.Threading.SendOrPostCallback d, object state)
+            {
+                if (_control.InvokeRequired)
+                    _control.Invoke(d, state);
+                else
+                    d(state);
+            }
+
+            public override System.Threading.SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
 
         /// <summary>Types the paths, one per file dialog the program opens next, and presses Open.</summary>
@@ -124,7 +169,7 @@ namespace Garvanex.Tests
         [Fact]
         public void XmlFileChosenFromTheMenuIsImportedUnderThisServer()
         {
-            _session = new ConsoleTestSession();
+            _session = StartSession();
             ImportXml();
 
             Assert.Contains(_messages, x => x.Contains("warn"));
@@ -135,12 +180,12 @@ namespace Garvanex.Tests
         public void StandaloneServerFileIsImportedOntoThisServer()
         {
             var file = Path.Combine(_folder, "standalone.db");
-            using (new ConsoleTestSession())
+            using (StartSession())
             {
                 ImportXml();
                 Assert.True(InformationHelper.BackupConfiguration(file, "standalone", BackupFileGroup.Configuration, null).Succeeded);
             }
-            _session = new ConsoleTestSession();
+            _session = StartSession();
             Assert.Empty(Read().GetCsObjects<Device>());
 
             ChooseFile(file);
@@ -152,7 +197,7 @@ namespace Garvanex.Tests
         [Fact]
         public void InstallerFileIsAcceptedByNameAndVersionAndStoredWithItsMd5()
         {
-            _session = new ConsoleTestSession();
+            _session = StartSession();
             var wrong = Installer("Setup.exe");
             var installer = Installer(ServerHelpers.GetPackageName(InstallationPackages.Console64) + ".exe");
             var page = new FileLocationsViewModel();
