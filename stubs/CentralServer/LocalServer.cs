@@ -679,7 +679,7 @@ namespace CentralServer
                             }
                             break;
                         case RequestOperationType.Update:
-                            if (!exists && obj.Id >= 0)
+                            if (!exists && obj.Id >= 0 && !(obj is Permission))
                             {
                                 result.ErrorCode = ErrorCodes.ObjectNotFound;
                                 return result;
@@ -733,6 +733,8 @@ namespace CentralServer
                                     result.Map[result.Map.First(x => x.Value == permission.Id).Key] = old.Object.Id;
                                 permission.Id = old.Object.Id;
                             }
+                            else if (permission.Id == 0)
+                                permission.Id = store.NextId++;
                         }
                         var flags = old != null ? ((Permission)old.Object).Flags : permission.Flags;
                         permission.Flags = (flags | permission.AddedFlags) & ~permission.RemovedFlags;

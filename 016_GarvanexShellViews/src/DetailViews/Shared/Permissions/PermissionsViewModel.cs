@@ -16,7 +16,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Permissions
     /// inheritance data, while this class tracks the user's selections against the loaded state and
     /// builds the update request.
     /// </summary>
-    public abstract class PermissionsViewModel : GarvanexPageViewModel, IPermissionsViewModel
+    public abstract class PermissionsViewModel : GarvanexPageViewModel, IPermissionsViewModel, ICSObjectPageViewModel
     {
         private const int SuperUserId = 0;
 
