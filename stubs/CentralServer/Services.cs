@@ -659,6 +659,8 @@ namespace CentralServer
                         result.Keys.Add(new DirectoryKey { Id = key.Id, DirectoryId = directory.Id, Key = key.Key, Hint = key.Hint });
                 }
             }
+            else
+                result.Directory = directory; // a directory holding no archive yet is taken as given
             return result;
         }
 

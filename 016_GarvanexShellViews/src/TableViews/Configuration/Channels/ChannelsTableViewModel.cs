@@ -29,9 +29,9 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                 GetIsVisible = x => x.ItemType == ResourceType.DeviceChannel,
                 ComposeText = count => string.Format(Properties.Resources.ChannelsTableViewModel_Filters_Channel_Format, count),
             });
-            // The replication filter exists only when the VerifyVaServer feature is present,
+            // The replication filter exists only when the Replication feature is present,
             // matching the create-replication action.
-            if (Globals.Features.Contains(Feature.VerifyVaServer))
+            if (Globals.Features.Contains(Feature.Replication))
             {
                 Filters.Add(new TableFilter<ChannelsTableItem>
                 {
@@ -100,7 +100,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
             if (!Globals.CurrentSession.IsOrganizationMode)
             {
                 AddDefaultDeleteAction();
-                if (Globals.Features.Contains(Feature.VerifyVaServer))
+                if (Globals.Features.Contains(Feature.Replication))
                 {
                     Actions.Add(new UserAction(ExecuteCreateReplicationCommand, CanExecuteCreateReplicationCommand)
                     {
@@ -310,6 +310,9 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Channels
                 CSObjectTypes.DeviceChannelGroup,
                 CSObjectTypes.Device,
                 CSObjectTypes.RecordingConfig,
+                // Assigning a recording config checks its profile or schedule from the cache.
+                CSObjectTypes.RecordingProfile,
+                CSObjectTypes.RecordingSchedule,
                 CSObjectTypes.Layout,
                 CSObjectTypes.LayoutTemplate,
                 CSObjectTypes.Resource,
