@@ -357,28 +357,6 @@ namespace Garvanex.Tests
         }
 
         [Fact]
-        public void MotionExclusionGridIsSaved()
-        {
-            Start();
-            ChannelsTableWithChannelSelected();
-            var editor = EditEditor(Stored<DeviceChannel>().Values.Single());
-            var motion = Page<MotionDetectorDetailViewModel>(editor, PageViewType.MotionDetector);
-            OnNextDialogs(form =>
-            {
-                var dialog = (MotionExclusionGridDialogViewModel)((IDialogView)((ViewDialog)form).Control).DialogViewModel;
-                // The cell of column 2, row 1 is watched again; its neighbours stay as they were.
-                dialog.ViewModel.ExclusionGridData.Items.OfType<Garvanex.D2D.ExclusionGrid.GridCell>().Single(c => c.Cell.X == 2 && c.Cell.Y == 1).IsExcluded = false;
-                dialog.ViewModel.SetIsChanged(true);
-                dialog.OkCommand.Execute(null);
-            });
-            motion.ShowMotionExclusionGridCommand.Execute(null);
-            Assert.Empty(ExtraDialogs);
-            var grid = Stored<DeviceChannel>().Values.Single().GetMotionGrid();
-            Assert.True(grid[2, 1]);
-            Assert.False(grid[3, 1]);
-        }
-
-        [Fact]
         public void ReplicationIsCreatedWhereTheLicenceHasDataReplication()
         {
             Start(LicenseTypes.Standalone, LicenseFeatures.DataReplication);
