@@ -14,6 +14,7 @@ using Garvanex.Shell.Views.Common;
 using Garvanex.Shell.Views.DetailViews;
 using Garvanex.Shell.Views.DetailViews.Channel;
 using Garvanex.Shell.Views.DetailViews.DigitalCertificate;
+using Garvanex.Shell.Views.DetailViews.Storage;
 using Garvanex.Shell.Views.TableViews;
 using Garvanex.Shell.Views.TableViews.Configuration.Channels;
 using Garvanex.Shell.Views.TableViews.Configuration.Devices;
@@ -26,7 +27,8 @@ namespace Garvanex.Tests
 {
     /// <summary>
     /// The console's configuration views (servers, networks, organizations, certificates, devices,
-    /// channels, shared channels) through their view models as the console joins them.
+    /// channels, recording directories, recording configs, channel groups, replications, shared channels)
+    /// through their view models as the console joins them.
     /// </summary>
     [Collection("Central server")]
     public class ConfigurationViewsTests : IDisposable
@@ -542,6 +544,102 @@ namespace Garvanex.Tests
             import.OkCommand.Execute(null);
             Assert.Single(texts);
             Assert.False(import.Result.IsSuccess);
+        }
+
+        /// <summary>Selects the channel of a new device in a loaded channels table.</summary>
+        private ChannelsTableViewModel ChannelsTableWithChannelSelected()
+        {
+            CreateDevice("Camera A", "127.0.0.1");
+            var table = new ChannelsTableViewModel();
+            Load(table);
+            table.SetSelectedItems(table.Items.Where(x => x.ItemType == ResourceType.DeviceChannel).ToList());
+            return table;
+        }
+
+        [Fact]
+        public void LocalRecordingDirectoryWithSizeQuotaIsAdded()
+        {
+            Start();
+            var editor = EditEditor(Stored<Server>()[101]);
+            var storage = Page<Garvanex.Shell.Views.DetailViews.Server.StorageViewModel>(editor, PageViewType.Storage);
+            // The directory the server records into (on this machine).
+            var path = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "garvanex-recordings-" + Guid.NewGuid().ToString("N"))).FullName;
+            var shown = OnNextDialogs(form =>
+            {
+                var dialog = (StorageDialogViewModel)((IDialogView)((ViewDialog)form).Control).DialogViewModel;
+                var directories = (DirectoriesPageViewModel)dialog.MultiPageViewModel.Pages[0];
+                // The server's disks, with their sizes, are offered for a new local directory.
+                Assert.Contains(directories.TableViewModel.GetAvailableLocalDirectores(), x => x.TotalSpaceMB > 0);
+                directories.TableViewModel.CreateLocalDirectoryCommand.Execute(null);
+                var directory = directories.EditorViewModel;
+                directory.Path.Value = path;
+                directory.QuotaGB.Value = 50d;
+                directory.ApplyCommand.Execute(null);
+                Assert.Contains(directories.TableViewModel.Items, x => x.Directory.Path == path);
+                dialog.OkCommand.Execute(null);
+            });
+            storage.OpenStoragePropertiesCommand.Execute(null);
+            Assert.Empty(ExtraDialogs);
+            Assert.Single(shown);
+            Apply(editor);
+
+            var stored = Stored<StorageDirectory>().Values.Single(x => x.Path == path);
+            Assert.Equal(101, stored.ServerId);
+            Assert.Equal(50 * 1024, stored.QuotaSpace);
+        }
+
+        [Fact]
+        public void RecordingConfigIsAssignedToAChannel()
+        {
+            Start();
+            var table = ChannelsTableWithChannelSelected();
+            var config = Stored<RecordingConfig>().Values.First();
+            OnNextDialogs(Accept<object>(x => ((dynamic)x).Current = ((IEnumerable<IResource>)((dynamic)x).Items).First(r => r.Id == config.Id)));
+            Run(table.Actions.First(x => x.Text == Shell.Properties.Resources.ChannelsTableViewModel_Actions_AssignRecordingConfig_Text));
+            Assert.Empty(ExtraDialogs);
+            Assert.Equal(config.Id, Stored<DeviceChannel>().Values.Single().RecordingGroupId);
+        }
+
+        [Fact]
+        public void ChannelGroupIsCreatedAndTheChannelAdded()
+        {
+            Start();
+            var table = ChannelsTableWithChannelSelected();
+            var channel = Stored<DeviceChannel>().Values.Single();
+            var shown = OnNextDialogs(form =>
+            {
+                var group = (BaseObjectViewModel)((IView)((ViewDialog)form).Control).ViewModel;
+                Page<dynamic>(group, PageViewType.Details).Title = "Entrances";
+                Apply(group);
+                ((DialogViewModel)((IDialogView)((ViewDialog)form).Control).DialogViewModel).Close(true);
+            });
+            Run(table.Actions.First(x => x.Text == Shell.Properties.Resources.ChannelsTableViewModel_Actions_CreateGroup_Text));
+            Assert.Empty(ExtraDialogs);
+            var created = Stored<DeviceChannelGroup>().Values.Single(x => x.Title == "Entrances");
+
+            Load(table);
+            table.SetSelectedItems(table.Items.Where(x => x.Resource.Id == channel.Id).ToList());
+            OnNextDialogs(form =>
+            {
+                var selector = (AddToGroupSelectorViewModel)((IDialogView)((ViewDialog)form).Control).DialogViewModel;
+                selector.SetSelectedItems(selector.Items.Where(g => g.Id == created.Id).ToList());
+                selector.ExecuteOkCommand();
+            });
+            Run(table.Actions.First(x => x.Text == Shell.Properties.Resources.ResourceTableViewModel_Actions_AssignGroup));
+            Assert.Empty(ExtraDialogs);
+            Assert.Contains(Stored<Relation>().Values, r => r.ParentId == created.Id && r.ChildId == channel.Id);
+        }
+
+        [Fact]
+        public void ReplicationIsCreatedWhereTheLicenceHasDataReplication()
+        {
+            Start(LicenseTypes.Standalone, LicenseFeatures.DataReplication);
+            var table = ChannelsTableWithChannelSelected();
+            var channel = Stored<DeviceChannel>().Values.Single();
+            Run(table.Actions.First(x => x.Text == Shell.Properties.Resources.ChannelsTableViewModel_Actions_CreateReplication_Text));
+            Assert.Empty(ExtraDialogs);
+            var replica = Stored<DeviceChannel>().Values.Single(x => x.ReplicationChannelId == channel.Id);
+            Assert.NotEqual(channel.ParentId, replica.ParentId);
         }
     }
 }
