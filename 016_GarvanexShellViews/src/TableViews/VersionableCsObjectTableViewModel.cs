@@ -60,6 +60,27 @@ namespace Garvanex.Shell.Views.TableViews
 			return ua;
 		}
 
+		/// <summary>
+		/// Adds the default Create action for objects of type TObject; the new object goes into the
+		/// group of the current context (see NewResourceContext).
+		/// </summary>
+		protected void AddDefaultCreateAction<TObject>() where TObject : ICSObject
+		{
+			CsObjectInfo info = Garvanex.Shell.Data.ServerModelHelpers.GetCsObjectInfo(typeof(TObject));
+			Actions.Add(new UserAction(() => ProcessResult(Common.Utils.CreateResource<TObject>(NewResourceContext())))
+			{
+				Restrictions = { new ObjectTypesRestriction(info.CsObjectType) },
+				Text = info.NewItemCommandTitle,
+				ActionType = UserActionType.Create,
+				IsDefault = true
+			});
+		}
+
+		protected virtual ResourceContext NewResourceContext()
+		{
+			return new ResourceContext { ParentGroup = Context.ParentGroup };
+		}
+
 		protected virtual bool CanExecuteDeleteSelectedCommand()
 		{
 			if (SelectedCount > 0)

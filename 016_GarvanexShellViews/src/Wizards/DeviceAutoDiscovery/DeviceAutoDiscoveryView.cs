@@ -1,7 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
-using Garvanex.Controls.Controls;
-using Garvanex.Infrastructure.Bindings;
 using Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery.Grids;
 using Garvanex.Views.Grids;
 
@@ -11,17 +8,11 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery
     /// The device discovery dialog: the devices the server found, with their model, address,
     /// login and channel count, and the buttons that search again, add the chosen devices or close.
     /// </summary>
-    public class DeviceAutoDiscoveryView : GarvanexXtraView, IDialogView
+    public class DeviceAutoDiscoveryView : AutoDiscoveryView
     {
-        private FoundDevicesTableView _table;
-        private FlowLayoutPanel _buttons;
-        private GarvanexSimpleButton _searchButton;
-        private GarvanexSimpleButton _addButton;
-        private GarvanexSimpleButton _cancelButton;
-
         public DeviceAutoDiscoveryView()
+            : base(new FoundDevicesTableView(), "DeviceAutoDiscoveryView", new Size(760, 420))
         {
-            InitializeComponent();
             ViewModelType = typeof(DeviceAutoDiscoveryViewModel);
             ViewModel = new DeviceAutoDiscoveryViewModel();
         }
@@ -32,63 +23,10 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery
             set { base.ViewModel = value; }
         }
 
-        public IDialogViewModel DialogViewModel
-        {
-            get { return ViewModel; }
-        }
-
-        public IButtonControl AcceptButton
-        {
-            get { return _addButton; }
-        }
-
-        public IButtonControl CancelButton
-        {
-            get { return _cancelButton; }
-        }
-
         protected override void BindViewModel()
         {
             var viewModel = ViewModel;
-            _table.ViewModel = viewModel.TableViewModel;
-            ControlBindings.AddCommandBinding(_searchButton, viewModel.StartScanCommand);
-            ControlBindings.AddCommandBinding(_addButton, viewModel.AddCommand);
-            ControlBindings.AddCommandBinding(_cancelButton, viewModel.CancelCommand);
-        }
-
-        protected override void UnbindViewModel()
-        {
-            _table.ViewModel = null;
-            ControlBindings.Clear();
-        }
-
-        private void InitializeComponent()
-        {
-            _table = new FoundDevicesTableView();
-            _buttons = new FlowLayoutPanel();
-            _searchButton = new GarvanexSimpleButton { Name = "_searchButton", Text = "Search again", Width = 110 };
-            _addButton = new GarvanexSimpleButton { Name = "_addButton", Text = "Add", Width = 90 };
-            _cancelButton = new GarvanexSimpleButton { Name = "_cancelButton", Text = "Close", Width = 90 };
-            _buttons.SuspendLayout();
-            SuspendLayout();
-
-            _table.Dock = DockStyle.Fill;
-            _table.Name = "_table";
-            _buttons.Controls.Add(_cancelButton);
-            _buttons.Controls.Add(_addButton);
-            _buttons.Controls.Add(_searchButton);
-            _buttons.Dock = DockStyle.Bottom;
-            _buttons.FlowDirection = FlowDirection.RightToLeft;
-            _buttons.Height = 36;
-            _buttons.Name = "_buttons";
-
-            Controls.Add(_table);
-            Controls.Add(_buttons);
-            Name = "DeviceAutoDiscoveryView";
-            Size = new Size(760, 420);
-
-            _buttons.ResumeLayout(false);
-            ResumeLayout(false);
+            Bind(viewModel.TableViewModel, viewModel.StartScanCommand, viewModel.AddCommand, viewModel.CancelCommand);
         }
 
         private class FoundDevicesTableView : TableView
