@@ -627,7 +627,14 @@ namespace DevExpress.XtraGrid.Views.Base
         private string GetDisplayText(GridColumn column, object value)
         {
             string text;
-            if (column.ColumnEdit != null) text = column.ColumnEdit.GetDisplayText(!string.IsNullOrEmpty(column.DisplayFormat.FormatString) ? column.DisplayFormat : null, value);
+            // A custom format provider with no format string formats the value itself, as string.Format(provider, "{0}", value) does.
+            var custom = string.IsNullOrEmpty(column.DisplayFormat.FormatString) && column.DisplayFormat.Format != null ? column.DisplayFormat.Format.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter : null;
+            if (custom != null && value != null && !(value is DBNull))
+            {
+                text = custom.Format(null, value, column.DisplayFormat.Format);
+                if (column.ColumnEdit != null) text = column.ColumnEdit.RaiseCustomDisplayText(value, text);
+            }
+            else if (column.ColumnEdit != null) text = column.ColumnEdit.GetDisplayText(!string.IsNullOrEmpty(column.DisplayFormat.FormatString) ? column.DisplayFormat : null, value);
             else text = column.DisplayFormat.GetDisplayText(value);
             return text ?? string.Empty;
         }
@@ -913,6 +920,13 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (DataGridViewColumn tableColumn in GridControl.Table.Columns)
             {
                 var column = tableColumn.Tag as GridColumn;
+                // A column that draws HTML markup is as wide as its drawn text and images, not as the markup.
+                var texts = column != null && tableColumn is DataGridViewTextBoxColumn && column.ColumnEdit != null && column.ColumnEdit.AllowHtmlDraw == DefaultBoolean.True
+                    ? Enumerable.Range(0, RowCount).Select(i => GetRowCellDisplayText(i, column)).ToList() : new List<string>();
+                Font font = tableColumn.InheritedStyle.Font ?? GridControl.Table.Font;
+                if (texts.Any(text => text.IndexOf('<') >= 0))
+                    tableColumn.Width = texts.Select(text => GridTable.DrawHtml(null, column, text, font, Color.Empty, Rectangle.Empty))
+                        .Concat(new[] { TextRenderer.MeasureText(tableColumn.HeaderText ?? string.Empty, font).Width + 8, tableColumn.MinimumWidth }).Max();
                 if (column != null) column.SetWidthFromTable(tableColumn.Width);
             }
         }
@@ -932,7 +946,8 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void ExportToText(string filePath, string separator)
         {
             var lines = new List<string>();
-            IList<GridColumn> columns = VisibleColumns;
+            // Columns marked not printable (the picture columns) are left out of exports.
+            IList<GridColumn> columns = VisibleColumns.Where(c => c.OptionsColumn.Printable != DefaultBoolean.False).ToList();
             lines.Add(string.Join(separator, columns.Select(c => c.GetCaption())));
             for (int i = 0; i < RowCount; i++)
             {
