@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Garvanex.Controls.BaseUserControls;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.UserControls;
@@ -72,6 +73,11 @@ namespace Garvanex.Shell.Views.DetailViews.Shared
             _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             _table.Controls.Add(control, 0, _table.RowCount++);
             control.Dock = DockStyle.Fill;
+            // These pages give their fields no description, so the description line stays hidden.
+            var label = control as DetailedLabel;
+            if (label != null) label.IsDescriptionVisible = false;
+            var checkBox = control as DetailedCheckbox;
+            if (checkBox != null) checkBox.IsDescriptionVisible = false;
             return control;
         }
     }
