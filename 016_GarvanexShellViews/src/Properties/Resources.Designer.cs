@@ -8772,6 +8772,15 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Data overlay....
+        /// </summary>
+        public static string MotionDetectorDetailView_DataOverlay_Text {
+            get {
+                return ResourceManager.GetString("MotionDetectorDetailView_DataOverlay_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Administration profile.
         /// </summary>
         public static string GarvanexObjectView_GetDefaultViewInfo_AdministrationProfile {

@@ -8,7 +8,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
 {
     /// <summary>
     /// The channel's Motion detector page: the mode, its sensitivity and frame interval, the
-    /// stream analysed and the button that opens the exclusion grid.
+    /// stream analysed and the buttons that open the exclusion grid and the data overlay.
     /// </summary>
     public class MotionDetectorDetailView : SimpleDetailPageView
     {
@@ -17,6 +17,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
         private readonly GarvanexTextBox _interval;
         private readonly GarvanexCheckBox _useLowResolutionStream;
         private readonly GarvanexSimpleButton _exclusionGrid;
+        private readonly GarvanexSimpleButton _dataOverlay;
 
         public MotionDetectorDetailView()
         {
@@ -25,6 +26,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             _interval = AddTextBox(Resources.MotionDetectorDetailView_Interval_Caption);
             _useLowResolutionStream = AddCheckBox(Resources.MotionDetectorDetailView_UseLowResolutionStream_Caption);
             _exclusionGrid = AddButton(Resources.MotionDetectorDetailView_ExclusionGrid_Text);
+            _dataOverlay = AddButton(Resources.MotionDetectorDetailView_DataOverlay_Text);
         }
 
         protected override void OnBindViewModel()
@@ -37,6 +39,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             ControlBindings.AddBinding(_interval.TextEdit, x => x.EditValue, vm, x => x.Interval);
             ControlBindings.AddBinding(_useLowResolutionStream.CheckEdit, x => x.Checked, vm, x => x.IsUseLowResolutionStream);
             ControlBindings.AddCommandBinding(_exclusionGrid, vm.ShowMotionExclusionGridCommand);
+            ControlBindings.AddCommandBinding(_dataOverlay, vm.ShowDataOverlayCommand);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -33,6 +34,7 @@ namespace Garvanex.Shell
 
                 ICommand command = ShowMotionExclusionGridCommand = new HardCommand(ExecuteShowMotionExclusionGridCommand, CanExecuteShowMotionExclusionGridCommand);
                 RegisterCommand(command);
+                RegisterCommand(ShowDataOverlayCommand = new HardCommand(ExecuteShowDataOverlayCommand));
 
                 TrackChanges(() => _mode);
                 TrackChanges(() => _interval);
@@ -120,6 +122,83 @@ namespace Garvanex.Shell
                 return ParentViewModel.ApplyChanges(true);
             }
 
+            /// <summary>
+            /// Opens the data overlay editor over the channel's video with the portals stored for the
+            /// channel; its OK or Apply saves them at once, apart from the page's own changes.
+            /// </summary>
+            private void ExecuteShowDataOverlayCommand()
+            {
+                if (!VideoHostManager.CheckVideoRendererCreation())
+                {
+                    DialogUtils.ShowError(
+                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureMessage,
+                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureHeader,
+                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureCaption);
+                    return;
+                }
+
+                using (var source = new VideoSource())
+                {
+                    string host, login, password;
+                    Globals.CurrentSession.Connection.GetConnectionInfo(out host, out login, out password);
+                    var result = source.Connect(host, login, password, _resource.Id, SubstreamMode.Mainstream);
+                    if (result != 0)
+                        DialogUtils.ShowWarning(CSException.GetErrorMessage(result));
+
+                    Editors.DataOverlayViewModel viewModel = null;
+                    viewModel = new Editors.DataOverlayViewModel(source,
+                        () => SaveDataOverlay(viewModel.VideoOverlayData),
+                        () => viewModel.VideoOverlayData = new Garvanex.D2D.VideoOverlay.VideoOverlayData())
+                    {
+                        VideoOverlayItemTypes = { Garvanex.D2D.VideoOverlay.VideoOverlayItemType.Portal },
+                        VideoOverlayData = LoadDataOverlay()
+                    };
+                    DialogUtils.ShowDialogView(new Editors.DataOverlayView { ViewModel = new Editors.DataOverlayDialogViewModel(viewModel) }, null);
+                }
+            }
+
+            /// <summary>The portals over the channel's video, each stored as a MapItem of the channel.</summary>
+            private List<CentralServer.MapItem> ReadDataOverlayItems()
+            {
+                var request = new ObjectRequestEx { RequestType = ObjectRequestEx.Type.ByResources, Resources = { (DeviceChannel)_resource } };
+                return Globals.CurrentSession.DataManager.GetObjects(request).GetCsObjects<CentralServer.MapItem>()
+                    .Where(x => x.ResourceId == _resource.Id && x.Type == (int)Garvanex.D2D.VideoOverlay.VideoOverlayItemType.Portal).ToList();
+            }
+
+            private Garvanex.D2D.VideoOverlay.VideoOverlayData LoadDataOverlay()
+            {
+                var data = new Garvanex.D2D.VideoOverlay.VideoOverlayData();
+                foreach (var item in ReadDataOverlayItems())
+                {
+                    var portal = new Editors.GarvanexPortal { SceneData = data, LinkedResourceId = item.LinkedResourceId };
+                    portal.SetUiData(item.UIData);
+                    data.Items.Add(portal);
+                }
+                return data;
+            }
+
+            /// <summary>Replaces the channel's stored portals by the edited ones in one update.</summary>
+            private bool SaveDataOverlay(Garvanex.D2D.VideoOverlay.VideoOverlayData data)
+            {
+                var request = new UpdateRequest();
+                foreach (var item in ReadDataOverlayItems())
+                    request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Delete, item));
+                foreach (var portal in data.Items.OfType<Editors.GarvanexPortal>())
+                {
+                    var item = new CentralServer.MapItem
+                    {
+                        Id = Globals.CurrentSession.ObjectFactory.GetNextId(),
+                        ResourceId = _resource.Id,
+                        Type = (int)Garvanex.D2D.VideoOverlay.VideoOverlayItemType.Portal,
+                        LinkedResourceId = portal.LinkedResourceId,
+                        UIData = portal.GetUiData()
+                    };
+                    request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, item));
+                }
+                var result = Garvanex.Shell.Views.Common.Utils.UpdateObjects(request);
+                return result != null && result.ErrorCode == 0;
+            }
+
             private static class MotionGridHelper
             {
                 /// <summary>
@@ -164,6 +243,8 @@ namespace Garvanex.Shell
             }
 
             public ICommand ShowMotionExclusionGridCommand { get; private set; }
+
+            public ICommand ShowDataOverlayCommand { get; private set; }
 
             public MotionDetectorModes Mode
             {

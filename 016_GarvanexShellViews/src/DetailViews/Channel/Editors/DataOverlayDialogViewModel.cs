@@ -13,6 +13,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
         public DataOverlayDialogViewModel(DataOverlayViewModel viewModel)
         {
             ViewModel = viewModel;
+            Caption = Garvanex.Shell.Properties.Resources.MotionDetectorDetailView_DataOverlay_Text;
 
             var okCommand = new HardCommand(ExecuteOkCommand);
             OkCommand = okCommand;

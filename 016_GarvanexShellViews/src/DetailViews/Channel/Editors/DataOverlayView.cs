@@ -258,6 +258,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 					button.Name = "_add_" + itemType;
 					button.AutoSizeMode = LabelAutoSizeMode.Default;
 					button.Tag = itemType;
+					button.Text = itemType.ToString();
 					button.Size = button.CalcBestSize();
 					button.ScaleToContainer(this);
 					button.ApplyControlStyle();
@@ -365,7 +366,16 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 
 		private void DataOverlayViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			// New data (reset to defaults) replaces what the editor shows; the old selection goes
+			// with it.
+			if (e.PropertyName != "VideoOverlayData")
+				return;
 
+			using (Controller.Lock())
+			{
+				Controller.SelectedItems.Clear();
+				Controller.SetData(DataOverlayViewModel.VideoOverlayData);
+			}
 		}
 
 		private Bitmap GetBitmapForItem(VideoOverlayItemType itemType)

@@ -8,6 +8,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 	using Garvanex.D2D;
 	using Garvanex.D2D.VideoOverlay;
 	using Garvanex.Infrastructure.Annotations;
+	using Garvanex.Infrastructure.Serialization;
 	using Garvanex.Infrastructure.Ui;
 	using Garvanex.Shell.Properties;
 	using Resources = Garvanex.Shell.Properties.Resources;
@@ -91,6 +92,36 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 		{
 			// Created once on first use and then reused.
 			return _uiProperties ?? (_uiProperties = new GarvanexPortalUiProperties(this));
+		}
+
+		/// <summary>
+		/// The portal as its MapItem's UIData stores it: location and size relative to the scene,
+		/// colour and opacity.
+		/// </summary>
+		public string GetUiData()
+		{
+			return new GarvanexPortalUiData
+			{
+				RelativeLocation = new PointF(RelativeLocation.X, RelativeLocation.Y),
+				RelativeSize = new SizeF(RelativeSize.Width, RelativeSize.Height),
+				Color = ColorTranslator.ToHtml(global::System.Drawing.Color.FromArgb(Color.R, Color.G, Color.B)),
+				Opacity = Color.A
+			}.SerializeXml();
+		}
+
+		/// <summary>False, with the portal left as it was, when the text holds no stored portal.</summary>
+		public bool SetUiData(string xml)
+		{
+			GarvanexPortalUiData data;
+			if (!xml.TryDeserializeXml(out data))
+				return false;
+
+			// The size first, since the location is clamped against it.
+			RelativeSize = new SharpDX.Size2F(data.RelativeSize.Width, data.RelativeSize.Height);
+			RelativeLocation = new SharpDX.Vector2(data.RelativeLocation.X, data.RelativeLocation.Y);
+			var color = ColorTranslator.FromHtml(data.Color);
+			Color = new SharpDX.Color(color.R, color.G, color.B, data.Opacity);
+			return true;
 		}
 
 		private class GarvanexPortalUiProperties : UiProperties<GarvanexPortal>
@@ -195,6 +226,20 @@ namespace Garvanex.Shell.Views.DetailViews.Channel.Editors
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// A portal as stored in the UIData of its MapItem.
+	/// </summary>
+	public class GarvanexPortalUiData
+	{
+		public PointF RelativeLocation;
+
+		public SizeF RelativeSize;
+
+		public string Color;
+
+		public byte Opacity;
 	}
 
 	/// <summary>
