@@ -825,7 +825,7 @@ namespace CentralServer
             }
         }
 
-        /// <summary>Removes an object with the relations and permissions that refer to it.</summary>
+        /// <summary>Removes an object with the relations and permissions that refer to it and the map items it owns.</summary>
         private void Remove(Store store, SessionState session, CSObject obj)
         {
             var kind = store.Kind(obj.ObjectType);
@@ -843,6 +843,9 @@ namespace CentralServer
             foreach (var permission in store.Kind(CSObjectTypes.Permission).Values.Select(x => (Permission)x.Object)
                          .Where(x => x.ResourceId == obj.Id || x.RecipientId == obj.Id).ToList())
                 Remove(store, session, permission);
+            foreach (var item in store.Kind(CSObjectTypes.MapItem).Values.Select(x => (MapItem)x.Object)
+                         .Where(x => x.ResourceId == obj.Id).ToList())
+                Remove(store, session, item);
         }
 
         #endregion
