@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
@@ -18,7 +15,7 @@ namespace Garvanex.Tests
     /// archive-download and central-server stand-ins.
     /// </summary>
     [Collection("Central server")]
-    public class ArchiveBackupTests
+    public class ArchiveBackupTests : IDisposable
     {
         private readonly string _folder;
 
@@ -134,61 +131,22 @@ namespace Garvanex.Tests
             Assert.True(tracks.IsValid);
         }
 
-        /// <summary>
-        /// The wizard's thread as the tests run it: what the wizard posts to its thread waits here until
-        /// <see cref="Pump"/> runs it. (Mono's Windows Forms context sends every post to the thread that
-        /// made the first one, which in the test host is another test's thread that nobody pumps.)
-        /// </summary>
-        private sealed class WizardThreadContext : SynchronizationContext
+        private UiThreadContext _wizardThread;
+
+        public void Dispose()
         {
-            private readonly ConcurrentQueue<System.Action> _queue = new ConcurrentQueue<System.Action>();
-            private readonly int _thread = Thread.CurrentThread.ManagedThreadId;
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                _queue.Enqueue(() => d(state));
-            }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (Thread.CurrentThread.ManagedThreadId == _thread)
-                {
-                    d(state);
-                    return;
-                }
-                using (var done = new ManualResetEventSlim())
-                {
-                    _queue.Enqueue(() => { try { d(state); } finally { done.Set(); } });
-                    done.Wait();
-                }
-            }
-
-            public void Run()
-            {
-                System.Action action;
-                while (_queue.TryDequeue(out action))
-                    action();
-            }
+            _wizardThread?.Dispose();
         }
 
-        private WizardThreadContext _wizardThread;
-
         /// <summary>Runs the wizard's work on this thread until <paramref name="done"/> holds.</summary>
-        private void Pump(Func<bool> done)
+        private static void Pump(Func<bool> done)
         {
-            var watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "The wizard did not finish.");
-                _wizardThread.Run();
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            Assert.True(UiThreadContext.Pump(done, 60), "The wizard did not finish.");
         }
 
         private BackupRestoreViewModel NewWizard(FlowKind flowKind)
         {
-            SynchronizationContext.SetSynchronizationContext(_wizardThread = new WizardThreadContext());
+            _wizardThread = new UiThreadContext();
             return new BackupRestoreViewModel(flowKind);
         }
 
@@ -251,8 +209,6 @@ namespace Garvanex.Tests
             using (var form = new Form { Controls = { view } })
             {
                 form.Show();
-                // Making a form puts Windows Forms' own context on this thread again.
-                SynchronizationContext.SetSynchronizationContext(_wizardThread);
                 wizard.Backup.Filename = Path.Combine(notAFolder, "backup.lxb");
                 wizard.ExecuteNextCommand();
                 Pump(() => wizard.FlowKind == FlowKind.BackupFailed || wizard.CurrentStepIndex == 2);

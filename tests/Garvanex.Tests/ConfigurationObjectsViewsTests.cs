@@ -35,9 +35,9 @@ namespace Garvanex.Tests
     [Collection("Central server")]
     public class ConfigurationObjectsViewsTests : IDisposable
     {
-        private readonly ConsoleTestSession _session;
+        private ConsoleTestSession _session;
 
-        public ConfigurationObjectsViewsTests()
+        private void Start()
         {
             _session = new ConsoleTestSession();
             // What ConsoleApplication reads right after the session starts.
@@ -49,7 +49,7 @@ namespace Garvanex.Tests
 
         public void Dispose()
         {
-            _session.Dispose();
+            _session?.Dispose();
         }
 
         /// <summary>
@@ -134,6 +134,7 @@ namespace Garvanex.Tests
         [Fact]
         public void RecordingScheduleWithWeekItemAndConfigUsingItAreCreated()
         {
+            Start();
             var profile = Globals.CurrentSession.DataReader.GetData<RecordingProfile>().Values.First(x => x.Title == "Continuous recording");
 
             var scheduleDialog = Open(CSObjectTypes.RecordingSchedule);
@@ -172,6 +173,7 @@ namespace Garvanex.Tests
         [Fact]
         public void UserIsCreatedWithPasswordGroupMembershipAndAdministrationProfile()
         {
+            Start();
             var groupDialog = Open(CSObjectTypes.UserGroup);
             Page<IcsObjectGroupDetailPageViewModel<UserGroup>>(groupDialog, PageViewType.Details).Title = "Operators";
             Assert.True(groupDialog.ApplyChanges(false));
@@ -201,6 +203,7 @@ namespace Garvanex.Tests
         [Fact]
         public void MapImageIsUploadedWithinLimitsAndPlacedItemsAreSaved()
         {
+            Start();
             License(LicenseFeatures.Maps);
             var dialog = Open(CSObjectTypes.Map);
             var details = Page<MapDetailViewModel>(dialog, PageViewType.Details);
@@ -259,6 +262,7 @@ namespace Garvanex.Tests
         [Fact]
         public void LayoutsTemplatesButtonsWallsVisualGroupsClustersAndExternalServicesAreCreated()
         {
+            Start();
             License((LicenseFeatures)0x1FF);
             var layout = CreateTitled<Layout>(CSObjectTypes.Layout, "Lobby");
             CreateTitled<LayoutTemplate>(CSObjectTypes.LayoutTemplate, "Two by two");
@@ -280,6 +284,7 @@ namespace Garvanex.Tests
         [Fact]
         public void DeleteFromTableAsksFirstAndNamesTheDependents()
         {
+            Start();
             License(LicenseFeatures.Maps);
             var request = new UpdateRequest();
             request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new Map { Id = -1, Title = "Basement" }));
@@ -291,9 +296,6 @@ namespace Garvanex.Tests
             var view = (IView)Activator.CreateInstance(ViewType.Maps.GetEnumAttributes<ViewAttribute>().Single().ViewType);
             var table = (Garvanex.Shell.Views.TableViews.Configuration.Maps.MapsTableViewModel)view.ViewModel;
             table.Context = new TableViewContext(new List<string>());
-            // The table's loads continue on pool threads: no window's message loop runs here.
-            var context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             table.Refresh();
             Pump(() => table.Items.Any(x => x.Id == map.Id));
             table.SetSelectedItems(table.Items.Where(x => x.Id == map.Id).ToList());
@@ -303,7 +305,6 @@ namespace Garvanex.Tests
                 Assert.Equal(2, dialogs.Messages.Count);
                 Assert.Contains("MapItem " + item.Id, dialogs.Details);
             }
-            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Assert.DoesNotContain(map.Id, Stored<Map>().Keys);
             Assert.DoesNotContain(item.Id, Stored<MapItem>().Keys);
         }
@@ -322,6 +323,7 @@ namespace Garvanex.Tests
         [Fact]
         public void PosProfileMapsFieldsTestsItsDataAndADataSourceUsesIt()
         {
+            Start();
             License((LicenseFeatures)0x1FF);
             var profileView = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(CSObjectTypes.DataSourceProfile).DefaultViewType);
             var profileDialog = (DataSourceProfileDialogViewModel)profileView.ViewModel;

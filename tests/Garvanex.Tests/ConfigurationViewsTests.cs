@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
@@ -34,7 +33,6 @@ namespace Garvanex.Tests
     public class ConfigurationViewsTests : IDisposable
     {
         private ConsoleTestSession _session;
-        private static TestThreadContext _context;
         private IDisposable _connectionRef;
         private EventHandler<DialogUtils.DialogShowingEventArgs> _dialogHandler;
         private readonly List<string> ExtraDialogs = new List<string>();
@@ -59,7 +57,6 @@ namespace Garvanex.Tests
             {
                 // The licence is read when the session starts, as after a login.
                 LocalServer.SetLicense(type, features, channels);
-                Globals.Reset();
                 Globals.StartSession(_session.Connection);
             }
             // As Program.Main and ConsoleApplication set up the console around the session.
@@ -67,10 +64,6 @@ namespace Garvanex.Tests
             ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
             ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
             Globals.CurrentSession.DataReader.GetData<Resource>();
-            _context = new TestThreadContext();
-            SynchronizationContext.SetSynchronizationContext(_context);
-            // The console's UI context, which Globals.Reset took from this thread.
-            typeof(Globals).GetProperty("SynchronizationContext").SetValue(null, _context);
         }
 
         /// <summary>OK in the editor: the changes go to the server, or the reasons they cannot.</summary>
@@ -82,72 +75,9 @@ namespace Garvanex.Tests
             Assert.True(applied);
         }
 
-        /// <summary>
-        /// The UI context of the test's thread. Mono's WinForms context posts through one control of
-        /// whichever thread made the first such context, so work posted by awaits is queued here
-        /// and run by Pump.
-        /// </summary>
-        private sealed class TestThreadContext : SynchronizationContext
-        {
-            private readonly System.Collections.Concurrent.ConcurrentQueue<System.Action> _queue = new System.Collections.Concurrent.ConcurrentQueue<System.Action>();
-            private readonly Thread _thread = Thread.CurrentThread;
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                _queue.Enqueue(() => d(state));
-            }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (Thread.CurrentThread == _thread)
-                {
-                    d(state);
-                    return;
-                }
-                using (var done = new ManualResetEventSlim())
-                {
-                    _queue.Enqueue(() => { d(state); done.Set(); });
-                    done.Wait();
-                }
-            }
-
-            public override SynchronizationContext CreateCopy()
-            {
-                return this;
-            }
-
-            public void Run()
-            {
-                System.Action action;
-                while (_queue.TryDequeue(out action))
-                    action();
-            }
-        }
-
-        /// <summary>
-        /// Puts the console's context back on the thread (a modal dialog's loop leaves Mono's
-        /// WinForms context behind it).
-        /// </summary>
-        private static void OnConsoleThread()
-        {
-            if (_context != null)
-                SynchronizationContext.SetSynchronizationContext(_context);
-        }
-
-        /// <summary>Lets the console's thread do its pending work, as its message loop would.</summary>
-        private static void Pump()
-        {
-            OnConsoleThread();
-            if (_context != null)
-                _context.Run();
-            Application.DoEvents();
-            OnConsoleThread();
-        }
-
         /// <summary>Opens the editor the console opens for a new object of type T.</summary>
         private static BaseObjectViewModel CreateEditor<T>()
         {
-            OnConsoleThread();
             var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(typeof(T)).DefaultViewType);
             var editor = ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor;
             editor.Context = new ResourceContext();
@@ -158,7 +88,6 @@ namespace Garvanex.Tests
         /// <summary>Opens the editor the console opens for a stored object.</summary>
         private static BaseObjectViewModel EditEditor(ICSObject csObject)
         {
-            OnConsoleThread();
             var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
             ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(csObject);
             return (BaseObjectViewModel)view.ViewModel;
@@ -234,14 +163,8 @@ namespace Garvanex.Tests
         private static void Load<T>(BaseTableViewModel<T> table) where T : class, ITableItem
         {
             table.Context = new TableViewContext(new List<string>());
-            OnConsoleThread();
             table.Refresh();
-            var until = DateTime.Now.AddSeconds(10);
-            while (table.IsUpdating && DateTime.Now < until)
-            {
-                Pump();
-                Thread.Sleep(20);
-            }
+            UiThreadContext.Pump(() => !table.IsUpdating, 10);
         }
 
         /// <summary>The objects of a type as the server holds them now, by id.</summary>
@@ -259,9 +182,8 @@ namespace Garvanex.Tests
         private static void Run(UserAction action)
         {
             Assert.True(action.CanExecute(null));
-            OnConsoleThread();
             action.Execute(null);
-            Pump();
+            Application.DoEvents();
         }
 
         private Device CreateDevice(string title, string host)
@@ -345,12 +267,7 @@ namespace Garvanex.Tests
             var texts = new List<string>();
             var shown = OnNextDialogs(Answer(DialogResult.Yes, texts), Answer(DialogResult.Yes, texts));
             Run(table.Actions.Single(x => x.ActionType == UserActionType.Delete));
-            var until = DateTime.Now.AddSeconds(5);
-            while (Stored<Device>().ContainsKey(device.Id) && DateTime.Now < until)
-            {
-                Pump();
-                Thread.Sleep(20);
-            }
+            UiThreadContext.Pump(() => !Stored<Device>().ContainsKey(device.Id), 5);
             Assert.Empty(ExtraDialogs);
             Assert.Equal(2, shown.Count);
             // First the dependents that go with the device (its channel, shown in a tree), then the count.
@@ -628,6 +545,28 @@ namespace Garvanex.Tests
             Run(table.Actions.First(x => x.Text == Shell.Properties.Resources.ResourceTableViewModel_Actions_AssignGroup));
             Assert.Empty(ExtraDialogs);
             Assert.Contains(Stored<Relation>().Values, r => r.ParentId == created.Id && r.ChildId == channel.Id);
+        }
+
+        [Fact]
+        public void MotionExclusionGridIsSaved()
+        {
+            Start();
+            ChannelsTableWithChannelSelected();
+            var editor = EditEditor(Stored<DeviceChannel>().Values.Single());
+            var motion = Page<MotionDetectorDetailViewModel>(editor, PageViewType.MotionDetector);
+            OnNextDialogs(form =>
+            {
+                var dialog = (MotionExclusionGridDialogViewModel)((IDialogView)((ViewDialog)form).Control).DialogViewModel;
+                // The cell of column 2, row 1 is watched again; its neighbours stay as they were.
+                dialog.ViewModel.ExclusionGridData.Items.OfType<Garvanex.D2D.ExclusionGrid.GridCell>().Single(c => c.Cell.X == 2 && c.Cell.Y == 1).IsExcluded = false;
+                dialog.ViewModel.SetIsChanged(true);
+                dialog.OkCommand.Execute(null);
+            });
+            motion.ShowMotionExclusionGridCommand.Execute(null);
+            Assert.Empty(ExtraDialogs);
+            var grid = Stored<DeviceChannel>().Values.Single().GetMotionGrid();
+            Assert.True(grid[2, 1]);
+            Assert.False(grid[3, 1]);
         }
 
         [Fact]

@@ -137,50 +137,16 @@ namespace Garvanex.Tests
             Assert.False(editor.TitleProperty.IsChanged);
         }
 
-        /// <summary>
-        /// The job thread's context: Mono's WindowsFormsSynchronizationContext hands every post to
-        /// the first thread of the process that made one, so posts are queued here and run by Pump.
-        /// </summary>
-        private sealed class JobContext : SynchronizationContext
-        {
-            private readonly Thread _owner = Thread.CurrentThread;
-            private readonly System.Collections.Concurrent.ConcurrentQueue<System.Action> _posted = new System.Collections.Concurrent.ConcurrentQueue<System.Action>();
-
-            public override void Post(SendOrPostCallback d, object state) { _posted.Enqueue(() => d(state)); }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (Thread.CurrentThread == _owner) { d(state); return; }
-                using (var done = new ManualResetEventSlim())
-                {
-                    _posted.Enqueue(() => { try { d(state); } finally { done.Set(); } });
-                    done.Wait();
-                }
-            }
-
-            public void RunPosted()
-            {
-                System.Action action;
-                while (_posted.TryDequeue(out action))
-                    action();
-            }
-        }
-
         /// <summary>Runs the job on a window thread of its own, in the session the login starts.</summary>
         private static void RunInSession(Action<ConsoleTestSession> job)
         {
             Exception error = null;
             var thread = new Thread(() =>
             {
-                WindowsFormsSynchronizationContext.AutoInstall = false;
                 try
                 {
                     using (var session = new ConsoleTestSession())
                     {
-                        var context = new JobContext();
-                        SynchronizationContext.SetSynchronizationContext(context);
-                        Application.Idle += (o, e) => context.RunPosted();
-                        typeof(Globals).GetProperty("SynchronizationContext").GetSetMethod(true).Invoke(null, new object[] { context });
                         Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
                         // As ConsoleApplication.RunInternal does after the login.
                         ServerModelHelpers.RelationTypes = session.Session.DataManager.Do(x => x.GetRelationTypes());
@@ -189,7 +155,6 @@ namespace Garvanex.Tests
                     }
                 }
                 catch (Exception e) { error = e; }
-                finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -215,12 +180,7 @@ namespace Garvanex.Tests
 
         private static void Pump(Func<bool> done)
         {
-            for (var end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-            {
-                ((JobContext)SynchronizationContext.Current).RunPosted();
-                Application.DoEvents();
-            }
-            Assert.True(done());
+            Assert.True(UiThreadContext.Pump(done));
         }
 
         private static T Find<T>(Control control) where T : Control

@@ -37,12 +37,10 @@ namespace Garvanex.Tests
     [Collection("Central server")]
     public class EventsActionsViewsTests : IDisposable
     {
-        private readonly ConsoleTestSession _session;
+        private ConsoleTestSession _session;
 
-        public EventsActionsViewsTests()
+        private void Start()
         {
-            // A fresh context of this thread, which the session takes for its posts.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             _session = new ConsoleTestSession();
             // Standalone gives the mail server, access-control and OPC features, EventsActions the
             // group; the session is started again, as at a login, to read that licence.
@@ -55,7 +53,7 @@ namespace Garvanex.Tests
 
         public void Dispose()
         {
-            _session.Dispose();
+            _session?.Dispose();
         }
 
         /// <summary>Opens the type's detail view as Utils.CreateCSObject/EditCSObject do.</summary>
@@ -165,6 +163,7 @@ namespace Garvanex.Tests
         [Fact]
         public void EachLicensedActionKindKeepsItsParameters()
         {
+            Start();
             RoundTrip<SendHttpRequestActionDetailViewModel>(ActionTypes.SendHttpRequest,
                 x => { x.Host = "127.0.0.1"; x.Port = 8080; x.Command = "/alarm?on=1"; x.User = "op"; x.IsSetPassword = true; x.Password = "pw"; },
                 x => { Assert.Equal("127.0.0.1", x.Host); Assert.Equal(8080, x.Port); Assert.Equal("/alarm?on=1", x.Command); Assert.Equal("op", x.User); });
@@ -203,6 +202,7 @@ namespace Garvanex.Tests
         [Fact]
         public void EachEventKindKeepsItsParameters()
         {
+            Start();
             var scheduled = Open<EventViewModel>(CSObjectTypes.Event);
             scheduled.EventType = EventTypes.DatabaseLogInScheduled;
             var times = Page<ScheduledEventDetailViewModel>(scheduled);
@@ -258,6 +258,7 @@ namespace Garvanex.Tests
         [Fact]
         public void ConditionsGlobalEventsCountersSchedulesAndMailServersAreSaved()
         {
+            Start();
             var condition = Open<BaseObjectViewModel>(CSObjectTypes.EventCondition);
             var state = Page<EventConditionDetailViewModel>(condition);
             state.Title = "Night mode";
@@ -311,6 +312,7 @@ namespace Garvanex.Tests
         [Fact]
         public void OpcClientIsCreatedAndWrittenTo()
         {
+            Start();
             var config = NewOpcClient("Plant OPC");
             Assert.Equal("Garvanex.Simulation.1", config.ProgId);
 
@@ -331,6 +333,7 @@ namespace Garvanex.Tests
         [Fact]
         public void AccessControlConfigsDoorsAndBolidOrionConfigsAreSaved()
         {
+            Start();
             var controller = Open<AccessControlConfigViewModel>(CSObjectTypes.AccessControlConfig);
             controller.Title = "Main entrance";
             controller.Host = "localhost";
@@ -359,6 +362,7 @@ namespace Garvanex.Tests
         [Fact]
         public void RulesAreConfiguredSwitchedAndPaused()
         {
+            Start();
             // An event with a source and an action with a target on this server, made in their views.
             var door = Open<EventViewModel>(CSObjectTypes.Event);
             door.EventType = EventTypes.AccessControlDoorOpen;

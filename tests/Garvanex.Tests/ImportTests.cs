@@ -37,7 +37,6 @@ namespace Garvanex.Tests
         public void Dispose()
         {
             DialogUtils.DialogShowing -= Confirm;
-            WindowsFormsSynchronizationContext.AutoInstall = true;
             Globals.ConsoleApplication = null;
             if (_session != null)
                 _session.Dispose();
@@ -63,50 +62,6 @@ namespace Garvanex.Tests
                 else if (viewModel is MigrationObjectsViewModel)
                     ((MigrationObjectsViewModel)viewModel).OkCommand.Execute(null);
             };
-        }
-
-        /// <summary>
-        /// The session, with the UI posts run on this thread: Mono's WinForms context hands every post
-        /// to the thread that first made one, which in a full test run is another test's thread.
-        /// </summary>
-        private static ConsoleTestSession StartSession()
-        {
-            var session = new ConsoleTestSession();
-            var control = new Control();
-            control.CreateControl();
-            var context = new ControlContext(control);
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-            typeof(Globals).GetProperty("SynchronizationContext").GetSetMethod(true).Invoke(null, new object[] { context });
-            return session;
-        }
-
-        private sealed class ControlContext : System.Threading.SynchronizationContext
-        {
-            private readonly Control _control;
-
-            public ControlContext(Control control)
-            {
-                _control = control;
-            }
-
-            public override void Post(System.Threading.SendOrPostCallback d, object state)
-            {
-                _control.BeginInvoke(d, state);
-            }
-
-            public override void Send(System.Threading.SendOrPostCallback d, object state)
-            {
-                if (_control.InvokeRequired)
-                    _control.Invoke(d, state);
-                else
-                    d(state);
-            }
-
-            public override System.Threading.SynchronizationContext CreateCopy()
-            {
-                return this;
-            }
         }
 
         /// <summary>Types the paths, one per file dialog the program opens next, and presses Open.</summary>
@@ -169,7 +124,7 @@ namespace Garvanex.Tests
         [Fact]
         public void XmlFileChosenFromTheMenuIsImportedUnderThisServer()
         {
-            _session = StartSession();
+            _session = new ConsoleTestSession();
             ImportXml();
 
             Assert.Contains(_messages, x => x.Contains("warn"));
@@ -180,12 +135,12 @@ namespace Garvanex.Tests
         public void StandaloneServerFileIsImportedOntoThisServer()
         {
             var file = Path.Combine(_folder, "standalone.db");
-            using (StartSession())
+            using (new ConsoleTestSession())
             {
                 ImportXml();
                 Assert.True(InformationHelper.BackupConfiguration(file, "standalone", BackupFileGroup.Configuration, null).Succeeded);
             }
-            _session = StartSession();
+            _session = new ConsoleTestSession();
             Assert.Empty(Read().GetCsObjects<Device>());
 
             ChooseFile(file);
@@ -197,7 +152,7 @@ namespace Garvanex.Tests
         [Fact]
         public void InstallerFileIsAcceptedByNameAndVersionAndStoredWithItsMd5()
         {
-            _session = StartSession();
+            _session = new ConsoleTestSession();
             var wrong = Installer("Setup.exe");
             var installer = Installer(ServerHelpers.GetPackageName(InstallationPackages.Console64) + ".exe");
             var page = new FileLocationsViewModel();

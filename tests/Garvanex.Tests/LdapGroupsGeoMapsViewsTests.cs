@@ -32,9 +32,9 @@ namespace Garvanex.Tests
     [Collection("Central server")]
     public class LdapGroupsGeoMapsViewsTests : IDisposable
     {
-        private readonly ConsoleTestSession _session;
+        private ConsoleTestSession _session;
 
-        public LdapGroupsGeoMapsViewsTests()
+        private void Start()
         {
             _session = new ConsoleTestSession();
             // What ConsoleApplication reads right after the session starts.
@@ -45,7 +45,7 @@ namespace Garvanex.Tests
 
         public void Dispose()
         {
-            _session.Dispose();
+            _session?.Dispose();
         }
 
         private static T Page<T>(BaseObjectViewModel dialog, PageViewType page)
@@ -98,6 +98,7 @@ namespace Garvanex.Tests
         [Fact]
         public void LdapGroupIsCreatedFromTheUsersTableWithMembersAndResourcePermissions()
         {
+            Start();
             // The table offers the create action with the Vip feature only.
             Globals.CurrentSession.Features.Add(Feature.Vip);
             // The resources the permissions page lists, as the console has read them.
@@ -136,6 +137,7 @@ namespace Garvanex.Tests
         [Fact]
         public void GeoMapIsCreatedWithCenterZoomLockAndAPlacedItem()
         {
+            Start();
             // Maps are gated by the licence, read at login.
             LocalServer.SetLicense(LicenseTypes.Enterprise, LicenseFeatures.Maps);
             Globals.StartSession(_session.Connection);

@@ -33,8 +33,6 @@ namespace Garvanex.Tests
     public class MonitoringAuditViewsTests : IDisposable
     {
         private readonly List<Control> _dialogs = new List<Control>();
-        private readonly System.Threading.SynchronizationContext _context = System.Threading.SynchronizationContext.Current;
-        private readonly UiContext _ui = new UiContext();
         private ConsoleTestSession _session;
         private Action<Form> _onDialog;
 
@@ -47,19 +45,12 @@ namespace Garvanex.Tests
         {
             DialogUtils.DialogShowing -= OnDialogShowing;
             _session?.Dispose();
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
         }
 
         /// <summary>The console's session; licensed: the test's own call gives the server a licence with reports, OPC, access control and events.</summary>
         private void Start(bool licensed = false)
         {
             _session = new ConsoleTestSession();
-            // The console's UI thread: view models post back to it and it runs what they post;
-            // controls made later keep it.
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(_ui);
-            typeof(Globals).GetProperty("SynchronizationContext").GetSetMethod(true).Invoke(null, new object[] { _ui });
             // What ConsoleApplication reads right after the session starts.
             ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
             ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
@@ -89,47 +80,9 @@ namespace Garvanex.Tests
             return control as T ?? control.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
         }
 
-        /// <summary>A UI thread's context whose posts wait in a queue until the test thread runs them.</summary>
-        private sealed class UiContext : System.Threading.SynchronizationContext
-        {
-            private readonly System.Collections.Concurrent.BlockingCollection<System.Action> _queue = new System.Collections.Concurrent.BlockingCollection<System.Action>();
-            private readonly int _thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
-
-            public override System.Threading.SynchronizationContext CreateCopy() { return this; }
-
-            public override void Post(System.Threading.SendOrPostCallback d, object state) { _queue.Add(() => d(state)); }
-
-            public override void Send(System.Threading.SendOrPostCallback d, object state)
-            {
-                if (System.Threading.Thread.CurrentThread.ManagedThreadId == _thread)
-                {
-                    d(state);
-                    return;
-                }
-                using (var done = new System.Threading.ManualResetEventSlim())
-                {
-                    _queue.Add(() => { try { d(state); } finally { done.Set(); } });
-                    done.Wait();
-                }
-            }
-
-            public void RunPosted()
-            {
-                System.Action action;
-                while (_queue.TryTake(out action))
-                    action();
-            }
-        }
-
         private void WaitFor(Func<bool> condition)
         {
-            var until = DateTime.Now.AddSeconds(20);
-            while (!condition() && DateTime.Now < until)
-            {
-                _ui.RunPosted();
-                Application.DoEvents();
-            }
-            Assert.True(condition());
+            Assert.True(UiThreadContext.Pump(condition, 20));
         }
 
         /// <summary>The view the main window creates for the view type, with its rows loaded.</summary>

@@ -21,11 +21,12 @@ namespace Garvanex.Tests
     [Collection("Central server")]
     public class WizardsTests : IDisposable
     {
-        private readonly ConsoleTestSession _session = new ConsoleTestSession();
+        private ConsoleTestSession _session;
 
-        public WizardsTests()
+        /// <summary>The session on the test's thread, and what Program.Main sets up and the console reads after the login, before its first window.</summary>
+        private void Start()
         {
-            // What Program.Main sets up and the console reads after the login, before its first window.
+            _session = new ConsoleTestSession();
             Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new Garvanex.Infrastructure.Tools.DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
             ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
             ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
@@ -35,7 +36,7 @@ namespace Garvanex.Tests
         {
             DialogUtils.DialogShowing -= AnswerDialog;
             Globals.ConsoleApplication = null;
-            _session.Dispose();
+            _session?.Dispose();
         }
 
         private readonly Queue<Action<object>> _answers = new Queue<Action<object>>();
@@ -70,6 +71,7 @@ namespace Garvanex.Tests
         [Fact]
         public void DiscoveredDeviceIsAddedWithItsChannel()
         {
+            Start();
             var viewModel = new DeviceAutoDiscoveryViewModel();
             var found = new NetworkDevicesSearchDevice { Address = "127.0.0.1", HardwareId = "cam-1" };
             found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "rtsp" });
@@ -89,6 +91,7 @@ namespace Garvanex.Tests
         [Fact]
         public void SetupWizardLeavesGroupUserAndRuleOnTheServer()
         {
+            Start();
             LocalServer.SetLicense(LicenseTypes.SmallBusiness, LicenseFeatures.None);
             var wizard = new SmallBusinessWizardViewModel();
             wizard.Start();
@@ -156,6 +159,7 @@ namespace Garvanex.Tests
         [Fact]
         public void BulkEditSetsPortUserAndPasswordOfTheSelectedDevices()
         {
+            Start();
             var devices = CreateDevices();
             var dialog = new Garvanex.Shell.Views.BulkEdit.Device.DevicesDialogViewModel();
             dialog.DeviceViewModel.Load(devices);
@@ -177,6 +181,7 @@ namespace Garvanex.Tests
         [Fact]
         public void BulkEditSetsMotionDetectionOfTheSelectedChannels()
         {
+            Start();
             var deviceIds = CreateDevices().Select(x => x.Id).ToList();
             var channels = Globals.CurrentSession.DataReader.GetData<DeviceChannel>().Values.Where(x => deviceIds.Contains(x.ParentId)).ToList();
             var dialog = new Garvanex.Shell.Views.BulkEdit.Channel.ChannelsDialogViewModel();
@@ -195,6 +200,7 @@ namespace Garvanex.Tests
         [Fact]
         public void AutomaticBackupConfigurationIsReadAndChanged()
         {
+            Start();
             var configuration = new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationViewModel();
             configuration.Load();
             var page = (Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationPageViewModel)configuration.Pages[0];
@@ -218,6 +224,7 @@ namespace Garvanex.Tests
         [Fact]
         public void MultipleDevicesGetConsecutiveAddressesAndUniqueTitles()
         {
+            Start();
             var viewModel = new Garvanex.Shell.Views.Wizards.MultipleDevices.MultipleDeviceViewModel();
             var add = viewModel.AddDevicesViewModel;
             add.SelectedModel = add.Models.First(x => x.ChannelCount == 1);
@@ -236,6 +243,7 @@ namespace Garvanex.Tests
         [Fact]
         public void ServerSearchListsThisMachinesServerAsKnown()
         {
+            Start();
             // No window shows the list here, so found servers go to it straight from the search.
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             var search = new Garvanex.Shell.Views.Wizards.ServerAutoDiscovery.GarvanexNetworkSearch();
@@ -251,6 +259,7 @@ namespace Garvanex.Tests
         [Fact]
         public void UpgradeTaskIsStartedCancelledAndReset()
         {
+            Start();
             LocalServer.SetLicense(LicenseTypes.Upgrade, LicenseFeatures.None);
             Globals.StartSession(_session.Connection);
             var installer = System.IO.Path.GetTempFileName();
