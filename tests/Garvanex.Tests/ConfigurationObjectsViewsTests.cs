@@ -40,11 +40,6 @@ namespace Garvanex.Tests
         private void Start()
         {
             _session = new ConsoleTestSession();
-            // What ConsoleApplication reads right after the session starts.
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
-            // As Program.Main hands it to the console: the stored answers of dialogs.
-            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new Garvanex.Infrastructure.Tools.DialogSettings() };
         }
 
         public void Dispose()

@@ -59,10 +59,6 @@ namespace Garvanex.Tests
                 LocalServer.SetLicense(type, features, channels);
                 Globals.StartSession(_session.Connection);
             }
-            // As Program.Main and ConsoleApplication set up the console around the session.
-            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new DialogSettings() };
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
             Globals.CurrentSession.DataReader.GetData<Resource>();
         }
 

@@ -147,10 +147,6 @@ namespace Garvanex.Tests
                 {
                     using (var session = new ConsoleTestSession())
                     {
-                        Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
-                        // As ConsoleApplication.RunInternal does after the login.
-                        ServerModelHelpers.RelationTypes = session.Session.DataManager.Do(x => x.GetRelationTypes());
-                        ServerModelHelpers._resourcesPermissions = session.Session.DataManager.Do(x => x.GetResourcesPermissions());
                         job(session);
                     }
                 }

@@ -5,7 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
+using Garvanex.Infrastructure.Tools;
 using Garvanex.Shell;
+using Garvanex.Shell.Data;
 
 namespace Garvanex.Tests
 {
@@ -34,6 +36,10 @@ namespace Garvanex.Tests
             Connection = GarvanexConnection.CreateConnection("localhost", "admin", string.Empty, false);
             Connection.ConnectSynchronously();
             Globals.StartSession(Connection);
+            // As Program.Main and ConsoleApplication set the console up around the login.
+            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
+            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
+            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
         }
 
         public GarvanexConnection Connection { get; private set; }
@@ -46,6 +52,7 @@ namespace Garvanex.Tests
         public void Dispose()
         {
             LocalServer.SetLicense(LicenseTypes.Free, LicenseFeatures.None);
+            Globals.ConsoleApplication = null;
             Globals.Reset();
             Connection.Dispose();
             Environment.SetEnvironmentVariable(LocalServer.StoreEnvironmentVariable, null);

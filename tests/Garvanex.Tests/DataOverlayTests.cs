@@ -53,15 +53,8 @@ namespace Garvanex.Tests
         [Fact]
         public void PortalIsStoredForTheChannelAndLoadedOnReopening()
         {
-            using (var session = new ConsoleTestSession())
+            using (new ConsoleTestSession())
             {
-                // Mono's WinForms context sends to the first thread that made one, which in the
-                // suite is another test's; the connection's own calls run on this thread instead.
-                typeof(GarvanexConnection).GetField("_synchronizationContext", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(session.Connection, new System.Threading.SynchronizationContext());
-                // As ConsoleApplication reads them after the login.
-                ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-                ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
                 var server = Globals.CurrentSession.Server.Id;
                 var request = new UpdateRequest();
                 request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,

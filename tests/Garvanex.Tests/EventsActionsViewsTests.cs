@@ -46,9 +46,6 @@ namespace Garvanex.Tests
             // group; the session is started again, as at a login, to read that licence.
             LocalServer.SetLicense(LicenseTypes.Standalone, LicenseFeatures.EventsActions);
             Globals.StartSession(_session.Connection);
-            // What ConsoleApplication reads right after the session starts.
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
         }
 
         public void Dispose()

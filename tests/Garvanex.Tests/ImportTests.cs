@@ -30,14 +30,12 @@ namespace Garvanex.Tests
         public ImportTests()
         {
             Directory.CreateDirectory(_folder);
-            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new Garvanex.Infrastructure.Tools.DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
             DialogUtils.DialogShowing += Confirm;
         }
 
         public void Dispose()
         {
             DialogUtils.DialogShowing -= Confirm;
-            Globals.ConsoleApplication = null;
             if (_session != null)
                 _session.Dispose();
             Directory.Delete(_folder, true);

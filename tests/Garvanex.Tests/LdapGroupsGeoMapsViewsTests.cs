@@ -37,10 +37,6 @@ namespace Garvanex.Tests
         private void Start()
         {
             _session = new ConsoleTestSession();
-            // What ConsoleApplication reads right after the session starts.
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
-            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new Garvanex.Infrastructure.Tools.DialogSettings() };
         }
 
         public void Dispose()

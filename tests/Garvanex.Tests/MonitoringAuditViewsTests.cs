@@ -51,9 +51,6 @@ namespace Garvanex.Tests
         private void Start(bool licensed = false)
         {
             _session = new ConsoleTestSession();
-            // What ConsoleApplication reads right after the session starts.
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
             if (!licensed)
                 return;
             LocalServer.SetLicense(LicenseTypes.Global, LicenseFeatures.EventsActions);

@@ -27,15 +27,11 @@ namespace Garvanex.Tests
         private void Start()
         {
             _session = new ConsoleTestSession();
-            Globals.ConsoleApplication = new ConsoleApplication { DialogSettings = new Garvanex.Infrastructure.Tools.DialogSettings(), UpdateNotificationSettings = new UpdateNotificationSettings() };
-            ServerModelHelpers.RelationTypes = Globals.CurrentSession.DataManager.Do(x => x.GetRelationTypes());
-            ServerModelHelpers._resourcesPermissions = Globals.CurrentSession.DataManager.Do(x => x.GetResourcesPermissions());
         }
 
         public void Dispose()
         {
             DialogUtils.DialogShowing -= AnswerDialog;
-            Globals.ConsoleApplication = null;
             _session?.Dispose();
         }
 
