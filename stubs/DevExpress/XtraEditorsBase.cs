@@ -799,7 +799,7 @@ namespace DevExpress.XtraEditors
 
         public object DropDownControl { get; set; }
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
-        public bool ActAsDropDown { get; set; }
+        public bool ActAsDropDown { get; set; } = true;
         public object MenuManager { get; set; }
         public bool IsOpened { get; private set; }
 
@@ -838,7 +838,7 @@ namespace DevExpress.XtraEditors
             base.OnMouseUp(e);
             if (e.Button != MouseButtons.Left || !Enabled) return;
             bool onArrow = DropDownArrowStyle != DropDownArrowStyle.Hide && e.X >= Width - ArrowWidth;
-            if (onArrow || ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show)
+            if (onArrow || (ActAsDropDown && DropDownArrowStyle == DropDownArrowStyle.Hide) || DropDownArrowStyle == DropDownArrowStyle.Show)
             {
                 ArrowButtonClick?.Invoke(this, EventArgs.Empty);
                 ShowDropDown();
@@ -849,7 +849,7 @@ namespace DevExpress.XtraEditors
         {
             var p = PointToClient(Cursor.Position);
             bool onArrow = DropDownArrowStyle != DropDownArrowStyle.Hide && p.X >= Width - ArrowWidth;
-            if (onArrow || ActAsDropDown) return;
+            if (onArrow) return;
             base.OnClick(e);
         }
 

@@ -1589,7 +1589,7 @@ namespace DevExpress.XtraEditors
                 _picker.Format = DateTimePickerFormat.Custom;
                 _picker.CustomFormat = mask;
             }
-            _picker.Enabled = !p.ReadOnly && Enabled;
+            _picker.Enabled = !p.ReadOnly;
             base.OnPropertiesChanged();
             MaskBox.Visible = false;
         }

@@ -60,6 +60,8 @@ namespace Garvanex.Shell.Views
             SuspendLayout();
 
             Header.Dock = DockStyle.Top;
+            Header.AutoSize = true;
+            Header.HeaderMode = GarvanexViewHeaderControl.ViewHeaderControlMode.Title;
             Header.Name = "Header";
             Header.Visible = false;
 

@@ -130,6 +130,8 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
             SuspendLayout();
 
             _header.Dock = DockStyle.Top;
+            _header.AutoSize = true;
+            _header.HeaderMode = GarvanexViewHeaderControl.ViewHeaderControlMode.Title;
             _header.IsFormHeader = true;
             _header.Name = "_header";
 
@@ -145,6 +147,7 @@ namespace Garvanex.Shell.Views.DetailViews.Channel
 
             _buttons.Dock = DockStyle.Right;
             _buttons.AutoSize = true;
+            _buttons.WrapContents = false;
             _buttons.Name = "_buttons";
             _buttons.Controls.Add(_ok);
             _buttons.Controls.Add(_cancel);

@@ -40,6 +40,7 @@ namespace Garvanex.Shell.Helpers.Rendering
         private readonly VideoSource _videoSource;
         private ManagedViewPortRender _render;
         private bool _maintainAspectRatio;
+        private bool _isRendering;
 
         public VideoHostManager(Control control, VideoSource videoSource)
         {
@@ -91,7 +92,9 @@ namespace Garvanex.Shell.Helpers.Rendering
 
         private void RenderingRequested(object sender, EventArgs e)
         {
-            if (!_control.IsDisposed && _control.IsHandleCreated)
+            // A request raised while this frame is drawn (the scene taking the client size) is
+            // met by that frame, so it does not start another paint.
+            if (!_isRendering && !_control.IsDisposed && _control.IsHandleCreated)
                 _control.BeginInvoke((Action)_control.Invalidate);
         }
 
@@ -100,7 +103,15 @@ namespace Garvanex.Shell.Helpers.Rendering
             if (_render == null)
                 return;
 
-            _render.Render(true);
+            _isRendering = true;
+            try
+            {
+                _render.Render(true);
+            }
+            finally
+            {
+                _isRendering = false;
+            }
             using (var frame = _render.Frame)
             {
                 var bounds = _control.ClientRectangle;
