@@ -1355,7 +1355,7 @@ namespace DevExpress.XtraEditors
             }
             if (p.MinValue != DateTime.MinValue) _picker.MinDate = p.MinValue;
             if (p.MaxValue != DateTime.MinValue && p.MaxValue > _picker.MinDate) _picker.MaxDate = p.MaxValue;
-            _picker.Enabled = !p.ReadOnly && Enabled;
+            _picker.Enabled = !p.ReadOnly;
             base.OnPropertiesChanged();
             MaskBox.Visible = false;
         }
@@ -1862,7 +1862,7 @@ namespace DevExpress.XtraEditors
                 _track.LargeChange = p.LargeChange;
                 _track.Orientation = p.Orientation;
                 _track.TickStyle = p.TickStyle;
-                _track.Enabled = !p.ReadOnly && Enabled;
+                _track.Enabled = !p.ReadOnly;
             }
             finally
             {
