@@ -429,10 +429,18 @@ namespace DevExpress.XtraEditors
             {
                 int width = proposedSize.Width > 0 && proposedSize.Width < int.MaxValue / 2 ? proposedSize.Width : Width;
                 textSize = TextRenderer.MeasureText(text, font, new Size(Math.Max(1, width - Padding.Horizontal - imageSize.Width), int.MaxValue), TextFormatFlags.WordBreak);
-                return new Size(width, Math.Max(textSize.Height, imageSize.Height) + Padding.Vertical);
+                return ClampToMinMax(new Size(width, Math.Max(textSize.Height, imageSize.Height) + Padding.Vertical));
             }
             textSize = string.IsNullOrEmpty(text) ? new Size(0, font.Height) : TextRenderer.MeasureText(text, font);
-            return new Size(textSize.Width + imageSize.Width + Padding.Horizontal, Math.Max(textSize.Height, imageSize.Height) + Padding.Vertical);
+            return ClampToMinMax(new Size(textSize.Width + imageSize.Width + Padding.Horizontal, Math.Max(textSize.Height, imageSize.Height) + Padding.Vertical));
+        }
+
+        /// <summary>A preferred size kept within MinimumSize and MaximumSize, as Control.GetPreferredSize keeps it.</summary>
+        private Size ClampToMinMax(Size size)
+        {
+            if (MaximumSize.Width > 0) size.Width = Math.Min(size.Width, MaximumSize.Width);
+            if (MaximumSize.Height > 0) size.Height = Math.Min(size.Height, MaximumSize.Height);
+            return new Size(Math.Max(size.Width, MinimumSize.Width), Math.Max(size.Height, MinimumSize.Height));
         }
 
         public override Size CalcBestSize()

@@ -3,8 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid.Events;
@@ -17,7 +20,8 @@ namespace DevExpress.XtraVerticalGrid
     /// <summary>
     /// Shows the properties of SelectedObject as rows. Each row's caption and editor come from CreateRowEdit,
     /// its visibility from ConfigureRowEdit, their order from CustomPropertyDescriptors; edits raise
-    /// ValidatingEditor before the value is set and CellValueChanged after.
+    /// ValidatingEditor before the value is set and CellValueChanged after. A row with a repository item is
+    /// edited in the editor that item makes, dropped down under the row; PostEditor sets its value.
     /// </summary>
     public class PropertyGridControl : Control, ISupportInitialize
     {
@@ -25,6 +29,9 @@ namespace DevExpress.XtraVerticalGrid
         private readonly RowRepositoryItemCollection _repositoryItems = new RowRepositoryItemCollection();
         private object _selectedObject;
         private BorderStyles _borderStyle = BorderStyles.Default;
+        private Control _activeEditor;
+        private PropertyDescriptor _activeProperty;
+        private object _activeComponent;
 
         public PropertyGridControl()
         {
@@ -99,9 +106,88 @@ namespace DevExpress.XtraVerticalGrid
             if (method != null) method.Invoke(view, new object[] { width + 30 });
         }
 
+        /// <summary>Sets the value of the editor a row is being edited in; false when validation refuses it.</summary>
         public bool PostEditor(bool raise)
         {
+            if (_activeEditor == null) return true;
+            object value = ConvertValue(TypeDescriptor.GetProperties(_activeEditor)["EditValue"].GetValue(_activeEditor), _activeProperty.PropertyType);
+            try
+            {
+                _activeProperty.SetValue(_activeComponent, value);
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(new BaseRow(_activeProperty.Name), 0, value));
             return true;
+        }
+
+        /// <summary>
+        /// The editor control of a repository item: a registered editor's own, or for an item that shows its cells
+        /// with a control of its own (one with EditValue), a new control of that type; null when it has neither.
+        /// </summary>
+        private static Control CreateEditorControl(RepositoryItem item)
+        {
+            Type type = EditorControlType(item);
+            if (type == null) return null;
+            return item.ClassInfo != null ? item.CreateEditor() : (Control)Activator.CreateInstance(type);
+        }
+
+        internal static Type EditorControlType(RepositoryItem item)
+        {
+            if (item.ClassInfo != null) return item.ClassInfo.EditorType;
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(item))
+            {
+                if (!typeof(Control).IsAssignableFrom(property.PropertyType)) continue;
+                var shown = property.GetValue(item) as Control;
+                if (shown != null && TypeDescriptor.GetProperties(shown)["EditValue"] != null) return shown.GetType();
+            }
+            return null;
+        }
+
+        private static object ConvertValue(object value, Type type)
+        {
+            if (value == null || type.IsInstanceOfType(value)) return value;
+            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(type) && !type.IsEnum) return Convert.ChangeType(value, type, CultureInfo.CurrentCulture);
+            var converter = TypeDescriptor.GetConverter(type);
+            return converter.CanConvertFrom(value.GetType()) ? converter.ConvertFrom(value) : value;
+        }
+
+        /// <summary>Edits a row in its repository item's editor, dropped down by the inner grid; the editor's value when it closes.</summary>
+        internal object EditRow(IWindowsFormsEditorService service, PropertyDescriptor property, object component, BaseRow row, RepositoryItem item, object value)
+        {
+            var args = new GetCustomRowCellEditEventArgs(row, item);
+            CustomRecordCellEditForEditing?.Invoke(this, args);
+            item = args.RepositoryItem ?? item;
+            Control editor = CreateEditorControl(item);
+            if (editor == null) return value;
+            PropertyDescriptor editValue = TypeDescriptor.GetProperties(editor)["EditValue"];
+            editValue.SetValue(editor, value);
+            EventHandler relay = null;
+            if (!(editor is DevExpress.XtraEditors.BaseEdit))
+            {
+                // A control of the project's own tells its changes through the item, as an editor does.
+                relay = (s, e) => item.RaiseEditValueChanged(e);
+                TypeDescriptor.GetEvents(editor)["EditValueChanged"]?.AddEventHandler(editor, relay);
+            }
+            editor.Width = Math.Max(editor.Width, _grid.Width / 2);
+            _activeEditor = editor;
+            _activeProperty = property;
+            _activeComponent = component;
+            try
+            {
+                service.DropDownControl(editor);
+                return ConvertValue(editValue.GetValue(editor), property.PropertyType);
+            }
+            finally
+            {
+                _activeEditor = null;
+                _activeProperty = null;
+                _activeComponent = null;
+                if (relay != null) TypeDescriptor.GetEvents(editor)["EditValueChanged"]?.RemoveEventHandler(editor, relay);
+                editor.Dispose();
+            }
         }
 
         internal void ApplySort(PropertySort sort)
@@ -138,8 +224,7 @@ namespace DevExpress.XtraVerticalGrid
                 RepositoryItem edit = CreateRowEdit(rowProperties);
                 ConfigureRowEdit(edit, rowProperties);
                 if (!rowProperties.Row.Visible) continue;
-                if (edit != null && CustomRecordCellEditForEditing != null) CustomRecordCellEditForEditing(this, new GetCustomRowCellEditEventArgs(rowProperties.Row, edit));
-                rows.Add(new RowPropertyDescriptor(this, property, rowProperties.Caption));
+                rows.Add(new RowPropertyDescriptor(this, property, rowProperties.Caption, rowProperties.Row, edit));
             }
             return new PropertyDescriptorCollection(rows.ToArray());
         }
@@ -186,7 +271,8 @@ namespace DevExpress.XtraVerticalGrid
 
             public object GetPropertyOwner(PropertyDescriptor pd)
             {
-                return _target;
+                // The rows own their properties, so that the inner grid reads them again through the rows when it refreshes.
+                return this;
             }
 
             public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(_target); }
@@ -206,20 +292,125 @@ namespace DevExpress.XtraVerticalGrid
             private readonly PropertyGridControl _owner;
             private readonly PropertyDescriptor _inner;
             private readonly string _caption;
+            private readonly BaseRow _row;
+            private readonly RepositoryItem _edit;
 
-            public RowPropertyDescriptor(PropertyGridControl owner, PropertyDescriptor inner, string caption)
+            public RowPropertyDescriptor(PropertyGridControl owner, PropertyDescriptor inner, string caption, BaseRow row, RepositoryItem edit)
                 : base(inner)
             {
                 _owner = owner;
                 _inner = inner;
                 _caption = caption;
+                _row = row;
+                _edit = edit;
+            }
+
+            public override object GetEditor(Type editorBaseType)
+            {
+                if (_edit != null && !_inner.IsReadOnly && editorBaseType == typeof(UITypeEditor) && EditorControlType(_edit) != null) return new RowEditor(this);
+                // A settable value made of parts (a point, a size) that no text converts to: its parts are edited.
+                if (_edit == null && !_inner.IsReadOnly && editorBaseType == typeof(UITypeEditor) && _inner.PropertyType.IsValueType
+                    && _inner.Converter.GetCreateInstanceSupported() && !_inner.Converter.CanConvertFrom(typeof(string))) return new PartsEditor();
+                return _inner.GetEditor(editorBaseType);
+            }
+
+            /// <summary>Drops down the parts of a value, each edited in its own row; the changed value when it closes.</summary>
+            private class PartsEditor : UITypeEditor
+            {
+                public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+                {
+                    return UITypeEditorEditStyle.DropDown;
+                }
+
+                public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+                {
+                    var service = provider != null ? provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService : null;
+                    if (service == null || value == null) return value;
+                    using (var parts = new PropertyGrid { ToolbarVisible = false, HelpVisible = false, PropertySort = System.Windows.Forms.PropertySort.NoSort, Height = 80 })
+                    {
+                        parts.SelectedObject = value;
+                        service.DropDownControl(parts);
+                        return parts.SelectedObject;
+                    }
+                }
+            }
+
+            /// <summary>Drops down the row's editor from the inner grid.</summary>
+            private class RowEditor : UITypeEditor
+            {
+                private readonly RowPropertyDescriptor _property;
+
+                public RowEditor(RowPropertyDescriptor property)
+                {
+                    _property = property;
+                }
+
+                public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+                {
+                    return UITypeEditorEditStyle.DropDown;
+                }
+
+                public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+                {
+                    var service = provider != null ? provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService : null;
+                    if (service == null) return value;
+                    return _property._owner.EditRow(service, _property, context != null ? context.Instance : null, _property._row, _property._edit, value);
+                }
             }
 
             public override string DisplayName { get { return string.IsNullOrEmpty(_caption) ? _inner.DisplayName : _caption; } }
             public override Type ComponentType { get { return _inner.ComponentType; } }
             public override bool IsReadOnly { get { return _inner.IsReadOnly; } }
             public override Type PropertyType { get { return _inner.PropertyType; } }
-            public override TypeConverter Converter { get { return _inner.Converter; } }
+            public override TypeConverter Converter
+            {
+                get
+                {
+                    TypeConverter converter = _inner.Converter;
+                    return _inner.PropertyType.IsValueType && converter.GetCreateInstanceSupported() ? new PartsConverter(converter, this) : converter;
+                }
+            }
+
+            /// <summary>
+            /// The converter of a value made of parts, which makes a new value from edited parts in the context of
+            /// this row (the inner grid gives the context of the edited part).
+            /// </summary>
+            private class PartsConverter : TypeConverter, ITypeDescriptorContext
+            {
+                private readonly TypeConverter _inner;
+                private readonly RowPropertyDescriptor _row;
+                private ITypeDescriptorContext _context;
+
+                public PartsConverter(TypeConverter inner, RowPropertyDescriptor row)
+                {
+                    _inner = inner;
+                    _row = row;
+                }
+
+                public override bool GetCreateInstanceSupported(ITypeDescriptorContext context) { return true; }
+
+                public override object CreateInstance(ITypeDescriptorContext context, System.Collections.IDictionary propertyValues)
+                {
+                    _context = context;
+                    return _inner.CreateInstance(this, propertyValues);
+                }
+
+                public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return _inner.CanConvertFrom(context, sourceType); }
+                public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) { return _inner.CanConvertTo(context, destinationType); }
+                public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) { return _inner.ConvertFrom(context, culture, value); }
+                public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) { return _inner.ConvertTo(context, culture, value, destinationType); }
+                public override bool GetPropertiesSupported(ITypeDescriptorContext context) { return _inner.GetPropertiesSupported(context); }
+                public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes) { return _inner.GetProperties(context, value, attributes); }
+                public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return _inner.GetStandardValuesSupported(context); }
+                public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context) { return _inner.GetStandardValues(context); }
+
+                IContainer ITypeDescriptorContext.Container { get { return _context != null ? _context.Container : null; } }
+                object ITypeDescriptorContext.Instance { get { return _context != null ? _context.Instance : null; } }
+                PropertyDescriptor ITypeDescriptorContext.PropertyDescriptor { get { return _row; } }
+                bool ITypeDescriptorContext.OnComponentChanging() { return _context == null || _context.OnComponentChanging(); }
+                void ITypeDescriptorContext.OnComponentChanged() { if (_context != null) _context.OnComponentChanged(); }
+                object IServiceProvider.GetService(Type serviceType) { return _context != null ? _context.GetService(serviceType) : null; }
+            }
 
             private static object Unwrap(object component)
             {
