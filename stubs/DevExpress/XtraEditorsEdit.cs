@@ -455,7 +455,8 @@ namespace DevExpress.XtraEditors
             if (!string.IsNullOrEmpty(mask.EditMask) && mask.MaskType == Mask.MaskType.Numeric)
             {
                 decimal d;
-                if (string.IsNullOrEmpty(text)) return null;
+                // An emptied numeric box gives null only where null input is allowed; otherwise it keeps its value.
+                if (string.IsNullOrEmpty(text)) return Properties.AllowNullInput ? null : EditValue;
                 if (decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out d))
                 {
                     if (EditValue is int) return (int)d;

@@ -22,11 +22,17 @@ namespace Garvanex.Shell.Views.Common
         public ObjectImageTextProperty(object @default)
             : base(@default)
         {
+            // Text and Image announce no change of their own: a new value raises them here, and
+            // Reset (which raises no "Value") refreshes them on its update.
             PropertyChanged += (sender, e) =>
             {
-                if (e.PropertyName == "Value")
-                    Refresh();
+                if (e.PropertyName != "Value")
+                    return;
+                Refresh();
+                OnPropertyChanged("Text");
+                OnPropertyChanged("Image");
             };
+            Updating += (sender, e) => Refresh();
             Refresh();
         }
 
