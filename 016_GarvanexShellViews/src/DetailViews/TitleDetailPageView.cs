@@ -43,6 +43,7 @@ namespace Garvanex.Shell.Views.DetailViews
             _title.Dock = DockStyle.Fill;
             _title.Name = "_title";
             _title.Caption = Resources.TableView_TitleColumn_Caption;
+            Shared.SimpleDetailPageView.HideDescription(_title);
 
             Panel.Controls.Add(_table);
             Name = name;

@@ -130,6 +130,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSource
                 _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
                 _table.Controls.Add(control, 0, row++);
                 control.Dock = DockStyle.Fill;
+                Shared.SimpleDetailPageView.HideDescription(control);
             }
             _table.RowCount = row;
 

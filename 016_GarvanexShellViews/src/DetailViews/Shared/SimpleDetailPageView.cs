@@ -73,12 +73,19 @@ namespace Garvanex.Shell.Views.DetailViews.Shared
             _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             _table.Controls.Add(control, 0, _table.RowCount++);
             control.Dock = DockStyle.Fill;
-            // These pages give their fields no description, so the description line stays hidden.
+            HideDescription(control);
+            return control;
+        }
+
+        /// <summary>
+        /// Hides the description line of a field that a page builds in code and gives no description.
+        /// </summary>
+        internal static void HideDescription(Control control)
+        {
             var label = control as DetailedLabel;
             if (label != null) label.IsDescriptionVisible = false;
             var checkBox = control as DetailedCheckbox;
             if (checkBox != null) checkBox.IsDescriptionVisible = false;
-            return control;
         }
     }
 }

@@ -72,6 +72,7 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
                 _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
                 _table.Controls.Add(control, 0, row++);
                 control.Dock = DockStyle.Fill;
+                Shared.SimpleDetailPageView.HideDescription(control);
             }
             _table.RowCount = row;
 
