@@ -566,6 +566,18 @@ namespace CentralServer
                     if (!list.Cast<ICSObject>().Any(x => x.Id == resource.Id))
                         list.Add(CopyForClient(entry.Object));
                 }
+                // The records of a resource (a server's connection, a schedule's week items: objects
+                // that name it as their ResourceId) go with it, however it is asked for.
+                var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
+                foreach (var kind in store.Objects.Where(x => !ObjectClasses.IsResource(x.Key)))
+                    foreach (var entry in kind.Value.Values.Where(x => x.Object.GetType().GetProperty("ResourceId")?.PropertyType == typeof(int) && asked.Contains((int)x.Object.GetType().GetProperty("ResourceId").GetValue(x.Object))).OrderBy(x => x.Object.Id))
+                    {
+                        object listObject;
+                        if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
+                            result.ListDictionary[kind.Key] = listObject = NewList(kind.Key);
+                        if (!((IList)listObject).Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
+                            ((IList)listObject).Add(CopyForClient(entry.Object));
+                    }
                 if (request.RequestType == ObjectRequestEx.Type.ByResources)
                     AddDependents(store, result, new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id)));
                 // Asked by resources, the answer also holds what belongs to them and goes with
@@ -760,6 +772,13 @@ namespace CentralServer
                     var device = obj as Device;
                     if (device != null && old == null && !devicesWithChannels.Contains(device.Id))
                         AddDeviceChannels(store, session, device);
+                    // A device's channels are served by the server the device is assigned to.
+                    if (device != null && old != null)
+                        foreach (var entry in store.Kind(CSObjectTypes.DeviceChannel).Values.Where(x => ((DeviceChannel)x.Object).ParentId == device.Id && ((DeviceChannel)x.Object).ServerId != device.ParentId))
+                        {
+                            ((DeviceChannel)entry.Object).ServerId = device.ParentId;
+                            entry.Version = ++store.Version;
+                        }
                 }
 
                 result.Cookie = 0;
@@ -787,6 +806,7 @@ namespace CentralServer
                     Title = model.ChannelCount == 1 ? device.Title : device.Title + " " + (index + 1),
                     Enabled = true,
                     OrganizationId = device.OrganizationId,
+                    ServerId = device.ParentId,
                 };
                 channel.ResourceVersion = 1;
                 store.Version++;

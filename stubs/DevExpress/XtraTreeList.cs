@@ -657,6 +657,13 @@ namespace DevExpress.XtraTreeList
                 GetNodeDisplayValue(this, args);
                 value = args.Value;
             }
+            // A custom format provider with no format string formats the value itself, as string.Format(provider, "{0}", value) does.
+            var custom = string.IsNullOrEmpty(column.Format.FormatString) && column.Format.Format != null ? column.Format.Format.GetFormat(typeof(ICustomFormatter)) as ICustomFormatter : null;
+            if (custom != null && value != null && !(value is DBNull))
+            {
+                string text = custom.Format(null, value, column.Format.Format);
+                return column.ColumnEdit != null ? column.ColumnEdit.RaiseCustomDisplayText(value, text) : text;
+            }
             if (column.ColumnEdit != null) return column.ColumnEdit.GetDisplayText(value);
             return column.Format.GetDisplayText(value);
         }

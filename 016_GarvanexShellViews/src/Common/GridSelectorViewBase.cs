@@ -90,6 +90,11 @@ namespace Garvanex.Shell.Views.Common
             {
                 _gridViewHandler.SetFocusedItem(viewModel.Current);
             }
+            else if (!viewModel.IsMultiSelect)
+            {
+                // The grid focused its first row before the handler listened: that row is Current.
+                _gridViewHandler.UpdateDataSource();
+            }
 
             ControlBindings.AddCommandBinding(_ok, viewModel.OkCommand);
             ControlBindings.AddCommandBinding(_cancel, viewModel.CancelCommand);

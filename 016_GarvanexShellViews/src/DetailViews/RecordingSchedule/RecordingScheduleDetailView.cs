@@ -30,6 +30,11 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
             _gridView = new GridView(_grid);
             _grid.MainView = _gridView;
             _gridView.OptionsSelection.MultiSelect = true;
+            // The week item's day, time of day and profile; its other members are not for show.
+            foreach (var field in new[] { "Day", "Time", "ProfileId" })
+                _gridView.Columns.AddField(field).Visible = true;
+            _gridView.Columns["Time"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+            _gridView.Columns["Time"].DisplayFormat.FormatString = "T";
             Panel.Controls.Add(_grid);
             _grid.BringToFront();
             _add = AddButton(Resources.RecordingScheduleDetailView_Add_Text);

@@ -27,6 +27,8 @@ namespace Garvanex.Shell.Views.Common
                 if (e.PropertyName == "Value")
                     Refresh();
             };
+            // Reset sets the value without a change notice; its state update refreshes the text.
+            Updating += (sender, e) => Refresh();
             Refresh();
         }
 

@@ -74,6 +74,9 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
                 control.Dock = DockStyle.Fill;
             }
             _table.RowCount = row;
+            // These fields have no description line.
+            _type.IsDescriptionVisible = _sourceChannel.IsDescriptionVisible = _url.IsDescriptionVisible = _username.IsDescriptionVisible = _password.IsDescriptionVisible = false;
+            _useSubstream.IsDescriptionVisible = _useAudio.IsDescriptionVisible = _useAuthentication.IsDescriptionVisible = false;
 
             _type.Name = "_type";
             _type.Caption = Resources.SharedChannelDetailPageView_Type_Caption;
