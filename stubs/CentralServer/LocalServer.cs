@@ -556,57 +556,50 @@ namespace CentralServer
                         result.RemovedObjects.Add(new RemovedObject(type, resource.Id));
                         continue;
                     }
-                    object listObject;
-                    if (!result.ListDictionary.TryGetValue(type, out listObject))
-                    {
-                        listObject = NewList(type);
-                        result.ListDictionary[type] = listObject;
-                    }
-                    var list = (IList)listObject;
-                    if (!list.Cast<ICSObject>().Any(x => x.Id == resource.Id))
-                        list.Add(CopyForClient(entry.Object));
+                    Add(result, type, entry.Object);
                 }
                 // The records of a resource (a server's connection, a schedule's week items: objects
                 // that name it as their ResourceId) go with it, however it is asked for.
                 var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
                 foreach (var kind in store.Objects.Where(x => !ObjectClasses.IsResource(x.Key)))
-                    foreach (var entry in kind.Value.Values.Where(x => x.Object.GetType().GetProperty("ResourceId")?.PropertyType == typeof(int) && asked.Contains((int)x.Object.GetType().GetProperty("ResourceId").GetValue(x.Object))).OrderBy(x => x.Object.Id))
-                    {
-                        object listObject;
-                        if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
-                            result.ListDictionary[kind.Key] = listObject = NewList(kind.Key);
-                        if (!((IList)listObject).Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
-                            ((IList)listObject).Add(CopyForClient(entry.Object));
-                    }
-                if (request.RequestType == ObjectRequestEx.Type.ByResources)
-                    AddDependents(store, result, new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id)));
-                // Asked by resources, the answer also holds what belongs to them and goes with
-                // them: objects that name one of them as their resource, parent, child or recipient.
+                    foreach (var entry in kind.Value.Values.Where(x => asked.Contains(IntProperty(x.Object, "ResourceId") ?? int.MinValue)).OrderBy(x => x.Object.Id))
+                        Add(result, kind.Key, entry.Object);
                 if (request.RequestType == ObjectRequestEx.Type.ByResources)
                 {
-                    var ids = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
+                    AddDependents(store, result, asked);
+                    // Asked by resources, the answer also holds what belongs to them and goes with
+                    // them: objects that name one of them as their resource, parent, child or recipient.
                     foreach (var kind in store.Objects)
-                        foreach (var entry in kind.Value.Values.Where(x => !ids.Contains(x.Object.Id) && OwnerIds(x.Object).Any(ids.Contains)).OrderBy(x => x.Object.Id))
-                        {
-                            object listObject;
-                            if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
-                                result.ListDictionary[kind.Key] = listObject = NewList(kind.Key);
-                            if (!((IList)listObject).Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
-                                ((IList)listObject).Add(CopyForClient(entry.Object));
-                        }
+                        foreach (var entry in kind.Value.Values.Where(x => !asked.Contains(x.Object.Id) && OwnerIds(x.Object).Any(asked.Contains)).OrderBy(x => x.Object.Id))
+                            Add(result, kind.Key, entry.Object);
                 }
                 return result;
             }
         }
 
+        /// <summary>Adds a copy of the object to the answer's list of its kind, unless the list holds it; true if added.</summary>
+        private static bool Add(ObjectResult result, CSObjectTypes kind, CSObject obj)
+        {
+            object listObject;
+            if (!result.ListDictionary.TryGetValue(kind, out listObject))
+                result.ListDictionary[kind] = listObject = NewList(kind);
+            var list = (IList)listObject;
+            if (list.Cast<ICSObject>().Any(x => x.Id == obj.Id))
+                return false;
+            list.Add(CopyForClient(obj));
+            return true;
+        }
+
+        /// <summary>The value of the object's int property of that name, or null where it has none.</summary>
+        private static int? IntProperty(CSObject obj, string name)
+        {
+            var property = obj.GetType().GetProperty(name);
+            return property != null && property.PropertyType == typeof(int) ? (int)property.GetValue(obj) : (int?)null;
+        }
+
         private static IEnumerable<int> OwnerIds(CSObject obj)
         {
-            foreach (var name in new[] { "ResourceId", "ParentId", "ChildId", "RecipientId" })
-            {
-                var property = obj.GetType().GetProperty(name);
-                if (property != null && property.PropertyType == typeof(int))
-                    yield return (int)property.GetValue(obj);
-            }
+            return new[] { "ResourceId", "ParentId", "ChildId", "RecipientId" }.Select(x => IntProperty(obj, x)).Where(x => x.HasValue).Select(x => x.Value);
         }
 
         /// <summary>The objects that belong to the given resources (their ParentId names one), which go when they go.</summary>
@@ -614,26 +607,9 @@ namespace CentralServer
         {
             var children = new HashSet<int>();
             foreach (var kind in store.Objects.Where(x => ObjectClasses.IsResource(x.Key)))
-            {
-                foreach (var entry in kind.Value.Values.OrderBy(x => x.Object.Id))
-                {
-                    var parentId = entry.Object.GetType().GetProperty("ParentId");
-                    if (parentId == null || parentId.PropertyType != typeof(int) || !parents.Contains((int)parentId.GetValue(entry.Object)))
-                        continue;
-                    object listObject;
-                    if (!result.ListDictionary.TryGetValue(kind.Key, out listObject))
-                    {
-                        listObject = NewList(kind.Key);
-                        result.ListDictionary[kind.Key] = listObject;
-                    }
-                    var list = (IList)listObject;
-                    if (!list.Cast<ICSObject>().Any(x => x.Id == entry.Object.Id))
-                    {
-                        list.Add(CopyForClient(entry.Object));
+                foreach (var entry in kind.Value.Values.Where(x => parents.Contains(IntProperty(x.Object, "ParentId") ?? int.MinValue)).OrderBy(x => x.Object.Id))
+                    if (Add(result, kind.Key, entry.Object))
                         children.Add(entry.Object.Id);
-                    }
-                }
-            }
             if (children.Count > 0)
                 AddDependents(store, result, children);
         }
