@@ -23,6 +23,7 @@ namespace CentralServer
         public const int DuplicateName = -2130313161;
         public const int InvalidPath = -2130313160;
         public const int ConsoleNotAvailable = -2130313159;
+        public const int PasswordPolicyNotMet = -2130313158;
         public const int ConfigurationFormatOutdated = -2127167461;
         public const int Aborted = -2147467260;
         public const int FileNotFound = -2147024894;
@@ -45,6 +46,7 @@ namespace CentralServer
             { DuplicateName, "An object with this name already exists." },
             { InvalidPath, "The path is not valid." },
             { ConsoleNotAvailable, "The server's configuration window is not available on this machine." },
+            { PasswordPolicyNotMet, "The password does not meet the server's security policy (minimum length, the required numbers of digits, lowercase and uppercase letters and symbols, and no reuse of a remembered previous password)." },
             { ConfigurationFormatOutdated, "The configuration file has an outdated format." },
             { Aborted, "The operation was aborted." },
             { FileNotFound, "The file was not found." }

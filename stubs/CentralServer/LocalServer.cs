@@ -413,6 +413,9 @@ namespace CentralServer
                     return ErrorCodes.PasswordChangeNotAllowed;
                 if (!string.Equals(user.Password ?? string.Empty, oldPassword ?? string.Empty, StringComparison.Ordinal))
                     return ErrorCodes.WrongUserOrPassword;
+                if (!MeetsPasswordPolicy(store, user, newPassword))
+                    return ErrorCodes.PasswordPolicyNotMet;
+                RememberPassword(store, user.Id, user.Password);
                 user.Password = newPassword ?? string.Empty;
                 user.Flags &= ~UserFlags.ChangePasswordAtLogon;
                 store.Version++;
@@ -422,6 +425,44 @@ namespace CentralServer
                 Save();
                 return ErrorCodes.Ok;
             }
+        }
+
+        /// <summary>
+        /// Whether a new password has the length and the digits, letters and symbols the stored user policy asks for,
+        /// and is none of the user's remembered passwords (the current one and the earlier ones, as many as the policy remembers).
+        /// </summary>
+        private static bool MeetsPasswordPolicy(Store store, User user, string password)
+        {
+            var entry = store.Kind(CSObjectTypes.Policies).Values.FirstOrDefault();
+            if (entry == null)
+                return true;
+            var policy = ((Policies)entry.Object).GetUserPolicies();
+            password = password ?? string.Empty;
+            if (user != null && policy.NumberPreviousPasswordsToRemember > 0)
+            {
+                object earlier;
+                store.Settings.TryGetValue(PasswordHistoryKey + user.Id, out earlier);
+                var remembered = new[] { user.Password ?? string.Empty }.Concat((earlier as List<string>) ?? new List<string>());
+                if (remembered.Take(policy.NumberPreviousPasswordsToRemember).Contains(password))
+                    return false;
+            }
+            return password.Length >= policy.MinPasswordLength
+                && password.Count(char.IsDigit) >= policy.MinDigitsInPassword
+                && password.Count(char.IsLower) >= policy.MinLowercaseLettersInPassword
+                && password.Count(char.IsUpper) >= policy.MinUppercaseLettersInPassword
+                && password.Count(x => !char.IsLetterOrDigit(x) && !char.IsWhiteSpace(x)) >= policy.MinSymbolsInPassword;
+        }
+
+        private const string PasswordHistoryKey = "PasswordHistory.";
+
+        /// <summary>Keeps a user's replaced password, newest first, as many as a policy can ask to remember (5).</summary>
+        private static void RememberPassword(Store store, int userId, string oldPassword)
+        {
+            object earlier;
+            store.Settings.TryGetValue(PasswordHistoryKey + userId, out earlier);
+            var history = (earlier as List<string>) ?? new List<string>();
+            history.Insert(0, oldPassword ?? string.Empty);
+            store.Settings[PasswordHistoryKey + userId] = history.Take(5).ToList();
         }
 
         /// <summary>Makes the user change the password at the next login (or not); the setting is stored.</summary>
@@ -676,6 +717,14 @@ namespace CentralServer
                         return result;
                     }
                     var exists = store.Kind(obj.ObjectType).ContainsKey(obj.Id);
+                    // A user's new password (a null one keeps the stored password) must meet the policy.
+                    var newUser = obj as User;
+                    if (newUser != null && newUser.Password != null && requestObject.OperationType != RequestOperationType.Delete
+                        && !MeetsPasswordPolicy(store, exists ? (User)store.Kind(CSObjectTypes.User)[obj.Id].Object : null, newUser.Password))
+                    {
+                        result.ErrorCode = ErrorCodes.PasswordPolicyNotMet;
+                        return result;
+                    }
                     switch (requestObject.OperationType)
                     {
                         case RequestOperationType.Create:
@@ -762,6 +811,8 @@ namespace CentralServer
                     var user = obj as User;
                     if (user != null && user.Password == null)
                         user.Password = old != null ? ((User)old.Object).Password : string.Empty;
+                    else if (user != null && old != null)
+                        RememberPassword(store, user.Id, ((User)old.Object).Password);
                     var resource = obj as Resource;
                     if (resource != null)
                         resource.ResourceVersion = old != null ? ((Resource)old.Object).ResourceVersion + 1 : 1;

@@ -90,6 +90,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             if (ContainerControl == null) return;
             var dataObject = ResolveDataObject();
+            Watch(dataObject as INotifyPropertyChanged);
             var errorInfo = dataObject as IDXDataErrorInfo;
             foreach (var control in AllControls(ContainerControl))
             {
@@ -101,6 +102,24 @@ namespace DevExpress.XtraEditors.DXErrorProvider
                     SetError(control, info.ErrorText, string.IsNullOrEmpty(info.ErrorText) ? ErrorType.None : info.ErrorType == ErrorType.None ? ErrorType.Default : info.ErrorType);
                 }
             }
+        }
+
+        // The icons follow the bound object: a changed property (a value the user typed, written back) shows or clears its error.
+        private INotifyPropertyChanged _watched;
+
+        private void Watch(INotifyPropertyChanged dataObject)
+        {
+            if (ReferenceEquals(_watched, dataObject)) return;
+            if (_watched != null) _watched.PropertyChanged -= DataObjectPropertyChanged;
+            _watched = dataObject;
+            if (_watched != null) _watched.PropertyChanged += DataObjectPropertyChanged;
+        }
+
+        private void DataObjectPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (ContainerControl == null || ContainerControl.IsDisposed) return;
+            if (ContainerControl.InvokeRequired) ContainerControl.BeginInvoke(new Action(RefreshControls));
+            else RefreshControls();
         }
 
         private bool IsOurBinding(Binding binding)
@@ -151,6 +170,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             if (disposing)
             {
+                Watch(null);
                 ClearErrors();
                 _provider.Dispose();
             }
