@@ -46,7 +46,7 @@ namespace CentralServer
             { DuplicateName, "An object with this name already exists." },
             { InvalidPath, "The path is not valid." },
             { ConsoleNotAvailable, "The server's configuration window is not available on this machine." },
-            { PasswordPolicyNotMet, "The password does not meet the server's security policy (minimum length, the required numbers of digits, lowercase and uppercase letters and symbols, and no reuse of a remembered previous password)." },
+            { PasswordPolicyNotMet, "The password does not meet the server's security policy." },
             { ConfigurationFormatOutdated, "The configuration file has an outdated format." },
             { Aborted, "The operation was aborted." },
             { FileNotFound, "The file was not found." }
