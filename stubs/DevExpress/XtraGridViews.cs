@@ -653,8 +653,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             else
             {
+                // With multiple selection the newly focused row is selected while no row is.
+                bool select = _selected.Count == 0 && IsValidRowHandle(newRowHandle);
+                if (select) _selected.Add(_rows[newRowHandle]);
                 ShowStateInTable();
                 RaiseFocusedRowChanged(currentRowHandle, newRowHandle);
+                if (select) RaiseSelectionChanged(CollectionChangeAction.Add, newRowHandle);
             }
         }
 

@@ -54,8 +54,8 @@ namespace Garvanex.Shell.Views.DetailViews.RecordingSchedule
             ControlBindings.AddCommandBinding(_add, _viewModel.AddItemCommand);
             ControlBindings.AddCommandBinding(_edit, _viewModel.EditItemCommand);
             ControlBindings.AddCommandBinding(_remove, _viewModel.RemoveItemCommand);
-            _grid.DataSource = _viewModel.Items;
             _gridView.SelectionChanged += (sender, e) => _viewModel.SelectedIndexes = _gridView.GetSelectedRows().ToList();
+            _grid.DataSource = _viewModel.Items;
             _gridView.DoubleClick += (sender, e) =>
             {
                 if (_viewModel.EditItemCommand.CanExecute(null))

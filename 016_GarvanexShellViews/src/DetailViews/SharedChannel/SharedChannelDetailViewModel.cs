@@ -78,7 +78,7 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
         public SharedChannelTypes SharedChannelType
         {
             get { return _sharedChannelType; }
-            set { SetProperty(ref _sharedChannelType, value); }
+            set { SetProperty2(ref _sharedChannelType, value); }
         }
 
 		public Infrastructure.Bindings.ImageTextProperty SourceChannel{ get; private set; }
@@ -101,36 +101,36 @@ namespace Garvanex.Shell.Views.DetailViews.SharedChannel
         public bool UseSubstream
         {
             get { return _useSubstream; }
-            set { SetProperty(ref _useSubstream, value); }
+            set { SetProperty2(ref _useSubstream, value); }
         }
 
         public bool UseAudio
         {
             get { return _useAudio; }
-            set { SetProperty(ref _useAudio, value); }
+            set { SetProperty2(ref _useAudio, value); }
         }
 
         public bool UseAthentification
         {
             get { return _useAthentification; }
-            set { SetProperty(ref _useAthentification, value); }
+            set { SetProperty2(ref _useAthentification, value); }
         }
         public string Username
         {
             get { return _username; }
-            set { SetProperty(ref _username, value); }
+            set { SetProperty2(ref _username, value); }
         }
 
         public string Password
         {
             get { return _password; }
-            set { SetProperty(ref _password, value); }
+            set { SetProperty2(ref _password, value); }
         }
 
         public string Url
         {
             get { return _url; }
-            set { SetProperty(ref _url, value); }
+            set { SetProperty2(ref _url, value); }
         }
 
 	

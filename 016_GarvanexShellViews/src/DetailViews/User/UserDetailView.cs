@@ -57,7 +57,8 @@ namespace Garvanex.Shell.Views.DetailViews.User
             ControlBindings.AddCommandBinding(_organization.GarvanexIconTextEditButton.SimpleButton, vm.ChangeOrganizationCommand);
             ControlBindings.AddBinding(_overrideConnectionLimit.CheckEdit, x => x.Checked, vm, x => x.OverrideDefaultConnectionLimit);
             ControlBindings.AddBinding(_connectionLimit.TextEdit, x => x.EditValue, vm, x => x.MaximumNumberOfSimultanousConnections);
-            ControlBindings.AddOneWayBinding(this, x => x.Enabled, vm, x => x.IsEditable);
+            // The fields' table is greyed, not the page, so that the page still scrolls.
+            ControlBindings.AddOneWayBinding(_login.Parent, x => x.Enabled, vm, x => x.IsEditable);
         }
     }
 }

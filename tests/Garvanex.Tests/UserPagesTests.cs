@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using CentralServer;
+using Garvanex.Data;
+using Garvanex.Shell;
+using Garvanex.Shell.Data;
+using Garvanex.Shell.Views;
+using Garvanex.Shell.Views.Common;
+using Garvanex.Shell.Views.DetailViews;
+using Garvanex.Shell.Views.DetailViews.RecordingSchedule;
+using Garvanex.Shell.Views.DetailViews.SharedChannel;
+using Garvanex.Shell.Views.DetailViews.User;
+using Garvanex.Infrastructure.Bindings;
+using Xunit;
+
+namespace Garvanex.Tests
+{
+    /// <summary>
+    /// Pages of the user, shared channel and recording schedule dialogs, opened on stored objects
+    /// and shown as the console shows them.
+    /// </summary>
+    [Collection("Central server")]
+    public class UserPagesTests
+    {
+        /// <summary>The dialog the console opens for a stored object, shown in a form with each page shown once.</summary>
+        private static Form Show(ICSObject csObject, out object dialog)
+        {
+            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
+            dialog = view.ViewModel;
+            ((ICsObjectEditorProvider)dialog).CsObjectEditor.LoadObject(csObject);
+            var form = new Form();
+            ((Control)view).Dock = DockStyle.Fill;
+            form.Controls.Add((Control)view);
+            form.Show();
+            var pages = dialog as BaseObjectViewModel;
+            if (pages != null)
+                foreach (var page in pages.PageViewModelInfos.Keys.Reverse().ToList())
+                {
+                    pages.ActiveViewType = page;
+                    Application.DoEvents();
+                }
+            Application.DoEvents();
+            return form;
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        private static T Create<T>(T csObject) where T : Resource
+        {
+            var request = new UpdateRequest();
+            request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, csObject));
+            Assert.NotNull(Utils.UpdateObjects(request));
+            Globals.CurrentSession.DataReader.Refresh<T>();
+            return Globals.CurrentSession.DataReader.GetData<T>().Values.Single(x => x.Title == csObject.Title);
+        }
+
+        [Fact]
+        public void AdministratorPageIsGreyedButItsPageStillScrolls()
+        {
+            using (new ConsoleTestSession())
+            {
+                var admin = Globals.CurrentSession.DataReader.GetData<User>()[SystemId.BuiltInAdministratorAccount];
+                object dialog;
+                using (var form = Show(admin, out dialog))
+                {
+                    var page = All(form).OfType<UserDetailView>().Single();
+                    // The built-in administrator is a system object: its fields are not editable.
+                    Assert.False(All(page).OfType<Garvanex.Controls.UserControls.GarvanexTextBox>().First().Enabled);
+                    Assert.True(page.Enabled);
+                    Assert.True(All(page).OfType<Garvanex.Controls.Controls.GarvanexScrollableControl>().Single().Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void SharedChannelServiceChangeMarksTheDialogChangedAndIsSaved()
+        {
+            using (new ConsoleTestSession())
+            {
+                Create(new Device { Id = -1, Title = "perm-cam", ModelId = 2, ParentId = Globals.CurrentSession.Server.Id });
+                Globals.CurrentSession.DataReader.Refresh<DeviceChannel>();
+                var source = Globals.CurrentSession.DataReader.GetData<DeviceChannel>().Values.Single(x => x.Title == "perm-cam");
+                var shared = new CentralServer.SharedChannel { Id = -2, Title = "perm-share", SourceId = source.Id };
+                shared.SetGenericRtmpConfig(new GenericRtmpConfig { Url = "rtmp://127.0.0.1/live/perm" });
+                shared = Create(shared);
+
+                object dialog;
+                using (Show(shared, out dialog))
+                {
+                    var shell = (SharedChannelDialogViewModel)dialog;
+                    var page = shell.SharedChannelViewModel.SharedChannelDetailViewModel;
+                    Assert.False(shell.IsChanged);
+                    page.SharedChannelType = SharedChannelTypes.Wowza;
+                    Assert.True(page.IsChanged);
+                    Assert.True(page.NavBarItem.IsChanged);
+                    Assert.True(shell.IsChanged);
+                    shell.OkCommand.Execute(null);
+                }
+                Globals.CurrentSession.DataReader.Refresh<CentralServer.SharedChannel>();
+                Assert.Equal(SharedChannelTypes.Wowza, Globals.CurrentSession.DataReader.GetData<CentralServer.SharedChannel>()[shared.Id].Type);
+            }
+        }
+
+        [Fact]
+        public void ScheduleWeekItemShownFocusedCanBeEditedAndRemovedWithoutAClick()
+        {
+            using (new ConsoleTestSession())
+            {
+                var request = new UpdateRequest();
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new CentralServer.RecordingSchedule { Id = -1, Title = "perm-sched" }));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new RecordingScheduleItem { Id = -2, ResourceId = -1, Time = 3600, RecordingProfileResourceId = 22 }));
+                Assert.NotNull(Utils.UpdateObjects(request));
+                var schedule = Globals.CurrentSession.DataReader.GetData<CentralServer.RecordingSchedule>().Values.Single(x => x.Title == "perm-sched");
+
+                object dialog;
+                using (Show(schedule, out dialog))
+                {
+                    var details = (RecordingScheduleDetailViewModel)((BaseObjectViewModel)dialog).PageViewModelInfos[PageViewType.Details].ViewModel;
+                    Assert.Single(details.Items);
+                    Assert.True(details.EditItemCommand.CanExecute(null));
+                    Assert.True(details.RemoveItemCommand.CanExecute(null));
+                }
+            }
+        }
+    }
+}
