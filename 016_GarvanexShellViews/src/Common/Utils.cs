@@ -884,7 +884,7 @@ namespace Garvanex.Shell.Views.Common
         public static bool SelectChannel(ref IResource resource)
         {
             return SelectAddableResource(ref resource, Resources.Utils_SelectChannel_Caption, Resources.Utils_SelectChannel_TableCaption,
-                () => Globals.CurrentSession.DataReader.GetCachedData<DeviceChannel>().Values, null, null, false, null);
+                () => Globals.CurrentSession.DataReader.GetData<DeviceChannel>().Values, null, null, false, null);
         }
 
         public static bool SelectChannel(ref IResource resource, int? serverId, bool allowNone, string caption = null)
@@ -892,7 +892,7 @@ namespace Garvanex.Shell.Views.Common
             // With no server id every channel is listed; otherwise only channels on that server.
             var dataSourceDefaultResource = allowNone ? new DefaultResource(CSObjectTypes.DeviceChannel, ResourceType.DeviceChannel, Resources.Utils_SelectChannel_Title_None) : null;
             return SelectAddableResource(ref resource, caption ?? Resources.Utils_SelectChannel_Caption, Resources.Utils_SelectChannel_TableCaption, () =>
-                                                                                                                                           Globals.CurrentSession.DataReader.GetCachedData<DeviceChannel>().Values.Where(x => !serverId.HasValue || x.ServerId == serverId)
+                                                                                                                                           Globals.CurrentSession.DataReader.GetData<DeviceChannel>().Values.Where(x => !serverId.HasValue || x.ServerId == serverId)
                 , dataSourceDefaultResource, null, false, null);
         }
 

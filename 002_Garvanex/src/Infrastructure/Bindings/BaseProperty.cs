@@ -37,7 +37,7 @@ namespace Garvanex.Infrastructure.Bindings
         if (!ConvertValue(ref value))
           return;
 
-        SetProperty(ref _value, value);
+        SetProperty2(ref _value, value);
       }
     }
 

@@ -56,7 +56,15 @@ namespace Garvanex.Shell.Views.DetailViews.User
             ControlBindings.AddOneWayBinding(_organization.GarvanexIconTextEditButton.IconTextEdit, x => x.Image, vm, x => x.OrganizationImage);
             ControlBindings.AddCommandBinding(_organization.GarvanexIconTextEditButton.SimpleButton, vm.ChangeOrganizationCommand);
             ControlBindings.AddBinding(_overrideConnectionLimit.CheckEdit, x => x.Checked, vm, x => x.OverrideDefaultConnectionLimit);
-            ControlBindings.AddBinding(_connectionLimit.TextEdit, x => x.EditValue, vm, x => x.MaximumNumberOfSimultanousConnections);
+            // The limit reads 0 while no override is set, and storing a value switches the override on:
+            // so it is written back on the user's own edit only, not when the binding fills the box.
+            ControlBindings.AddOneWayBinding(_connectionLimit.TextEdit, x => x.EditValue, vm, x => x.MaximumNumberOfSimultanousConnections);
+            _connectionLimit.TextEdit.Modified += (s, e) =>
+            {
+                var limit = _connectionLimit.TextEdit.EditValue as int?;
+                if (limit.HasValue)
+                    vm.MaximumNumberOfSimultanousConnections = limit.Value;
+            };
             // The fields' table is greyed, not the page, so that the page still scrolls.
             ControlBindings.AddOneWayBinding(_login.Parent, x => x.Enabled, vm, x => x.IsEditable);
         }
