@@ -61,33 +61,12 @@ namespace Garvanex.Shell
                         return;
                 }
 
-                // The grid editor needs a working video renderer, so the dialog is not opened
-                // without one.
-                if (!VideoHostManager.CheckVideoRendererCreation())
-                {
-                    DialogUtils.ShowError(
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureMessage,
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureHeader,
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureCaption);
-
+                if (!CheckVideoRenderer())
                     return;
-                }
 
-                using (var source = new VideoSource())
+                // The preview uses the same stream the detector is set to analyse.
+                using (var source = ConnectVideoSource(_isUseLowResolutionStrem ? SubstreamMode.Substream1 : SubstreamMode.Mainstream))
                 {
-                    string host, login, password;
-                    Globals.CurrentSession.Connection.GetConnectionInfo(out host, out login, out password);
-                    // The preview uses the same stream the detector is set to analyse.
-                    var subStreamMode = _isUseLowResolutionStrem ? SubstreamMode.Substream1 : SubstreamMode.Mainstream;
-                    var result = source.Connect(host, login, password, _resource.Id, subStreamMode);
-                    // A failed connection is only reported; the grid can still be edited without
-                    // live video.
-                    if (result != 0)
-                    {
-                        string message = CSException.GetErrorMessage(result);
-                        DialogUtils.ShowWarning(message);
-                    }
-
                     // The grid is edited as 32 by 32 cells over the current motion grid.
                     RegisterSubModel("MotionExclusionGridViewModel", new MotionExclusionGridViewModel(source, ApplyDelegate)
                     {
@@ -112,6 +91,40 @@ namespace Garvanex.Shell
             }
 
             /// <summary>
+            /// The grid and overlay editors need a working video renderer, so their dialogs are not
+            /// opened without one.
+            /// </summary>
+            private static bool CheckVideoRenderer()
+            {
+                if (VideoHostManager.CheckVideoRendererCreation())
+                    return true;
+
+                DialogUtils.ShowError(
+                    Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureMessage,
+                    Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureHeader,
+                    Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureCaption);
+                return false;
+            }
+
+            /// <summary>
+            /// The channel's video as the editors show it. A failed connection is only reported;
+            /// the editors can still be used without live video.
+            /// </summary>
+            private VideoSource ConnectVideoSource(SubstreamMode subStreamMode)
+            {
+                var source = new VideoSource();
+                string host, login, password;
+                Globals.CurrentSession.Connection.GetConnectionInfo(out host, out login, out password);
+                var result = source.Connect(host, login, password, _resource.Id, subStreamMode);
+                if (result != 0)
+                {
+                    string message = CSException.GetErrorMessage(result);
+                    DialogUtils.ShowWarning(message);
+                }
+                return source;
+            }
+
+            /// <summary>
             /// Called from the grid dialog: stores the edited grid and saves the whole page
             /// straight away, returning whether the save succeeded.
             /// </summary>
@@ -128,23 +141,11 @@ namespace Garvanex.Shell
             /// </summary>
             private void ExecuteShowDataOverlayCommand()
             {
-                if (!VideoHostManager.CheckVideoRendererCreation())
-                {
-                    DialogUtils.ShowError(
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureMessage,
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureHeader,
-                        Garvanex.Shell.Properties.Resources.MotionDetectorDetailViewModel_ExecuteShowMotionExclusionGridCommand_RendererFailureCaption);
+                if (!CheckVideoRenderer())
                     return;
-                }
 
-                using (var source = new VideoSource())
+                using (var source = ConnectVideoSource(SubstreamMode.Mainstream))
                 {
-                    string host, login, password;
-                    Globals.CurrentSession.Connection.GetConnectionInfo(out host, out login, out password);
-                    var result = source.Connect(host, login, password, _resource.Id, SubstreamMode.Mainstream);
-                    if (result != 0)
-                        DialogUtils.ShowWarning(CSException.GetErrorMessage(result));
-
                     Editors.DataOverlayViewModel viewModel = null;
                     viewModel = new Editors.DataOverlayViewModel(source,
                         () => SaveDataOverlay(viewModel.VideoOverlayData),
