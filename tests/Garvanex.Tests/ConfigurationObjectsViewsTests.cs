@@ -61,11 +61,7 @@ namespace Garvanex.Tests
         /// </summary>
         private static BaseObjectViewModel Open(CSObjectTypes type)
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(type).DefaultViewType);
-            var editor = ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor;
-            editor.Context = new ResourceContext();
-            editor.CreateObject();
-            var dialog = (BaseObjectViewModel)view.ViewModel;
+            var dialog = (BaseObjectViewModel)ConsoleTestSession.OpenNewEditor(type).ViewModel;
             // The operator steps through the pages, as a click on each in the dialog's bar.
             foreach (var page in dialog.PageViewModelInfos.Keys.Reverse().ToList())
             {

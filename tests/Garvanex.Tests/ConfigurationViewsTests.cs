@@ -74,19 +74,13 @@ namespace Garvanex.Tests
         /// <summary>Opens the editor the console opens for a new object of type T.</summary>
         private static BaseObjectViewModel CreateEditor<T>()
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(typeof(T)).DefaultViewType);
-            var editor = ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor;
-            editor.Context = new ResourceContext();
-            editor.CreateObject();
-            return (BaseObjectViewModel)view.ViewModel;
+            return (BaseObjectViewModel)ConsoleTestSession.OpenNewEditor(ServerModelHelpers.GetCsObjectInfo(typeof(T)).CsObjectType).ViewModel;
         }
 
         /// <summary>Opens the editor the console opens for a stored object.</summary>
         private static BaseObjectViewModel EditEditor(ICSObject csObject)
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
-            ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(csObject);
-            return (BaseObjectViewModel)view.ViewModel;
+            return (BaseObjectViewModel)ConsoleTestSession.OpenEditor(csObject).ViewModel;
         }
 
         private static TPage Page<TPage>(BaseObjectViewModel editor, PageViewType page)

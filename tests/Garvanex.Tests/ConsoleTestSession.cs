@@ -8,6 +8,8 @@ using Garvanex.Data;
 using Garvanex.Infrastructure.Tools;
 using Garvanex.Shell;
 using Garvanex.Shell.Data;
+using Garvanex.Shell.Views.DetailViews;
+using Garvanex.Infrastructure.Bindings;
 
 namespace Garvanex.Tests
 {
@@ -43,6 +45,24 @@ namespace Garvanex.Tests
         }
 
         public GarvanexConnection Connection { get; private set; }
+
+        /// <summary>The view the console opens to edit a stored object (Utils.EditCSObject), the object loaded.</summary>
+        public static IView OpenEditor(ICSObject csObject)
+        {
+            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
+            ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(csObject);
+            return view;
+        }
+
+        /// <summary>The view the console opens for a new object of the type (Utils.CreateCSObject).</summary>
+        public static IView OpenNewEditor(CSObjectTypes type)
+        {
+            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(type).DefaultViewType);
+            var editor = ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor;
+            editor.Context = new ResourceContext();
+            editor.CreateObject();
+            return view;
+        }
 
         public Session Session
         {

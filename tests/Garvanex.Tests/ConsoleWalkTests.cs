@@ -39,9 +39,7 @@ namespace Garvanex.Tests
         /// <summary>Opens the dialog the console opens for a stored object, with each page shown once.</summary>
         private static BaseObjectViewModel Edit(ICSObject csObject)
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
-            ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(csObject);
-            var dialog = (BaseObjectViewModel)view.ViewModel;
+            var dialog = (BaseObjectViewModel)ConsoleTestSession.OpenEditor(csObject).ViewModel;
             foreach (var page in dialog.PageViewModelInfos.Keys.Reverse().ToList())
                 dialog.ActiveViewType = page;
             return dialog;

@@ -28,8 +28,7 @@ namespace Garvanex.Tests
         /// </summary>
         private static void OpenDataOverlay(DeviceChannel channel, Action<DataOverlayDialogViewModel> act)
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(typeof(DeviceChannel)).DefaultViewType);
-            ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(channel);
+            var view = ConsoleTestSession.OpenEditor(channel);
             var motion = (MotionDetectorDetailViewModel)((BaseObjectViewModel)view.ViewModel).PageViewModelInfos[PageViewType.MotionDetector].ViewModel;
             var acted = false;
             EventHandler<DialogUtils.DialogShowingEventArgs> handler = (s, e) =>

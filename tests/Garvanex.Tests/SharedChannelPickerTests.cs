@@ -106,8 +106,7 @@ namespace Garvanex.Tests
                 var user = Globals.CurrentSession.DataReader.GetData<User>()[SystemId.BuiltInAdministratorAccount];
                 Assert.Equal(-1, user.GetPolicies().NumberOfMultipleLogins);
 
-                var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(typeof(User)).DefaultViewType);
-                ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(user);
+                var view = ConsoleTestSession.OpenEditor(user);
                 var details = (UserDetailViewModel)((BaseObjectViewModel)view.ViewModel).PageViewModelInfos[PageViewType.Details].ViewModel;
                 using (var form = new Form())
                 {

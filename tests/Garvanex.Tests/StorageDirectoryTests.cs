@@ -84,9 +84,7 @@ namespace Garvanex.Tests
 
         private static BaseObjectViewModel EditServer()
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(typeof(Server)).DefaultViewType);
-            ((ICsObjectEditorProvider)view.ViewModel).CsObjectEditor.LoadObject(Stored<Server>()[101]);
-            return (BaseObjectViewModel)view.ViewModel;
+            return (BaseObjectViewModel)ConsoleTestSession.OpenEditor(Stored<Server>()[101]).ViewModel;
         }
 
         private static StorageDialogViewModel Dialog(Form form)

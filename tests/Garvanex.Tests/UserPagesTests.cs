@@ -27,9 +27,8 @@ namespace Garvanex.Tests
         /// <summary>The dialog the console opens for a stored object, shown in a form with each page shown once.</summary>
         private static Form Show(ICSObject csObject, out object dialog)
         {
-            var view = (IView)Activator.CreateInstance(ServerModelHelpers.GetCsObjectInfo(csObject.GetType()).DefaultViewType);
+            var view = ConsoleTestSession.OpenEditor(csObject);
             dialog = view.ViewModel;
-            ((ICsObjectEditorProvider)dialog).CsObjectEditor.LoadObject(csObject);
             var form = new Form();
             ((Control)view).Dock = DockStyle.Fill;
             form.Controls.Add((Control)view);
