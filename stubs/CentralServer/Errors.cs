@@ -24,6 +24,7 @@ namespace CentralServer
         public const int InvalidPath = -2130313160;
         public const int ConsoleNotAvailable = -2130313159;
         public const int PasswordPolicyNotMet = -2130313158;
+        public const int LicenseChannelLimitExceeded = -2130313157;
         public const int ConfigurationFormatOutdated = -2127167461;
         public const int Aborted = -2147467260;
         public const int FileNotFound = -2147024894;
@@ -47,6 +48,7 @@ namespace CentralServer
             { InvalidPath, "The path is not valid." },
             { ConsoleNotAvailable, "The server's configuration window is not available on this machine." },
             { PasswordPolicyNotMet, "The password does not meet the server's security policy." },
+            { LicenseChannelLimitExceeded, "The server's licence does not allow more enabled channels." },
             { ConfigurationFormatOutdated, "The configuration file has an outdated format." },
             { Aborted, "The operation was aborted." },
             { FileNotFound, "The file was not found." }

@@ -740,6 +740,7 @@ namespace CentralServer
                 // A new device whose channels come in the same request gets those, not its model's.
                 var devicesWithChannels = new HashSet<int>(operations.Select(x => x.Value).OfType<DeviceChannel>()
                     .Select(x => result.Map.ContainsKey(x.ParentId) ? result.Map[x.ParentId] : x.ParentId));
+                var enabledChannels = EnabledChannelCount(store);
                 foreach (var operation in operations)
                 {
                     var obj = operation.Value;
@@ -808,10 +809,22 @@ namespace CentralServer
                         }
                 }
 
+                // The licence counts the enabled channels: an update that enables more than it allows
+                // is refused, and its changes, not yet saved, are dropped by reading the file again.
+                if (EnabledChannelCount(store) > Math.Max(enabledChannels, _license.ChannelCount))
+                {
+                    _store = null;
+                    return new UpdateResult { ErrorCode = ErrorCodes.LicenseChannelLimitExceeded, Cookie = result.Cookie };
+                }
                 result.Cookie = 0;
                 Save();
                 return result;
             }
+        }
+
+        private static int EnabledChannelCount(Store store)
+        {
+            return store.Kind(CSObjectTypes.DeviceChannel).Values.Count(x => ((DeviceChannel)x.Object).Enabled);
         }
 
         /// <summary>A new device gets the channels of its model, as the recording server reports them.</summary>

@@ -570,5 +570,23 @@ namespace Garvanex.Tests
             var replica = Stored<DeviceChannel>().Values.Single(x => x.ReplicationChannelId == channel.Id);
             Assert.NotEqual(channel.ParentId, replica.ParentId);
         }
+
+        [Fact]
+        public void EncoderPastTheLicensedChannelsIsRefusedByTheServerWithAMessage()
+        {
+            Start(channels: 2);
+            CreateDevice("Camera A", "127.0.0.1");
+            // One licensed channel is left, so the editor opens; the encoder brings four.
+            var editor = (DeviceViewModel)CreateEditor<Device>();
+            editor.DeviceDetailViewModel.Title = "Encoder";
+            var texts = new List<string>();
+            OnNextDialogs(Accept<ModelSelectorViewModel>(x => x.Current = x.Items.First(m => m.Title == "ONVIF video encoder")), Answer(DialogResult.OK, texts));
+            editor.DeviceDetailViewModel.SelectDeviceModelCommand.Execute(null);
+            Page<NetworkPageDetailViewModel>(editor, PageViewType.DeviceNetwork).Host = "localhost";
+            Assert.False(editor.ApplyChanges(false));
+            Assert.Contains("licence", texts.Single());
+            Assert.Single(Stored<Device>().Values);
+            Assert.Single(StoredChannels());
+        }
     }
 }
