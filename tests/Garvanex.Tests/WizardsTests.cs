@@ -294,5 +294,24 @@ namespace Garvanex.Tests
                 System.IO.File.Delete(installer);
             }
         }
+
+        [Fact]
+        public void RediscoveredDeviceIsKnownAndNotOfferedAgain()
+        {
+            Start();
+            var found = new NetworkDevicesSearchDevice { Address = "127.0.0.1", HardwareId = "cam-1" };
+            found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "onvif" });
+            var first = new DeviceAutoDiscoveryViewModel();
+            first.OnSearchCompleted(new[] { found });
+            first.AddCommand.Execute(null);
+            // The devices table reads the server again when the wizard closes.
+            Assert.Single(Globals.CurrentSession.DataReader.GetData<Device>().Values, x => x.HardwareId == "cam-1");
+
+            var second = new DeviceAutoDiscoveryViewModel();
+            second.OnSearchCompleted(new[] { found });
+            var item = second.Items.Single();
+            Assert.True(item.IsDuplicate);
+            Assert.False(item.IsSelected);
+        }
     }
 }
