@@ -785,6 +785,16 @@ namespace CentralServer
                             continue;
                         }
                     }
+                    // A relation between a parent and a child that already have one is that one.
+                    var relation = obj as Relation;
+                    var same = relation == null || old != null ? null : kind.Values.Select(x => (Relation)x.Object)
+                        .FirstOrDefault(x => x.ParentId == relation.ParentId && x.ChildId == relation.ChildId);
+                    if (same != null)
+                    {
+                        foreach (var key in result.Map.Where(x => x.Value == relation.Id).Select(x => x.Key).ToList())
+                            result.Map[key] = same.Id;
+                        continue;
+                    }
                     var user = obj as User;
                     if (user != null && user.Password == null)
                         user.Password = old != null ? ((User)old.Object).Password : string.Empty;

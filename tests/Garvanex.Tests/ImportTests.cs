@@ -179,5 +179,21 @@ namespace Garvanex.Tests
             Assert.Empty(result.Errors);
             return parameters.OutputAssembly;
         }
+
+        [Fact]
+        public void StandaloneServerFileKeepsOneAdministratorsMembership()
+        {
+            var file = Path.Combine(_folder, "fresh.db");
+            using (new ConsoleTestSession())
+                Assert.True(InformationHelper.BackupConfiguration(file, "fresh", BackupFileGroup.Configuration, null).Succeeded);
+            _session = new ConsoleTestSession();
+            var admin = Read().GetCsObjects<User>().Single(x => x.Title == "admin");
+            var administrators = Read().GetCsObjects<UserGroup>().Single(x => x.Title == "Administrators");
+
+            ChooseFile(file);
+            Assert.True(ImportHelpers.ImportFromSqlite());
+
+            Assert.Single(Read().GetCsObjects<Relation>(), x => x.ParentId == administrators.Id && x.ChildId == admin.Id);
+        }
     }
 }
