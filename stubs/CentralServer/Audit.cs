@@ -65,6 +65,8 @@ namespace CentralServer.Audit
             Classes = new List<EventClass>();
             Resources = new List<int>();
             Users = new List<int>();
+            // A new filter is open at both ends, as the console's period page reads the OLE zero date.
+            Since = Till = OpenEnd;
         }
 
         public DateTime Since { get; set; }

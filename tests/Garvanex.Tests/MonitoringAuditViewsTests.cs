@@ -348,5 +348,31 @@ namespace Garvanex.Tests
                 Assert.False((bool)view.ViewModel.GetType().GetProperty("IsEnabled").GetValue(view.ViewModel), viewType.ToString());
             }
         }
+
+        [Fact]
+        public void AuditFilterTimePageShowsTheOpenFilterAndATypedDateFiltersTheJournal()
+        {
+            Start();
+            var model = Model(Open<AuditJournalTableItem>(ViewType.AuditJournalServers));
+            Assert.NotEmpty(model.Items);
+
+            // The journal's filter is open-ended: both boxes are ticked. Then "Until now" is unticked
+            // and a day before the first record is typed as the end.
+            bool? fromBeginning = null, tillNow = null;
+            _onDialog = form =>
+            {
+                var page = Find<FilterPeriodPageView>(form);
+                var isTillNow = (Garvanex.Controls.UserControls.GarvanexCheckBox)page.Controls.Find("_isTillNow", true).Single();
+                fromBeginning = ((Garvanex.Controls.UserControls.GarvanexCheckBox)page.Controls.Find("_isFromBeginning", true).Single()).CheckEdit.Checked;
+                tillNow = isTillNow.CheckEdit.Checked;
+                isTillNow.CheckEdit.Checked = false;
+                ((Garvanex.Controls.UserControls.GarvanexDateTime1)page.Controls.Find("_to", true).Single()).DateTimeEdit.DateTime = DateTime.Now.AddDays(-1);
+                Find<FilterView>(form).FilterViewModel.OkCommand.Execute(null);
+            };
+            Action(model, Resources.AuditJournalTableViewModel_Action_DefineFilter).Execute(null);
+            WaitFor(() => _dialogs.Count == 1 && !model.IsUpdating && model.Items.Count == 0);
+            Assert.Equal(true, fromBeginning);
+            Assert.Equal(true, tillNow);
+        }
     }
 }
