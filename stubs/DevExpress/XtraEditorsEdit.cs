@@ -883,6 +883,10 @@ namespace DevExpress.XtraEditors
 
         private void DropDownClosed(object sender, ToolStripDropDownClosedEventArgs e)
         {
+            // Mono keeps a shown drop-down as the keyboard capture after it closes, until a click
+            // outside its former bounds, and drops the keys typed meanwhile; the closed popup gives
+            // it up (ToolStrip.KeyboardActive, internal to Mono's WinForms).
+            typeof(ToolStrip).GetProperty("KeyboardActive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(sender, false);
             if (_closing) return;
             Properties.RaiseClosed(new ClosedEventArgs(PopupCloseMode.Cancel));
             BeginInvokeIfCreated(DisposePopup);

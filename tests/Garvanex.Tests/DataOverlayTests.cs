@@ -92,5 +92,38 @@ namespace Garvanex.Tests
                 });
             }
         }
+
+        [Fact]
+        public void MotionModePickedFromItsListLeavesTheKeyboardToTheSensitivityTypedNext()
+        {
+            using (new ConsoleTestSession())
+            {
+                var server = Globals.CurrentSession.Server.Id;
+                var request = new UpdateRequest();
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
+                    new Device { Id = -1, Title = "Gate", Host = "127.0.0.1", Port = 80, ParentId = server, ServerId = server }));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
+                    new DeviceChannel { Id = -2, Title = "Gate camera", ParentId = -1, ServerId = server }));
+                var channelId = Globals.CurrentSession.DataManager.UpdateObjects(request).Map[-2];
+                Globals.CurrentSession.DataReader.GetData<Device>();
+                var view = ConsoleTestSession.OpenEditor(Globals.CurrentSession.DataReader.GetData<DeviceChannel>()[channelId]);
+                var editor = (BaseObjectViewModel)view.ViewModel;
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    form.Controls.Add((System.Windows.Forms.Control)view);
+                    form.Show();
+                    editor.ActiveViewType = PageViewType.MotionDetector;
+                    System.Windows.Forms.Application.DoEvents();
+                    var mode = ((Garvanex.Controls.UserControls.GarvanexImageComboBox)form.Controls.Find("_" + Garvanex.Shell.Properties.Resources.MotionDetectorDetailView_Mode_Caption, true).Single()).ImageComboBoxEdit;
+                    mode.ShowPopup();
+                    mode.ClosePopup();
+
+                    // Mono hands every key to the toolstrip that holds the keyboard; the closed list must
+                    // not, or the sensitivity typed next is lost while the page saves 0.
+                    var capture = typeof(System.Windows.Forms.Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                    Assert.Null(capture.GetValue(null));
+                }
+            }
+        }
     }
 }
