@@ -390,5 +390,16 @@ namespace Garvanex.Tests
             name.Text = path;
             save.PerformClick();
         }
+
+        [Fact]
+        public void WithTheFreeLicenceTheMapLayoutWallGroupClusterAndServiceTablesStayDisabled()
+        {
+            Start();
+            foreach (var viewType in new[] { ViewType.ExternalServices, ViewType.FailoverClusters, ViewType.Maps, ViewType.Layouts, ViewType.VideoWalls, ViewType.VisualGroups })
+            {
+                var view = (IView)Activator.CreateInstance(viewType.GetEnumAttributes<ViewAttribute>().Single().ViewType);
+                Assert.False((bool)view.ViewModel.GetType().GetProperty("IsEnabled").GetValue(view.ViewModel), viewType.ToString());
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.ExternalServices
@@ -9,6 +10,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.ExternalServices
         public ExternalServicesTableViewModel()
             : base(x => new ExternalServicesTableItem(x))
         {
+            IsEnabled = Globals.Features.Contains(Feature.ExternalServices);
         }
     }
 }

@@ -1,4 +1,5 @@
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.FailoverClusters
@@ -9,6 +10,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.FailoverClusters
         public FailoverClustersTableViewModel()
             : base(x => new FailoverClustersTableItem(x))
         {
+            IsEnabled = Globals.Features.Contains(Feature.Failovers);
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Layouts
         public LayoutsTableViewModel()
             : base(x => new LayoutsTableItem(x), CSObjectTypes.LayoutGroup)
         {
+            IsEnabled = Globals.Features.Contains(Feature.SharedLayouts);
         }
 
         protected override IEnumerable<LayoutsTableItem> CreateItems(EntitySet entitySet)

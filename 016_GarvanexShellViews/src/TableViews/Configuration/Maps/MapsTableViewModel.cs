@@ -12,6 +12,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.Maps
         public MapsTableViewModel()
             : base(x => new MapsTableItem(x), CSObjectTypes.GeoMap, CSObjectTypes.MapGroup)
         {
+            IsEnabled = Globals.Features.Contains(Feature.Maps);
         }
 
         protected override IEnumerable<MapsTableItem> CreateItems(EntitySet entitySet)

@@ -1,4 +1,5 @@
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.VideoWalls
@@ -9,6 +10,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.VideoWalls
         public VideoWallsTableViewModel()
             : base(x => new VideoWallsTableItem(x))
         {
+            IsEnabled = Globals.Features.Contains(Feature.VideoWalls);
         }
     }
 }

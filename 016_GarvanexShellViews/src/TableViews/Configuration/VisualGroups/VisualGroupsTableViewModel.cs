@@ -1,4 +1,5 @@
 using CentralServer;
+using Garvanex.Data;
 using Garvanex.Infrastructure.Annotations;
 
 namespace Garvanex.Shell.Views.TableViews.Configuration.VisualGroups
@@ -9,6 +10,7 @@ namespace Garvanex.Shell.Views.TableViews.Configuration.VisualGroups
         public VisualGroupsTableViewModel()
             : base(x => new VisualGroupsTableItem(x))
         {
+            IsEnabled = Globals.Features.Contains(Feature.VisualGroups);
         }
     }
 }
