@@ -294,5 +294,46 @@ namespace Garvanex.Tests
                 System.IO.File.Delete(installer);
             }
         }
+
+        [Fact]
+        public void SetupWizardGroupStepMakesASecondGroupThroughItsCreateButton()
+        {
+            Start();
+            LocalServer.SetLicense(LicenseTypes.SmallBusiness, LicenseFeatures.None);
+            var wizard = new SmallBusinessWizardViewModel();
+            wizard.Start();
+            Answer(x => ((DialogViewModel)x).Close(false), Yes);
+            wizard.ExecuteNextStepCommand.Execute(null);
+
+            ViewDialog shown = null;
+            EventHandler<DialogUtils.DialogShowingEventArgs> keep = (s, e) => shown = (ViewDialog)e.Form;
+            DialogUtils.DialogShowing += keep;
+            Answer(
+                Yes,
+                x =>
+                {
+                    var page = (Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupDetailPageViewModel)((MultiPageDialogViewModel)x).MultiPageViewModel.Pages[0];
+                    var controls = new List<System.Windows.Forms.Control> { shown };
+                    for (int i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    var create = controls.OfType<Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupTableView>().Single().CreateButton;
+                    Assert.Equal("Create", create.Text);
+                    Assert.True(create.Width > 0 && create.Height > 0);
+                    foreach (var title in new[] { "Operators", "Guards" })
+                    {
+                        create.PerformClick();
+                        page.EditorViewModel.Title = title;
+                        page.EditorViewModel.SaveCommand.Execute(null);
+                    }
+                    ((MultiPageDialogViewModel)x).OkCommand.Execute(null);
+                },
+                x => ((MultiPageDialogViewModel)x).OkCommand.Execute(null));
+            wizard.ExecuteNextStepCommand.Execute(null);
+            DialogUtils.DialogShowing -= keep;
+
+            var groups = Globals.CurrentSession.DataReader.GetData<UserGroup>().Values.Select(x => x.Title).ToList();
+            Assert.Contains("Operators", groups);
+            Assert.Contains("Guards", groups);
+        }
     }
 }
