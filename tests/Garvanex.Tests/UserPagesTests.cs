@@ -126,5 +126,33 @@ namespace Garvanex.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SetupWizardUserWithAMismatchedConfirmationIsRefusedWithTheRuleMessage()
+        {
+            using (new ConsoleTestSession())
+            {
+                var editor = new Garvanex.Shell.Views.Wizards.InitialSetup.Users.UserEditorViewModel();
+                editor.TableItem = new Garvanex.Shell.Views.Wizards.InitialSetup.Users.UserTableItem(new User { Title = string.Empty, Enabled = true }) { IsNew = true };
+                editor.Login = "jsmith";
+                editor.FullName = "John Smith";
+                editor.Password = "secret1";
+                editor.Password2 = "secret2";
+                var messages = new List<string>();
+                EventHandler<DialogUtils.DialogShowingEventArgs> answer = (s, e) =>
+                {
+                    messages.Add(((Garvanex.Views.GarvanexMessageBoxViewModel)((IView)((ViewDialog)e.Form).Control).ViewModel).Info);
+                    e.Cancel = true;
+                };
+                DialogUtils.DialogShowing += answer;
+                using (var form = new Form { Controls = { new Garvanex.Shell.Views.Wizards.InitialSetup.Users.UserEditorView { ViewModel = editor } } })
+                {
+                    form.Show();
+                    editor.ApplyCommand.Execute(null);
+                }
+                DialogUtils.DialogShowing -= answer;
+                Assert.Equal(new[] { Garvanex.Shell.Properties.Resources.UserEditorViewModel_Password2Field_Error }, messages);
+            }
+        }
     }
 }

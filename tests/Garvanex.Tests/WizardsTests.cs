@@ -335,5 +335,50 @@ namespace Garvanex.Tests
             Assert.Contains("Operators", groups);
             Assert.Contains("Guards", groups);
         }
+
+        [Fact]
+        public void AutomaticBackupRefusesTooManyCopiesWithTheRuleMessage()
+        {
+            Start();
+            var configuration = new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationViewModel();
+            configuration.Load();
+            ((Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationPageViewModel)configuration.Pages[0]).HistryDepth = 2000;
+            var dialog = new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationDialogViewModel { MultiPageViewModel = configuration };
+            string message = null;
+            Answer(x => { message = ((GarvanexMessageBoxViewModel)x).Info; ((DialogViewModel)x).Close(true); });
+            using (var form = new System.Windows.Forms.Form { Controls = { new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationView { ViewModel = dialog } } })
+            {
+                form.Show();
+                dialog.OkCommand.Execute(null);
+            }
+
+            Assert.Equal(string.Format(Garvanex.Shell.Properties.Resources.AutomatedBackupConfigurationPageViewModel_HistoryDepthValidationRule_Range_Format, 0, 1024), message);
+            Assert.NotEqual(2000, Globals.CurrentSession.DataManager.Do(x => x.GetAutoBackupConfiguration()).HistoryDepth);
+        }
+
+        [Fact]
+        public void DiscoveredDeviceWithABlankTitleShowsItsErrorOnTheTitleCell()
+        {
+            Start();
+            var view = new DeviceAutoDiscoveryView();
+            var found = new NetworkDevicesSearchDevice { Address = "127.0.0.1", HardwareId = "cam-2" };
+            found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "rtsp" });
+            view.ViewModel.OnSearchCompleted(new[] { found });
+            view.ViewModel.Items.Single().DeviceTitle = " ";
+            using (var form = new System.Windows.Forms.Form())
+            {
+                view.Dock = System.Windows.Forms.DockStyle.Fill;
+                form.Controls.Add(view);
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var controls = new List<System.Windows.Forms.Control> { form };
+                for (int i = 0; i < controls.Count; i++)
+                    controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                var grid = controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                var title = grid.Rows[0].Cells[grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(x => x.HeaderText == "Title").Index];
+                Assert.NotNull(title.FormattedValue);
+                Assert.Equal(Garvanex.Shell.Properties.Resources.DeviceGridItem_TitleField_Error, title.ErrorText);
+            }
+        }
     }
 }

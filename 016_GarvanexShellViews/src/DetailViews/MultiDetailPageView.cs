@@ -83,6 +83,7 @@ namespace Garvanex.Shell.Views
 
                 ControlBindings.AddNotifyPropertyChangedBinding(_navigatableViews.NavBarManager, x => x.Value, pages, x => x.ActiveItemIndex, ControlUpdateMode.OnPropertyChanged, ControlUpdateMode.OnPropertyChanged);
                 ControlBindings.AddBinding(_navigatableViews.ViewCollection, x => x.ActiveViewIndex, pages, x => x.ActivePageIndex, DataSourceUpdateMode.OnPropertyChanged);
+                ControlBindings.Register(new Garvanex.Controls.Helpers.ValidationErrorUiInformer(this) { DataSource = pages });
             }
 
             ControlBindings.AddCommandBinding(_okButton, MultiPageDialogViewModel.OkCommand);

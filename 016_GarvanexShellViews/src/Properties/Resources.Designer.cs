@@ -6595,7 +6595,7 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Password 2 field.
+        ///   Looks up a localized string similar to The password and its confirmation do not match.
         /// </summary>
         public static string UserDetailViewModel_Password2Field_Error {
             get {
@@ -6640,7 +6640,7 @@ namespace Garvanex.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Password 2 field.
+        ///   Looks up a localized string similar to The password and its confirmation do not match.
         /// </summary>
         public static string UserEditorViewModel_Password2Field_Error {
             get {

@@ -45,6 +45,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
             ControlBindings.AddBinding(_password2, x => x.Text, viewModel, x => x.Password2, DataSourceUpdateMode.OnPropertyChanged);
             ControlBindings.AddCommandBinding(_apply, viewModel.ApplyCommand);
             ControlBindings.AddCommandBinding(_cancel, viewModel.CanceCommand);
+            ControlBindings.Register(new Garvanex.Controls.Helpers.ValidationErrorUiInformer(this) { DataSource = viewModel });
         }
 
         protected override void UnbindViewModel()
