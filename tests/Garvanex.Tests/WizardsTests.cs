@@ -313,5 +313,91 @@ namespace Garvanex.Tests
             Assert.True(item.IsDuplicate);
             Assert.False(item.IsSelected);
         }
+
+        [Fact]
+        public void SetupWizardGroupStepMakesASecondGroupThroughItsCreateButton()
+        {
+            Start();
+            LocalServer.SetLicense(LicenseTypes.SmallBusiness, LicenseFeatures.None);
+            var wizard = new SmallBusinessWizardViewModel();
+            wizard.Start();
+            Answer(x => ((DialogViewModel)x).Close(false), Yes);
+            wizard.ExecuteNextStepCommand.Execute(null);
+
+            ViewDialog shown = null;
+            EventHandler<DialogUtils.DialogShowingEventArgs> keep = (s, e) => shown = (ViewDialog)e.Form;
+            DialogUtils.DialogShowing += keep;
+            Answer(
+                Yes,
+                x =>
+                {
+                    var page = (Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupDetailPageViewModel)((MultiPageDialogViewModel)x).MultiPageViewModel.Pages[0];
+                    var controls = new List<System.Windows.Forms.Control> { shown };
+                    for (int i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    var create = controls.OfType<Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupTableView>().Single().CreateButton;
+                    Assert.Equal("Create", create.Text);
+                    Assert.True(create.Width > 0 && create.Height > 0);
+                    foreach (var title in new[] { "Operators", "Guards" })
+                    {
+                        create.PerformClick();
+                        page.EditorViewModel.Title = title;
+                        page.EditorViewModel.SaveCommand.Execute(null);
+                    }
+                    ((MultiPageDialogViewModel)x).OkCommand.Execute(null);
+                },
+                x => ((MultiPageDialogViewModel)x).OkCommand.Execute(null));
+            wizard.ExecuteNextStepCommand.Execute(null);
+            DialogUtils.DialogShowing -= keep;
+
+            var groups = Globals.CurrentSession.DataReader.GetData<UserGroup>().Values.Select(x => x.Title).ToList();
+            Assert.Contains("Operators", groups);
+            Assert.Contains("Guards", groups);
+        }
+
+        [Fact]
+        public void AutomaticBackupRefusesTooManyCopiesWithTheRuleMessage()
+        {
+            Start();
+            var configuration = new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationViewModel();
+            configuration.Load();
+            ((Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationPageViewModel)configuration.Pages[0]).HistryDepth = 2000;
+            var dialog = new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationDialogViewModel { MultiPageViewModel = configuration };
+            string message = null;
+            Answer(x => { message = ((GarvanexMessageBoxViewModel)x).Info; ((DialogViewModel)x).Close(true); });
+            using (var form = new System.Windows.Forms.Form { Controls = { new Garvanex.Shell.Views.MainView.AutomatedBackupConfiguration.AutomatedBackupConfigurationView { ViewModel = dialog } } })
+            {
+                form.Show();
+                dialog.OkCommand.Execute(null);
+            }
+
+            Assert.Equal(string.Format(Garvanex.Shell.Properties.Resources.AutomatedBackupConfigurationPageViewModel_HistoryDepthValidationRule_Range_Format, 0, 1024), message);
+            Assert.NotEqual(2000, Globals.CurrentSession.DataManager.Do(x => x.GetAutoBackupConfiguration()).HistoryDepth);
+        }
+
+        [Fact]
+        public void DiscoveredDeviceWithABlankTitleShowsItsErrorOnTheTitleCell()
+        {
+            Start();
+            var view = new DeviceAutoDiscoveryView();
+            var found = new NetworkDevicesSearchDevice { Address = "127.0.0.1", HardwareId = "cam-2" };
+            found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "rtsp" });
+            view.ViewModel.OnSearchCompleted(new[] { found });
+            view.ViewModel.Items.Single().DeviceTitle = " ";
+            using (var form = new System.Windows.Forms.Form())
+            {
+                view.Dock = System.Windows.Forms.DockStyle.Fill;
+                form.Controls.Add(view);
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var controls = new List<System.Windows.Forms.Control> { form };
+                for (int i = 0; i < controls.Count; i++)
+                    controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                var grid = controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                var title = grid.Rows[0].Cells[grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(x => x.HeaderText == "Title").Index];
+                Assert.NotNull(title.FormattedValue);
+                Assert.Equal(Garvanex.Shell.Properties.Resources.DeviceGridItem_TitleField_Error, title.ErrorText);
+            }
+        }
     }
 }
