@@ -119,5 +119,17 @@ namespace Garvanex.Tests
                 Assert.True(selector.OkCommand.CanExecute(null));
             }
         }
+
+        [Fact]
+        public void ServerTitleChangedAloneIsSavedByOk()
+        {
+            Start();
+            var server = Stored<CentralServer.Server>(Globals.CurrentSession.Server.Id);
+            var dialog = Edit(server);
+            ((ServerViewModel)dialog).ServerDetailViewModel.Title = "walk-vm";
+            dialog.OkCommand.Execute(null);
+
+            Assert.Equal("walk-vm", Stored<CentralServer.Server>(server.Id).Title);
+        }
     }
 }

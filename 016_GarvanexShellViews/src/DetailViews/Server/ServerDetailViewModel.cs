@@ -99,7 +99,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         {
             // Returns null until Load has assigned _resource.
             get { return _resource == null ? null : _resource.Title; }
-            set { SetProperty(() => _resource.Title, x => _resource.Title = x, value, () => Title); }
+            set { if (SetProperty(() => _resource.Title, x => _resource.Title = x, value, () => Title)) UpdateState(); }
         }
 
         public void Load(CentralServer.ICSObject resource, CentralServer.ObjectResult response)
