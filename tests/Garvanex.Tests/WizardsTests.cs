@@ -294,5 +294,28 @@ namespace Garvanex.Tests
                 System.IO.File.Delete(installer);
             }
         }
+
+        [Fact]
+        public void BulkEditDialogOfDevicesShowsTheirCommonHostAndSavesOnOk()
+        {
+            Start();
+            var devices = CreateDevices().Select(x => (Device)x.Clone()).ToList();
+            devices.ForEach(x => x.Host = "127.0.0.1");
+            var view = new Garvanex.Shell.Views.BulkEdit.Device.DeviceView();
+            var dialog = new Garvanex.Shell.Views.BulkEdit.Device.DevicesDialogViewModel();
+            view.ViewModel = dialog;
+            dialog.DeviceViewModel.Load(devices);
+            string host = null;
+            Answer(x =>
+            {
+                host = view.Controls.Find("_host", true).OfType<Garvanex.Controls.UserControls.GarvanexTextBox>().Single().TextEdit.Text;
+                view.Controls.Find("_port", true).OfType<Garvanex.Controls.UserControls.GarvanexTextBox>().Single().TextEdit.Text = "8080";
+                dialog.OkCommand.Execute(null);
+            });
+
+            Assert.True(DialogUtils.ShowDialogView(view).IsSuccess);
+            Assert.Equal("127.0.0.1", host);
+            Assert.All(Globals.CurrentSession.DataReader.GetData<Device>().Values.Where(x => x.Title.StartsWith("Camera ")), x => Assert.Equal(8080, x.Port));
+        }
     }
 }

@@ -116,7 +116,7 @@ namespace Garvanex.Shell.Views
         }
 
         /// <summary>
-        /// OK and Cancel act through their command bindings only.
+        /// OK acts through its command binding only; Esc clicks Cancel.
         /// </summary>
         public IButtonControl AcceptButton
         {
@@ -125,7 +125,7 @@ namespace Garvanex.Shell.Views
 
         public IButtonControl CancelButton
         {
-            get { return null; }
+            get { return _cancelButton; }
         }
 
         #endregion

@@ -42,7 +42,7 @@ namespace Garvanex.Shell.Views.BulkEdit.Device
             } };
 
             // Control binding
-            this.ControlBindings.AddBinding(_host.TextEdit, x => x.EditValue, viewModel, x => x.Host.Value, DataSourceUpdateMode.OnPropertyChanged);
+            this.ControlBindings.AddOneWayBinding(_host.TextEdit, x => x.EditValue, viewModel, x => x.Host.Value, false);
             this.ControlBindings.AddBinding(_host.TextEdit, x => x.Enabled, viewModel, x => x.Host.IsEditable, DataSourceUpdateMode.OnPropertyChanged);
             // Change state flows only from the view model to the editor, which then shows its
             // changed back color.
