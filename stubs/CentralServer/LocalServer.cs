@@ -569,6 +569,7 @@ namespace CentralServer
             {
                 var store = Data;
                 var result = new ObjectResult { Version = store.Version };
+                var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
                 foreach (var type in request.ObjectTypes.Distinct())
                 {
                     if (type == CSObjectTypes.ResourceRelations)
@@ -583,8 +584,11 @@ namespace CentralServer
                     var single = new ObjectRequest { OrganizationId = request.OrganizationId };
                     single.Add(type, 0);
                     var part = GetObjects(single);
+                    // With resources named, a kind is answered for them: the objects that are one of
+                    // them or name one of them (kinds that name no resource, as policies, come whole).
                     foreach (var pair in part.ListDictionary)
-                        result.ListDictionary[pair.Key] = pair.Value;
+                        result.ListDictionary[pair.Key] = request.Resources.Count(x => x != null) == 0 ? pair.Value
+                            : Filter(pair.Key, (IList)pair.Value, x => asked.Contains(x.Id) || !LinkIds(x).Any() || LinkIds(x).Any(asked.Contains));
                 }
                 foreach (var resource in request.Resources.Where(x => x != null))
                 {
@@ -601,7 +605,6 @@ namespace CentralServer
                 }
                 // The records of a resource (a server's connection, a schedule's week items: objects
                 // that name it as their ResourceId) go with it, however it is asked for.
-                var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
                 foreach (var kind in store.Objects.Where(x => !ObjectClasses.IsResource(x.Key)))
                     foreach (var entry in kind.Value.Values.Where(x => asked.Contains(IntProperty(x.Object, "ResourceId") ?? int.MinValue)).OrderBy(x => x.Object.Id))
                         Add(result, kind.Key, entry.Object);
@@ -636,6 +639,21 @@ namespace CentralServer
         {
             var property = obj.GetType().GetProperty(name);
             return property != null && property.PropertyType == typeof(int) ? (int)property.GetValue(obj) : (int?)null;
+        }
+
+        /// <summary>The resources an object names: its owners and its server.</summary>
+        private static IEnumerable<int> LinkIds(CSObject obj)
+        {
+            return OwnerIds(obj).Concat(new[] { IntProperty(obj, "ServerId") }.Where(x => x.HasValue).Select(x => x.Value));
+        }
+
+        /// <summary>A new list of the kind holding the list's objects that match.</summary>
+        private static IList Filter(CSObjectTypes kind, IList list, Func<CSObject, bool> match)
+        {
+            var result = NewList(kind);
+            foreach (var obj in list.Cast<CSObject>().Where(match))
+                result.Add(obj);
+            return result;
         }
 
         private static IEnumerable<int> OwnerIds(CSObject obj)

@@ -126,5 +126,33 @@ namespace Garvanex.Tests
                 }
             }
         }
+
+        [Fact]
+        public void UserOpensWithItsOwnAdministrationProfileOnceTwoUsersHaveOne()
+        {
+            using (new ConsoleTestSession())
+            {
+                var permission = Shell.Views.DetailViews.Shared.AdministrationProfile.AdministrationProfilePageViewModel.EnumerateAllPermissions().First();
+                var request = new UpdateRequest();
+                var annProfile = new UserProfile { Id = -3, ResourceId = -1 };
+                Shell.Views.DetailViews.Shared.AdministrationProfile.AdministrationProfileHelpers.SetPermission(annProfile, permission);
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new User { Id = -1, Title = "ann" }));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new User { Id = -2, Title = "bob" }));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, annProfile));
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new UserProfile { Id = -4, ResourceId = -2 }));
+                Assert.NotNull(Utils.UpdateObjects(request));
+                Globals.CurrentSession.DataReader.Refresh<User>();
+
+                foreach (var title in new[] { "ann", "bob" })
+                {
+                    object dialog;
+                    using (Show(Globals.CurrentSession.DataReader.GetData<User>().Values.Single(x => x.Title == title), out dialog))
+                    {
+                        var page = ((BaseObjectViewModel)dialog).PageViewModelInfos.Values.Select(x => x.ViewModel).OfType<Shell.Views.DetailViews.Shared.AdministrationProfile.AdministrationProfilePageViewModel>().Single();
+                        Assert.Equal(title == "ann", page.Permissions.Single(x => Equals(x.Permission, permission)).IsSet);
+                    }
+                }
+            }
+        }
     }
 }
