@@ -976,6 +976,12 @@ namespace CentralServer
             { CSObjectTypes.Policies, new[] { EventType.RecordingServerUpdated, EventType.RecordingServerUpdated, EventType.RecordingServerUpdated } }
         };
 
+        /// <summary>The categories of the change events above that the console's audit event groups name as a user's.</summary>
+        private static readonly HashSet<string> UserChangeCategories = new HashSet<string>
+        {
+            "AccessControl", "Action", "Channel", "Device", "FailoverCluster", "Layout", "Map", "Permissions", "User", "UserGroup", "VideoWall"
+        };
+
         private void AddChangeAudit(Store store, SessionState session, CSObject obj, ChangeKind change)
         {
             EventType[] events;
@@ -985,8 +991,12 @@ namespace CentralServer
             else
                 eventType = change == ChangeKind.Created ? EventType.FolderCreated
                     : change == ChangeKind.Updated ? EventType.FolderUpdated : EventType.FolderDeleted;
-            var record = AddAudit(store, eventType, EventClass.ConsoleEvents, session == null ? 0 : session.UserId,
-                session == null ? null : session.UserName, session == null ? null : session.Host, obj as IResource, 0);
+            // The console counts an event as a user's when its category (the name without its last
+            // word) is one of its user event groups; it lists those under User, the others under ServerEvents.
+            var name = eventType.ToString();
+            var category = name.Substring(0, name.LastIndexOf(name.Last(char.IsUpper)));
+            var record = AddAudit(store, eventType, UserChangeCategories.Contains(category) ? EventClass.User : EventClass.ServerEvents,
+                session == null ? 0 : session.UserId, session == null ? null : session.UserName, session == null ? null : session.Host, obj as IResource, 0);
             record.Text2 = obj.ObjectType.ToString();
             record.Number1 = obj.Id;
         }

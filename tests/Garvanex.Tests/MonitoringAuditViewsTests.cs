@@ -348,5 +348,23 @@ namespace Garvanex.Tests
                 Assert.False((bool)view.ViewModel.GetType().GetProperty("IsEnabled").GetValue(view.ViewModel), viewType.ToString());
             }
         }
+
+        [Fact]
+        public void AConfigurationChangeIsListedInTheUsersJournalAndFoundByItsResource()
+        {
+            Start();
+            var ann = Save(new User { Id = -1, Title = "ann" }).Map[-1];
+            var model = Model(Open<AuditJournalTableItem>(ViewType.AuditJournalUsers));
+            Assert.Contains(model.Items, x => x.AuditRecord.Event == EventType.UserCreated && x.AuditRecord.ResourceId1 == ann);
+
+            _onDialog = form =>
+            {
+                var filter = Find<FilterView>(form).FilterViewModel;
+                ((FilterResourcesPageViewModel)filter.PageViewModelInfos[PageViewType.FilterSelectResources].ViewModel).Select(ann);
+                filter.OkCommand.Execute(null);
+            };
+            Action(model, Resources.AuditJournalTableViewModel_Action_DefineFilter).Execute(null);
+            WaitFor(() => !model.IsUpdating && model.Items.Count == 1 && model.Items.Single().AuditRecord.Event == EventType.UserCreated);
+        }
     }
 }
