@@ -40,12 +40,10 @@ namespace CentralServer
 
     public partial class AdminSession
     {
-        /// <summary>The archive id of a channel, the same on every call.</summary>
+        /// <summary>The archive id of a channel, the same on every call; it begins with the channel id, so its first digits tell channels apart.</summary>
         internal static string GetArchiveId(int channelId)
         {
-            var bytes = new byte[8];
-            BitConverter.GetBytes(channelId).CopyTo(bytes, 0);
-            return new Guid(0x43480000, 0, 0, bytes).ToString();
+            return new Guid(channelId, 0x4348, 0, new byte[8]).ToString();
         }
 
         /// <summary>The servers and the channels recorded on them that the session's user may download.</summary>

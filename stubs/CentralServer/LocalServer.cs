@@ -852,6 +852,7 @@ namespace CentralServer
                     Enabled = true,
                     OrganizationId = device.OrganizationId,
                     ServerId = device.ParentId,
+                    SourceGuid = Guid.NewGuid(),
                 };
                 channel.ResourceVersion = 1;
                 store.Version++;

@@ -234,5 +234,32 @@ namespace Garvanex.Tests
             Assert.False(point.IsApplicable);
         }
 
+        [Fact]
+        public void Channels_of_devices_of_one_title_are_exported_into_folders_of_their_own()
+        {
+            ArchiveBackupTracks tracks;
+            using (var console = new ConsoleTestSession())
+            {
+                var request = new UpdateRequest();
+                foreach (var id in new[] { -1, -2 })
+                    request.Add(new Device { Id = id, Title = "Camera", ModelId = 2, ParentId = console.Session.Server.Id, ServerId = console.Session.Server.Id, Host = "localhost" }.ToUpdateRequestObject());
+                Assert.Equal(0, console.Connection.DataManager.UpdateObjects(request).ErrorCode);
+                tracks = console.Connection.DataManager.Do(x => x.GetUserBackupResourses());
+            }
+            // The tool's own steps, as the download page takes them.
+            var session = new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost");
+            var data = new Garvanex.ArchiveBackupWizard.Data();
+            data.CreateItems(tracks);
+            foreach (var track in data.Channels.SelectMany(x => x.Tracks))
+                track.IsSelected = true;
+            session.StartTime = DateTime.UtcNow.AddMinutes(-10);
+            session.EndTime = DateTime.UtcNow;
+            session.ExportFolder = _folder;
+            session.InitializeSession(data);
+            Assert.Equal(0, session.GetStatiscticsAsync().Result.hResult);
+            session.PrepareForDownload();
+            Assert.Equal(ArchiveBackup.SessionProgressStatus.Created, session.CreateFilesAsync().Result.Status);
+            Assert.Equal(2, Directory.GetDirectories(_folder, "Camera_*", SearchOption.AllDirectories).Length);
+        }
     }
 }

@@ -366,5 +366,25 @@ namespace Garvanex.Tests
             Action(model, Resources.AuditJournalTableViewModel_Action_DefineFilter).Execute(null);
             WaitFor(() => !model.IsUpdating && model.Items.Count == 1 && model.Items.Single().AuditRecord.Event == EventType.UserCreated);
         }
+
+        [Fact]
+        public void ArchiveStatisticsShowOneRowForEachRecordingCameraOfTheServersMaking()
+        {
+            Start();
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var server = Globals.CurrentSession.Server.Id;
+                Save(new Device { Id = -1, Title = "Gate", ModelId = 2, ParentId = server, Host = "localhost" },
+                    new Device { Id = -2, Title = "Yard", ModelId = 2, ParentId = server, Host = "localhost" },
+                    new StorageDirectory { Id = -3, Path = directory, StorageId = 0, ServerId = server });
+                var model = Model(Open<ArchiveStatsTableItem>(ViewType.MonitorArchiveStats));
+                Assert.Equal(new[] { "Gate", "Yard" }, model.Items.Select(x => x.ChannelTitle).OrderBy(x => x));
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
     }
 }
