@@ -58,7 +58,7 @@ namespace CentralServer
             foreach (var channel in Server.GetAll(CSObjectTypes.DeviceChannel).Cast<DeviceChannel>())
             {
                 Device device;
-                var serverId = devices.TryGetValue(channel.ParentId, out device) ? device.ServerId : BuiltIn.CentralServerId;
+                var serverId = devices.TryGetValue(channel.ParentId, out device) ? device.ParentId : BuiltIn.CentralServerId;
                 if (servers.All(x => x.Id != serverId))
                     continue;
                 result.ArchiveTracks.Add(new ArchiveBackupTrack { Id = GetArchiveId(channel.Id), Title = channel.Title, ServerId = serverId });

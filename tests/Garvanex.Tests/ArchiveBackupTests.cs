@@ -261,5 +261,34 @@ namespace Garvanex.Tests
             Assert.Equal(ArchiveBackup.SessionProgressStatus.Created, session.CreateFilesAsync().Result.Status);
             Assert.Equal(2, Directory.GetDirectories(_folder, "Camera_*", SearchOption.AllDirectories).Length);
         }
+
+        [Fact]
+        public void Channel_of_a_device_made_in_the_consoles_device_editor_is_offered_for_backup()
+        {
+            using (var console = new ConsoleTestSession())
+            {
+                // The resources the main window has read by the time a dialog opens.
+                console.Session.DataReader.GetData<Resource>();
+                var editor = (Garvanex.Shell.Views.DetailViews.Device.DeviceViewModel)ConsoleTestSession.OpenNewEditor(CSObjectTypes.Device).ViewModel;
+                editor.DeviceDetailViewModel.Title = "Gate";
+                EventHandler<Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowingEventArgs> pick = (s, e) => e.Form.Shown += (s2, e2) =>
+                {
+                    var control = ((Garvanex.Infrastructure.Bindings.ViewDialog)e.Form).Control;
+                    var models = (Garvanex.Shell.Views.Common.ModelSelectorViewModel)((Garvanex.Infrastructure.Bindings.IView)((Garvanex.Views.ViewWrapper)control).View).ViewModel;
+                    models.Current = models.Items.First(m => m.Title == "ONVIF camera");
+                    ((Garvanex.Infrastructure.Bindings.DialogViewModel)((Garvanex.Infrastructure.Bindings.IDialogView)control).DialogViewModel).Close(true);
+                };
+                Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowing += pick;
+                editor.DeviceDetailViewModel.SelectDeviceModelCommand.Execute(null);
+                Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowing -= pick;
+                ((Garvanex.Shell.Views.DetailViews.Device.NetworkPageDetailViewModel)editor.PageViewModelInfos[Garvanex.Shell.Views.DetailViews.PageViewType.DeviceNetwork].ViewModel).Host = "localhost";
+                Assert.True(editor.ApplyChanges(false));
+
+                var tracks = console.Connection.DataManager.Do(x => x.GetUserBackupResourses());
+                var wizard = new ArchiveBackupViewModel(new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost"));
+                wizard.ChannelSelection.ItemTable.Items.Single(x => x.ItemType == ItemType.Track).IsSelected = true;
+                Assert.True(wizard.NextCommand.CanExecute(null));
+            }
+        }
     }
 }
