@@ -587,7 +587,7 @@ namespace CentralServer
                     // With resources named, a kind is answered for them: the objects that are one of
                     // them or name one of them (kinds that name no resource, as policies, come whole).
                     foreach (var pair in part.ListDictionary)
-                        result.ListDictionary[pair.Key] = request.Resources.Count(x => x != null) == 0 ? pair.Value
+                        result.ListDictionary[pair.Key] = asked.Count == 0 ? pair.Value
                             : Filter(pair.Key, (IList)pair.Value, x => asked.Contains(x.Id) || !LinkIds(x).Any() || LinkIds(x).Any(asked.Contains));
                 }
                 foreach (var resource in request.Resources.Where(x => x != null))

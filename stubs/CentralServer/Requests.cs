@@ -25,7 +25,7 @@ namespace CentralServer
         }
     }
 
-    /// <summary>Asks for given resources, and for all objects of given kinds.</summary>
+    /// <summary>Asks for given resources, and for the objects of given kinds that belong to them (every object of the kinds when it names no resource).</summary>
     [Serializable]
     public class ObjectRequestEx
     {
