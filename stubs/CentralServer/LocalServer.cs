@@ -569,6 +569,7 @@ namespace CentralServer
             {
                 var store = Data;
                 var result = new ObjectResult { Version = store.Version };
+                var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
                 foreach (var type in request.ObjectTypes.Distinct())
                 {
                     if (type == CSObjectTypes.ResourceRelations)
@@ -583,8 +584,11 @@ namespace CentralServer
                     var single = new ObjectRequest { OrganizationId = request.OrganizationId };
                     single.Add(type, 0);
                     var part = GetObjects(single);
+                    // With resources named, a kind is answered for them: the objects that are one of
+                    // them or name one of them (kinds that name no resource, as policies, come whole).
                     foreach (var pair in part.ListDictionary)
-                        result.ListDictionary[pair.Key] = pair.Value;
+                        result.ListDictionary[pair.Key] = asked.Count == 0 ? pair.Value
+                            : Filter(pair.Key, (IList)pair.Value, x => asked.Contains(x.Id) || !LinkIds(x).Any() || LinkIds(x).Any(asked.Contains));
                 }
                 foreach (var resource in request.Resources.Where(x => x != null))
                 {
@@ -601,7 +605,6 @@ namespace CentralServer
                 }
                 // The records of a resource (a server's connection, a schedule's week items: objects
                 // that name it as their ResourceId) go with it, however it is asked for.
-                var asked = new HashSet<int>(request.Resources.Where(x => x != null).Select(x => x.Id));
                 foreach (var kind in store.Objects.Where(x => !ObjectClasses.IsResource(x.Key)))
                     foreach (var entry in kind.Value.Values.Where(x => asked.Contains(IntProperty(x.Object, "ResourceId") ?? int.MinValue)).OrderBy(x => x.Object.Id))
                         Add(result, kind.Key, entry.Object);
@@ -636,6 +639,21 @@ namespace CentralServer
         {
             var property = obj.GetType().GetProperty(name);
             return property != null && property.PropertyType == typeof(int) ? (int)property.GetValue(obj) : (int?)null;
+        }
+
+        /// <summary>The resources an object names: its owners and its server.</summary>
+        private static IEnumerable<int> LinkIds(CSObject obj)
+        {
+            return OwnerIds(obj).Concat(new[] { IntProperty(obj, "ServerId") }.Where(x => x.HasValue).Select(x => x.Value));
+        }
+
+        /// <summary>A new list of the kind holding the list's objects that match.</summary>
+        private static IList Filter(CSObjectTypes kind, IList list, Func<CSObject, bool> match)
+        {
+            var result = NewList(kind);
+            foreach (var obj in list.Cast<CSObject>().Where(match))
+                result.Add(obj);
+            return result;
         }
 
         private static IEnumerable<int> OwnerIds(CSObject obj)
@@ -857,6 +875,7 @@ namespace CentralServer
                     Enabled = true,
                     OrganizationId = device.OrganizationId,
                     ServerId = device.ParentId,
+                    SourceGuid = Guid.NewGuid(),
                 };
                 channel.ResourceVersion = 1;
                 store.Version++;
@@ -981,6 +1000,12 @@ namespace CentralServer
             { CSObjectTypes.Policies, new[] { EventType.RecordingServerUpdated, EventType.RecordingServerUpdated, EventType.RecordingServerUpdated } }
         };
 
+        /// <summary>The categories of the change events above that the console's audit event groups name as a user's.</summary>
+        private static readonly HashSet<string> UserChangeCategories = new HashSet<string>
+        {
+            "AccessControl", "Action", "Channel", "Device", "FailoverCluster", "Layout", "Map", "Permissions", "User", "UserGroup", "VideoWall"
+        };
+
         private void AddChangeAudit(Store store, SessionState session, CSObject obj, ChangeKind change)
         {
             EventType[] events;
@@ -990,8 +1015,12 @@ namespace CentralServer
             else
                 eventType = change == ChangeKind.Created ? EventType.FolderCreated
                     : change == ChangeKind.Updated ? EventType.FolderUpdated : EventType.FolderDeleted;
-            var record = AddAudit(store, eventType, EventClass.ConsoleEvents, session == null ? 0 : session.UserId,
-                session == null ? null : session.UserName, session == null ? null : session.Host, obj as IResource, 0);
+            // The console counts an event as a user's when its category (the name without its last
+            // word) is one of its user event groups; it lists those under User, the others under ServerEvents.
+            var name = eventType.ToString();
+            var category = name.Substring(0, name.LastIndexOf(name.Last(char.IsUpper)));
+            var record = AddAudit(store, eventType, UserChangeCategories.Contains(category) ? EventClass.User : EventClass.ServerEvents,
+                session == null ? 0 : session.UserId, session == null ? null : session.UserName, session == null ? null : session.Host, obj as IResource, 0);
             record.Text2 = obj.ObjectType.ToString();
             record.Number1 = obj.Id;
         }

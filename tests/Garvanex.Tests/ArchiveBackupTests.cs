@@ -234,5 +234,61 @@ namespace Garvanex.Tests
             Assert.False(point.IsApplicable);
         }
 
+        [Fact]
+        public void Channels_of_devices_of_one_title_are_exported_into_folders_of_their_own()
+        {
+            ArchiveBackupTracks tracks;
+            using (var console = new ConsoleTestSession())
+            {
+                var request = new UpdateRequest();
+                foreach (var id in new[] { -1, -2 })
+                    request.Add(new Device { Id = id, Title = "Camera", ModelId = 2, ParentId = console.Session.Server.Id, ServerId = console.Session.Server.Id, Host = "localhost" }.ToUpdateRequestObject());
+                Assert.Equal(0, console.Connection.DataManager.UpdateObjects(request).ErrorCode);
+                tracks = console.Connection.DataManager.Do(x => x.GetUserBackupResourses());
+            }
+            // The tool's own steps, as the download page takes them.
+            var session = new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost");
+            var data = new Garvanex.ArchiveBackupWizard.Data();
+            data.CreateItems(tracks);
+            foreach (var track in data.Channels.SelectMany(x => x.Tracks))
+                track.IsSelected = true;
+            session.StartTime = DateTime.UtcNow.AddMinutes(-10);
+            session.EndTime = DateTime.UtcNow;
+            session.ExportFolder = _folder;
+            session.InitializeSession(data);
+            Assert.Equal(0, session.GetStatiscticsAsync().Result.hResult);
+            session.PrepareForDownload();
+            Assert.Equal(ArchiveBackup.SessionProgressStatus.Created, session.CreateFilesAsync().Result.Status);
+            Assert.Equal(2, Directory.GetDirectories(_folder, "Camera_*", SearchOption.AllDirectories).Length);
+        }
+
+        [Fact]
+        public void Channel_of_a_device_made_in_the_consoles_device_editor_is_offered_for_backup()
+        {
+            using (var console = new ConsoleTestSession())
+            {
+                // The resources the main window has read by the time a dialog opens.
+                console.Session.DataReader.GetData<Resource>();
+                var editor = (Garvanex.Shell.Views.DetailViews.Device.DeviceViewModel)ConsoleTestSession.OpenNewEditor(CSObjectTypes.Device).ViewModel;
+                editor.DeviceDetailViewModel.Title = "Gate";
+                EventHandler<Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowingEventArgs> pick = (s, e) => e.Form.Shown += (s2, e2) =>
+                {
+                    var control = ((Garvanex.Infrastructure.Bindings.ViewDialog)e.Form).Control;
+                    var models = (Garvanex.Shell.Views.Common.ModelSelectorViewModel)((Garvanex.Infrastructure.Bindings.IView)((Garvanex.Views.ViewWrapper)control).View).ViewModel;
+                    models.Current = models.Items.First(m => m.Title == "ONVIF camera");
+                    ((Garvanex.Infrastructure.Bindings.DialogViewModel)((Garvanex.Infrastructure.Bindings.IDialogView)control).DialogViewModel).Close(true);
+                };
+                Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowing += pick;
+                editor.DeviceDetailViewModel.SelectDeviceModelCommand.Execute(null);
+                Garvanex.Infrastructure.Bindings.DialogUtils.DialogShowing -= pick;
+                ((Garvanex.Shell.Views.DetailViews.Device.NetworkPageDetailViewModel)editor.PageViewModelInfos[Garvanex.Shell.Views.DetailViews.PageViewType.DeviceNetwork].ViewModel).Host = "localhost";
+                Assert.True(editor.ApplyChanges(false));
+
+                var tracks = console.Connection.DataManager.Do(x => x.GetUserBackupResourses());
+                var wizard = new ArchiveBackupViewModel(new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost"));
+                wizard.ChannelSelection.ItemTable.Items.Single(x => x.ItemType == ItemType.Track).IsSelected = true;
+                Assert.True(wizard.NextCommand.CanExecute(null));
+            }
+        }
     }
 }
