@@ -7,7 +7,10 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
+using Garvanex;
+using Garvanex.Controls;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Localization;
 using Garvanex.Infrastructure.Setup;
 using Garvanex.Views.Wizards;
 
@@ -249,6 +252,7 @@ namespace Install.Bootstrapper
             try
             {
                 SynchronizationContext.SetSynchronizationContext(context);
+                ConfigureUiGlobals();
                 ReadCommandLine();
                 ReadApplicationData();
 
@@ -274,6 +278,16 @@ namespace Install.Bootstrapper
             }
             context.Dispose();
             Engine.Quit(exitCode);
+        }
+
+        /// <summary>The tagged strings of ToUi: the localization table, then the OEM strings over it.</summary>
+        private static void ConfigureUiGlobals()
+        {
+            var strings = Quanelin.Localization.Helpers.GetTable().ToDictionary(x => UiGlobals.Tag(x.Key), x => x.Value, StringComparer.OrdinalIgnoreCase);
+            foreach (var oemString in Oem.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true).ToDictionary(null).Where(x => x.Value is string))
+                strings[UiGlobals.Tag(oemString.Key)] = Oem.ResourceManager.GetString(oemString.Key);
+            UiGlobals.ExpandStrings(strings);
+            UiGlobals.Strings = strings;
         }
 
         /// <summary>

@@ -215,6 +215,23 @@ namespace Garvanex.Tests
             Assert.Equal((int)MsiExitCode.ERROR_SUCCESS_REBOOT_INITIATED, exitCode);
         }
 
+        [Fact]
+        public void UnableToInstallPageNamesTheProduct()
+        {
+            // As in a fresh process: the installer's start fills the tagged strings itself.
+            Controls.UiGlobals.Strings = null;
+            BurnEngine engine = CreateEngine(false, FailingTests);
+            string message = null;
+
+            Run(engine, LaunchAction.Install, (wizard, page) =>
+                {
+                    if (page == SetupWizardStepViewKind.AnotherVersionDetected)
+                        message = wizard.ErrorMessage;
+                });
+
+            Assert.Contains("Change for the " + Oem.ProductName + " or run", message);
+        }
+
         #region Helpers
 
         /// <summary>
