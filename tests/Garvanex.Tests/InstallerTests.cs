@@ -181,6 +181,8 @@ namespace Garvanex.Tests
         [Fact]
         public void FailingPrerequisitesLeadToTheUnableToInstallPage()
         {
+            // As in a fresh process: the installer's start fills the tagged strings itself.
+            Controls.UiGlobals.Strings = null;
             BurnEngine engine = CreateEngine(false, FailingTests);
             string message = null;
 
@@ -193,6 +195,7 @@ namespace Garvanex.Tests
             Assert.Equal((int)MsiExitCode.ERROR_INSTALL_FAILURE, exitCode);
             Assert.Equal(SetupWizardStepViewKind.AnotherVersionDetected, _pages.Last());
             Assert.Contains("minimal requirement test failed", message);
+            Assert.Contains("Change for the " + Oem.ProductName + " or run", message);
             Assert.Equal(PackageState.Absent, engine.Packages[1].State);
         }
 
@@ -213,23 +216,6 @@ namespace Garvanex.Tests
             Assert.Equal(new[] {"Files in use", "Restart required"}, _messageHeaders);
             Assert.True(engine.RestartInitiated);
             Assert.Equal((int)MsiExitCode.ERROR_SUCCESS_REBOOT_INITIATED, exitCode);
-        }
-
-        [Fact]
-        public void UnableToInstallPageNamesTheProduct()
-        {
-            // As in a fresh process: the installer's start fills the tagged strings itself.
-            Controls.UiGlobals.Strings = null;
-            BurnEngine engine = CreateEngine(false, FailingTests);
-            string message = null;
-
-            Run(engine, LaunchAction.Install, (wizard, page) =>
-                {
-                    if (page == SetupWizardStepViewKind.AnotherVersionDetected)
-                        message = wizard.ErrorMessage;
-                });
-
-            Assert.Contains("Change for the " + Oem.ProductName + " or run", message);
         }
 
         #region Helpers
