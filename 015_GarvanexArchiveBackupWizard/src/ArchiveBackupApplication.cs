@@ -218,10 +218,10 @@ namespace Garvanex.ArchiveBackupWizard
 					_viewDialog.MaximizeBox = false;
 
 					_stateChanged = false;
+					// A state change that comes before the dialog has a window closes it once shown.
+					_viewDialog.Shown += (s, e) => { if (_stateChanged) _viewDialog.Close(); };
 					connection.StateChanged += connection_StateChanged;
 					connection.Connect();
-					// Lets the dialog handle be created so a fast StateChanged can close it; if
-					// the handle does not exist yet the close is skipped.
 					System.Windows.Forms.Application.DoEvents();
 
 					DialogUtils.ShowDialog(_viewDialog);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
+using Garvanex.Infrastructure.Bindings;
 using Garvanex.ArchiveBackupWizard;
 using Garvanex.Wizards.BackupRestore;
 using Xunit;
@@ -129,6 +130,41 @@ namespace Garvanex.Tests
             Assert.False(tracks.IsValid);
             tracks.DestinationFolder = _folder;
             Assert.True(tracks.IsValid);
+        }
+
+        [Fact]
+        public void Archive_backup_login_goes_on_when_the_server_answers_before_the_progress_window_shows()
+        {
+            Control shown = null;
+            var hung = false;
+            var timer = new System.Windows.Forms.Timer { Interval = 5000 };
+            EventHandler<DialogUtils.DialogShowingEventArgs> handler = (s, e) =>
+            {
+                var control = (e.Form as ViewDialog)?.Control;
+                if (control is Garvanex.Views.MarqueeProgressView)
+                {
+                    // The server answers while the progress window has no handle yet.
+                    System.Threading.Thread.Sleep(1000);
+                    timer.Tick += (o, a) => { timer.Stop(); hung = true; e.Form.Close(); };
+                    timer.Start();
+                    return;
+                }
+                shown = control;
+                e.Cancel = true;
+            };
+            DialogUtils.DialogShowing += handler;
+            try
+            {
+                new ArchiveBackupApplication().Start("localhost", "admin", "");
+            }
+            finally
+            {
+                DialogUtils.DialogShowing -= handler;
+                timer.Dispose();
+            }
+
+            Assert.False(hung);
+            Assert.IsType<ArchiveBackupDialogView>(shown);
         }
 
         private UiThreadContext _wizardThread;
