@@ -122,8 +122,9 @@ namespace Garvanex.Tests
             Assert.True(wizard.NextCommand.CanExecute(null));
 
             channels.EndDateTime.Value = channels.StartDateTime.Value.AddHours(-1);
-            channels.UpdateState();
             Assert.False(wizard.NextCommand.CanExecute(null));
+            channels.EndDateTime.Value = channels.StartDateTime.Value.AddHours(1);
+            Assert.True(wizard.NextCommand.CanExecute(null));
 
             var tracks = wizard.TrackSelection;
             tracks.DestinationFolder = "export";

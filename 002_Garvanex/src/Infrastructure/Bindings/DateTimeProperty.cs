@@ -17,7 +17,7 @@ namespace Garvanex.Infrastructure.Bindings
         if (_dateTime.TimeOfDay == value.TimeOfDay)
           return;
 
-        SetField(ref _dateTime, new DateTime(_dateTime.Year, _dateTime.Month, _dateTime.Day,
+        SetField2(ref _dateTime, new DateTime(_dateTime.Year, _dateTime.Month, _dateTime.Day,
                                            value.Hour, value.Minute, value.Second));
       }
     }
@@ -33,7 +33,7 @@ namespace Garvanex.Infrastructure.Bindings
         if (_dateTime.Date == value.Date)
           return;
 
-        SetField(ref _dateTime, new DateTime(value.Year, value.Month, value.Day,
+        SetField2(ref _dateTime, new DateTime(value.Year, value.Month, value.Day,
                                            _dateTime.Hour, _dateTime.Minute, _dateTime.Second));
       }
     }
@@ -42,7 +42,7 @@ namespace Garvanex.Infrastructure.Bindings
     public DateTime Value
     {
       get { return _dateTime; }
-      set { SetField(ref _dateTime, value); }
+      set { SetField2(ref _dateTime, value); }
     }
   }
 }
