@@ -317,7 +317,7 @@ namespace Garvanex.ArchiveBackupWizard.Properties
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Estimated backup file size: {0} GB.
+        ///   Looks up a localized string similar to Estimated backup file size: {0}.
         /// </summary>
         public static string TrackSelectionPageView_Estimated_size_Format {
             get {
