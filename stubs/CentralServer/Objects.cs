@@ -209,6 +209,9 @@ namespace CentralServer
     {
         public LayoutTemplate() : base(CSObjectTypes.LayoutTemplate) { }
 
+        /// <summary>The template's cells as XML text (LayoutTemplateUiData).</summary>
+        public string UIData { get; set; }
+
         public override CSObjectTypes ObjectType { get { return CSObjectTypes.LayoutTemplate; } }
     }
 

@@ -64,6 +64,8 @@ namespace Garvanex.Shell.Views.DetailViews
 
 		GeoMapMarking,
 
+		LayoutTemplateCells,
+
 		FilterSetPeriod,
 
 		FilterSelectEvents,
