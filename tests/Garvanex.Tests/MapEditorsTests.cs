@@ -478,3 +478,59 @@ namespace Garvanex.Tests
         }
     }
 }
+
+namespace Garvanex.Tests
+{
+    using System.Reflection;
+    using CentralServer;
+    using Garvanex.Data;
+    using Garvanex.Shell;
+    using Garvanex.Shell.Views.DetailViews;
+    using Garvanex.Shell.Views.DetailViews.LayoutTemplate;
+    using Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail;
+
+    /// <summary>The layout template dialog's Cells page, hosting the layout-template scene.</summary>
+    [Collection("Central server")]
+    public class LayoutTemplateDialogTests
+    {
+        [Fact]
+        public void CellsMergedWithTheMouseAreSavedAndShownOnReopening()
+        {
+            using (new ConsoleTestSession())
+            {
+                var view = ConsoleTestSession.OpenNewEditor(CSObjectTypes.LayoutTemplate);
+                var dialog = (BaseObjectViewModel)view.ViewModel;
+                ((DefaultDetailPageViewModel<CentralServer.LayoutTemplate>)dialog.PageViewModelInfos[PageViewType.Details].ViewModel).Title = "Quad";
+                using (var form = new Form { ClientSize = new System.Drawing.Size(900, 600) })
+                {
+                    form.Controls.Add((Control)view);
+                    ((Control)view).Dock = DockStyle.Fill;
+                    form.Show();
+                    dialog.ActiveViewType = PageViewType.LayoutTemplateCells;
+                    Application.DoEvents();
+                    Func<string, Control> find = name => form.Controls.Find(name, true).Single();
+                    ((Garvanex.Controls.Controls.GarvanexSpinEdit)find("_columns")).Value = 2;
+                    ((Garvanex.Controls.Controls.GarvanexSpinEdit)find("_rows")).Value = 2;
+
+                    // A drag from the top left cell to the top right one, then Merge.
+                    var host = ((Garvanex.Controls.LayoutTemplate.GarvanexLayoutTemplate)find("_template")).WfHost;
+                    var size = host.ClientSize;
+                    Action<string, int> mouse = (name, x) => typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(host, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, size.Height / 4, 0) });
+                    mouse("OnMouseDown", size.Width / 4);
+                    mouse("OnMouseMove", size.Width * 3 / 4);
+                    mouse("OnMouseUp", size.Width * 3 / 4);
+                    ((IButtonControl)find("_merge")).PerformClick();
+                    dialog.OkCommand.Execute(null);
+                }
+
+                var stored = Globals.CurrentSession.DataManager.GetObjects(new ObjectRequestEx { ObjectTypes = { CSObjectTypes.LayoutTemplate } })
+                    .GetCsObjects<CentralServer.LayoutTemplate>().Single();
+                var reopened = (BaseObjectViewModel)ConsoleTestSession.OpenEditor(stored).ViewModel;
+                var cells = ((LayoutTemplateCellsViewModel)reopened.PageViewModelInfos[PageViewType.LayoutTemplateCells].ViewModel).Data.Viewports
+                    .Select(x => x.Cell).OrderBy(x => x.Y).ThenBy(x => x.X).ToList();
+                Assert.Equal(new[] { new SharpDX.Rectangle(0, 0, 2, 1), new SharpDX.Rectangle(0, 1, 1, 1), new SharpDX.Rectangle(1, 1, 1, 1) }, cells);
+            }
+        }
+    }
+}
