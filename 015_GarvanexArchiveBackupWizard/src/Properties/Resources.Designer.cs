@@ -335,7 +335,7 @@ namespace Garvanex.ArchiveBackupWizard.Properties
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Include Portable Media Player (PMP): {0} GB.
+        ///   Looks up a localized string similar to Include Portable Media Player (PMP): {0}.
         /// </summary>
         public static string TrackSelectionPageView_Include_portable_player_Format {
             get {
