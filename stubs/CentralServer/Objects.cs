@@ -242,6 +242,23 @@ namespace CentralServer
         public VideoWall() : base(CSObjectTypes.VideoWall) { }
 
         public override CSObjectTypes ObjectType { get { return CSObjectTypes.VideoWall; } }
+
+        /// <summary>The wall's grid in cells and the screens laid out on it.</summary>
+        public int Columns { get; set; }
+        public int Rows { get; set; }
+        public List<VideoWallScreen> Screens { get; set; }
+    }
+
+    /// <summary>One screen of a video wall: the grid cells it covers, whether the wall uses it, its title.</summary>
+    [Serializable]
+    public class VideoWallScreen
+    {
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public bool IsUsed { get; set; }
+        public string Title { get; set; }
     }
 
     [Serializable]

@@ -401,5 +401,68 @@ namespace Garvanex.Tests
                 Assert.False((bool)view.ViewModel.GetType().GetProperty("IsEnabled").GetValue(view.ViewModel), viewType.ToString());
             }
         }
+
+        /// <summary>
+        /// The wall's dialog shown in a window on its screens page, as the operator sees it.
+        /// </summary>
+        private static System.Windows.Forms.Form ShowScreens(IView view, out Garvanex.D2D.BetterWfHost host)
+        {
+            var form = new System.Windows.Forms.Form { Size = new System.Drawing.Size(900, 650) };
+            ((System.Windows.Forms.Control)view).Dock = System.Windows.Forms.DockStyle.Fill;
+            form.Controls.Add((System.Windows.Forms.Control)view);
+            form.Show();
+            ((BaseObjectViewModel)view.ViewModel).ActiveViewType = PageViewType.VideoWallScreens;
+            System.Windows.Forms.Application.DoEvents();
+            host = All(form).OfType<Garvanex.D2D.BetterWfHost>().Single();
+            return form;
+        }
+
+        private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control)
+        {
+            return control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        [Fact]
+        public void VideoWallScreensAreLaidOutSavedAndShownAgain()
+        {
+            Start();
+            LocalServer.SetLicense(LicenseTypes.Global, LicenseFeatures.None);
+            Globals.StartSession(_session.Connection);
+            var view = ConsoleTestSession.OpenNewEditor(CSObjectTypes.VideoWall);
+            var dialog = (BaseObjectViewModel)view.ViewModel;
+            Page<DefaultDetailPageViewModel<VideoWall>>(dialog, PageViewType.Details).Title = "Control room";
+            Garvanex.D2D.BetterWfHost host;
+            using (var form = ShowScreens(view, out host))
+            {
+                ((DevExpress.XtraEditors.SpinEdit)All(form).Single(x => x.Name == "_columns")).Value = 3;
+                ((DevExpress.XtraEditors.SpinEdit)All(form).Single(x => x.Name == "_rows")).Value = 2;
+                // A drag from the first screen of the top row to the second selects both.
+                var data = ((Garvanex.D2D.VideoWall.VideoWallController)host.Controller).Data;
+                Func<int, System.Windows.Point> centre = column =>
+                {
+                    var screen = data.Screens.Single(x => x.Cell.X == column && x.Cell.Y == 0);
+                    return Garvanex.D2D.Helpers.TransformtPoint(data, screen.Location + new System.Windows.Vector(screen.Size.Width / 2, screen.Size.Height / 2));
+                };
+                var from = centre(0);
+                var to = centre(1);
+                foreach (var e in new[] { Tuple.Create("OnMouseDown", from), Tuple.Create("OnMouseMove", to), Tuple.Create("OnMouseUp", to) })
+                    typeof(System.Windows.Forms.Control).GetMethod(e.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(host, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, (int)e.Item2.X, (int)e.Item2.Y, 0) });
+                ((System.Windows.Forms.IButtonControl)All(form).Single(x => x.Name == "_merge")).PerformClick();
+                ((System.Windows.Forms.IButtonControl)All(form).Single(x => x.Name == "_use")).PerformClick();
+                Assert.True(dialog.ApplyChanges(false));
+            }
+
+            var wall = Stored<VideoWall>().Values.Single(x => x.Title == "Control room");
+            using (ShowScreens(ConsoleTestSession.OpenEditor(wall), out host))
+            {
+                var data = ((Garvanex.D2D.VideoWall.VideoWallController)host.Controller).Data;
+                Assert.Equal(new SharpDX.Size2(3, 2), data.GridSize);
+                Assert.Equal(5, data.Screens.Count());
+                var wide = Assert.Single(data.Screens, x => x.IsUsed);
+                Assert.Equal(new SharpDX.Rectangle(0, 0, 2, 1), wide.Cell);
+                Assert.Equal(1, wide.Index);
+            }
+        }
     }
 }

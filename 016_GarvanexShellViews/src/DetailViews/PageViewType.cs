@@ -62,6 +62,8 @@ namespace Garvanex.Shell.Views.DetailViews
 
 		MapMarking,
 
+		VideoWallScreens,
+
 		GeoMapMarking,
 
 		FilterSetPeriod,
