@@ -464,5 +464,26 @@ namespace Garvanex.Tests
                 Assert.Equal(1, wide.Index);
             }
         }
+
+        [Fact]
+        public void ExternalServiceDialogShowsTheEventsAndActionsTheServiceOffers()
+        {
+            Start();
+            License(LicenseFeatures.ExternalServices);
+            // The service registers itself with the events and actions it offers.
+            var request = new UpdateRequest();
+            request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create, new ExternalService
+            {
+                Id = -1, Title = "Analytics",
+                TargetEvents = new List<ExternalServiceTarget> { new ExternalServiceTarget { Id = "crowd", Title = "Crowd detected" } },
+                TargetActions = new List<ExternalServiceTarget> { new ExternalServiceTarget { Id = "count", Title = "Start counting" } }
+            }));
+            Assert.Equal(0, Globals.CurrentSession.DataManager.UpdateObjects(request).ErrorCode);
+
+            var dialog = (BaseObjectViewModel)ConsoleTestSession.OpenEditor(Stored<ExternalService>().Values.Single()).ViewModel;
+            var page = Page<Garvanex.Shell.Views.DetailViews.ExternalService.ExternalServiceEventsAndActionsPageViewModel>(dialog, PageViewType.ExternalServiceEventsAndActions);
+            Assert.Equal("Crowd detected", Assert.Single(page.Events).Text);
+            Assert.Equal("Start counting", Assert.Single(page.Actions).Text);
+        }
     }
 }
