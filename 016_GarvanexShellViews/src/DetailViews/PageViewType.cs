@@ -62,11 +62,7 @@ namespace Garvanex.Shell.Views.DetailViews
 
 		MapMarking,
 
-		VideoWallScreens,
-
 		GeoMapMarking,
-
-		LayoutTemplateCells,
 
 		FilterSetPeriod,
 
@@ -151,5 +147,9 @@ namespace Garvanex.Shell.Views.DetailViews
 		CounterFilter,
 
 		RelatedResources,
+
+		LayoutTemplateCells,
+
+		VideoWallScreens,
 	}
 }
