@@ -1180,7 +1180,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool MultiSelect
         {
             get { return _multiSelect; }
-            set { _multiSelect = value; _view.LayoutChanged(); }
+            set
+            {
+                // A single selection is the focused row alone; a multiple selection starts empty.
+                if (value && !_multiSelect) _view.ClearSelection();
+                _multiSelect = value;
+                _view.LayoutChanged();
+            }
         }
 
         public bool EnableAppearanceFocusedCell { get; set; } = true;
