@@ -722,7 +722,10 @@ namespace CentralServer
                     switch (requestObject.OperationType)
                     {
                         case RequestOperationType.Create:
-                            if (obj.Id < 0)
+                            // A new object sent without an id gets one of its own.
+                            if (obj.Id == 0)
+                                obj.Id = store.NextId++;
+                            else if (obj.Id < 0)
                             {
                                 if (!result.Map.ContainsKey(obj.Id))
                                     result.Map.Add(obj.Id, store.NextId++);

@@ -182,5 +182,37 @@ namespace Garvanex.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AssignGroupPutsTheSelectedUsersInTheGroupClickedInTheSelector()
+        {
+            using (new ConsoleTestSession())
+            {
+                var users = new[] { Create(new User { Id = -1, Title = "ann" }), Create(new User { Id = -1, Title = "bob" }) };
+                var table = new Shell.Views.TableViews.Configuration.Users.UsersTableViewModel();
+                table.Context = new Shell.Views.TableViews.TableViewContext(new List<string>());
+                table.Refresh();
+                UiThreadContext.Pump(() => !table.IsUpdating, 10);
+                table.SetSelectedItems(table.Items.Where(x => users.Any(u => u.Id == x.Resource.Id)).ToList());
+                EventHandler<DialogUtils.DialogShowingEventArgs> pick = (s, e) => e.Form.Shown += (s2, e2) => e.Form.BeginInvoke(new System.Action(() =>
+                {
+                    // The user clicks the group's row, then OK.
+                    var grid = All(e.Form).OfType<DataGridView>().Single();
+                    var cell = grid.GetCellDisplayRectangle(2, 0, false);
+                    foreach (var name in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(DataGridView).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                    ((IDialogView)((ViewDialog)e.Form).Control).AcceptButton.PerformClick();
+                    // A selector whose OK stayed disabled is closed here.
+                    e.Form.Close();
+                }));
+                DialogUtils.DialogShowing += pick;
+                table.Actions.First(x => x.Text == Shell.Properties.Resources.ResourceTableViewModel_Actions_AssignGroup).Execute(null);
+                DialogUtils.DialogShowing -= pick;
+                var request = new ObjectRequestEx { ObjectTypes = { CSObjectTypes.Relation } };
+                var members = Globals.CurrentSession.DataManager.GetObjects(request).GetCsObjects<Relation>().Where(r => r.ParentId == SystemId.BuiltInAdministratorsGroup).Select(r => r.ChildId);
+                Assert.Equal(new[] { SystemId.BuiltInAdministratorAccount }.Concat(users.Select(u => u.Id)).OrderBy(x => x), members.OrderBy(x => x));
+            }
+        }
     }
 }
