@@ -54,14 +54,8 @@ namespace Garvanex.Tests
         {
             using (new ConsoleTestSession())
             {
+                var channelId = AddGateChannel();
                 var server = Globals.CurrentSession.Server.Id;
-                var request = new UpdateRequest();
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
-                    new Device { Id = -1, Title = "Gate", Host = "127.0.0.1", Port = 80, ParentId = server, ServerId = server }));
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
-                    new DeviceChannel { Id = -2, Title = "Gate camera", ParentId = -1, ServerId = server }));
-                var channelId = Globals.CurrentSession.DataManager.UpdateObjects(request).Map[-2];
-                Globals.CurrentSession.DataReader.GetData<Device>();
                 var channel = Globals.CurrentSession.DataReader.GetData<DeviceChannel>()[channelId];
 
                 OpenDataOverlay(channel, dialog =>
@@ -98,14 +92,7 @@ namespace Garvanex.Tests
         {
             using (new ConsoleTestSession())
             {
-                var server = Globals.CurrentSession.Server.Id;
-                var request = new UpdateRequest();
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
-                    new Device { Id = -1, Title = "Gate", Host = "127.0.0.1", Port = 80, ParentId = server, ServerId = server }));
-                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
-                    new DeviceChannel { Id = -2, Title = "Gate camera", ParentId = -1, ServerId = server }));
-                var channelId = Globals.CurrentSession.DataManager.UpdateObjects(request).Map[-2];
-                Globals.CurrentSession.DataReader.GetData<Device>();
+                var channelId = AddGateChannel();
                 var view = ConsoleTestSession.OpenEditor(Globals.CurrentSession.DataReader.GetData<DeviceChannel>()[channelId]);
                 var editor = (BaseObjectViewModel)view.ViewModel;
                 using (var form = new System.Windows.Forms.Form())
@@ -124,6 +111,20 @@ namespace Garvanex.Tests
                     Assert.Null(capture.GetValue(null));
                 }
             }
+        }
+
+        /// <summary>A device "Gate" with one channel on the local server; the channel's id.</summary>
+        private static int AddGateChannel()
+        {
+            var server = Globals.CurrentSession.Server.Id;
+            var request = new UpdateRequest();
+            request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
+                new Device { Id = -1, Title = "Gate", Host = "127.0.0.1", Port = 80, ParentId = server, ServerId = server }));
+            request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
+                new DeviceChannel { Id = -2, Title = "Gate camera", ParentId = -1, ServerId = server }));
+            var channelId = Globals.CurrentSession.DataManager.UpdateObjects(request).Map[-2];
+            Globals.CurrentSession.DataReader.GetData<Device>();
+            return channelId;
         }
     }
 }
