@@ -1,6 +1,3 @@
-using Garvanex.Shell.Data;
-using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail;
 using Garvanex.Views;
 
@@ -13,12 +10,7 @@ namespace Garvanex.Shell.Views.DetailViews.ExternalService
     {
         public ExternalServiceView()
         {
-            ViewInfos.Add(PageViewType.Details, new ViewInfo
-            {
-                Text = Resources.DataSourceView_Details,
-                Image = ImageHelper.GetImage16(ImageType.File),
-                Activator = () => new ViewWrapper { View = new DefaultDetailView<CentralServer.ExternalService>(), Caption = ServerModelHelpers.GetCsObjectInfo(typeof(CentralServer.ExternalService)).Name }
-            });
+            ViewInfos.Add(PageViewType.Details, DefaultObjectView<CentralServer.ExternalService>.DetailsViewInfo());
 
             ViewModel = new ExternalServiceViewModel();
         }

@@ -1,9 +1,7 @@
 using Garvanex.Data;
-using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
 using Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail;
 using Garvanex.Views;
-using Resources = Garvanex.Shell.Properties.Resources;
 
 namespace Garvanex.Shell.Views.DetailViews.LayoutTemplate
 {
@@ -14,12 +12,7 @@ namespace Garvanex.Shell.Views.DetailViews.LayoutTemplate
     {
         public LayoutTemplateView()
         {
-            ViewInfos.Add(PageViewType.Details, new ViewInfo
-            {
-                Text = Resources.DataSourceView_Details,
-                Image = ImageHelper.GetImage16(ImageType.File),
-                Activator = () => new ViewWrapper { View = new DefaultDetailView<CentralServer.LayoutTemplate>(), Caption = ServerModelHelpers.GetCsObjectInfo(typeof(CentralServer.LayoutTemplate)).Name }
-            });
+            ViewInfos.Add(PageViewType.Details, DefaultObjectView<CentralServer.LayoutTemplate>.DetailsViewInfo());
             ViewInfos.Add(PageViewType.LayoutTemplateCells, new ViewInfo
             {
                 Text = "Cells",

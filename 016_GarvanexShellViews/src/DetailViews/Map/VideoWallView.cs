@@ -1,6 +1,4 @@
-using Garvanex.Shell.Data;
 using Garvanex.Shell.Helpers;
-using Garvanex.Shell.Properties;
 using Garvanex.Shell.Views.DetailViews.Map;
 using Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail;
 using Garvanex.Views;
@@ -14,12 +12,7 @@ namespace Garvanex.Shell.Views.DetailViews.VideoWall
     {
         public VideoWallView()
         {
-            ViewInfos.Add(PageViewType.Details, new ViewInfo
-            {
-                Text = Resources.DataSourceView_Details,
-                Image = ImageHelper.GetImage16(ImageType.File),
-                Activator = () => new ViewWrapper { View = new DefaultDetailView<CentralServer.VideoWall>(), Caption = ServerModelHelpers.GetCsObjectInfo(typeof(CentralServer.VideoWall)).Name }
-            });
+            ViewInfos.Add(PageViewType.Details, DefaultObjectView<CentralServer.VideoWall>.DetailsViewInfo());
             ViewInfos.Add(PageViewType.VideoWallScreens, new ViewInfo
             {
                 Text = "Screens",

@@ -15,14 +15,20 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.DefaultDetail
     {
         public DefaultObjectView()
         {
-            ViewInfos.Add(PageViewType.Details, new ViewInfo
+            ViewInfos.Add(PageViewType.Details, DetailsViewInfo());
+
+            ViewModel = new DefaultObjectViewModel<T>();
+        }
+
+        /// <summary>The Details page: the object's title in DefaultDetailView&lt;T&gt;.</summary>
+        public static ViewInfo DetailsViewInfo()
+        {
+            return new ViewInfo
             {
                 Text = Resources.DataSourceView_Details,
                 Image = ImageHelper.GetImage16(ImageType.File),
                 Activator = () => new ViewWrapper { View = new DefaultDetailView<T>(), Caption = ServerModelHelpers.GetCsObjectInfo(typeof(T)).Name }
-            });
-
-            ViewModel = new DefaultObjectViewModel<T>();
+            };
         }
     }
 
