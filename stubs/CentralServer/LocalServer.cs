@@ -788,8 +788,7 @@ namespace CentralServer
                                                                   && ((Permission)x.Object).ResourceId == permission.ResourceId);
                             if (old != null)
                             {
-                                if (result.Map.ContainsValue(permission.Id))
-                                    result.Map[result.Map.First(x => x.Value == permission.Id).Key] = old.Object.Id;
+                                PointMap(result, permission.Id, old.Object.Id);
                                 permission.Id = old.Object.Id;
                             }
                             else if (permission.Id == 0)
@@ -812,8 +811,7 @@ namespace CentralServer
                         .FirstOrDefault(x => x.ParentId == relation.ParentId && x.ChildId == relation.ChildId);
                     if (same != null)
                     {
-                        foreach (var key in result.Map.Where(x => x.Value == relation.Id).Select(x => x.Key).ToList())
-                            result.Map[key] = same.Id;
+                        PointMap(result, relation.Id, same.Id);
                         continue;
                     }
                     var user = obj as User;
@@ -851,6 +849,13 @@ namespace CentralServer
                 Save();
                 return result;
             }
+        }
+
+        /// <summary>A new object that is an existing one: the new id the request was given points at the existing id.</summary>
+        private static void PointMap(UpdateResult result, int newId, int existingId)
+        {
+            foreach (var key in result.Map.Where(x => x.Value == newId).Select(x => x.Key).ToList())
+                result.Map[key] = existingId;
         }
 
         private static int EnabledChannelCount(Store store)
