@@ -36,10 +36,9 @@ namespace Garvanex.Tests
             return tracks;
         }
 
-        /// <summary>Statistics, then the chosen tracks' files downloaded into the chosen folder.</summary>
-        private static Garvanex.ArchiveBackupWizard.ArchiveBackupSession Download(string folder, string password)
+        /// <summary>The tool's session over every track of the last ten minutes, as the download page starts it.</summary>
+        private static Garvanex.ArchiveBackupWizard.ArchiveBackupSession StartSession(ArchiveBackupTracks tracks, string folder, string password)
         {
-            var tracks = Tracks();
             var session = new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost");
             var data = new Garvanex.ArchiveBackupWizard.Data();
             data.CreateItems(tracks);
@@ -51,6 +50,13 @@ namespace Garvanex.Tests
             session.ExportFolder = folder;
             session.ArchivePassword = password;
             session.InitializeSession(data);
+            return session;
+        }
+
+        /// <summary>Statistics, then the chosen tracks' files downloaded into the chosen folder.</summary>
+        private static Garvanex.ArchiveBackupWizard.ArchiveBackupSession Download(string folder, string password)
+        {
+            var session = StartSession(Tracks(), folder, password);
 
             var statistics = session.GetStatiscticsAsync().Result;
             Assert.Equal(0, statistics.hResult);
@@ -284,15 +290,7 @@ namespace Garvanex.Tests
                 tracks = console.Connection.DataManager.Do(x => x.GetUserBackupResourses());
             }
             // The tool's own steps, as the download page takes them.
-            var session = new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(tracks, "admin", "", "localhost");
-            var data = new Garvanex.ArchiveBackupWizard.Data();
-            data.CreateItems(tracks);
-            foreach (var track in data.Channels.SelectMany(x => x.Tracks))
-                track.IsSelected = true;
-            session.StartTime = DateTime.UtcNow.AddMinutes(-10);
-            session.EndTime = DateTime.UtcNow;
-            session.ExportFolder = _folder;
-            session.InitializeSession(data);
+            var session = StartSession(tracks, _folder, null);
             Assert.Equal(0, session.GetStatiscticsAsync().Result.hResult);
             session.PrepareForDownload();
             Assert.Equal(ArchiveBackup.SessionProgressStatus.Created, session.CreateFilesAsync().Result.Status);
