@@ -353,6 +353,34 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void AssignGroupAndRemoveFromGroupAreGreyUntilTheyCanRun()
+        {
+            RunInSession(s =>
+            {
+                using (var form = new MainFormView())
+                {
+                    form.Show();
+                    form.Controls.OfType<Garvanex.Shell.Views.MainView.MainView>().Single().MainViewModel.ActiveViewType = ViewType.Users;
+                    var view = Find<UsersTableView>(form);
+                    var users = (UsersTableViewModel)view.ViewModel;
+                    Pump(() => users.Items.Count == 3);
+                    var controls = new List<Control> { view };
+                    for (int i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<Control>());
+                    var assign = controls.Single(x => x.Text == Resources.ResourceTableViewModel_Actions_AssignGroup);
+                    var remove = controls.Single(x => x.Text == Resources.ResourceTableViewModel_Actions_RemoveFromGroup);
+                    Assert.False(assign.Enabled);
+                    Assert.False(remove.Enabled);
+
+                    users.SetSelectedItems(users.Items.Take(1).ToList());
+                    Assert.True(assign.Enabled);
+                    Assert.False(remove.Enabled);
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void AnObjectDialogSendsItsChangeOnOkAndLeavesTheServerAloneOnCancel()
         {
             RunInSession(s =>

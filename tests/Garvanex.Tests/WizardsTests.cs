@@ -85,6 +85,29 @@ namespace Garvanex.Tests
         }
     
         [Fact]
+        public void DiscoveredDeviceRenamedToAFreeTitleIsAddedAndToASavedTitleRefused()
+        {
+            Start();
+            CreateDevices();
+            var viewModel = new DeviceAutoDiscoveryViewModel();
+            var found = new NetworkDevicesSearchDevice { Address = "127.0.0.3", HardwareId = "cam-3" };
+            found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "rtsp" });
+            viewModel.OnSearchCompleted(new[] { found });
+            var item = viewModel.Items.Single();
+
+            item.DeviceTitle = "Camera 1";
+            viewModel.AddCommand.Execute(null);
+            Assert.DoesNotContain(Globals.CurrentSession.DataReader.GetData<Device>().Values, x => x.HardwareId == "cam-3");
+
+            item.DeviceTitle = "Lobby cam";
+            viewModel.AddCommand.Execute(null);
+            Assert.True(viewModel.Result.IsSuccess);
+            var device = Globals.CurrentSession.DataReader.GetData<Device>().Values.Single(x => x.HardwareId == "cam-3");
+            Assert.Equal("Lobby cam", device.Title);
+            Assert.Single(Globals.CurrentSession.DataReader.GetData<DeviceChannel>().Values, x => x.ParentId == device.Id);
+        }
+
+        [Fact]
         public void SetupWizardLeavesGroupUserAndRuleOnTheServer()
         {
             Start();

@@ -40,8 +40,9 @@ namespace Garvanex.Infrastructure.Bindings.Commands
         Default = Enabled,
         ShowAsMenuOnly = 1L << 7,
         VisibleOnEnabled = 1L << 8,
-        SelectionChanged = 1L << 9,
-        ThisTypeChanged = 1L << 10,
+        /// <summary>Re-evaluated on a change of selection or of this type's objects; the control's enabled state follows CanExecute.</summary>
+        SelectionChanged = (1L << 9) | Enabled,
+        ThisTypeChanged = (1L << 10) | Enabled,
         MenuCommandStatusListen = 1L << 11,
         ExecuteCommand = 1L << 12,
         OnPropertyChanged = 1L << 13,

@@ -119,6 +119,8 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery
             {
                 var item = new DeviceGridItem(found, this);
                 LocalSet.GetEntityMap<CentralServer.Device>().AddOrUpdateObject(item.Device.Id, item.Device);
+                // A renamed row changes its device in place; the local index follows the new title.
+                item.PropertyChanged += (sender, e) => LocalSet.GetEntityMap<CentralServer.Device>().UpdateObject(item.Device.Id, item.Device);
                 Items.Add(item);
             }
             IsSearching = false;
