@@ -364,9 +364,7 @@ namespace Garvanex.Tests
                     var view = Find<UsersTableView>(form);
                     var users = (UsersTableViewModel)view.ViewModel;
                     Pump(() => users.Items.Count == 3);
-                    var controls = new List<Control> { view };
-                    for (int i = 0; i < controls.Count; i++)
-                        controls.AddRange(controls[i].Controls.Cast<Control>());
+                    var controls = ConsoleTestSession.AllControls(view);
                     var assign = controls.Single(x => x.Text == Resources.ResourceTableViewModel_Actions_AssignGroup);
                     var remove = controls.Single(x => x.Text == Resources.ResourceTableViewModel_Actions_RemoveFromGroup);
                     Assert.False(assign.Enabled);

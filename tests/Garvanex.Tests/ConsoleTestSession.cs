@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
@@ -62,6 +63,15 @@ namespace Garvanex.Tests
             editor.Context = new ResourceContext();
             editor.CreateObject();
             return view;
+        }
+
+        /// <summary>The control and every control inside it.</summary>
+        public static System.Collections.Generic.List<Control> AllControls(Control root)
+        {
+            var controls = new System.Collections.Generic.List<Control> { root };
+            for (int i = 0; i < controls.Count; i++)
+                controls.AddRange(controls[i].Controls.Cast<Control>());
+            return controls;
         }
 
         public Session Session

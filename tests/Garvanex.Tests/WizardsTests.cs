@@ -355,10 +355,7 @@ namespace Garvanex.Tests
                 x =>
                 {
                     var page = (Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupDetailPageViewModel)((MultiPageDialogViewModel)x).MultiPageViewModel.Pages[0];
-                    var controls = new List<System.Windows.Forms.Control> { shown };
-                    for (int i = 0; i < controls.Count; i++)
-                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
-                    var create = controls.OfType<Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupTableView>().Single().CreateButton;
+                    var create = ConsoleTestSession.AllControls(shown).OfType<Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups.UserGroupTableView>().Single().CreateButton;
                     Assert.Equal("Create", create.Text);
                     Assert.True(create.Width > 0 && create.Height > 0);
                     foreach (var title in new[] { "Operators", "Guards" })
@@ -413,10 +410,7 @@ namespace Garvanex.Tests
                 form.Controls.Add(view);
                 form.Show();
                 System.Windows.Forms.Application.DoEvents();
-                var controls = new List<System.Windows.Forms.Control> { form };
-                for (int i = 0; i < controls.Count; i++)
-                    controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
-                var grid = controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                var grid = ConsoleTestSession.AllControls(form).OfType<System.Windows.Forms.DataGridView>().Single();
                 var title = grid.Rows[0].Cells[grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(x => x.HeaderText == "Title").Index];
                 Assert.NotNull(title.FormattedValue);
                 Assert.Equal(Garvanex.Shell.Properties.Resources.DeviceGridItem_TitleField_Error, title.ErrorText);
