@@ -71,7 +71,12 @@ namespace Garvanex.Controls.Buttons
         {
             // A disabled button ignores programmatic clicks.
             if (Enabled)
+            {
+                var form = FindForm();
+                if (form != null && DialogResult != DialogResult.None)
+                    form.DialogResult = DialogResult;
                 OnClick(EventArgs.Empty);
+            }
         }
 
         public DialogResult DialogResult { get; set; }
