@@ -191,8 +191,8 @@ namespace Garvanex.Controls.Controls
                 _preferredHeightLinesCount = value;
                 if(_preferredHeightLinesCount != 0)
                 {
-                    // Needs OwnerEdit to be set when a non-zero value is assigned.
-                    OwnerEdit.Height = _preferredHeightLinesCount * ControlStyles.DefaultHeight;
+                    // The height is applied only when OwnerEdit is set.
+                    if(OwnerEdit != null) OwnerEdit.Height = _preferredHeightLinesCount * ControlStyles.DefaultHeight;
                     OnPropertiesChanged();
                 }
             }
