@@ -9,7 +9,7 @@ namespace Garvanex.Controls.CustomRepositoryItem
     /// </summary>
     public class CustomControlViewInfo : BaseEditViewInfo, IHeightAdaptable
     {
-        private CustomControlViewInfo(RepositoryItem item): 
+        public CustomControlViewInfo(RepositoryItem item): 
             base(item)
         {
         }
