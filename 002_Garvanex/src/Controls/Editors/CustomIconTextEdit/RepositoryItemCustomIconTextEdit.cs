@@ -136,6 +136,8 @@ namespace Garvanex.Controls.Editors.CustomIconTextEdit
         {
             base.Assign( item );
             RepositoryItemCustomIconTextEdit editor = (RepositoryItemCustomIconTextEdit)item;
+            _image = editor.Image;
+            _imageHorizontalAlignment = editor.ImageHorizontalAlignment;
             // Each event is combined separately because each one has its own key in the Events
             // list.
             Events.AddHandler( _iconClick, editor.Events[_iconClick] );
