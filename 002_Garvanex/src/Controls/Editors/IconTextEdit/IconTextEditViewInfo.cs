@@ -39,7 +39,7 @@ namespace Garvanex.Controls.Editors.IconTextEdit
     {
       Size size = base.CalcBestFit(g);
       // Widens the best fit for the icons, using the icon count and icon width in this formula.
-      size.Width += (IconTextEditViewInfo.SeparatorWidth * this.IconItems.Count + 1) * this.IconItems.IconSize.Width;
+      size.Width += (this.IconItems.IconSize.Width + IconTextEditViewInfo.SeparatorWidth) * this.IconItems.Count;
       return size;
     }
 
