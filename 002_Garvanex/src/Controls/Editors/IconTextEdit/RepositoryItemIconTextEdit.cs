@@ -105,7 +105,8 @@ namespace Garvanex.Controls.Editors.IconTextEdit
 
     /// <summary>
     /// Copies the icon event handlers from the source item, so editors cloned from this item, such
-    /// as grid in-place editors, raise the same events. The icon collection is not copied here.
+    /// as grid in-place editors, raise the same events. The icon items and their size are copied
+    /// as well.
     /// </summary>
     public override void Assign(RepositoryItem item)
     {
@@ -116,6 +117,10 @@ namespace Garvanex.Controls.Editors.IconTextEdit
       this.Events.AddHandler(_iconMouseMove, source.Events[_iconMouseMove]);
       this.Events.AddHandler(_iconMouseEnter, source.Events[_iconMouseEnter]);
       this.Events.AddHandler(_iconMouseLeave, source.Events[_iconMouseLeave]);
+      this._iconItems.IconSize = source.IconItems.IconSize;
+      this._iconItems.Clear();
+      foreach (var icon in source.IconItems)
+        this._iconItems.Add(icon);
     }
 
     /// <summary>
