@@ -26,9 +26,9 @@ namespace Garvanex.Controls.Grids.CustomGrid
         if (_view.IsAllGroupSelectedOnGroupClick && View.IsDefaultState && Control.ModifierKeys == Keys.None && View.IsMultiSelect && hitInfo.HitTest != GridHitTest.RowIndicator)
         {
           var selected = View.GetSelectedRows();
-          // Range takes a start and a count, so the row handle and the max selected row give the
-          // count here, not an end. selected.Max() throws when nothing is selected.
-          var rows = Enumerable.Range(Math.Min(hitInfo.RowHandle, selected.Max()), Math.Max(hitInfo.RowHandle, selected.Max()))
+          // Range takes a start and a count, so the count spans from the lower to the higher of the
+          // row handle and the max selected row. selected.Max() throws when nothing is selected.
+          var rows = Enumerable.Range(Math.Min(hitInfo.RowHandle, selected.Max()), Math.Abs(hitInfo.RowHandle - selected.Max()) + 1)
                                .Where(x => !selected.Contains(x));
 
           foreach (var row in rows)
