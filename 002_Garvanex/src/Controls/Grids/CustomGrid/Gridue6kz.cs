@@ -401,10 +401,11 @@ namespace Garvanex.Controls.Grids.CustomGrid {
         private void CustomGridView_CustomUnboundColumnData(object sender, CustomColumnDataEventArgs e) {
             var unboundColumn = e.Column as GarvanexUnboundGridColumn;
             if (unboundColumn != null) {
-                // Reads use GetterDelegate; any other call, or a read without a getter, goes to
-                // SetterDelegate when one is set.
-                if (e.IsGetData && unboundColumn.GetterDelegate != null) {
-                    e.Value = unboundColumn.GetterDelegate(e.Row);
+                // Reads use GetterDelegate; any other call goes to SetterDelegate when one is set.
+                if (e.IsGetData) {
+                    if (unboundColumn.GetterDelegate != null) {
+                        e.Value = unboundColumn.GetterDelegate(e.Row);
+                    }
                     return;
                 }
                 if (unboundColumn.SetterDelegate != null) {
@@ -614,9 +615,10 @@ namespace Garvanex.Controls.Grids.CustomGrid {
             bool result = false;
             _isAdjustingLayout = true;
             try {
-                // Only the visible auto-fill column with the highest VisibleIndex is stretched;
-                // other auto-fill columns keep their own widths.
-                GarvanexAutoFillGridColumn column = Columns.OfType<GarvanexAutoFillGridColumn>().Where(x => x.Visible && x.IsAutoFill).OrderBy(x => x.VisibleIndex).LastOrDefault();
+                // Only the auto-fill column with the highest VisibleIndex is stretched (a hidden one
+                // is found too, so it can be shown again); other auto-fill columns keep their own
+                // widths.
+                GarvanexAutoFillGridColumn column = Columns.OfType<GarvanexAutoFillGridColumn>().Where(x => x.IsAutoFill).OrderBy(x => x.VisibleIndex).LastOrDefault();
                 if (column != null) {
                     if (show) {
                         var viewInfo = (GridViewInfo)GetViewInfo();
