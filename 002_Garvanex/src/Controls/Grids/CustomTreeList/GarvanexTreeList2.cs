@@ -459,13 +459,13 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 
         /// <summary>
         /// This is attached only while AllowRowClickToSelect is true, and it reacts only to clicks
-        /// that land on a node checkbox.
+        /// that land on a row cell.
         /// </summary>
         private void GarvanexTreeListView_Click( object sender, EventArgs e )
         {
             var treeList = (TreeList)sender;
             var treeListHitInfo = treeList.CalcHitInfo( treeList.PointToClient( MousePosition ) );
-            if ( treeListHitInfo == null || treeListHitInfo.HitInfoType != HitInfoType.CheckBox )
+            if ( treeListHitInfo == null || treeListHitInfo.HitInfoType != HitInfoType.Cell || treeListHitInfo.Node == null )
                 return;
             SetNodeCheckState( treeListHitInfo.Node, GetNextCheckState( treeListHitInfo.Node.CheckState, OptionsBehavior.AllowIndeterminateCheckState ),
                 OptionsBehavior.AllowRecursiveNodeChecking );
@@ -713,7 +713,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
                 }
             }
             CheckState check1 = flag ? CheckState.Indeterminate : check;
-            if ( !UpdateNode( node, check1 ) )
+            if ( !UpdateNode( node.ParentNode, check1 ) )
                 return;
             UpdateParentNodes( node.ParentNode, check );
         }
@@ -722,7 +722,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
         {
             for ( int index = 0; index < node.Nodes.Count; ++index )
             {
-                if ( !UpdateNode( node.Nodes[index], check ) )
+                if ( UpdateNode( node.Nodes[index], check ) )
                     UpdateChildNodes( node.Nodes[index], check );
             }
         }
