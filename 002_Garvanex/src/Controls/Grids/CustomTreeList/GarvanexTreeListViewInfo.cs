@@ -22,13 +22,13 @@ namespace Garvanex.Controls.Grids.CustomTreeList {
         /// </summary>
         public override void CalcColumnsInfo() {
             base.CalcColumnsInfo();
-            // Assumes at least one column exists.
-            var info = (ColumnInfo) ColumnsInfo.Columns[0];
             // An empty rectangle turns off both drawing and hit-testing of the header checkbox.
-            if (!_tree.OptionsView.ShowCheckBoxes || !_tree.ShowCheckboxInHeader) {
+            if (ColumnsInfo.Columns.Count == 0 || !_tree.OptionsView.ShowCheckBoxes || !_tree.ShowCheckboxInHeader) {
                 CheckRect = Rectangle.Empty;
                 return;
             }
+            // At least one column exists here.
+            var info = (ColumnInfo) ColumnsInfo.Columns[0];
             int checkOffset = _tree.Padding.Left;
             if (_tree.AlignCheckBoxWithRoot && _tree.OptionsView.ShowRoot)
                 checkOffset += _tree.TreeLevelWidth;
@@ -100,6 +100,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList {
             }
             ri.SelectImageBounds = new Rectangle(x, ri.IndentInfo.Bounds.Top,
                 RC.SelectImageSize.Width, height);
+            x += RC.SelectImageSize.Width;
             CalcSelectImage(ri);
             ri.StateImageBounds = new Rectangle(x, ri.SelectImageBounds.Top,
                 RC.StateImageSize.Width, height);
