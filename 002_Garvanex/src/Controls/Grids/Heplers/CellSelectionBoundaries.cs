@@ -29,11 +29,10 @@ namespace Garvanex.Controls.Grids.Heplers {
                     columns = gridView.GetSelectedCells(rowIndex);
                 }
                 else {
-                    // In row selection every column counts, including hidden ones, whose
-                    // VisibleIndex of -1 can pull the minimum column to -1.
-                    columns = new GridColumn[gridView.Columns.Count];
-                    for (int i = 0; i < gridView.Columns.Count; i++) {
-                        columns[i] = gridView.Columns[i];
+                    // In row selection every visible column counts; hidden ones are left out.
+                    columns = new GridColumn[gridView.VisibleColumns.Count];
+                    for (int i = 0; i < gridView.VisibleColumns.Count; i++) {
+                        columns[i] = gridView.VisibleColumns[i];
                     }
                 }
 
