@@ -28,20 +28,19 @@ namespace Garvanex.Controls.Grids.Heplers {
         public static object GetConvertedValue(Type type, ref string strValue) {
             //char isn't available
             if (type == typeof (decimal)) {
-                // The boxed 0 is an int, not a decimal, so a caller that unboxes it as decimal
-                // throws InvalidCastException; the same applies to the float, double, short and
-                // long branches.
-                return strValue == null ? (object) 0 : Convert.ToDecimal(strValue);
+                // The boxed 0 is a decimal, so a caller can unbox it as decimal; the same
+                // applies to the float, double, short and long branches with their own types.
+                return strValue == null ? (object) 0m : Convert.ToDecimal(strValue);
             } else if (type == typeof (float)) {
-                return strValue == null ? (object) 0 : Convert.ToSingle(strValue);
+                return strValue == null ? (object) 0f : Convert.ToSingle(strValue);
             } else if (type == typeof (double)) {
-                return strValue == null ? (object) 0 : Convert.ToDouble(strValue);
+                return strValue == null ? (object) 0d : Convert.ToDouble(strValue);
             } else if (type == typeof (short)) {
-                return strValue == null ? (object) 0 : Convert.ToInt16(strValue);
+                return strValue == null ? (object) (short) 0 : Convert.ToInt16(strValue);
             } else if (type == typeof (int)) {
                 return strValue == null ? (object) 0 : Convert.ToInt32(strValue);
             } else if (type == typeof (long)) {
-                return strValue == null ? (object) 0 : Convert.ToInt64(strValue);
+                return strValue == null ? (object) 0L : Convert.ToInt64(strValue);
             } else if (type == typeof (bool)) {
                 if (strValue == null) {
                     return false;
