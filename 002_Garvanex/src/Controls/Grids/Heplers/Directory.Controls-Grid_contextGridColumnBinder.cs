@@ -62,6 +62,8 @@ namespace Garvanex.Controls.Grids.Heplers
 			set
 			{
 				_fieldName = value;
+				_getMethodCache.Clear();
+				_setMethodCache.Clear();
 				if (_view != null)
 				{
 					Column.FieldName = _fieldName;
