@@ -157,6 +157,17 @@ namespace Garvanex.Controls.Grids.Heplers
       {
         _selectable.SelectedItemsChanged -= selectable_SelectedItemsChanged;
         GridView.SelectionChanged -= GridView_SelectionChanged;
+        GridView.EndSorting -= GridView_EndSorting;
+      }
+
+      if (_delete != null)
+      {
+        _delete.Deleted -= _delete_Deleted;
+      }
+
+      if (_searching != null)
+      {
+        _searching.Searching -= _searching_Searching;
       }
     }
 
