@@ -69,7 +69,7 @@ namespace Garvanex.Controls.Grids.Heplers {
             var node = TreeList.FindNodeByID(index);
             TreeList.SetFocusedNode(node);
 
-            if (TreeList.FocusedNode.Id != index) {
+            if (TreeList.FocusedNode == null || TreeList.FocusedNode.Id != index) {
                 RespondGridViewFocusedRowChanged();
             }
         }
