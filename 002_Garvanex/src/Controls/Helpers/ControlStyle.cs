@@ -72,7 +72,7 @@ namespace Garvanex.Controls.Helpers {
                 control.MinimumSize = new Size();
                 control.Margin = new Padding();
                 control.Padding = new Padding();
-                control.MinimumSize = new Size();
+                control.MaximumSize = new Size();
             }
             if (Font != null) {
                 control.Font = Font;
@@ -86,11 +86,11 @@ namespace Garvanex.Controls.Helpers {
                     );
             }
             if (MaximumSize != null) {
-                // The style can only lower the maximum. Example: style 400x0 on a control with
-                // maximum 300x50 gives 300x0.
+                // The style can only lower the maximum; zero means no limit. Example: style 400x0
+                // on a control with maximum 300x50 gives 300x50.
                 control.MaximumSize = new Size(
-                    Math.Min(MaximumSize.Value.Width, control.MaximumSize.Width),
-                    Math.Min(MaximumSize.Value.Height, control.MaximumSize.Height)
+                    MinLimit(MaximumSize.Value.Width, control.MaximumSize.Width),
+                    MinLimit(MaximumSize.Value.Height, control.MaximumSize.Height)
                     );
             }
             if (Margin != null) {
@@ -103,6 +103,16 @@ namespace Garvanex.Controls.Helpers {
                 // Set last, so the height is clamped by the minimum and maximum sizes set above.
                 control.Height = Height.Value;
             }
+        }
+
+        private static int MinLimit(int a, int b) {
+            if (a == 0) {
+                return b;
+            }
+            if (b == 0) {
+                return a;
+            }
+            return Math.Min(a, b);
         }
     }
 }
