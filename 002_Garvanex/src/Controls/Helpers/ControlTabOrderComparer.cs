@@ -29,10 +29,12 @@ namespace Garvanex.Controls.Helpers {
             // Find the first hierarchy level which is not common to both of the chains.
 
             int nonCommonLevel = 0;
-            // Controls in different forms share no root, and a control nested in the other would
-            // run past the shorter chain.
-            for (; aChain[nonCommonLevel] == bChain[nonCommonLevel]; nonCommonLevel++) {
+            // Controls in different forms share no root, and a control nested in the other
+            // sorts after it.
+            for (; nonCommonLevel < aChain.Count && nonCommonLevel < bChain.Count && aChain[nonCommonLevel] == bChain[nonCommonLevel]; nonCommonLevel++) {
             }
+            if (nonCommonLevel == aChain.Count || nonCommonLevel == bChain.Count)
+                return Comparer<int>.Default.Compare(aChain.Count, bChain.Count);
             int comparer = Comparer<int>.Default.Compare(aChain[nonCommonLevel].TabIndex, bChain[nonCommonLevel].TabIndex);
             if (comparer != 0)
                 return comparer;
