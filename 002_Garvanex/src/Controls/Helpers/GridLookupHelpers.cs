@@ -116,16 +116,16 @@ namespace Garvanex.Controls.Helpers
                 }
                 else if(_isNotInListHandled)
                 {
-                    RepositoryItemLookUpEdit repositoryItemLookUpEdit;
+                    RepositoryItemGridLookUpEdit repositoryItemLookUpEdit;
 
-                    // A standalone LookUpEdit passes the editor as sender; otherwise the sender is
+                    // A standalone GridLookUpEdit passes the editor as sender; otherwise the sender is
                     // taken to be the repository item.
-                    if(sender is LookUpEdit)
+                    if(sender is GridLookUpEdit)
                     {
-                        repositoryItemLookUpEdit = ((LookUpEdit)sender).Properties;
+                        repositoryItemLookUpEdit = ((GridLookUpEdit)sender).Properties;
                     }else
                     {
-                        repositoryItemLookUpEdit = sender as RepositoryItemLookUpEdit;
+                        repositoryItemLookUpEdit = sender as RepositoryItemGridLookUpEdit;
                     }
 
                     // Senders of neither type are skipped, so the not-in-list text is not applied
