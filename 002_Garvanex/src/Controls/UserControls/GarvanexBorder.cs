@@ -13,7 +13,7 @@ namespace Garvanex.Controls.UserControls
     [Designer(typeof (PanelHolderDesigner))]
     public partial class GarvanexBorder : GarvanexXtraUserControl, IPanelHolder
     {
-        private Borders _borders;
+        private Borders _borders = Borders.Top | Borders.Left | Borders.Right | Borders.Bottom;
         public GarvanexBorder()
         {
             InitializeComponent();
