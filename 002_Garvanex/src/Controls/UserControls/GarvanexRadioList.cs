@@ -143,8 +143,13 @@ namespace Garvanex.Controls.UserControls
                 {
                     control.DataBindings.Clear();
                 }
+                var oldControls = this.Controls.Cast<Control>().ToList();
                 this.Controls.Clear();
                 this._checkEdits.Clear();
+                foreach (var oldControl in oldControls)
+                {
+                    oldControl.Dispose();
+                }
                 // Adds three controls per item. For example, 3 items give 9 controls: radio,
                 // description and spacer for each.
                 for (var i = 0; i < this._items.Count; i++)
