@@ -179,12 +179,13 @@ namespace Garvanex.Infrastructure.Bindings
 
                 this.Text = this.DialogViewModel.Caption;
 
-                // SynchronizationContext.Current is read when the change handler runs, not at
-                // binding time.
+                // SynchronizationContext.Current is read at binding time, on the UI thread, and
+                // used by the change handlers.
+                var uiContext = SynchronizationContext.Current;
                 this.ControlBindings.AddActionPropertyBinding(this, this.DialogViewModel, x => x.CanClose,
-                    (dialog, b) => Helpers.Post(SynchronizationContext.Current, () => dialog.CloseBox = b));
+                    (dialog, b) => Helpers.Post(uiContext, () => dialog.CloseBox = b));
                 this.ControlBindings.AddActionPropertyBinding(this, this.DialogViewModel, x => x.Caption,
-                    (dialog, s) => Helpers.Post(SynchronizationContext.Current, () => dialog.Text = s));
+                    (dialog, s) => Helpers.Post(uiContext, () => dialog.Text = s));
 
                 // Detached again in ViewDialog_Disposed.
                 this.DialogViewModel.Closed += this.ViewModelClosed;
