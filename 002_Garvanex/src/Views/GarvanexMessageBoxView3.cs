@@ -32,6 +32,7 @@ namespace Garvanex.Views
 			this._placeHolder.ControlAdded += new ControlEventHandler(_placeHolder_ControlAdded);
 			this._placeHolder.ControlRemoved += new ControlEventHandler(_placeHolder_ControlRemoved);
 			this._more.Click += new EventHandler(Expand_Click);
+			UpdateMore();
 		}
 
 
