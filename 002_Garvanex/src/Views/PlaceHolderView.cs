@@ -46,6 +46,7 @@ namespace Garvanex.Views {
                     // Clear raises ControlRemoved, which nulls _control.
                     Controls.Clear();
                 } else {
+                    Controls.Clear();
                     Controls.Add(value);
                 }
             }
