@@ -22,6 +22,7 @@ namespace Garvanex.Views
 		private readonly ObservableCollection<IView> _views;
 		private int _activeViewIndex;
 		private Control _control;
+		private List<IView> _lastViews = new List<IView>();
 
 		#endregion
 
@@ -94,6 +95,7 @@ namespace Garvanex.Views
 						// disposed, not just detached.
 						control.Dispose();
 					}
+					_activeViewIndex = this.Views.IndexOf(this.ActiveView);
 					break;
 				case NotifyCollectionChangedAction.Replace:
 					foreach (var control in e.OldItems.Cast<Control>())
@@ -111,9 +113,21 @@ namespace Garvanex.Views
 						this.ActivateView(this.ActiveViewIndex);
 					}
 					break;
+				case NotifyCollectionChangedAction.Reset:
+					this.ActivateView((IView)null);
+					foreach (var control in _lastViews.Except(_views).Cast<Control>())
+					{
+						if (this.Controls.Contains(control))
+						{
+							this.Controls.Remove(control);
+						}
+						control.Dispose();
+					}
+					break;
 				default:
 					break;
 			}
+			_lastViews = _views.ToList();
 		}
 
 		#endregion
