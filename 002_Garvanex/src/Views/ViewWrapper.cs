@@ -306,13 +306,13 @@ namespace Garvanex.Views
 		{
 			get
 			{
-				return _defaultDialogResultProvider.DialogResult;
+				return _defaultDialogResultProvider != null ? _defaultDialogResultProvider.DialogResult : DialogResult.None;
 			}
 		}
 
 		bool IDefaultDialogResultProvider.Apply(DialogResult dialogResult)
 		{
-			return _defaultDialogResultProvider.Apply(dialogResult);
+			return _defaultDialogResultProvider != null && _defaultDialogResultProvider.Apply(dialogResult);
 		}
 
 		#endregion
