@@ -37,7 +37,10 @@ namespace Garvanex.D2D
 
     void BetterWfHost_HandleDestroyed(object sender, EventArgs e)
     {
-      Terminate();
+      if (!RecreatingHandle)
+      {
+        Terminate();
+      }
     }
 
     /// <summary>
@@ -142,6 +145,7 @@ namespace Garvanex.D2D
     {
       // Releases the Direct2D factories, render target, resources and presenter together, because
       // they are all tied to this window handle.
+      _isInitialized = false;
       _disposables.DisposeAndClear();
       base.OnHandleDestroyed(e);
     }
