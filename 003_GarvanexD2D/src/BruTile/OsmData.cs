@@ -101,8 +101,8 @@ namespace Garvanex.D2D.BruTile
                     _fetcher = new Fetcher(GetTitleSource(_baseUrl), _tileCache);
                     _fetcher.DataChanged += _fetcher_DataChanged;
 
-                    // The new fetcher gets no view until the next UpdateExtent.
-                    _timer.Stop();
+                    // The new fetcher gets the current view on the next timer tick.
+                    _timer.Start();
                 }
             }
         }
