@@ -332,7 +332,7 @@ namespace Garvanex.D2D
         }
         if (index < 0)
         {
-          SelectedItems.Add(item);
+          SelectedItems.Insert(0, item);
         }
         else if (index > 0)
         {
