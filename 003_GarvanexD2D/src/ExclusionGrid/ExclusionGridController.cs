@@ -391,6 +391,7 @@ namespace Garvanex.D2D.ExclusionGrid
                     }
                 }
 
+                _data.SelectionSceneItem = null;
                 _updateData = true;
 
                 RequestUpdate();
