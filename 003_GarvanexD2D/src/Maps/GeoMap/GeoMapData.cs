@@ -215,7 +215,7 @@ namespace Garvanex.D2D.Maps.GeoMap
 			{
 				var point = home.Coordinate.GeoCoordinateToPoint(bounds);
 				// Centres the viewport on the home point using the viewport size from the previous
-				// call; the new size is computed only further down.
+				// call; once the new size is computed further down, it is centred again.
 				viewPort.Location = new Point(point.X - viewPort.Width / 2,
 					point.Y - viewPort.Height / 2);
 				// Home.Zoom is cast straight to an index into Scales, so it must lie in
@@ -235,6 +235,13 @@ namespace Garvanex.D2D.Maps.GeoMap
 			if (viewPort.Width > bounds.Width) viewPort.Width = bounds.Width;
 
 			if (viewPort.Height > bounds.Height) viewPort.Height = bounds.Height;
+
+			if (lockPosition)
+			{
+				var homePoint = home.Coordinate.GeoCoordinateToPoint(bounds);
+				viewPort.Location = new Point(homePoint.X - viewPort.Width / 2,
+					homePoint.Y - viewPort.Height / 2);
+			}
 
 			// Clamping to the right and bottom edges first, then the left and top, keeps the
 			// viewport inside bounds; when it fills the whole bounds the left and top edges win.
