@@ -81,9 +81,8 @@ namespace Garvanex.D2D.Maps.GeoMap
                         trect1,
                         1,
                         BitmapInterpolationMode.NearestNeighbor);
-                    // The placeholder's index is recorded even when a substitute tile was drawn,
-                    // once per drawn image.
-                    cleanUps.Add(tile.Index);
+                    // The index of each drawn image is recorded, including substitute tiles.
+                    cleanUps.Add(tileToRender.Index);
                 }
 
                 renderTarget.PopAxisAlignedClip();
