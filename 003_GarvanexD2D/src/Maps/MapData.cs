@@ -19,6 +19,7 @@ namespace Garvanex.D2D.Maps
         protected MapData(MapData other) : base(other)
         {
             PtzData = other.PtzData;
+            BackgroundColor = other.BackgroundColor;
         }
 
         public override IScene Compute(TimeSpan renderTime)
