@@ -44,12 +44,13 @@ namespace Garvanex.D2D.Maps
         }
 
         /// <summary>
-        /// The copy constructor leaves _uiProperties unset, so a copy made this way returns null
+        /// The copy constructor does not create UI properties, so a copy made this way returns null
         /// from GetUiProperties.
         /// </summary>
         protected MapItem(MapItem other)
             : base(other)
         {
+            _uiProperties = new Lazy<IUiProperties>(() => null);
             IsTitleVisible = other.IsTitleVisible;
             WarnEndTime = other.WarnEndTime;
             BlinkEndTime = other.BlinkEndTime;
