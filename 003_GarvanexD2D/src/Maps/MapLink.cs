@@ -139,7 +139,7 @@ namespace Garvanex.D2D.Maps
 
         public override object Clone()
         {
-            return MemberwiseClone();
+            return new MapLink(this);
         }
     }
 }
