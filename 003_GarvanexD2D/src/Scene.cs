@@ -27,10 +27,9 @@ namespace Garvanex.D2D
         readonly Rect _bounds;
 
         /// <summary>
-        /// Uses the raw Stopwatch tick count as TimeSpan ticks. This is only in 100 ns units when
-        /// the Stopwatch frequency is 10 MHz.
+        /// Converts the Stopwatch tick count to TimeSpan ticks using the Stopwatch frequency.
         /// </summary>
-        public Scene(ISceneData data) : this(data, new TimeSpan(Stopwatch.GetTimestamp()))
+        public Scene(ISceneData data) : this(data, new TimeSpan((long)(Stopwatch.GetTimestamp() * ((double)TimeSpan.TicksPerSecond / Stopwatch.Frequency))))
         {
         }
 
