@@ -30,8 +30,9 @@ namespace Garvanex.D2D.VideoOverlay
         public Portal(Portal other) 
             : base(other)
         {
-            // Only Color is copied here. LinkedResourceId is not copied by this constructor.
+            // Color and LinkedResourceId are copied here.
             Color = other.Color;
+            LinkedResourceId = other.LinkedResourceId;
         }
 
         #endregion
