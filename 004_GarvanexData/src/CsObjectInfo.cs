@@ -298,7 +298,7 @@ namespace Garvanex.Data
 
                 case CSObjectTypes.ExternalServiceGroup:
                     return new CsObjectInfo(CSObjectTypes.ExternalServiceGroup, typeof(ExternalServiceGroup), ImageType.ExternalServiceGroup,
-                        Resources.CSObjectTypes_ExternalServiceGroup_Name, Resources.Plurals_ExternalServiceGroups, true, false, null);
+                        Resources.CSObjectTypes_ExternalServiceGroup_Name, Resources.Plurals_ExternalServiceGroups, true, true, null);
 
                 case CSObjectTypes.Policies:
                     // Policies has neither a display name nor a table name. Code that reads Name
