@@ -87,8 +87,9 @@ namespace Garvanex.Data
 
 		/// <summary>
 		/// Walks dependents breadth first: everything that points at item, then everything that
-		/// points at those, and so on. Each object is recorded once under its CsId with the first
-		/// relation that reached it, which also stops cycles from looping forever.
+		/// points at those of them reached through a Cascade relation, and so on. Each object is
+		/// recorded once under its CsId with the first relation that reached it, unless a later
+		/// Cascade relation replaces a non-Cascade one; this also stops cycles from looping forever.
 		/// </summary>
 		public IList<CsRelation> GetRelations(ICSObject item, EntitySet set)
 		{
@@ -118,9 +119,19 @@ namespace Garvanex.Data
 							{
 								var indexKeyObj = (ICSObject)indexKeyItem;
 								var id = new CsId(indexKeyObj);
-								if (!relations.ContainsKey(id))
+								CsRelation existing;
+								var isCascade = relationDefinition.RelationTypes.HasFlag(RelationTypes.Cascade);
+								if (!relations.TryGetValue(id, out existing))
 								{
 									relations.Add(id, new CsRelation(indexKeyObj, relationDefinition, obj));
+									if (isCascade)
+									{
+										objects.Enqueue(indexKeyObj);
+									}
+								}
+								else if (isCascade && !existing.RelationDefinition.RelationTypes.HasFlag(RelationTypes.Cascade))
+								{
+									relations[id] = new CsRelation(indexKeyObj, relationDefinition, obj);
 									objects.Enqueue(indexKeyObj);
 								}
 							}
