@@ -278,14 +278,14 @@ namespace Garvanex.Data
         }
 
         /// <summary>
-        /// Seeds the four built-in storages; only the disabled storage is flagged as default. Add
+        /// Seeds the four built-in storages; only the default storage is flagged as default. Add
         /// throws if any of these ids is already present, so call this once on a fresh set.
         /// </summary>
         public static void Initialize(this EntitySet set)
         {
             var storages = set.GetEntityMap<ServerStorage>();
-            storages.Add(SystemId.DefaultStorageId, new DefaultServerStorage() { Id = SystemId.DefaultStorageId, Title = Properties.Resources.ServerStorage_Default, IsDefault = false});
-            storages.Add(SystemId.DisabledStorageId, new DefaultServerStorage() { Id = SystemId.DisabledStorageId, Title = Properties.Resources.ServerStorage_Disabled, IsDefault = true });
+            storages.Add(SystemId.DefaultStorageId, new DefaultServerStorage() { Id = SystemId.DefaultStorageId, Title = Properties.Resources.ServerStorage_Default, IsDefault = true});
+            storages.Add(SystemId.DisabledStorageId, new DefaultServerStorage() { Id = SystemId.DisabledStorageId, Title = Properties.Resources.ServerStorage_Disabled, IsDefault = false });
             storages.Add(SystemId.FallbackStorageId, new DefaultServerStorage() { Id = SystemId.FallbackStorageId, Title = Properties.Resources.ServerStorage_Fallback, IsDefault = false });
             storages.Add(SystemId.ReadonlyStorageId, new DefaultServerStorage() { Id = SystemId.ReadonlyStorageId, Title = Properties.Resources.ServerStorage_Readonly, IsDefault = false });
         }
