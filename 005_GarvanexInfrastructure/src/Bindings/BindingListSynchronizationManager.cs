@@ -143,13 +143,15 @@ namespace Garvanex.Infrastructure.Bindings
                     }
 
                     var origItem = this._sourceList[e.NewIndex];
-                    this._sourceList[e.NewIndex] = origItem;
-                    this._sourceTargetMap[origItem] = newTranslatedItem;
+                    var changedItem = this._source[e.NewIndex];
+                    this._sourceList[e.NewIndex] = changedItem;
+                    this._sourceTargetMap.Remove(origItem);
+                    this._sourceTargetMap[changedItem] = newTranslatedItem;
                     break;
                 case ListChangedType.ItemMoved:
                     // The source already holds the moved item at NewIndex, so updater is called
                     // with that index.
-                    var targetItem = this._updater != null ? this._updater(e.NewIndex) : this._target[e.NewIndex];
+                    var targetItem = this._updater != null ? this._updater(e.NewIndex) : this._target[e.OldIndex];
 
                     this._target.RemoveAt(e.OldIndex);
                     this._target.Insert(e.NewIndex, targetItem);
