@@ -35,6 +35,7 @@ namespace Garvanex.Infrastructure.Bindings
         public BindingProxyList(BindingList<T> source)
         {
             _source = source;
+            Reset(_source);
             _source.ListChanged += _source_ListChanged;
         }
 
