@@ -158,6 +158,7 @@ namespace Garvanex.Infrastructure.Bindings
             }
             finally
             {
+                this._updateCount = 0;
                 this._updateRequestCount = 0;
             }
         }
