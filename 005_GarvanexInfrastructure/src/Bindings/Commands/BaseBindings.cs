@@ -25,10 +25,13 @@ namespace Garvanex.Infrastructure.Bindings.Commands
         public PropertyWrapper(object source, string property)
         {
             _source = source;
-            // If the type has no such property, prop is null and the constructor then throws on
-            // the lambdas only when called; here it fails later, so callers wrap construction and
-            // the first Get in their own handling.
+            // If the type has no such property, the constructor throws at once, so callers that
+            // wrap construction in their own handling are left without a wrapper.
             var prop = source.GetType().GetProperty(property);
+            if (prop == null)
+            {
+                throw new ArgumentException("Property not found.", "property");
+            }
 
             // Looks up the getter on every call; a property without a public getter makes Get
             // throw.
@@ -166,14 +169,14 @@ namespace Garvanex.Infrastructure.Bindings.Commands
             owner.SafeInvoke(() =>
                                  {
                                      bool changed = false;
-                                     // Only writes when the value differs, so callbacks fire only
-                                     // on a real change of Visible or Enabled.
+                                     // Callbacks fire only on a real change of Visible or Enabled.
+                                     // Visible is always written, since its getter also reports
+                                     // false while a parent is hidden.
                                      if (_visibleProperty != null
-                                         && bindingOption.HasFlag(BindingOptions.Visible)
-                                         && _visibleProperty.Get() != canExecute)
+                                         && bindingOption.HasFlag(BindingOptions.Visible))
                                      {
+                                         changed = _visibleProperty.Get() != canExecute;
                                          _visibleProperty.Set(canExecute);
-                                         changed = true;
                                      }
 
                                      if (_enabledProperty != null
@@ -362,8 +365,7 @@ namespace Garvanex.Infrastructure.Bindings.Commands
             owner.SafeInvoke(() =>
                                  {
                                      if (_visibleProperty != null
-                                         && bindingOption.HasFlag(BindingOptions.Visible)
-                                         && _visibleProperty.Get() != canExecute)
+                                         && bindingOption.HasFlag(BindingOptions.Visible))
                                      {
                                          _visibleProperty.Set(canExecute);
                                      }
