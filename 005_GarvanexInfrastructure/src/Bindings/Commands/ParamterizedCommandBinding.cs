@@ -65,9 +65,10 @@ namespace Garvanex.Infrastructure.Bindings.Commands
             // SafeInvoke.
             control.SafeInvoke(() =>
                                    {
-                                       // Writing only on a difference avoids redundant property
-                                       // sets and the events they raise.
-                                       if (bindingOption.HasFlag(BindingOptions.Visible) && (control.Visible != canExecute))
+                                       // Writing Enabled only on a difference avoids redundant property
+                                       // sets and the events they raise. Visible is always written,
+                                       // since its getter also reports false while a parent is hidden.
+                                       if (bindingOption.HasFlag(BindingOptions.Visible))
                                            control.Visible = canExecute;
 
                                        if (bindingOption.HasFlag(BindingOptions.Enabled) && (control.Enabled != canExecute))
