@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 
@@ -8,10 +9,12 @@ namespace Garvanex.Infrastructure.Bindings
     {
         private readonly SynchronizationContext _synchronizationContext;
         /// <summary>
-        /// Only one wrapper is kept. RemoveValueChanged removes the last one added, whatever
-        /// handler is passed.
+        /// The most recently added wrapper. Wrappers are tracked per component and handler
+        /// in _wrappers so RemoveValueChanged removes the matching one.
         /// </summary>
         private EventHandler _valueChangedEventHandler;
+        private readonly Dictionary<Tuple<object, EventHandler>, List<EventHandler>> _wrappers =
+            new Dictionary<Tuple<object, EventHandler>, List<EventHandler>>();
 
         public UiBindindProxyPropertyDescriptor(string name, PropertyDescriptor source, SynchronizationContext synchronizationContext)
             : base(name, source)
@@ -26,12 +29,27 @@ namespace Garvanex.Infrastructure.Bindings
             _valueChangedEventHandler = (sender, args) =>
                 _synchronizationContext.Send(o => handler(sender, args), null);
 
+            var key = Tuple.Create(component, handler);
+            List<EventHandler> list;
+            if (!_wrappers.TryGetValue(key, out list))
+                _wrappers[key] = list = new List<EventHandler>();
+            list.Add(_valueChangedEventHandler);
+
             Source.AddValueChanged(GetRealInstance(component), _valueChangedEventHandler);
         }
 
         public override void RemoveValueChanged(object component, EventHandler handler)
         {
-            Source.RemoveValueChanged(GetRealInstance(component), _valueChangedEventHandler);
+            var key = Tuple.Create(component, handler);
+            List<EventHandler> list;
+            if (!_wrappers.TryGetValue(key, out list))
+                return;
+            var wrapper = list[list.Count - 1];
+            list.RemoveAt(list.Count - 1);
+            if (list.Count == 0)
+                _wrappers.Remove(key);
+
+            Source.RemoveValueChanged(GetRealInstance(component), wrapper);
             _valueChangedEventHandler = null;
         }
     }
