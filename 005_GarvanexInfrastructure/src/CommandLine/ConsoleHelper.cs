@@ -6,6 +6,10 @@ namespace Garvanex.Infrastructure.CommandLine
     public static class ConsoleHelper
     {
         private const UInt32 StdOutputHandle = 0xFFFFFFF5;
+        private const UInt32 GenericRead = 0x80000000;
+        private const UInt32 GenericWrite = 0x40000000;
+        private const UInt32 FileShareWrite = 0x00000002;
+        private const UInt32 OpenExisting = 3;
 
         [DllImport("kernel32.dll")]
         private static extern bool AttachConsole(int dwProcessId);
@@ -22,6 +26,10 @@ namespace Garvanex.Infrastructure.CommandLine
         [DllImport("kernel32.dll")]
         private static extern IntPtr GetStdHandle(UInt32 nStdHandle);
 
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        private static extern IntPtr CreateFile(string lpFileName, UInt32 dwDesiredAccess, UInt32 dwShareMode,
+            IntPtr lpSecurityAttributes, UInt32 dwCreationDisposition, UInt32 dwFlagsAndAttributes, IntPtr hTemplateFile);
+
         [DllImport("kernel32.dll")]
         private static extern void SetStdHandle(UInt32 nStdHandle, IntPtr handle);
 
@@ -34,7 +42,7 @@ namespace Garvanex.Infrastructure.CommandLine
             if (!AttachConsole(-1))  // Attach to a parent process console
                 AllocConsole(); // Alloc a new console
 
-            var stdoutHandle = new IntPtr(7);
+            var stdoutHandle = CreateFile("CONOUT$", GenericRead | GenericWrite, FileShareWrite, IntPtr.Zero, OpenExisting, 0, IntPtr.Zero);
             var currentStdout = GetStdHandle(StdOutputHandle);
             if (currentStdout != stdoutHandle)
                 SetStdHandle(StdOutputHandle, stdoutHandle);
