@@ -49,7 +49,7 @@ namespace Garvanex.Infrastructure.Messages
             lock (_syncLock)
             {
                 var list = GetListeners<T>();
-                list.RemoveAll(x => !x.IsAlive || x.Method == action.Method);
+                list.RemoveAll(x => !x.IsAlive || (x.Method == action.Method && (action.Method.IsStatic || ReferenceEquals(x.Target, recipient))));
                 list.Add(WeakAction<T>.Create(recipient, action));
             }
         }
@@ -69,8 +69,9 @@ namespace Garvanex.Infrastructure.Messages
             lock (_syncLock)
             {
                 var list = GetListeners<T>();
-                // recipient is not compared, so this behaves like the overload without it.
-                list.RemoveAll(x => x.Method == action.Method);
+                // Removes only the listener with this method registered for this recipient; a
+                // static method is held without its recipient, so it is matched by method alone.
+                list.RemoveAll(x => x.Method == action.Method && (action.Method.IsStatic || ReferenceEquals(x.Target, recipient)));
             }
         }
 

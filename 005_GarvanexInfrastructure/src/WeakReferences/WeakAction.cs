@@ -18,6 +18,14 @@ namespace Garvanex.Infrastructure.WeakReferences
 
         public abstract bool IsAlive { get; }
 
+        /// <summary>
+        /// The instance the callback runs on, or null for a static callback or a collected target.
+        /// </summary>
+        public virtual object Target
+        {
+            get { return null; }
+        }
+
         private class StaticWeakAction : WeakAction
         {
             private Action _staticAction;
@@ -69,6 +77,11 @@ namespace Garvanex.Infrastructure.WeakReferences
             public override bool IsAlive
             {
                 get { return _targetReference != null && _targetReference.IsAlive; }
+            }
+
+            public override object Target
+            {
+                get { return _targetReference != null ? _targetReference.Target : null; }
             }
 
             public override void Execute()

@@ -63,6 +63,11 @@ namespace Garvanex.Infrastructure.WeakReferences.Generic
                 get { return _targetReference != null && _targetReference.IsAlive; }
             }
 
+            public override object Target
+            {
+                get { return _targetReference != null ? _targetReference.Target : null; }
+            }
+
             public override void Execute()
             {
                 Execute(default(T));
