@@ -244,8 +244,19 @@ namespace Garvanex.Infrastructure.Security
                 }
                 else
                 {
-                    passwordPtr = Marshal.SecureStringToCoTaskMemUnicode(password);
-                    passwordPtr = Marshal.ReAllocCoTaskMem(passwordPtr, CREDUI_MAX_PASSWORD_LENGTH*2 + 2);
+                    IntPtr plainPtr = Marshal.SecureStringToCoTaskMemUnicode(password);
+                    try
+                    {
+                        passwordPtr = Marshal.AllocCoTaskMem(CREDUI_MAX_PASSWORD_LENGTH*2 + 2);
+                        int count = Math.Min(password.Length, CREDUI_MAX_PASSWORD_LENGTH);
+                        for (int i = 0; i < count; i++)
+                            Marshal.WriteInt16(passwordPtr, i*2, Marshal.ReadInt16(plainPtr, i*2));
+                        Marshal.WriteInt16(passwordPtr, count*2, 0);
+                    }
+                    finally
+                    {
+                        Marshal.ZeroFreeCoTaskMemUnicode(plainPtr);
+                    }
                 }
 
                 // The last character slot is forced to null, so reads stop there even when the
