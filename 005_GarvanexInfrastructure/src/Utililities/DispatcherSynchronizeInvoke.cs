@@ -29,6 +29,9 @@ namespace Garvanex.Infrastructure.Utililities
                 _dispatcherOperation = dispatcherOperation;
                 _dispatcherOperation.Aborted += _dispatcherOperation_Aborted;
                 _dispatcherOperation.Completed += _dispatcherOperation_Completed;
+                if (_dispatcherOperation.Status == DispatcherOperationStatus.Completed ||
+                    _dispatcherOperation.Status == DispatcherOperationStatus.Aborted)
+                    _event.Set();
             }
 
             #region IAsyncResult Members
