@@ -598,7 +598,9 @@ namespace Garvanex.Maps
                     // The scene is built under the controller lock with a Stopwatch timestamp.
                     // Time-based effects such as blinking and highlighting are evaluated against
                     // this clock.
-                    var scene = Controller.GetScene(new TimeSpan(System.Diagnostics.Stopwatch.GetTimestamp()));
+                    long timestamp = System.Diagnostics.Stopwatch.GetTimestamp();
+                    long frequency = System.Diagnostics.Stopwatch.Frequency;
+                    var scene = Controller.GetScene(new TimeSpan(timestamp / frequency * TimeSpan.TicksPerSecond + timestamp % frequency * TimeSpan.TicksPerSecond / frequency));
                     Size size;
                     // The scene and the size are swapped under _renderLock because OnPreRender
                     // reads and writes them from the render side without the controller lock.
