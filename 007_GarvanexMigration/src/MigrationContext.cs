@@ -324,7 +324,7 @@ namespace Garvanex.Migration
                 }
             }
 
-            return true;
+            return failedBinaryDataMigrations.Count == 0;
         }
 
         /// <summary> Refresh all migrations </summary>
