@@ -23,9 +23,9 @@ namespace Garvanex.Migration.Migrations
 
             // A model id of zero or less means no target model was resolved.
             DeviceMigrationValidator.AddRule(x => x.TargetModelDisplayTitle, b => b.Target.ModelId > 0, x => string.Format(Resources.MigrationObjectDevice_Unknown_model, x.SourceDeviceDisplayTitle));
-            // All() is true on an empty sequence, so a device with no channel migrations fails
-            // this rule too.
-            DeviceMigrationValidator.AddRule(x => x.TargetModelDisplayTitle, b => !b.ChannelMigrations.All(c => c.IsDuplicate), x => Resources.MigrationObjectDevice_AllChannelsDuplicates);
+            // All() is true on an empty sequence, so a device with no channel migrations is
+            // passed explicitly.
+            DeviceMigrationValidator.AddRule(x => x.TargetModelDisplayTitle, b => b.ChannelMigrations.Count == 0 || !b.ChannelMigrations.All(c => c.IsDuplicate), x => Resources.MigrationObjectDevice_AllChannelsDuplicates);
 
         }
         public readonly IList<ChannelMigration> ChannelMigrations = new List<ChannelMigration>();
