@@ -38,7 +38,7 @@ namespace Garvanex.Migration.Views.ChannelGroups
                 .Search(false)
                 .Sort(false))
                 .AddColumn(b => b.NewTextColumn<ChannelGroupMigration, string>(Resources.ChannelGroupTableView_Title_ColumnCaption, 200, x => x.Title))
-                .AddColumn(b => b.NewTextColumn<DeviceGroupMigration, MigrationAction>(Resources.ChannelGroupTableView_Action_ColumnCaption, 100, x => x.MigrationAction)
+                .AddColumn(b => b.NewTextColumn<ChannelGroupMigration, MigrationAction>(Resources.ChannelGroupTableView_Action_ColumnCaption, 100, x => x.MigrationAction)
                     .FormatWith(FormaterCollection.EnumDisplayNameFormatter, null))
                 .AddColumn(b => b.NewCheckedColumn<ChannelGroupMigration, bool>(x => x.IsSelected));
 
