@@ -170,8 +170,8 @@ namespace Garvanex.Migration.Views.Channels
             // _table
             // 
             resources.ApplyResources(this._table, "_table");
-            this._table.Controls.Add(this._device, 0, 2);
-            this._table.Controls.Add(this._enabled, 0, 1);
+            this._table.Controls.Add(this._device, 1, 2);
+            this._table.Controls.Add(this._enabled, 1, 1);
             this._table.Controls.Add(this.garvanexLabel7, 0, 0);
             this._table.Controls.Add(this._title, 1, 0);
             this._table.Controls.Add(this.garvanexLabel1, 0, 1);
