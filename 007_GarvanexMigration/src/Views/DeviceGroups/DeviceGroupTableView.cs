@@ -35,7 +35,7 @@ namespace Garvanex.Migration.Views.DeviceGroups
             // width and is left out of search and sorting.
             GridViewBinder.AddColumn(c => c.NewColumn(GridColumnType.Image, null, 30, (DeviceGroupMigration x) => x.ImageType)
                 .FormatWith(FormaterCollection.ImageTypeToHtmlStringFormatter).AllowHtmlDraw(ImageStore16.ImageCollection).SetFixedWidth().Search(false).Sort(false))
-            .AddColumn(c => c.NewTextColumn((DeviceGroup x) => x.Title))
+            .AddColumn(c => c.NewTextColumn((DeviceGroupMigration x) => x.Title))
             .AddColumn(c => c.NewTextColumn(Properties.Resources.DeviceGroupTableView_Action_ColumnCaption, 100, (DeviceGroupMigration x) => x.MigrationAction).FormatWith(FormaterCollection.EnumDisplayNameFormatter))
             .AddColumn(c => c.NewCheckedColumn((DeviceGroupMigration x) => x.IsSelected));
 
