@@ -43,7 +43,7 @@ namespace Garvanex.Migration.Views.Devices
                     .CompareWith(UiGlobals.Comparers.DefaultStringComparer, DevExpress.XtraGrid.ColumnSortMode.DisplayText)
                 )
                 .AddColumn(c => c
-                    .NewTextColumn<DeviceGroupMigration, MigrationAction>(Resources.DeviceTableView_Action_ColumnCaption, 100,
+                    .NewTextColumn<DeviceMigration, MigrationAction>(Resources.DeviceTableView_Action_ColumnCaption, 100,
                         x => x.MigrationAction)
                     .FormatWith(UiGlobals.FormaterCollection.EnumDisplayNameFormatter)
                 )
