@@ -29,7 +29,7 @@ namespace Garvanex.Migration.Views
         public MigrationViewModel MigrationViewModel { get; private set; }
 
         /// <summary>
-        /// ApplyChanges runs after the validation step whatever that step returns. The dialog
+        /// ApplyChanges runs only when the validation step succeeds. The dialog
         /// closes with true only when ApplyChanges succeeds; otherwise it stays open.
         /// </summary>
         protected virtual void ExecuteOkCommand()
@@ -37,6 +37,7 @@ namespace Garvanex.Migration.Views
             if(!MigrationViewModel.Validate())
             {
                 MigrationViewModel.RaiseValidationError();
+                return;
             }
             if(MigrationViewModel.ApplyChanges())
             {
