@@ -59,7 +59,7 @@ namespace Garvanex.Migration.Views.Users
             // _table
             // 
             resources.ApplyResources(this._table, "_table");
-            this._table.Controls.Add(this._login, 0, 0);
+            this._table.Controls.Add(this._login, 1, 0);
             this._table.Controls.Add(this.garvanexLabel7, 0, 1);
             this._table.Controls.Add(this._fullname, 1, 1);
             this._table.Controls.Add(this.garvanexLabel1, 0, 0);
