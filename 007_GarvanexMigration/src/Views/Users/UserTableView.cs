@@ -29,7 +29,7 @@ namespace Garvanex.Migration.Views.Users
                 .AddColumn(c => CreateSecondColumn(c))
                 .AddColumn(c => c.NewColumn(Resources.UserTableView_Name_ColumnCaption, 200, (UserMigration x) => x.SourceFullName)
                         .CompareWith(Comparers.DefaultStringComparer))
-                .AddColumn(c => c.NewTextColumn(Resources.UserTableView_Action_ColumnCaption, 100, (DeviceGroupMigration x) => x.MigrationAction)
+                .AddColumn(c => c.NewTextColumn(Resources.UserTableView_Action_ColumnCaption, 100, (UserMigration x) => x.MigrationAction)
                     .FormatWith(FormaterCollection.EnumDisplayNameFormatter))
                 .AddColumn(c => c.NewCheckedColumn<UserMigration, bool>(x => x.IsSelected));
             
