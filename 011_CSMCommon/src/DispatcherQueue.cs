@@ -33,9 +33,9 @@ namespace CSM.Common
         public void QueueInvoke(Action a)
         {
             _queuedActions.Enqueue(a);
-            // Only the first action schedules an invoke; later ones are taken up as each invoke
-            // finishes.
-            if (_queuedActions.Count == 1)
+            // An invoke is scheduled only when none is pending or running; later ones are taken up
+            // as each invoke finishes.
+            if (_invokedDispatcherOperation == null)
                 BeginInvoke();
         }
 
@@ -43,6 +43,7 @@ namespace CSM.Common
         {
             if (_invokedDispatcherOperation != null)
                 _invokedDispatcherOperation.Abort();
+            _invokedDispatcherOperation = null;
             _queuedActions.Clear();
         }
 
