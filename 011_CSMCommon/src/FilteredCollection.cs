@@ -71,6 +71,10 @@ namespace CSM.Common {
 		private void OnCollectionChanged( object sender, NotifyCollectionChangedEventArgs e ) {
 			switch (e.Action) {
 				case NotifyCollectionChangedAction.Reset:
+					_sourceCollection.Clear();
+					foreach( var item in (IEnumerable<TElement>)sender ) {
+						_sourceCollection.Add( item );
+					}
 					FilterAll();
 					break;
 				case NotifyCollectionChangedAction.Add:
