@@ -125,14 +125,14 @@ namespace CSM.Common {
 		}
 
 		private void UpdateItemFiltered(DataNode node ) {
-			var wasFiltered = node.IsFiltered;
-			// A node entering or leaving the matches is added or removed. A node that stays
-			// matched is updated in place.
-			node.IsFiltered = TryFilter( node );
+			// Only a listed node counts as matched before. A node entering the matches rebuilds the
+			// lists, one leaving them is removed, and one that stays matched is updated in place.
+			var wasFiltered = node.IsFiltered && node.VisualOwnerCollection != null;
+			node.IsFiltered = node.NodeDefinition.IsShownInSearchMode && TryFilter( node );
 
 			if( node.IsFiltered != wasFiltered ) {
 				if( node.IsFiltered ) {
-					node.VisualOwnerCollection.Add( node );
+					RefreshVisualCollection();
 				} else {
 					RemoveFromVisualCollection( node, node.VisualOwnerCollection );
 				}
