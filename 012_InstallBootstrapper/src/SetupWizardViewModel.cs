@@ -1086,10 +1086,22 @@ namespace Install.Bootstrapper
 
                     case Phase.Plan:
                         // Apply starts only after a successful plan that PlanAndApply requested.
-                        // Otherwise the wizard becomes idle again.
+                        // Otherwise the wizard becomes idle again, and a failed requested plan
+                        // replaces the flow with the error page.
                         if (e.Status == (int)MsiExitCode.ERROR_SUCCESS && _applyAfterPlan)
                             _ba.Engine.Apply(IntPtr.Zero);
-                        else IsBusy = false;
+                        else
+                            {
+                            IsBusy = false;
+                            if (_applyAfterPlan)
+                                {
+                                _applyAfterPlan = false;
+                                ErrorCaption = Resources.SetupWizardViewModel_MessageCaption_InstallationCannotContinue;
+                                ErrorMessage = GetMessage(e.Status);
+                                ErrorHeader = Resources.SetupWizardViewModel_Message_InstallationFailed.ToUi();
+                                WizardFlow = WizardFlow.UnableToInstall;
+                                }
+                            }
                         break;
 
                     case Phase.Apply:
