@@ -229,6 +229,7 @@ namespace Garvanex.ArchiveBackupWizard
             }
             catch (Exception ex)
             {
+                SetCommand(this, x => x.ProgressCommand, _startCommand);
                 _wizard.Fail(ex);
                 return;
             }
@@ -239,7 +240,7 @@ namespace Garvanex.ArchiveBackupWizard
                 _timer.Enabled = false;
             }
 
-            // Only reached on success; after a failure the stop command stays bound.
+            // Only reached on success; after a failure the catch block rebinds the start command.
             SetCommand(this, x => x.ProgressCommand, _startCommand);
             // A final snapshot after the request ends catches progress reported after the last
             // tick.
