@@ -76,8 +76,8 @@ namespace Garvanex.Shell.Views.Common
 
             if (e != null)
             {
-                _ids.Add(e.Id);
-                _selectedResources.Add(e);
+                if (_ids.Add(e.Id))
+                    _selectedResources.Add(e);
             }
 
             var index = _resources.IndexOfFirst(x => x.Id == (int)@object);
@@ -142,10 +142,10 @@ namespace Garvanex.Shell.Views.Common
 
             foreach (var resource in resources)
             {
-                // The sets ignore duplicates, but this collection does not, so adding a row that
-                // is already selected lists it twice.
-                _selectedResources.Add(resource);
-                _ids.Add(resource.Id);
+                // The sets ignore duplicates, but this collection does not, so a row that is
+                // already selected is not listed again.
+                if (_ids.Add(resource.Id))
+                    _selectedResources.Add(resource);
                 var id = resource.Id;
                 var index = _resources.IndexOfFirst(x => x.Id == id);
 
