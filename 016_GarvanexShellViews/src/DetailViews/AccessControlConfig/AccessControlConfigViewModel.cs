@@ -134,6 +134,7 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 			Host = resource.Host;
 			Port = resource.Port;
 			Username = resource.User;
+			ServerId.Value = resource.ServerId;
 			// The password itself is never loaded. The block only learns whether the resource
 			// already has one.
 			PasswordBlock.Reset(resource.IsPasswordSet);
@@ -153,6 +154,7 @@ namespace Garvanex.Shell.Views.DetailViews.AccessControlConfig
 			resource.Host = Host;
 			resource.Port = Port;
 			resource.User = Username;
+			resource.ServerId = (int)(ServerId.Value ?? default(int));
 
 			// The password is written only when the block says one is set. Otherwise the resource
 			// keeps its existing password.
