@@ -46,6 +46,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
             var knownActionTypes = viewModel.IsNew
                                        ? ((ActionViewModel)viewModel.ParentViewModel).KnownNewActionTypes
                                        : ((ActionViewModel)viewModel.ParentViewModel).KnownActionTypes;
+            _actionType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach (ActionTypes action in knownActionTypes)
             {
                 // The item value is the enum member itself, so EditValue binds straight to
