@@ -67,8 +67,8 @@ namespace Garvanex.Shell.Views.DetailViews.Action
                 ? ((ActionViewModel)vm.ParentViewModel).KnownNewActionTypes
                 : ((ActionViewModel)vm.ParentViewModel).KnownActionTypes;
 
-            // Items are appended without clearing, so binding the same view again adds every type
-            // a second time unless the item list is emptied elsewhere.
+            // The item list is emptied first, so binding the same view again lists every type once.
+            _eventType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach (var item in availableActions)
             {
                 _eventType.ImageComboBoxEdit.Properties.Items.Add(
