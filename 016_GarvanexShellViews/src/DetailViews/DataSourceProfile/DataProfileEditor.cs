@@ -149,7 +149,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
         {
             // The "Custom" entry has an empty key and any string contains the empty string, so
             // this is true whenever Text is not null.
-            return LineEndings.Any(lookupEntry => Text.Contains((string)lookupEntry.Key));
+            return Text != null && LineEndings.Any(lookupEntry => Text.Contains((string)lookupEntry.Key));
         }
 
         private bool CanExecuteSetTransactionEndCommand(object parameter)
