@@ -74,6 +74,7 @@ namespace Garvanex.Shell.Views.DetailViews.DataSourceProfile
             {
                 IsNew = true,
             };
+            UpdateState();
         }
 		void TableViewModel_CurrentChanged(object sender, EventArgs e)
 		{
