@@ -71,8 +71,8 @@ namespace Garvanex.Shell.Views.DetailViews.DoorConfig
         public bool CanExecuteSelectSystemIdCommand()
         {
             // Unboxes the value as int, so it relies on AccessControlConfigId holding a boxed int;
-            // a null value would throw here.
-            return !_busy && (int)AccessControlConfigId.Value != 0;
+            // a null value counts as 0.
+            return !_busy && (int)(AccessControlConfigId.Value ?? 0) != 0;
         }
 
         
