@@ -50,6 +50,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
         {
             // This clears everything added in the binding handler, including the error manager.
             ControlBindings.Clear();
+            _eventType.ImageComboBoxEdit.Properties.Items.Clear();
         }
 
         private void BolidOrionEventDetailView_ViewModelBinding(object sender, EventArgs e)
