@@ -36,6 +36,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event {
             // Insert known or unknown event types enum based on if we are viewing existing or new event
             var parentViewModel = (EventViewModel) viewModel.ParentViewModel;
             var knownEventTypes = viewModel.IsNew ? parentViewModel.KnownNewEventTypes : parentViewModel.KnownEventTypes;
+            _eventType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach (var eventType in knownEventTypes) {
                 _eventType.ImageComboBoxEdit.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(eventType.GetDisplayName(), eventType));
             }
