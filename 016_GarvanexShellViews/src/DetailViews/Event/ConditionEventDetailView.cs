@@ -81,6 +81,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 				? ((EventViewModel)vm.ParentViewModel).KnownNewEventTypes
 				: ((EventViewModel)vm.ParentViewModel).KnownEventTypes;
 
+			this._eventType.ImageComboBoxEdit.Properties.Items.Clear();
 			foreach (var knownType in eventTypes)
 			{
 				this._eventType.ImageComboBoxEdit.Properties.Items.Add(
