@@ -207,7 +207,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                         Value = null;
                         break;
                     case ConditionValueTypes.Double:
-                        Value = Convert.ToString(_data.DoubleValue, CultureInfo.InvariantCulture);
+                        Value = Convert.ToString(_data.DoubleValue, CultureInfo.CurrentCulture);
                         break;
                     case ConditionValueTypes.Boolean:
                         Value = _data.StringValue;
