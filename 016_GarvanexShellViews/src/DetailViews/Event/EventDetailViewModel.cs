@@ -58,7 +58,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 			[UsedImplicitly]
 			set
 			{
-				((EventViewModel)ParentViewModel).EventType = (EventTypes)(value ?? ActionTypes.Disable);
+				((EventViewModel)ParentViewModel).EventType = (EventTypes)(value ?? EventTypes.None);
 			}
 		}
 
