@@ -240,8 +240,11 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data
                     if (value > 1000) value = 1000;
                     var vector = Owner.RadiusVector;
                     // Keeps the current direction and only rescales length; a zero-length vector
-                    // has no direction to keep.
-                    vector.Normalize();
+                    // has no direction to keep, so it takes the x axis direction.
+                    if (vector.Length == 0)
+                        vector = new System.Windows.Vector(1, 0);
+                    else
+                        vector.Normalize();
                     vector *= (value / (40075016.68557849 / Owner.SceneData.Bounds.Width));
                     Owner.RadiusVector = vector;
                 }
