@@ -65,6 +65,7 @@ namespace Garvanex.Shell.Views.DetailViews.GeoMap.Data
         public GarvanexGeoGeoMapData(GarvanexGeoGeoMapData other)
             : base(other)
         {
+            Map = other.Map;
         }
 
         //------------------------------------------------------------------------------
