@@ -28,8 +28,7 @@ namespace  Garvanex.Shell.Views.DetailViews.GeoMap
         public GeoMapMarkingDetailViewModel()
         {
             _originalItems = new List<MapItem>();
-            // IsChanged reports only the touched flag. Load does not clear it, so it stays true
-            // once set.
+            // IsChanged reports only the touched flag. Load clears it.
             RegisterGetIsChangedDelegate(() => _isTouched);
         }
         #endregion
@@ -52,6 +51,8 @@ namespace  Garvanex.Shell.Views.DetailViews.GeoMap
                 _originalItems.AddRange(response.GetCsObjects<MapItem>());
 
             GeoGeoMapScene = GarvanexGeoGeoMapData.Create(Globals.GeoMapDataFactory, res, _originalItems);
+
+            _isTouched = false;
 
             UpdateState();
         }
