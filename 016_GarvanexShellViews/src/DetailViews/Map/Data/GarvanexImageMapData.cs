@@ -47,6 +47,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map.Data {
 
         public GarvanexImageMapData(GarvanexImageMapData other)
             : base(other) {
+            Map = other.Map;
         }
 
         /// <summary>
