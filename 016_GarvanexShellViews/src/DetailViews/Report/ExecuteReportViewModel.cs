@@ -110,7 +110,23 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 			Globals.CurrentSession.Connection.StateChanged += Connection_StateChanged;
 
 			IsBusy = true;
-			Task.Factory.StartNew(StartReport);
+			Task.Factory.StartNew(StartReport).ContinueWith(t =>
+				{
+					t.Exception.Handle(ex => true);
+					Globals.SendOnUi(() =>
+						{
+							lock (_lock)
+							{
+								if (_reportState != ReportState.Running)
+								{
+									return;
+								}
+							}
+							Stop(ReportState.Disconnected);
+							UpdateState();
+							OnCompleted(new ReportCompletedEventArgs(null, _test));
+						});
+				}, TaskContinuationOptions.OnlyOnFaulted);
 
 			UpdateState();
 		}
