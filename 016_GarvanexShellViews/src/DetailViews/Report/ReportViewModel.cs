@@ -270,9 +270,9 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 		{
 			var r = resource;
 			r.Title = Title;
-			// Casting requires MailServerId to hold a value. Validation only enforces this while
-			// IsAutomatic is set.
-			r.MailServerId = (int)MailServerId.Value;
+			// With no server chosen, Id 0 is stored, which counts as unset. Validation only
+			// requires a server while IsAutomatic is set.
+			r.MailServerId = (int)(MailServerId.Value ?? 0);
 			r.DateRange = DateRange;
 			// Auto is set again from IsAutomatic a few lines below, so the value stored is always
 			// IsAutomatic.
