@@ -81,10 +81,10 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Opc
                 if (node.Flags.HasFlag(CentralServer.OpcItemNodeFlags.IsItem))
                 {
                     // Leaves get their properties one at a time, so each leaf costs one extra
-                    // server round trip before it is added. This fetch uses the session
-                    // connection, not the one passed to the constructor.
+                    // server round trip before it is added. This fetch uses the connection
+                    // passed to the constructor, the same one as the nodes.
                     its.OpcItemProperties = 
-                        await Globals.CurrentSession.Connection.DataManager.DoAsync(x => x.GetOpcItemProperties(_id, node.ItemId),
+                        await this._connection.DataManager.DoAsync(x => x.GetOpcItemProperties(_id, node.ItemId),
               CancellationToken.None);
                 }
                 this.OpcItemTable.Items.Add(its);
