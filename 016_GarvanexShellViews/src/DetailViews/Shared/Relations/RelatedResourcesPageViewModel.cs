@@ -61,6 +61,7 @@ namespace Garvanex.Shell.Views.DetailViews.Shared.Relations
     public override void FillObjectRequest(ObjectRequestEx request)
     {
       request.RequestObjectType(CSObjectTypes.Resource);
+      request.RequestObjectType(CSObjectTypes.Relation);
     }
   }
 }
