@@ -549,8 +549,9 @@ namespace Garvanex.Shell.Views.DetailViews.Storage {
 				key.Id = Globals.CurrentSession.IdGenerator.GetNextId();
 			}
 
-			// The storage id and quota are written to _data here. Path and username are not copied
-			// back from the editor at this point.
+			// The storage id, quota, path and username are written to _data here.
+			_data.Directory.Path = Path.ValueT;
+			_data.Directory.UserName = Username.ValueT;
 			_data.Directory.StorageId = (int)ServerStorage.Value;
 
 			_data.QuotaGB = QuotaGB.ValueT;
