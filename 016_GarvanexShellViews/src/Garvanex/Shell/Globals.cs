@@ -232,6 +232,7 @@ namespace Garvanex.Shell
             if(CurrentSession != null)
             {
                 CurrentSession.Dispose();
+                CurrentSession = null;
             }
 
             var newSession = new Session();
