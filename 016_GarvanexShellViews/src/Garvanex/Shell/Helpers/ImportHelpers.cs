@@ -196,6 +196,8 @@ namespace Garvanex.Shell.Helpers
                 //and sync ui on completed running again
                 .ContinueWith(x =>
                     {
+                        if (x.IsFaulted)
+                            DialogUtils.ShowError(x.Exception.GetBaseException().Message);
                         updatingViewModel.Close(false);
                     },
                     TaskScheduler.FromCurrentSynchronizationContext());
