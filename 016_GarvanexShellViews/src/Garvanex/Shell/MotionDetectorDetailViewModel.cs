@@ -321,7 +321,7 @@ namespace Garvanex.Shell
                         // A channel with no parent device is checked against an empty device,
                         // which hides ServerSide.
                         var parentDevice = item.ParentId != 0 
-                            ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Device>(item.ParentId)
+                            ? Globals.CurrentSession.DataReader.GetCachedItem<CentralServer.Device>(item.ParentId) ?? new CentralServer.Device()
                             : new CentralServer.Device();
 
                         var collection = parentDevice.ConfigFlags.HasFlag(DeviceModelCapabilities.MDServerSide)
