@@ -120,13 +120,11 @@ namespace Garvanex.Shell.Views.MainView
 
         private void RegisterView(ViewType viewType, IView view)
         {
-            if (_views.ContainsKey(viewType))
+            // A type whose earlier registration produced no view is registered below as a new
+            // view and added to the collection.
+            if (_views.ContainsKey(viewType) && _views[viewType] != null)
             {
                 var currentView = _views[viewType];
-                // A type whose first registration produced no view keeps its null entry. Later
-                // refreshes return here and never add it to the collection.
-                if (currentView == null)
-                    return;
                 var currentControl = (Control) currentView;
                 int currentViewIndex = _navigatableViewsControl.ViewCollection.Views.IndexOf(currentView);
                 currentControl.Dispose();
