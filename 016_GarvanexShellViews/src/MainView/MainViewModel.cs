@@ -531,8 +531,8 @@ namespace Garvanex.Shell.Views.MainView
         {
             // Banner has no nav bar item, so it is returned as is. IndexOf would give -1 for it,
             // and indexing with -1 would throw. Any other view type without an item, such as None,
-            // hits the same lookup.
-            if (viewType == ViewType.Banner)
+            // is returned the same way.
+            if (!_items.ContainsKey(viewType))
             {
                 return viewType;
             }
