@@ -35,9 +35,9 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.AccessControl
             LockState = doorStatus.LockState;
             AlertFlags = doorStatus.AlertFlags;
 
-            // Closed, Offline and OpenForced are critical. Every other open state counts as Good,
+            // Opened, Offline and OpenForced are critical. Every other open state counts as Good,
             // whatever the alert flags are.
-            TableItemStatus = (doorStatus.OpenState == DoorOpenStates.Closed ||
+            TableItemStatus = (doorStatus.OpenState == DoorOpenStates.Opened ||
                 doorStatus.OpenState == DoorOpenStates.Offline ||
                 doorStatus.OpenState == DoorOpenStates.OpenForced
                 ? TableItemStatus.Critical
