@@ -328,7 +328,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
 						var result = 0;
 						// The returned code is captured through the closure because DoAsync is
 						// awaited without a result.
-						await Globals.CurrentSession.DataManager.DoAsync(x => { result = x.SendManageArchiveRequest(request, handler); });
+						await connection.DataManager.DoAsync(x => { result = x.SendManageArchiveRequest(request, handler); });
 						if (result != 0)
 						{
 							intervalItem.Error = result;
