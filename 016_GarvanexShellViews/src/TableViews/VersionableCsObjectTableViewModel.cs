@@ -246,7 +246,7 @@ namespace Garvanex.Shell.Views.TableViews
 			if (items.Any())
 			{
 				// Now we "emulate" changing focus to a row with the same ID.
-				var current = this.Items.First();
+				var current = items.First();
 				this.Current = current;
 				this.SetSelectedItems(items);
 			}
