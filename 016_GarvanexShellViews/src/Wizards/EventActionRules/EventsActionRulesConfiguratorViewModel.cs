@@ -297,8 +297,8 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 		private void ExecuteAddActionCommand()
 		{
 			var activeRules = RulesViewModel.GetSelectedItems().ToList();
-			// Single throws unless exactly one action is selected, although
-			// CanExecuteAddActionCommand only checks that at least one is.
+			// Single is safe here, because CanExecuteAddActionCommand requires
+			// exactly one selected action.
 			var action = ActionsViewModel.GetSelectedItems().Single();
 
 			var rulesWithNoActionByEvent = activeRules.Where(x => x.Rule.ActionId == 0).ToList();
@@ -346,14 +346,14 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 
 		private bool CanExecuteAddActionCommand()
 		{
-			return ActionsViewModel.GetSelectedItems().Any() && RulesViewModel.GetSelectedItems().Any();
+			return ActionsViewModel.GetSelectedItems().Count() == 1 && RulesViewModel.GetSelectedItems().Any();
 		}
 
 		private void ExecuteReplaceActionCommand()
 		{
 			var activeRules = RulesViewModel.GetSelectedItems().ToList();
-			// Single throws unless exactly one action is selected, although
-			// CanExecuteReplaceActionCommand only checks that at least one is.
+			// Single is safe here, because CanExecuteReplaceActionCommand requires
+			// exactly one selected action.
 			var action = ActionsViewModel.GetSelectedItems().Single();
 			foreach (var item in activeRules)
 			{
@@ -376,7 +376,7 @@ namespace Garvanex.Shell.Views.Wizards.EventActionRules
 
 		private bool CanExecuteReplaceActionCommand()
 		{
-			return ActionsViewModel.GetSelectedItems().Any() && RulesViewModel.GetSelectedItems().Any();
+			return ActionsViewModel.GetSelectedItems().Count() == 1 && RulesViewModel.GetSelectedItems().Any();
 		}
 
 		[Localizable(false)]
