@@ -42,11 +42,12 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.UserGroups
             set
             {
                 _current = value;
+                SelectedResource = null;
                 using (_update.Use())  
                 {
                     // A null verb list is treated as empty, which leaves no resources to choose
                     // from.
-                    IEnumerable<Verb> types = ServerModelHelpers.GetVerbs(_current.Type, (ResourceType)(-1));
+                    IEnumerable<Verb> types = _current == null ? null : ServerModelHelpers.GetVerbs(_current.Type, (ResourceType)(-1));
                     if (types == null)
                     {
                         types = new List<Verb>();
