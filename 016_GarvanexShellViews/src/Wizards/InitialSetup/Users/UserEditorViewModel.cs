@@ -55,9 +55,9 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
                 x => Resources.UserEditorViewModel_NameField_Error);
             AddValidationRule(() => FullName, () => this, x => !string.IsNullOrWhiteSpace(x.FullName),
                 x => Resources.UserEditorViewModel_TitleField_Error);
-            // A password is required only for new users. For an existing user an empty password
-            // passes, because it is saved only when IsSetPassword is on.
-            AddValidationRule(() => Password, () => this, x => !IsNew || !string.IsNullOrEmpty(x.Password),
+            // A password is required for new users and whenever IsSetPassword is on. For an existing
+            // user with IsSetPassword off an empty password passes, because it is not saved.
+            AddValidationRule(() => Password, () => this, x => !(IsNew || IsSetPassword) || !string.IsNullOrEmpty(x.Password),
                 x => Resources.UserEditorViewModel_PasswordField_Error);
             // The confirmation is checked only while a password is being set. Null and empty are
             // treated as equal, so two untouched fields pass.
