@@ -87,7 +87,14 @@ namespace Garvanex.Wizards.BackupRestore
 		public string Filename
 		{
 			get { return _filename; }
-			set { SetProperty2(ref _filename, value, "Filename"); }
+			set
+			{
+				if (!string.Equals(_filename, value))
+				{
+					_ignoreFileExitsts = false;
+				}
+				SetProperty2(ref _filename, value, "Filename");
+			}
 		}
 
 		public bool IncludeAudit
@@ -320,8 +327,8 @@ namespace Garvanex.Wizards.BackupRestore
 
 			Filename = fileDialog.FileName;
 			// The save dialog's own overwrite prompt has already been answered for this file, so
-			// ConfirmOverwrite skips asking again. The flag stays set until another file is
-			// chosen.
+			// ConfirmOverwrite skips asking again. The flag stays set until the file name
+			// changes.
 			_ignoreFileExitsts = File.Exists(Filename);
 		}
 
