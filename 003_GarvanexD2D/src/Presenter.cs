@@ -49,7 +49,7 @@ namespace Garvanex.D2D
 
         public void Present()
         {
-            TimeSpan time = new TimeSpan(Stopwatch.GetTimestamp());
+            TimeSpan time = new TimeSpan((long)(Stopwatch.GetTimestamp() * ((double)TimeSpan.TicksPerSecond / Stopwatch.Frequency)));
             IScene scene = _controller.GetScene(time);
 
             if (scene == null) 
