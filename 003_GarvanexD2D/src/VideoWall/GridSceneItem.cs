@@ -17,8 +17,8 @@ namespace Garvanex.D2D.VideoWall
             // = 7 lines.
             Lines = new Line[sceneData.GridSize.Height + sceneData.GridSize.Width + 2];
             int i = 0;
-            Lines[i++] = new Line(0, 0, (float)source.Width, 0);
-            Lines[i++] = new Line(0, 0, 0, (float)source.Height);
+            Lines[i++] = new Line(0, 0, (float)source.Width, 0).Offset(source.Location.ToVector2());
+            Lines[i++] = new Line(0, 0, 0, (float)source.Height).Offset(source.Location.ToVector2());
 
             // Row height: e.g. height 600 with 3 rows gives a line at 200, 400 and 600, so the
             // last one is the bottom edge.
@@ -32,7 +32,7 @@ namespace Garvanex.D2D.VideoWall
             var verticalWidth = source.Width / sceneData.GridSize.Width;
             for (int j = 0; j < sceneData.GridSize.Width; j++)
             {
-                Lines[i++] = new Line((float)(verticalWidth * (j + 1)), 0, (float)(verticalWidth * (j + 1)), (float)source.Height);
+                Lines[i++] = new Line((float)(verticalWidth * (j + 1)), 0, (float)(verticalWidth * (j + 1)), (float)source.Height).Offset(source.Location.ToVector2());
             }
         }
 
