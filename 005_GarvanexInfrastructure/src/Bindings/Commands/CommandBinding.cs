@@ -61,9 +61,10 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 		{
 			control.SafeInvoke(() =>
 			{
-				// Properties are only assigned when they differ, so no redundant VisibleChanged or
-				// EnabledChanged events fire.
-				if (bindingOption.HasFlag(BindingOptions.Visible) && control.Visible != canExecute)
+				// Enabled is only assigned when it differs, so no redundant EnabledChanged events
+				// fire. Visible is always written, since its getter also reports false while a
+				// parent is hidden.
+				if (bindingOption.HasFlag(BindingOptions.Visible))
 				{
 					control.Visible = canExecute;
 				}
