@@ -53,7 +53,7 @@ namespace Garvanex.Migration.Views.Channels
                                             200,
                                             x => x.DeviceTitle)
                                         .CompareWith(Comparers.DefaultStringComparer))
-                .AddColumn(binder => binder.NewColumn<DeviceGroupMigration, MigrationAction>(Resources.ChannelTableView_Action_ColumnCaption,
+                .AddColumn(binder => binder.NewColumn<ChannelMigration, MigrationAction>(Resources.ChannelTableView_Action_ColumnCaption,
                                 100,
                                 x => x.MigrationAction)
                                 .FormatWith(FormaterCollection.EnumDisplayNameFormatter))
