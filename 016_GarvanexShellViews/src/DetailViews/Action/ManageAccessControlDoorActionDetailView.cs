@@ -37,6 +37,7 @@ namespace Garvanex.Shell.Views.DetailViews.Action
             // New actions offer KnownNewActionTypes and existing ones KnownActionTypes. Together
             // with the Enabled binding below, the type can be picked only while the action is new.
             System.Collections.Generic.IEnumerable<CentralServer.ActionTypes> types = vm.IsNew ? ((ActionViewModel)vm.ParentViewModel).KnownNewActionTypes : ((ActionViewModel)vm.ParentViewModel).KnownActionTypes; 
+            _actionType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach(CentralServer.ActionTypes type in types)
             {
                 // An image index of -1 shows the display name without an icon.

@@ -53,6 +53,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 		{
 			AccessControlDoorEventDetailViewModel viewModel = (AccessControlDoorEventDetailViewModel)(object)base.ViewModel;
 			IEnumerable<CentralServer.EventTypes> types = (viewModel.IsNew ? ((EventViewModel)viewModel.ParentViewModel).KnownNewEventTypes : ((EventViewModel)viewModel.ParentViewModel).KnownEventTypes);
+			this._eventType.ImageComboBoxEdit.Properties.Items.Clear();
 			foreach (CentralServer.EventTypes type in types)
 			{
 				this._eventType.ImageComboBoxEdit.Properties.Items.Add(new ImageComboBoxItem(Garvanex.Data.Localization.Utils.GetDisplayName(type), type, -1));

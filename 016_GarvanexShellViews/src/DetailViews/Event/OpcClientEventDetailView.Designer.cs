@@ -61,6 +61,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 ? ((EventViewModel)viewModel.ParentViewModel).KnownNewEventTypes
                 : ((EventViewModel)viewModel.ParentViewModel).KnownEventTypes;
 
+            _eventType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach (var type in types)
             {
                 _eventType.ImageComboBoxEdit.Properties.Items.Add(new ImageComboBoxItem(type.GetDisplayName(), type, -1));

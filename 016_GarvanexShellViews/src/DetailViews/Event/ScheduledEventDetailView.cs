@@ -132,6 +132,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                                     ? ((EventViewModel) ScheduledEventDetailViewModel.ParentViewModel).KnownNewEventTypes
                                     : ((EventViewModel) ScheduledEventDetailViewModel.ParentViewModel).KnownEventTypes;
 
+            _eventType.ImageComboBoxEdit.Properties.Items.Clear();
             foreach (var eventType in eventTypes)
             {
                 // An image index of -1 shows the item without an icon.
