@@ -21,8 +21,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map
         public MapMarkingDetailViewModel()
         {
             _originalItems = new List<MapItem>();
-            // The page counts as changed only once the editor has been touched; nothing clears the
-            // flag here.
+            // The page counts as changed only once the editor has been touched. Load clears it.
             RegisterGetIsChangedDelegate(() => _isTouched, null);
         }
 
@@ -40,6 +39,7 @@ namespace Garvanex.Shell.Views.DetailViews.Map
             }
 
             ImageMapScene = GarvanexImageMapData.Create(Globals.ImageMapDataFactory, map, _originalItems);
+            _isTouched = false;
             UpdateState();
         }
 
