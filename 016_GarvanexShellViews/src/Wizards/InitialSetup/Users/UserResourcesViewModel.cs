@@ -58,6 +58,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup.Users
 
                     // Preselects the first resource the user has no permission on yet, otherwise
                     // the first resource. The result is null when the list is empty.
+                    SelectedResource = null;
                     SelectedResource = _resources.FirstOrDefault(x => !GetIsSelected(x)) ?? _resources.FirstOrDefault();
                 }
             }
