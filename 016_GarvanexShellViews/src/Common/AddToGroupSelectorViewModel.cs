@@ -37,11 +37,11 @@ namespace Garvanex.Shell.Views.Common
 
             // One insert is made per pair of selected item and target, e.g. 2 items and 3 targets
             // give 6 relations.
-            foreach (var item in GetSelectedItems())
+            foreach (var group in GetSelectedItems())
             {
-                foreach (var parent in _targets)
+                foreach (var target in _targets)
                 {
-                    var rel = new Relation { ChildId = parent.Id, ParentId = item.Id };
+                    var rel = new Relation { ChildId = target.Id, ParentId = group.Id };
                     var uro = new UpdateRequestObject(RequestOperationType.Create, rel);
 
                     updateRequest.UpdateRequestObjects.Add(uro);
