@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -260,6 +261,69 @@ namespace Garvanex.Tests
                 Assert.NotEqual(0, wizard.ErrorCode);
                 Assert.IsType<BackupFailedView>(Assert.Single(view.Controls.OfType<BackupRestorePageView>()));
             }
+        }
+
+        [Fact]
+        public void BackupAsksBeforeOverwritingAFileTypedAfterTheChosenOne()
+        {
+            var chosen = Path.Combine(_folder, "chosen.lxb");
+            var typed = Path.Combine(_folder, "typed.lxb");
+            System.IO.File.WriteAllText(chosen, "chosen");
+            System.IO.File.WriteAllText(typed, "typed");
+            var wizard = NewWizard(FlowKind.Backup);
+            // The save dialog: the chosen file's name, Save, then OK to its own overwrite question.
+            EventHandler idle = (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var controls = ConsoleTestSession.AllControls(form);
+                    var save = controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "Save");
+                    var ok = form.GetType().Name == "MessageBoxForm" ? controls.OfType<Button>().FirstOrDefault(x => x.Text == "OK") : null;
+                    if (ok != null)
+                        ok.PerformClick();
+                    else if (save != null && controls.OfType<ComboBox>().Any(x => x.DropDownStyle != ComboBoxStyle.DropDownList))
+                    {
+                        var name = controls.OfType<ComboBox>().First(x => x.DropDownStyle != ComboBoxStyle.DropDownList);
+                        if (name.Text != chosen)
+                        {
+                            name.Text = chosen;
+                            save.PerformClick();
+                        }
+                    }
+                }
+            };
+            Application.Idle += idle;
+            try
+            {
+                wizard.Backup.SelectFileCommand.Execute(null);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+            Assert.Equal(chosen, wizard.Backup.Filename);
+
+            var asked = new List<string>();
+            EventHandler<DialogUtils.DialogShowingEventArgs> showing = (s, e) =>
+            {
+                var message = (Garvanex.Views.GarvanexMessageBoxViewModel)((ViewDialog)e.Form).ViewModel;
+                asked.Add(message.Info);
+                message.DialogResult = DialogResult.No;
+                e.Cancel = true;
+            };
+            DialogUtils.DialogShowing += showing;
+            try
+            {
+                wizard.Backup.Filename = typed;
+                wizard.ExecuteNextCommand();
+            }
+            finally
+            {
+                DialogUtils.DialogShowing -= showing;
+            }
+            Assert.Contains("typed.lxb", Assert.Single(asked));
+            Assert.Equal(0, wizard.CurrentStepIndex);
+            Assert.Equal("typed", System.IO.File.ReadAllText(typed));
         }
 
         [Fact]

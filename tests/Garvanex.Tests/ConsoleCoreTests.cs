@@ -119,6 +119,31 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void AnUpdateThatFailedLetsLaterUpdatesRefreshTheState()
+        {
+            var editor = new Editor();
+            var passes = 0;
+            var fail = true;
+            editor.StateChanged += (s, e) =>
+            {
+                passes++;
+                if (fail)
+                {
+                    // A handler asks for another pass and then fails.
+                    fail = false;
+                    editor.UpdateState();
+                    throw new InvalidOperationException();
+                }
+            };
+            Assert.Throws<InvalidOperationException>(() => editor.UpdateState());
+
+            passes = 0;
+            editor.UpdateState();
+            Assert.Equal(1, passes);
+            Assert.False(editor.IsUpdating);
+        }
+
+        [Fact]
         public void EditedValueIsReadAndSavedBack()
         {
             var editor = new Editor();
@@ -348,6 +373,20 @@ namespace Garvanex.Tests
                     main.RefreshCommand.Execute(null);
                     Pump(() => users.Items.Any(x => x.Title == "operator"));
                     form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void RefreshBeforeAnyViewIsChosenKeepsTheMainWindowOnNoView()
+        {
+            RunInSession(s =>
+            {
+                using (var main = new MainViewModel())
+                {
+                    Assert.Equal(ViewType.None, main.ActiveViewType);
+                    Globals.Events.OnRefreshRequested();
+                    Assert.Equal(ViewType.None, main.ActiveViewType);
                 }
             });
         }

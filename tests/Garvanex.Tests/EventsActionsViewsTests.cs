@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
@@ -253,6 +255,34 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void ConditionEventKeepsItsDecimalValueWhenSavedAgainUnderACommaCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Start();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var condition = Open<EventViewModel>(CSObjectTypes.Event);
+                condition.EventType = EventTypes.Condition;
+                var page = Page<ConditionEventDetailViewModel>(condition);
+                page.ValueType = ConditionData.ConditionValueTypes.Double;
+                page.Operator = ConditionData.ConditionOperators.GreaterThan;
+                page.Variable = "Tank.Level";
+                page.Value = "1,5";
+                Assert.True(condition.ApplyChanges(false));
+
+                // Opened again and saved as it is shown.
+                var edit = Open<EventViewModel>(CSObjectTypes.Event, Stored<CentralServer.Event>(condition.Result.Id));
+                Assert.True(edit.ApplyChanges(false));
+                Assert.Equal(1.5, Stored<CentralServer.Event>(condition.Result.Id).DecodeAsConditionData().DoubleValue);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ConditionsGlobalEventsCountersSchedulesAndMailServersAreSaved()
         {
             Start();
@@ -357,6 +387,27 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void AccessControlConfigKeepsAndShowsItsChosenServer()
+        {
+            Start();
+            var request = new UpdateRequest();
+            request.Add(new Server { Id = -1, Title = "Recorder", Host = "localhost" }.ToUpdateRequestObject());
+            var recorder = _session.Connection.DataManager.UpdateObjects(request).Map[-1];
+            Globals.CurrentSession.DataReader.Refresh<Resource>();
+
+            var config = Open<AccessControlConfigViewModel>(CSObjectTypes.AccessControlConfig);
+            config.Title = "Doors";
+            config.Host = "localhost";
+            config.ServerId.Value = recorder;
+            Assert.True(config.ApplyChanges(false));
+            var stored = Stored<AccessControlConfig>(config.Result.Id);
+            Assert.Equal(recorder, stored.ServerId);
+
+            config = Open<AccessControlConfigViewModel>(CSObjectTypes.AccessControlConfig, stored);
+            Assert.Equal(recorder, config.ServerId.Value);
+        }
+
+        [Fact]
         public void RulesAreConfiguredSwitchedAndPaused()
         {
             Start();
@@ -402,6 +453,28 @@ namespace Garvanex.Tests
             Answer<PauseTimerViewModel>(x => { x.PauseTime = new DateTime(TimeSpan.FromSeconds(90).Ticks); x.OkCommand.Execute(null); });
             table.Actions.Single(x => x.Text == Garvanex.Shell.Properties.Resources.EventActionRulesTableViewModel_Actions_Pause_Text).Execute(null);
             Assert.Equal(90000, Stored<EventActionRule>(row.Id).PauseTime);
+        }
+
+        [Fact]
+        public void RuleConfiguratorWithTwoActionsChosenDoesNotAddAnAction()
+        {
+            Start();
+            var server = Globals.CurrentSession.Server.Id;
+            var request = new UpdateRequest();
+            request.Add(new Event { Id = -1, Title = "Door", EventType = EventTypes.AccessControlDoorOpen, SourceId = server, ServerId = server }.ToUpdateRequestObject());
+            request.Add(new CentralServer.Action { Id = -2, Title = "Stop 1", ActionType = ActionTypes.StopAudioOutput, TargetId = server, ServerId = server }.ToUpdateRequestObject());
+            request.Add(new CentralServer.Action { Id = -3, Title = "Stop 2", ActionType = ActionTypes.StopAudioOutput, TargetId = server, ServerId = server }.ToUpdateRequestObject());
+            Assert.Equal(0, _session.Connection.DataManager.UpdateObjects(request).ErrorCode);
+            var configurator = new EventsActionRulesConfiguratorView().ViewModel;
+            configurator.Load(Globals.CurrentSession.Server);
+            configurator.EventsViewModel.SetSelectedItems(configurator.EventsViewModel.Items.Take(1).ToList());
+            configurator.AddEventCommand.Execute(null);
+            configurator.ActionsViewModel.SetSelectedItems(configurator.ActionsViewModel.Items.Take(2).ToList());
+
+            configurator.AddActionCommand.Execute(null);
+            configurator.ReplaceActionCommand.Execute(null);
+
+            Assert.Equal(0, configurator.RulesViewModel.Items.Single().Rule.ActionId);
         }
     }
 }

@@ -127,6 +127,18 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void GeoMapEditorLoadsTilesFromTheUrlSetAfterItIsCreated()
+        {
+            using (var tiles = new TileServer())
+            using (var editor = new GeoMapMapEditorController(new TestUi(512, 512)))
+            {
+                // As the geo-map page does: the editor exists (and has its view), then gets the server's tile URL.
+                editor.OsmData.BaseUrl = tiles.BaseUrl;
+                Assert.True(tiles.WaitFor(r => true, 10000), "no tile was asked for");
+            }
+        }
+
+        [Fact]
         public void ExclusionGridSelectsAndClearsCells()
         {
             var ui = new TestUi(320, 320);

@@ -74,6 +74,25 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void XmlDeviceWithoutChannelsIsAdded()
+        {
+            var file = Path.Combine(_folder, "device.xml");
+            File.WriteAllText(file, @"<?xml version=""1.0"" encoding=""utf-8""?>
+<Configuration>
+  <SourceServer Id=""1"" Title=""Old site"" />
+  <Devices>
+    <Device Id=""10"" Title=""Gate camera"" Host=""192.0.2.10"" Port=""554"" Username=""viewer"" Password=""gate"">
+      <Model Id=""7"" Title=""RTSP camera"" Vendor=""Generic"" Driver=""rtsp"" />
+    </Device>
+  </Devices>
+</Configuration>");
+
+            Assert.True(ImportXml(Connect(), file).Context.MigrateSimple());
+
+            Assert.Single(Read(Connect()).Devices, x => x.Title == "Gate camera");
+        }
+
+        [Fact]
         public void StandaloneFileImportSendsTheFilesObjects()
         {
             UseStore("standalone.store");

@@ -82,6 +82,40 @@ namespace Garvanex.Tests
             }
         }
 
+        [Fact]
+        public void SharedDirectoryKeepsItsEditedPathAndUserName()
+        {
+            using (var session = new ConsoleTestSession())
+            using (session.Connection.UseRef())
+            {
+                var request = new UpdateRequest();
+                request.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Create,
+                    new StorageDirectory { Id = -1, ServerId = 101, Path = @"\\nas\old", UserName = "old", QuotaSpace = 50 * 1024 }));
+                Utils.UpdateObjects(request);
+
+                var errors = new List<string>();
+                var editor = EditServer();
+                var storage = (StorageViewModel)editor.PageViewModelInfos[PageViewType.Storage].ViewModel;
+                OnNextDialogs(errors, form =>
+                {
+                    var dialog = Dialog(form);
+                    var directories = (DirectoriesPageViewModel)dialog.MultiPageViewModel.Pages[0];
+                    directories.TableViewModel.Current = directories.TableViewModel.Items.Single(x => x.DirectoryData.Directory.Path == @"\\nas\old");
+                    directories.EditorViewModel.Path.Value = @"\\nas\new";
+                    directories.EditorViewModel.Username.Value = "operator";
+                    directories.EditorViewModel.ApplyCommand.Execute(null);
+                    dialog.OkCommand.Execute(null);
+                });
+                storage.OpenStoragePropertiesCommand.Execute(null);
+                Assert.Empty(errors);
+                Assert.True(editor.ApplyChanges(false));
+
+                var stored = Stored<StorageDirectory>().Values.Single(x => x.ServerId == 101);
+                Assert.Equal(@"\\nas\new", stored.Path);
+                Assert.Equal("operator", stored.UserName);
+            }
+        }
+
         private static BaseObjectViewModel EditServer()
         {
             return (BaseObjectViewModel)ConsoleTestSession.OpenEditor(Stored<Server>()[101]).ViewModel;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CentralServer;
 using Garvanex.Data;
+using Garvanex.Data.Local;
 using Garvanex.Shell;
 using Garvanex.Shell.Data;
 using Garvanex.Shell.Views;
@@ -152,6 +153,28 @@ namespace Garvanex.Tests
                 }
                 DialogUtils.DialogShowing -= answer;
                 Assert.Equal(new[] { Garvanex.Shell.Properties.Resources.UserEditorViewModel_Password2Field_Error }, messages);
+            }
+        }
+
+        [Fact]
+        public void SetupWizardUserKeepsItsPasswordWhenSetPasswordIsAppliedEmpty()
+        {
+            using (new ConsoleTestSession())
+            {
+                var editor = ((Garvanex.Shell.Views.Wizards.InitialSetup.Users.UserDetailPageViewModel)new Garvanex.Shell.Views.Wizards.InitialSetup.Users.UserWizardViewModel(new CsObjectDataSet()).Pages[0]).EditorViewModel;
+                editor.Login = "jsmith";
+                editor.FullName = "John Smith";
+                editor.Password = "secret1";
+                editor.Password2 = "secret1";
+                editor.ApplyCommand.Execute(null);
+                var user = editor.TableItem.User;
+                Assert.Equal("secret1", user.Password);
+
+                editor.IsSetPassword = true;
+                editor.Password2 = string.Empty;
+                editor.ApplyCommand.Execute(null);
+
+                Assert.Equal("secret1", user.Password);
             }
         }
 
