@@ -51,7 +51,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
 
 		private void BolidOrionEventDetailView_ViewModelBinding(object sender, EventArgs e)
 		{
-			AccessControlDoorEventDetailViewModel viewModel = (AccessControlDoorEventDetailViewModel)(object)base.ViewModel;
+			AccessControlDoorEventDetailViewModel viewModel = (AccessControlDoorEventDetailViewModel)ViewModel;
 			IEnumerable<CentralServer.EventTypes> types = (viewModel.IsNew ? ((EventViewModel)viewModel.ParentViewModel).KnownNewEventTypes : ((EventViewModel)viewModel.ParentViewModel).KnownEventTypes);
 			this._eventType.ImageComboBoxEdit.Properties.Items.Clear();
 			foreach (CentralServer.EventTypes type in types)

@@ -71,7 +71,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 		{
 			foreach (var pair in PageViewModelInfos)
 			{
-				if (pair.Value.ViewModel != null) ((ISaveable)(object)pair.Value.ViewModel).Save(_filter);
+				if (pair.Value.ViewModel != null) ((ISaveable)pair.Value.ViewModel).Save(_filter);
 			}
 
 			return true;
@@ -92,7 +92,7 @@ namespace Garvanex.Shell.Views.TableViews.Audit.Filter
 
             foreach (var pair in PageViewModelInfos)
             {
-                if (pair.Value.ViewModel != null) ((ILoadable)(object)pair.Value.ViewModel).Load(_filter);
+                if (pair.Value.ViewModel != null) ((ILoadable)pair.Value.ViewModel).Load(_filter);
             }
 
             // Loading is not counted as a user edit.
