@@ -164,17 +164,17 @@ namespace Garvanex.D2D
         // Normalizes an angle in degrees to the range [0, 360).
         public static double NormalizeAngleDegree(double degree)
         {
-            double num = degree % 360.0;
+            double angle = degree % 360.0;
             // % keeps the sign of the dividend, so negatives are shifted up. For example, -30
             // gives 330.
-            return (!(num < 0.0)) ? num : (num + 360.0);
+            return (!(angle < 0.0)) ? angle : (angle + 360.0);
         }
 
         // Normalizes an angle in degrees to the range [0, 360).
         public static float NormalizeAngleDegree(float degree)
         {
-            float num = degree % 360.0f;
-            return (!(num < 0.0f)) ? num : (num + 360.0f);
+            float angle = degree % 360.0f;
+            return (!(angle < 0.0f)) ? angle : (angle + 360.0f);
         }
 
 

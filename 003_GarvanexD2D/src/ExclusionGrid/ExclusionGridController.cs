@@ -507,19 +507,19 @@ namespace Garvanex.D2D.ExclusionGrid
                 // Clips the rectangle to the grid area, measured in cell units from the origin.
                 rectangle = Rectangle.Intersect( _data.GridSize.ToRectangle(), rectangle );
 
-                var array = new List<GridCell>();
+                var cells = new List<GridCell>();
 
                 // Repeats until the rectangle stops growing, since each union can bring in new
                 // overlapping cells. It ends because the cell set is finite and each cell is added
                 // once.
-                do { } while( PopulateCells( array, ref rectangle ) );
+                do { } while( PopulateCells( cells, ref rectangle ) );
 
-                if( array.Count <= 0 )
+                if( cells.Count <= 0 )
                 {
                     return;
                 }
 
-                foreach( var cell in array )
+                foreach( var cell in cells )
                 {
                     cell.SelectionMode = selectionMode;
                 }

@@ -55,7 +55,7 @@ namespace Garvanex.Controls.NavBar
 
 			// Saving and restoring the graphics state keeps the high-quality smoothing from
 			// leaking into later drawing.
-			var state2 = e.Graphics.Save();
+			var graphicsState = e.Graphics.Save();
 			try
 			{
 				e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -70,30 +70,30 @@ namespace Garvanex.Controls.NavBar
 			}
 			finally
 			{
-				e.Graphics.Restore(state2);
+				e.Graphics.Restore(graphicsState);
 			}
 		}
 
 		protected override Rectangle CalcSmallBounds(ObjectInfoArgs e, Rectangle r)
 		{
-			Rectangle rectangle = r;
-			Rectangle rectangle2 = r;
+			Rectangle imageRectangle = r;
+			Rectangle captionRectangle = r;
 			var args = e as GarvanexNavLinkInfoArgs;
 			Size size = IsItemExists(args) ? args.Link.Item.GetPrefferedImageSize(CalcImageSize(e)) : CalcImageSize(e);
 			if (!size.IsEmpty)
 			{
-				rectangle.X += 2;
-				rectangle.Height = size.Height + GetImageIndent(e) * 2;
-				rectangle.Width = size.Width + GetImageIndent(e) * 2;
-				rectangle2.X = rectangle.Right + 4;
-				rectangle2.Width = r.Right - 4 - rectangle2.X;
+				imageRectangle.X += 2;
+				imageRectangle.Height = size.Height + GetImageIndent(e) * 2;
+				imageRectangle.Width = size.Width + GetImageIndent(e) * 2;
+				captionRectangle.X = imageRectangle.Right + 4;
+				captionRectangle.Width = r.Right - 4 - captionRectangle.X;
 			}
 			else
 			{
-				rectangle = Rectangle.Empty;
-				int num = CalcLinkIndentWithoutImage(rectangle2.X, args);
-				rectangle2.X += num;
-				rectangle2.Width -= num;
+				imageRectangle = Rectangle.Empty;
+				int indent = CalcLinkIndentWithoutImage(captionRectangle.X, args);
+				captionRectangle.X += indent;
+				captionRectangle.Width -= indent;
 			}
 
 			// Calc notification.
@@ -104,7 +104,7 @@ namespace Garvanex.Controls.NavBar
 			{
 				// The text is first placed at the right edge of the link bounds, then padded by 2
 				// px on every side.
-				notificationTextRectangle = new Rectangle(new Point(r.Right - notificationSize.Width, rectangle2.Y), notificationSize);
+				notificationTextRectangle = new Rectangle(new Point(r.Right - notificationSize.Width, captionRectangle.Y), notificationSize);
 				notificationRectangle = notificationTextRectangle;
 				notificationRectangle.Inflate(2, 2);
 
@@ -116,10 +116,10 @@ namespace Garvanex.Controls.NavBar
 				}
 				// The caption gives up the badge width plus a 2 px gap, and it never goes below
 				// zero.
-				rectangle2.Width = rectangle2.Width - notificationRectangle.Width - 2;
-				if (rectangle2.Width < 0)
+				captionRectangle.Width = captionRectangle.Width - notificationRectangle.Width - 2;
+				if (captionRectangle.Width < 0)
 				{
-					rectangle2.Width = 0;
+					captionRectangle.Width = 0;
 				}
 			}
 			else
@@ -128,32 +128,32 @@ namespace Garvanex.Controls.NavBar
 				notificationTextRectangle = Rectangle.Empty;
 			}
 
-			Size bestTextSize = CalcBestTextSize(e, rectangle2.Width);
-			if (rectangle.Height < bestTextSize.Height + 4)
+			Size bestTextSize = CalcBestTextSize(e, captionRectangle.Width);
+			if (imageRectangle.Height < bestTextSize.Height + 4)
 			{
-				rectangle.Y += (bestTextSize.Height + 4 - rectangle.Height) / 2;
+				imageRectangle.Y += (bestTextSize.Height + 4 - imageRectangle.Height) / 2;
 			}
-			rectangle2.Height = System.Math.Max(rectangle.Height, bestTextSize.Height + 4);
-			rectangle2.Width = ((rectangle2.Width == 0) ? 0 : bestTextSize.Width);
+			captionRectangle.Height = System.Math.Max(imageRectangle.Height, bestTextSize.Height + 4);
+			captionRectangle.Width = ((captionRectangle.Width == 0) ? 0 : bestTextSize.Width);
 
 			if (!notificationRectangle.IsEmpty)
 			{
 				// The badge is centered vertically on the caption, then moved to sit 2 px after
 				// the caption's right edge. For example, with X=180 and a caption right of 120,
 				// the offset is 58 and X becomes 122.
-				var yCenter = rectangle2.Top + rectangle2.Height/2;
+				var yCenter = captionRectangle.Top + captionRectangle.Height/2;
 				notificationRectangle.Y = yCenter - notificationRectangle.Height/2;
 				notificationTextRectangle.Y = yCenter - notificationTextRectangle.Height/2;
-				var offset = notificationRectangle.X - rectangle2.Right - 2;
+				var offset = notificationRectangle.X - captionRectangle.Right - 2;
 				notificationRectangle.Offset(-offset, 0);
 				notificationTextRectangle.Offset(-offset, 0);
 			}
 
-			args.ImageRectangle = rectangle;
-			args.CaptionRectangle = rectangle2;
+			args.ImageRectangle = imageRectangle;
+			args.CaptionRectangle = captionRectangle;
 			args.RealCaptionRectangle = args.CaptionRectangle;
-			args.HitRectangle = (size.IsEmpty ? args.CaptionRectangle : new Rectangle(rectangle.Location, new Size(rectangle2.Right - rectangle.Location.X, rectangle.Bottom - rectangle2.Y)));
-			r.Height = rectangle2.Height;
+			args.HitRectangle = (size.IsEmpty ? args.CaptionRectangle : new Rectangle(imageRectangle.Location, new Size(captionRectangle.Right - imageRectangle.Location.X, imageRectangle.Bottom - captionRectangle.Y)));
+			r.Height = captionRectangle.Height;
 			args.Bounds = r;
 
 			args.NotificationRectangle = notificationRectangle;
