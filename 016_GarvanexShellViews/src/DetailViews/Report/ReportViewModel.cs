@@ -421,8 +421,7 @@ namespace Garvanex.Shell.Views.DetailViews.Report
 		public override bool Equals(object value)
 		{
 			if (!(value is Counter)) return false;
-			var temp = (Counter)value;
-			return Equals(temp);
+			return Equals((Counter)value);
 		}
 
 		public override int GetHashCode()

@@ -23,8 +23,7 @@ namespace Garvanex.Shell.Views.DetailViews.Server
         {
             public bool Equals(StorageDirectoryData x, StorageDirectoryData y)
             {
-                var flag1 = x.Directory.Id == y.Directory.Id;
-                return flag1;
+                return x.Directory.Id == y.Directory.Id;
             }
 
             public int GetHashCode(StorageDirectoryData obj)
