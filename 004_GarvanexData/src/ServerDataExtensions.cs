@@ -298,16 +298,16 @@ namespace Garvanex.Data
 
         public static ImageType GetImageType(this ICSObject csObject)
         {
-            // A null object yields the zero image type.
+            // A null object yields no image.
             if (csObject == null)
             {
-                return (ImageType)0;
+                return ImageType.None;
             }
 
             if (csObject.ObjectType == CSObjectTypes.Resource)
             {
                 // Uses as rather than a cast, so an object of type Resource that is not a Resource
-                // class instance becomes null and yields the zero image type.
+                // class instance becomes null and yields no image.
                 IResource resource = csObject as Resource;
                 return resource.GetImageType();
             }
@@ -319,7 +319,7 @@ namespace Garvanex.Data
         {
             if (resource == null)
             {
-                return (ImageType)0;
+                return ImageType.None;
             }
 
             // The image type comes from the resource's own subtype, not from the generic Resource
