@@ -49,7 +49,7 @@ namespace Garvanex.Infrastructure.Messages
             lock (_syncLock)
             {
                 var list = GetListeners<T>();
-                list.RemoveAll(x => !x.IsAlive || (x.Method == action.Method && (action.Method.IsStatic || ReferenceEquals(x.Target, recipient))));
+                list.RemoveAll(x => !x.IsAlive || IsListener(x, recipient, action.Method));
                 list.Add(WeakAction<T>.Create(recipient, action));
             }
         }
@@ -69,9 +69,7 @@ namespace Garvanex.Infrastructure.Messages
             lock (_syncLock)
             {
                 var list = GetListeners<T>();
-                // Removes only the listener with this method registered for this recipient; a
-                // static method is held without its recipient, so it is matched by method alone.
-                list.RemoveAll(x => x.Method == action.Method && (action.Method.IsStatic || ReferenceEquals(x.Target, recipient)));
+                list.RemoveAll(x => IsListener(x, recipient, action.Method));
             }
         }
 
@@ -90,6 +88,15 @@ namespace Garvanex.Infrastructure.Messages
             {
                 weakReference.Execute(message);
             }
+        }
+
+        /// <summary>
+        /// True for the listener with this method registered for this recipient; a static method
+        /// is held without its recipient, so it is matched by method alone.
+        /// </summary>
+        private static bool IsListener(WeakAction listener, object recipient, System.Reflection.MethodInfo method)
+        {
+            return listener.Method == method && (method.IsStatic || ReferenceEquals(listener.Target, recipient));
         }
 
         /// <summary>
