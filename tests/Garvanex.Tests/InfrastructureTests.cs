@@ -83,6 +83,23 @@ namespace Garvanex.Tests
             }
         }
 
+        [Fact]
+        public void FormatOnlyBindingDoesNotWriteTheFormattedControlValueBack()
+        {
+            using (var form = new Form())
+            {
+                var textBox = new TextBox();
+                form.Controls.Add(textBox);
+                form.Show();
+                var name = new ObservableProperty<string>("first");
+                new ControlBindings(form).AddBinding(textBox, x => x.Text, name, x => x.Value, x => x.ToUpper());
+                Assert.Equal("FIRST", textBox.Text);
+
+                textBox.Text = "second";
+                Assert.Equal("first", name.Value);
+            }
+        }
+
         private class Receiver
         {
             public int Received;

@@ -441,14 +441,14 @@ namespace Garvanex.Infrastructure.Bindings
             var binding = new Binding(controlPropertyInfo.Name, viewModel, viewModelPropertyPath)
                               {
                                   FormattingEnabled = false,
-                                  DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged,
+                                  DataSourceUpdateMode = DataSourceUpdateMode.Never,
                                   NullValue = null,
                                   FormatString = null,
                                   FormatInfo = null
                               };
 
-            // The same format function is attached to both Format and Parse, so values flowing
-            // from the control are converted with the view-model-to-control function.
+            // With only the view-model-to-control function there is no way back, so the control
+            // never writes to the view model.
             binding.Format += (o, e) =>
             {
                 //Only use the format when its the right target type.
