@@ -100,6 +100,15 @@ namespace Garvanex.Tests
             }
         }
 
+        [Fact]
+        public void ValidatedHandlersSeeTheOutcomeOfTheCurrentValidation()
+        {
+            var model = new Garvanex.Views.Passwords.SetPasswordDialogViewModel { ValidationFunc = () => "too short" };
+            model.Pass1.Value = "a";
+            model.Pass2.Value = "a";
+            Assert.False(model.Validate());
+        }
+
         private class Receiver
         {
             public int Received;

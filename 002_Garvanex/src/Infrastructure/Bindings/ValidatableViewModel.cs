@@ -170,8 +170,10 @@ namespace Garvanex.Infrastructure.Bindings
       UpdateValidationMessages(validationResult);
 
       LastValidationResult = validationResult;
+      // A null result counts as invalid. IsValid is set before Validated is raised, so handlers
+      // see this outcome, and read again after it, since handlers may add errors.
+      IsValid = LastValidationResult != null && LastValidationResult.IsValid;
       OnValidated();
-      // A null result counts as invalid.
       IsValid = LastValidationResult != null && LastValidationResult.IsValid;
 
       return IsValid;
