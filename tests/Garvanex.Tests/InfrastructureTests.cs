@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Garvanex.Controls.NavBar;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Generic;
 using Garvanex.Infrastructure.CommandLine;
@@ -107,6 +108,27 @@ namespace Garvanex.Tests
             model.Pass1.Value = "a";
             model.Pass2.Value = "a";
             Assert.False(model.Validate());
+        }
+
+        [Fact]
+        public void NavBarKeepsItsSelectionWhenAnItemChanges()
+        {
+            using (var form = new Form())
+            {
+                var navBar = new GarvanexNavBarControl();
+                var manager = new GarvanexNavBarManager(navBar);
+                form.Controls.Add(navBar);
+                form.Show();
+                var group = new NavBarGroupViewModel { Text = "Pages" };
+                var item = new NavBarItemViewModel { Text = "General", Group = group };
+                manager.NavigationGroups.Add(group);
+                manager.NavigationItems.Add(item);
+                manager.SelectedItem = item;
+                manager.SelectedItemChanging += (s, e) => e.Cancel = true;
+
+                item.Text = "Settings";
+                Assert.Same(item, manager.SelectedItem);
+            }
         }
 
         private class Receiver

@@ -272,11 +272,10 @@ namespace Garvanex.Controls.NavBar
                 item.Appearance.Options.UseForeColor = true;
             }
 
-            // The field is cleared first so SetField sees a change and raises notifications for
-            // the same item. The reassignment also raises SelectedItemChanging, which can cancel
-            // it.
-            _selectedItem = null;
-            SelectedItem = item2;
+            // Only the control's selection is reapplied; the manager's selection stays as it is
+            // and no SelectedItemChanging or PropertyChanged is raised for the same item.
+            if (item2 != null)
+                SelectItem(item2);
         }
 
         #endregion
