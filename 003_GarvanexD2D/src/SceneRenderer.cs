@@ -70,10 +70,11 @@ namespace Garvanex.D2D {
                         
                         OnClearing(e);
                         if (scene != null) {
+                            var sceneMatrix = scene.Matrix;
                             if (bounds.HasValue) {
-                                // The translation is written back to the scene, so each call with
-                                // bounds moves the stored matrix again. Two calls at bounds
-                                // (10,20) leave it translated by (20,40).
+                                // The translation to the bounds holds for this render only: the
+                                // scene's own matrix is put back once its layers are drawn, so
+                                // rendering one scene again does not move it further.
                                 var matrix = scene.Matrix;
                                 matrix.Translate(bounds.Value.Location.X, bounds.Value.Location.Y);
                                 scene.Matrix = matrix;
@@ -95,6 +96,7 @@ namespace Garvanex.D2D {
                             if (sceneClipRect != null) {
                                 renderTarget.PopAxisAlignedClip();
                             }
+                            scene.Matrix = sceneMatrix;
                         }
                         // Pops the clip pushed for bounds, keeping push and pop paired in the same
                         // order.

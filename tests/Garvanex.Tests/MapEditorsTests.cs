@@ -329,6 +329,27 @@ namespace Garvanex.Tests
             }
         }
 
+        [Fact]
+        public void AMapSceneRepaintedIntoTheSameRegionStaysInPlace()
+        {
+            var factory = new Garvanex.D2D.Maps.ImageMap.MapClientFactory();
+            var frame = new SharpDX.WIC.Bitmap(new SharpDX.WIC.ImagingFactory(), 400, 300, SharpDX.WIC.PixelFormat.Format32bppPBGRA, SharpDX.WIC.BitmapCreateCacheOption.CacheOnLoad);
+            var target = new SharpDX.Direct2D1.WicRenderTarget(new SharpDX.Direct2D1.Factory(SharpDX.Direct2D1.FactoryType.MultiThreaded, SharpDX.Direct2D1.DebugLevel.None), frame,
+                new SharpDX.Direct2D1.RenderTargetProperties(new SharpDX.Direct2D1.PixelFormat(SharpDX.DXGI.Format.B8G8R8A8_UNorm, SharpDX.Direct2D1.AlphaMode.Premultiplied)));
+            using (var controller = (ImageMapClientController)factory.CreateController(new TestUi(400, 300)))
+            {
+                controller.SetData(new ImageMapData { Size = new System.Windows.Size(400, 300) });
+                var scene = controller.GetScene(TimeSpan.Zero);
+                var placed = scene.Matrix;
+                var renderer = factory.CreateRenderer();
+                target.BeginDraw();
+                renderer.RenderPart(target, factory.CreateResources(), scene, new Rect(10, 20, 200, 100));
+                renderer.RenderPart(target, factory.CreateResources(), scene, new Rect(10, 20, 200, 100));
+                target.EndDraw();
+                Assert.Equal(placed, scene.Matrix);
+            }
+        }
+
         /// <summary>Lets the renderer draw each frame the plug-in asks for until it asks for no more.</summary>
         private static System.Drawing.Bitmap Draw(ManagedViewPortRender render)
         {
