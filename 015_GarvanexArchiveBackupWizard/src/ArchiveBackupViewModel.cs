@@ -7,6 +7,7 @@ using Garvanex.ArchiveBackupWizard.Properties;
 using Garvanex.Data;
 using Garvanex.Infrastructure;
 using Garvanex.Infrastructure.Bindings;
+using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Views.Wizards;
 
@@ -160,6 +161,10 @@ namespace Garvanex.ArchiveBackupWizard
 
             StepError += ArchiveBackupViewModel_StepError;
 
+            // The failure page restarts the flow that failed from its first page; a wizard made
+            // for an error before any session has no flow to restart.
+            SetCommand(this, x => x.RestartCommand, new HardCommand(() => SetFlow(FlowKind), () => Session != null));
+
             // Every command is made visible up front; each step's Commands value then narrows the
             // set.
             UpdateCommandVisibility(Commands.Next | Commands.Previous | Commands.Cancel | Commands.Exit);
@@ -171,6 +176,7 @@ namespace Garvanex.ArchiveBackupWizard
         public DownloadProgressViewModel DownloadProgress { get; private set; }
         public FinishOptionViewModel FinishOptions { get; private set; }
         public CompletedViewModel Completed { get; private set; }
+        public ICommand RestartCommand { get; private set; }
 
         [NotifyPropertyChanged(false)]
         public ArchiveBackupFlowKind FlowKind

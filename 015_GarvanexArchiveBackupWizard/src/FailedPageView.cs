@@ -51,6 +51,7 @@ namespace Garvanex.ArchiveBackupWizard
             ControlBindings.AddCommandBinding(_next, ArchiveBackupViewModel, x => x.NextCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
             ControlBindings.AddCommandBinding(_cancel, ArchiveBackupViewModel, x => x.CancelCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
             ControlBindings.AddCommandBinding(_finish, ArchiveBackupViewModel, x => x.ExitCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
+            ControlBindings.AddCommandBinding(_restart, ArchiveBackupViewModel, x => x.RestartCommand, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Enabled, Garvanex.Infrastructure.Bindings.Commands.BindingOptions.Visible);
 
             // ErrorCode is turned into hex text before it is placed into the resource string. That
             // string must take it as {0}; a higher placeholder index makes string.Format throw.

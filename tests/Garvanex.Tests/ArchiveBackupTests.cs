@@ -141,6 +141,23 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void Restart_on_the_archive_backup_failure_page_starts_the_backup_again()
+        {
+            var wizard = new ArchiveBackupViewModel(new Garvanex.ArchiveBackupWizard.ArchiveBackupSession(Tracks(), "admin", "", "localhost"));
+            var view = new ArchiveBackupDialogView { ViewModel = wizard, Dock = DockStyle.Fill };
+            using (var form = new Form { Controls = { view } })
+            {
+                form.Show();
+                wizard.Fail(new IOException("The export folder cannot be written."));
+                Assert.IsType<FailedPageView>(Assert.Single(view.Controls.OfType<Garvanex.ArchiveBackupWizard.PageView>()));
+
+                ConsoleTestSession.AllControls(form).OfType<DevExpress.XtraEditors.SimpleButton>().Single(x => x.Text == "Restart").PerformClick();
+
+                Assert.IsType<ChannelSelectionPageView>(Assert.Single(view.Controls.OfType<Garvanex.ArchiveBackupWizard.PageView>()));
+            }
+        }
+
+        [Fact]
         public void Archive_backup_login_goes_on_when_the_server_answers_before_the_progress_window_shows()
         {
             Control shown = null;
