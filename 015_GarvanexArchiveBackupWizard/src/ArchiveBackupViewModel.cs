@@ -203,12 +203,12 @@ namespace Garvanex.ArchiveBackupWizard
         public string ErrorMessage { get; private set; }
         void ArchiveBackupViewModel_StepError(object sender, StepErrorEventArgs e)
         {
-            // Exceptions thrown while a step is being entered are swallowed here and never reach
-            // the failure page; exceptions from any other stage switch the wizard to the Failed
-            // flow.
-            if(e.Stage.HasFlag(Stage.OnEnter))
+            // Exceptions thrown while a step is being entered are swallowed here, except on the
+            // download step, which offers no way forward or back; those and exceptions from any
+            // other stage switch the wizard to the Failed flow.
+            if(e.Stage.HasFlag(Stage.OnEnter) && !Equals(CurrentStep.Tag, ArchiveBackupStepKind.DownloadProgress))
             {
-                //catch exceptions during enter and do not show them
+                //catch exceptions during enter of the other steps and do not show them
                 e.Handled = true;
                 return;
             }
