@@ -283,6 +283,21 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void OpcEventKeepsItsSignValue()
+        {
+            Start();
+            var opc = Open<EventViewModel>(CSObjectTypes.Event);
+            opc.EventType = EventTypes.OpcClientEvent;
+            var change = Page<OpcClientEventDetailViewModel>(opc);
+            change.VariableId.Value = "Plant.Trend";
+            change.ValueType = ConditionData.ConditionValueTypes.ZeroNegativePositive;
+            change.Parameter1.Value = -1;
+            Assert.True(opc.ApplyChanges(false), Errors(opc));
+            var read = Page<OpcClientEventDetailViewModel>(Open<EventViewModel>(CSObjectTypes.Event, Stored<CentralServer.Event>(opc.Result.Id)));
+            Assert.Equal(-1, Convert.ToInt32(read.Parameter1.Value));
+        }
+
+        [Fact]
         public void ConditionsGlobalEventsCountersSchedulesAndMailServersAreSaved()
         {
             Start();

@@ -398,8 +398,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                 ValueType = this.ValueType
             };
 
-            // None and ZeroNegativePositive write no threshold here, so those conditions are saved
-            // without parameter values.
+            // None writes no threshold here, so such a condition is saved without parameter values.
             switch (this.ValueType)
             {
                 case ConditionData.ConditionValueTypes.Double:
@@ -416,6 +415,7 @@ namespace Garvanex.Shell.Views.DetailViews.Event
                     data.StringValue = Convert.ToString(this.Parameter1.Value);
                     break;
                 case ConditionData.ConditionValueTypes.Integer:
+                case ConditionData.ConditionValueTypes.ZeroNegativePositive:
                     data.IntValue = Convert.ToInt32(this.Parameter1.Value);
                     if (this.Parameter2.IsVisible)
                     {
