@@ -418,6 +418,22 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void DiscoveredDeviceWhoseModelIsClearedLosesItsChannelsAndTitle()
+        {
+            Start();
+            var viewModel = new DeviceAutoDiscoveryViewModel();
+            var found = new NetworkDevicesSearchDevice { Address = "127.0.0.1", HardwareId = "cam-4" };
+            found.Models.Add(new NetworkDevicesSearchDeviceModel { Model = "rtsp" });
+            viewModel.OnSearchCompleted(new[] { found });
+            var item = viewModel.Items.Single();
+            Assert.NotEmpty(item.Channels);
+
+            item.ModelId = 0;
+            Assert.Empty(item.Channels);
+            Assert.Equal("", item.DeviceTitle);
+        }
+
+        [Fact]
         public void BulkEditDialogOfDevicesShowsTheirCommonHostAndSavesOnOk()
         {
             Start();

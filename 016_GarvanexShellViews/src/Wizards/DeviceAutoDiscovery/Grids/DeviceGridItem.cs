@@ -225,13 +225,12 @@ namespace Garvanex.Shell.Views.Wizards.DeviceAutoDiscovery.Grids
                     {
                         Device.ConfigFlags = 0;
                         _deviceModel = null;
+                        Channels.Clear();
 
                         // With no model, the composed title is an empty string, which DeviceTitle
                         // maps back to the same empty default.
                         if (!_isTitleUpdated)
                             DeviceTitle = ComposeDeviceTitle(_deviceModel);
-
-                        Channels.Clear();
                     }
                 }
             }
