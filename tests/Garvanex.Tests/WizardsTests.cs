@@ -434,6 +434,24 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void EnterpriseWizardOpensTheRuleConfiguratorAfterTheRulesStep()
+        {
+            Start();
+            var wizard = new EnterpriseWizardViewModel();
+            object configurator = null;
+            Answer(
+                x =>
+                {
+                    var rules = (Garvanex.Shell.Views.Wizards.InitialSetup.EventsActions.EventsActionsWizardViewModel)x;
+                    rules.IsOpenConfigurator = true;
+                    rules.OkCommand.Execute(null);
+                },
+                x => { configurator = x; ((DialogViewModel)x).Close(false); });
+            Assert.True(wizard.Steps.Last().Run());
+            Assert.IsType<Garvanex.Shell.Views.Wizards.EventActionRules.EventsActionRulesConfiguratorViewModel>(configurator);
+        }
+
+        [Fact]
         public void BulkEditDialogOfDevicesShowsTheirCommonHostAndSavesOnOk()
         {
             Start();

@@ -280,6 +280,7 @@ namespace Garvanex.Shell.Views.Wizards.InitialSetup
 			var dataSet = new CsObjectDataSet();
 			var entitySet = Globals.CurrentSession.DataReader.GetData(new List<CSObjectTypes>
 			{
+				CSObjectTypes.Server,
 				CSObjectTypes.EventActionRule,
 				CSObjectTypes.Event,
 				CSObjectTypes.Organization,
