@@ -394,6 +394,32 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void ArchiveStatisticsDetailAndProtectedIntervalsDialogsCloseAcceptedByOk()
+        {
+            Start();
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var server = Globals.CurrentSession.Server.Id;
+                Save(new Device { Id = -1, Title = "Gate", ModelId = 2, ParentId = server, Host = "localhost" },
+                    new StorageDirectory { Id = -3, Path = directory, StorageId = 0, ServerId = server });
+                var model = Model(Open<ArchiveStatsTableItem>(ViewType.MonitorArchiveStats));
+                model.Current = model.Items.Single();
+                model.SetSelectedItems(new[] { model.Current });
+                _onDialog = form => ((IButtonControl)form.Controls.Find("_ok", true).Single()).PerformClick();
+                foreach (var action in new[] { Resources.AuditJournalTableViewModel_Action_View, Resources.ArchiveStatsTableViewModel_Action_ProtecedIntervals })
+                {
+                    Action(model, action).Execute(null);
+                    Assert.True(((DialogViewModel)((IView)_dialogs.Last()).ViewModel).Result.IsSuccess, action);
+                }
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+
+        [Fact]
         public void ArchiveStatisticsShowOneRowForEachRecordingCameraOfTheServersMaking()
         {
             Start();

@@ -42,6 +42,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
             // throws.
             var model = (ArchiveStatsEntryDetailDialogViewModel)ViewModel;
             _grid.ViewModel = model.InnerModel;
+            ControlBindings.AddCommandBinding(_ok, model.OkCommand);
         }
 
         public IDialogViewModel DialogViewModel
