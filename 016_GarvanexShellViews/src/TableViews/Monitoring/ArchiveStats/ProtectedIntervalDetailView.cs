@@ -109,7 +109,7 @@ namespace Garvanex.Shell.Views.TableViews.Monitoring.ArchiveStats
             // before the grid gets the model, so the first rows shown are already filtered.
             viewModel.InnerModel.Search(_header.SearchControl.Text);
             _grid.ViewModel = viewModel.InnerModel;
-
+            ControlBindings.AddCommandBinding(_ok, viewModel.OkCommand);
         }
 
         #endregion
