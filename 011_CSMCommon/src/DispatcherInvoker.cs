@@ -52,8 +52,8 @@ namespace CSM.Common
 			if(!_invoked)
 				return;
 
-			_action();
 			_invoked = false;
+			_action();
 		}
 	}
 }

@@ -303,5 +303,23 @@ namespace Garvanex.Tests
 			Assert.Throws<ArgumentOutOfRangeException>(() => DialogFileFilterHelper.CreateFilter("All", "*"));
 			Assert.Throws<ArgumentOutOfRangeException>(() => DialogFileFilterHelper.CreateFilter("Two", "*.a,*.b"));
 		}
+
+		[Fact]
+		public void InvokeOnceAskedAgainByTheRunningActionRunsItAgain()
+		{
+			var runs = 0;
+			var thread = new Thread(() =>
+			{
+				var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+				DispatcherInvoker invoker = null;
+				invoker = new DispatcherInvoker(() => { if(++runs == 1) invoker.InvokeOnce(); });
+				invoker.InvokeOnce();
+				dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(dispatcher.InvokeShutdown));
+				System.Windows.Threading.Dispatcher.Run();
+			});
+			thread.Start();
+			Assert.True(thread.Join(TimeSpan.FromSeconds(10)));
+			Assert.Equal(2, runs);
+		}
 	}
 }
