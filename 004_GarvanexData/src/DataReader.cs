@@ -133,7 +133,7 @@ namespace Garvanex.Data
                 {
                     ServerDataExtensions.GetCsObjectType<T>()
                 });
-            return data.GetEntityMap<T>();
+            return data == null ? null : data.GetEntityMap<T>();
         }
 
         /// <summary>
